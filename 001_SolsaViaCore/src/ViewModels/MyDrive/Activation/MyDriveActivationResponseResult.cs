@@ -1,0 +1,11 @@
+namespace SolsaVia.Core.ViewModels.MyDrive.Activation
+{
+    /// <summary>
+    /// The outcome of a MyDrive activation request.
+    /// </summary>
+    public enum MyDriveActivationResponseResult
+    {
+        Success,
+        Failed
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using Bellalin.Mobile.Application.Support.Analytics;
+using Bellalin.Mobile.Models.Products;
+using Bellalin.Mobile.ViewModels.Navigation;
+using Bellalin.Mobile.ViewModels.Support.ConfirmationDialer;
+using SolsaVia.Core.Behaviors.Web;
+using SolsaVia.Core.Services;
+using SolsaVia.Core.StringResources;
+
+namespace SolsaVia.Core.ViewModels.Products.Detail.CallToAction
+{
+    /// <summary>
+    /// Investment bond buttons, in this order: view policy, documents, help line.
+    /// </summary>
+    public class InvestmentBondDetailCallToActionBuilder : BaseProductDetailCallToActionBuilder<InvestmentProduct>
+    {
+        public override string ProductHelpPhoneNumber => PhoneNumberStrings.InvestmentBondProductDetailHelpNumber;
+
+        public override IList<ProductDetailActionType> CallToActionTypes => _callToActionTypes;
+
+        /// <summary>
+        /// HelpNumber is listed, so the overridden ProductHelpPhoneNumber above must stay non-null
+        /// or building the commands throws.
+        /// </summary>
+        private readonly IList<ProductDetailActionType> _callToActionTypes = new List<ProductDetailActionType>
+        {
+            ProductDetailActionType.ViewPolicyDetails,
+            ProductDetailActionType.ViewDocuments,
+            ProductDetailActionType.HelpNumber
+        };
+
+
+        public InvestmentBondDetailCallToActionBuilder(IPolicyWebJourneyBehavior policyWebJourneyBehavior,
+                                                        IConfirmationDialer confirmationDialer,
+                                                        IAnalyticsTracker analyticsTracker,
+                                                        IProductDiagnosticsOperationService productDiagnosticsOperationService,
+                                                        IWebNavigator webNavigator)
+            :base(policyWebJourneyBehavior, confirmationDialer, analyticsTracker, productDiagnosticsOperationService, webNavigator)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Android.Content.Res;
+using Android.OS;
+using Android.Views;
+using Bellalin.Mobile.ViewModels;
+using Bellalin.Mobile.ViewModels.Messaging;
+using Bellalin.Mobile.Views.Droid.Mvx;
+using Bellalin.Mobile.Views.Droid.Mvx.Pension.Snapshot;
+using SolsaVia.Core.ViewModels.Pensions.Snapshot;
+
+namespace SolsaVia.Droid.Views.Pensions.Snapshot
+{
+	public class SnapshotFundsView : BaseFragment<SnapshotFundsViewModel>
+	{
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			base.OnCreateView(inflater, container, savedInstanceState);
+
+			var view = inflater.Inflate(2131559101, container, false);
+
+			var contentView = view.FindViewById(2131362045) as SnapshotFundsChildView;
+			// Activity is passed without the cast the other snapshot fragments use, so this
+			// child's SetUp takes whatever type Activity has.
+			contentView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, Activity);
+
+			ViewModel.SetUp();
+
+			return view;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using AndroidX.AppCompat.Widget;
+using Bellalin.Mobile.Presentation.Droid.Elements;
+using Bellalin.Mobile.Presentation.Droid.Elements.Details;
+using Bellalin.Mobile.ViewModels.Mvx.Dynamic;
+using Bellalin.Mobile.Views.Droid.Mvx.Dynamic;
+
+namespace SolsaVia.Droid.Views.Pensions
+{
+	[Activity(ScreenOrientation = ScreenOrientation.Portrait, Theme = "@style/Theme.Secondary")]
+	public class TransferValueView : ElementBasedView<ElementBasedViewModel>
+	{
+		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
+
+		protected override int LayoutId => 2131559146;
+
+		protected override void AssignControls(ElementBasedViewControls controlsModel)
+		{
+			var topBar = (Toolbar)FindViewById(2131363391);
+			SetSupportActionBar(topBar);
+			if (SupportActionBar != null)
+			{
+				SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+				SupportActionBar.Title = ViewModel.Title;
+			}
+
+			// Slots 0 and 1 must line up with the sections the view model produces; a missing slot
+			// leaves that section unrendered.
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+		}
+	}
+}

@@ -28,7 +28,7 @@ namespace SolsaVia.Core
         {
             // The performance tracker may be null; then no timing is recorded and navigation still
             // proceeds.
-            _diagnosticsTracker.GetOperationPerformanceTracker()?.OperationStarted(AppDynamics.Operations.Onboarding);
+            _diagnosticsTracker.GetOperationPerformanceTracker()?.OperationStarted(StringResources.AppDynamics.Operations.Onboarding);
             return base.NavigateToFirstViewModel(hint);
         }
 
@@ -37,7 +37,7 @@ namespace SolsaVia.Core
         /// </summary>
         protected override Task<Type> GetFirstViewModelType()
         {
-            _diagnosticsTracker.GetOperationPerformanceTracker()?.OperationEnded(AppDynamics.Operations.Onboarding);
+            _diagnosticsTracker.GetOperationPerformanceTracker()?.OperationEnded(StringResources.AppDynamics.Operations.Onboarding);
             return Task.FromResult(typeof(AnimatedSplashscreenViewModel));
         }
     }

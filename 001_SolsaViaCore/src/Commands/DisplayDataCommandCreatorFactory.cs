@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.ViewModels.DisplayData;
+using SolsaVia.Core.Commands.Products;
+using SolsaVia.Core.Commands.Products.Insurance;
+using SolsaVia.Core.Commands.Products.Investment;
+using SolsaVia.Core.Commands.Products.Retirement;
 
 namespace SolsaVia.Core.Commands
 {

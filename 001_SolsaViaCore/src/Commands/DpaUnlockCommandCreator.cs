@@ -44,10 +44,10 @@ namespace SolsaVia.Core.Commands
         public IAsyncCommand<string> CreateDpaUnlockOnwardJourneyCommand(IDictionary<string, object> productAdditionalData, DpaUnlockNavigationData navigationData) =>
             new NonMvvmCrossAsyncCommand<string>(s =>
             {
-                _analyticsTracker.ReportUserAction(Analytics.DpaUnlockTags.DpaUnlockPolicyPhotoUnlockTappedTag, productAdditionalData);
+                _analyticsTracker.ReportUserAction(StringResources.Analytics.DpaUnlockTags.DpaUnlockPolicyPhotoUnlockTappedTag, productAdditionalData);
                 // The performance operation is started before navigation, so its timing includes
                 // the screen change. Ending it is left to code further along the flow.
-                _diagnosticsTracker.GetOperationPerformanceTracker().OperationStarted(AppDynamics.Operations.IdvPhotoUnlock);
+                _diagnosticsTracker.GetOperationPerformanceTracker().OperationStarted(StringResources.AppDynamics.Operations.IdvPhotoUnlock);
 
                 _simpleNavigator.NavigateTo<ConsentViewModel>(navigationData.EncodeIntoDictionary());
 
@@ -63,7 +63,7 @@ namespace SolsaVia.Core.Commands
             var url = await _policyWebJourneyBehavior.GenerateLockedPolicyUnlockJourney();
             if (url != null)
             {
-                _analyticsTracker.ReportUserAction(Analytics.DpaUnlockTags.DpaUnlockPolicyQuestionsTappedTag, productAdditionalData);
+                _analyticsTracker.ReportUserAction(StringResources.Analytics.DpaUnlockTags.DpaUnlockPolicyQuestionsTappedTag, productAdditionalData);
                 // This journey opens in the external browser, unlike the other web journeys here,
                 // which open internally.
                 webNavigator.OpenUrlExternally(url.AbsoluteUri);

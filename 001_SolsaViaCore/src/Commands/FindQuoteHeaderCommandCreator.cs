@@ -35,7 +35,7 @@ namespace SolsaVia.Core.Commands
 
         private async Task PerformWebNavigation()
         {
-            _analyticsTracker.ReportUserAction(Analytics.ProductCatalogTags.RetrieveQuoteTapped);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.ProductCatalogTags.RetrieveQuoteTapped);
 
             // The path is combined with the configured base URL to make an absolute URL before it
             // is exchanged for a journey URI.

@@ -36,7 +36,7 @@ namespace SolsaVia.Core.Commands
         {
             // The analyticsTag parameter is ignored here. The investment-portfolio tag is always
             // used.
-            return _navigationCommandCreator.CreateGroupAccountNavigationCommand<GroupAccountDetailViewModel>(groupAccount, Analytics.DisplayDataTags.InvestmentPortfolioViewDetailsActionTag);
+            return _navigationCommandCreator.CreateGroupAccountNavigationCommand<GroupAccountDetailViewModel>(groupAccount, StringResources.Analytics.DisplayDataTags.InvestmentPortfolioViewDetailsActionTag);
         }
 
         public IAsyncCommand CreateContactUsCommand(string identifier)

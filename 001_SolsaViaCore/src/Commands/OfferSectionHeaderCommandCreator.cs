@@ -28,9 +28,9 @@ namespace SolsaVia.Core.Commands
 
         private Task NavigateToOfferPage()
         {
-            _analyticsTracker.ReportUserAction(Analytics.DashboardTags.SeeMoreProductsTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.DashboardTags.SeeMoreProductsTappedTag);
 
-            var navigationData = new ExploreNavigationData {PrefixFormatTag = Analytics.ProductCatalogTags.ProductCatalogFromDashboardPrefixFormatTag};
+            var navigationData = new ExploreNavigationData {PrefixFormatTag = StringResources.Analytics.ProductCatalogTags.ProductCatalogFromDashboardPrefixFormatTag};
             _simpleNavigator.NavigateTo<ExploreViewModel>(navigationData.EncodeIntoDictionary());
 
             return Task.CompletedTask;

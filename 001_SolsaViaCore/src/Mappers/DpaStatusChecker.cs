@@ -4,6 +4,7 @@ using Bellalin.Mobile.Models.Customer;
 using Bellalin.Mobile.Models.Enums.Authentication;
 using Bellalin.Mobile.Models.Enums.Customer;
 using Bellalin.Mobile.Models.Products;
+using Bellalin.Mobile.Models.Verification;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.ViewModels.Support.Products;
 using SolsaVia.Core.Models;

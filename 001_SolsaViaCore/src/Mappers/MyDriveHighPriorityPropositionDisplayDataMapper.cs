@@ -66,7 +66,7 @@ Tier = new DisplayDataPriority {Tier = 825}
         {
             // The tap is reported before navigation starts, so it is logged even if the journey
             // command fails.
-            _analyticsTracker.ReportUserAction(Analytics.MyDriveTags.PropositionTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.MyDriveTags.PropositionTappedTag);
             var command = _myDriveNavigationCommandCreator.GetMyDriveJourneyStartCommand();
             await command.ExecuteAsync(string.Empty);
         }

@@ -43,7 +43,7 @@ namespace SolsaVia.Core.Mappers
                             {
                                 // The analytics tag embeds the prerequisite enum name, lower-cased
                                 // after formatting.
-                                _analyticsTracker.ReportUserAction(string.Format(Analytics.MyDriveTags.MyDriveMissingPrerequisiteNotificationFormatTapped, prerequisite).ToLower());
+                                _analyticsTracker.ReportUserAction(string.Format(StringResources.Analytics.MyDriveTags.MyDriveMissingPrerequisiteNotificationFormatTapped, prerequisite).ToLower());
 
                                 // The outcome of the request goes to the listener, not to this
                                 // command, so the command finishes at once.

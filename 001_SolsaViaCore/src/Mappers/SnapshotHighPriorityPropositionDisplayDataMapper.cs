@@ -53,7 +53,7 @@ namespace SolsaVia.Core.Mappers
         /// </summary>
         private Task NavigationCommand()
         {
-            _analyticsTracker.ReportUserAction(Analytics.SnapshotTags.SnapshotTappedActionTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.SnapshotTags.SnapshotTappedActionTag);
             _simpleNavigator.NavigateToModal<SnapshotViewModel>();
 
             return Task.CompletedTask;

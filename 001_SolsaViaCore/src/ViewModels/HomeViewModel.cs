@@ -35,6 +35,7 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Account.Authentication;
 using Bellalin.Mobile.Models.Authentication;
 using SolsaVia.Core.ViewModels.MyDrive;
+using SolsaVia.Core.ViewModels.DisplayData.Section;
 
 namespace SolsaVia.Core.ViewModels
 {
@@ -126,18 +127,18 @@ namespace SolsaVia.Core.ViewModels
 			{
 				_diagnosticsTracker
 					.GetOperationPerformanceTracker()
-					.OperationEnded(AppDynamics.LoginOperations.CredentialsProvided);
+					.OperationEnded(StringResources.AppDynamics.LoginOperations.CredentialsProvided);
 
 				_hasPreviouslyTrackedPerformanceOperation = true;
 			}
 
 			_diagnosticsTracker
 				.GetOperationPerformanceTracker()
-				.OperationEnded(AppDynamics.LoginOperations.Login);
+				.OperationEnded(StringResources.AppDynamics.LoginOperations.Login);
 
 			_diagnosticsTracker
 				.GetOperationPerformanceTracker()
-				.OperationEnded(AppDynamics.RegistrationOperations.WebRegistration);
+				.OperationEnded(StringResources.AppDynamics.RegistrationOperations.WebRegistration);
 
 			_userFeedbackComponent.EvaluateUserForFeedback(
 				listener: this,
@@ -222,7 +223,7 @@ namespace SolsaVia.Core.ViewModels
 
 		public void OnSurveyShown(string viewName)
 		{
-			AnalyticsTracker.ReportUserAction(tag: Analytics.DashboardTags.QualtricsSurveyTag);
+			AnalyticsTracker.ReportUserAction(tag: StringResources.Analytics.DashboardTags.QualtricsSurveyTag);
 		}
 
 		async Task RefreshHeaderSection()
@@ -425,10 +426,10 @@ namespace SolsaVia.Core.ViewModels
 					Body = DashboardStrings.UpdateOverlayMessage,
 					ImageName = UpdateImageName,
 					NegativeActionTitle = DashboardStrings.UpdateOverlayButtonNotNow,
-					NegativeActionTappedTag = Analytics.DashboardTags.UpdateNotificationNotNowTappedTag,
+					NegativeActionTappedTag = StringResources.Analytics.DashboardTags.UpdateNotificationNotNowTappedTag,
 					PositiveActionTitle = DashboardStrings.UpdateOverlayButtonUpdate,
-					PositiveActionTappedTag = Analytics.DashboardTags.UpdateNotificationUpdateTappedTag,
-					PageTag = Analytics.DashboardTags.UpdateNotificationPageTag
+					PositiveActionTappedTag = StringResources.Analytics.DashboardTags.UpdateNotificationUpdateTappedTag,
+					PageTag = StringResources.Analytics.DashboardTags.UpdateNotificationPageTag
 				};
 
 				SimpleNavigator?.NavigateToOverlay<UpdateOverlayViewModel>(navigationData.EncodeIntoDictionary());
@@ -452,7 +453,7 @@ namespace SolsaVia.Core.ViewModels
 			// "...?LOGOUT=TRUE&x=1" matches.
 			if (appUriInvokedEvent.Uri.AbsoluteUri.ToLower().Contains(AppLogout))
 			{
-				AnalyticsTracker.ReportUserAction(tag: Analytics.DpaUnlockTags.WebLogoutAndSaveTappedTag);
+				AnalyticsTracker.ReportUserAction(tag: StringResources.Analytics.DpaUnlockTags.WebLogoutAndSaveTappedTag);
 				// Logout runs unawaited, so navigation to the logged-out root can happen before
 				// logout finishes.
 				_logoutBehavior.Logout(performUserTriggeredLogout: true).ConfigureAwait(false);
@@ -476,13 +477,13 @@ namespace SolsaVia.Core.ViewModels
 
 		async Task DoDataProtectionPositiveAction()
 		{
-			AnalyticsTracker.ReportUserAction(Analytics.DashboardTags.DataProtectionPopupConfirmTappedTag);
+			AnalyticsTracker.ReportUserAction(StringResources.Analytics.DashboardTags.DataProtectionPopupConfirmTappedTag);
 			await _appStartUpBehavior.CompletedStartUpRequirement(StartUpRequirement.DataProtection);
 		}
 
 		async Task DoDataProtectionNegativeAction()
 		{
-			AnalyticsTracker.ReportUserAction(Analytics.DashboardTags.DataProtectionPopupLinkTappedTag);
+			AnalyticsTracker.ReportUserAction(StringResources.Analytics.DashboardTags.DataProtectionPopupLinkTappedTag);
 
 			string url = new UrlBuilder()
 				.WithPath(SupportPaths.PrivacyPolicyPath)

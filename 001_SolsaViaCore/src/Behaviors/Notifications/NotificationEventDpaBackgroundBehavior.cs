@@ -43,14 +43,14 @@ namespace SolsaVia.Core.Behaviors.Notifications
             switch (checkResult)
             {
                 case DpaCheckResult.VerificationFailed:
-                    _analyticsTracker.ReportUserAction(Analytics.DpaUnlockTags.PushUnsuccessfulTapped);
+                    _analyticsTracker.ReportUserAction(StringResources.Analytics.DpaUnlockTags.PushUnsuccessfulTapped);
                     break;
                 case DpaCheckResult.VerificationSucceeded:
-                    _analyticsTracker.ReportUserAction(Analytics.DpaUnlockTags.PushSuccessfulTapped);
+                    _analyticsTracker.ReportUserAction(StringResources.Analytics.DpaUnlockTags.PushSuccessfulTapped);
                     break;
                 // API failures share the unsuccessful tag with verification failures.
                 case DpaCheckResult.VerificationFailedApi:
-                    _analyticsTracker.ReportUserAction(Analytics.DpaUnlockTags.PushUnsuccessfulTapped);
+                    _analyticsTracker.ReportUserAction(StringResources.Analytics.DpaUnlockTags.PushUnsuccessfulTapped);
                     break;
                 default:
                     Logger.Log("Check result is null or unsupported.");

@@ -130,7 +130,7 @@ namespace SolsaVia.Core.Commands.Products
                 { ContextKeys.ProductTypeKey, productType}
             };
 
-            _analyticsTracker.ReportUserAction(Analytics.DisplayDataTags.UnlockActionTag, analyticsContextParams);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.DisplayDataTags.UnlockActionTag, analyticsContextParams);
         }
     }
 }

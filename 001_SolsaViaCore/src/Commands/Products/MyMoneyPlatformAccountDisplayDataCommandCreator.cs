@@ -61,7 +61,7 @@ namespace SolsaVia.Core.Commands.Products
         private async Task PerformWebNavigation(string identifier)
         {
             // This tap reports the sub-account API error tag, not a tapped tag.
-            _analyticsTracker.ReportUserAction(Analytics.DisplayDataTags.MyMoneyPlatformSubAccountApiErrorTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.DisplayDataTags.MyMoneyPlatformSubAccountApiErrorTag);
 
             // The identifier fills the path format; a null identifier formats as an empty value.
             var path = string.Format(RPC.MyMoneyDetailsPathFormat, identifier);

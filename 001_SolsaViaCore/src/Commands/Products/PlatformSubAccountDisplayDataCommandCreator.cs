@@ -115,7 +115,7 @@ namespace SolsaVia.Core.Commands.Products
         private void SendAnalytics(SubAccount subAccount)
         {
             // The group is lowercased for the tag; a null group formats as an empty value.
-            var analyticsTag = string.Format(Analytics.DisplayDataTags.MyMoneyPlatformSubAccountTappedTagFormat,
+            var analyticsTag = string.Format(StringResources.Analytics.DisplayDataTags.MyMoneyPlatformSubAccountTappedTagFormat,
                 subAccount.ProductGroup?.ToLower());
 
             _analyticsTracker.ReportUserAction(analyticsTag);

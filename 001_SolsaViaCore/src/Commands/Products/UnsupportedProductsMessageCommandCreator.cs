@@ -34,7 +34,7 @@ namespace SolsaVia.Core.Commands.Products
         {
             // The tap is reported before the journey is requested, so it is counted even if the
             // journey fails.
-            _analyticsTracker.ReportUserAction(Analytics.DashboardTags.PoliciesNotInAppTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.DashboardTags.PoliciesNotInAppTappedTag);
 
             var webJourney = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(PortalDeepLinkPaths.PoliciesNotOnSolsaViaPath);
 

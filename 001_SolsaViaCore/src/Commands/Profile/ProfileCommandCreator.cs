@@ -55,7 +55,7 @@ namespace SolsaVia.Core.Commands.Profile
         /// </summary>
         private async Task DoEditAddressViaWeb()
         {
-            _analyticsTracker.ReportUserAction(Analytics.ProfileTags.AddressTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.ProfileTags.AddressTappedTag);
             var webJourney = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(ProfilePaths.EditAddressPath);
 
             // A failed status or a missing Uri ends the tap silently with no page and no message.
@@ -71,7 +71,7 @@ namespace SolsaVia.Core.Commands.Profile
         /// </summary>
         private Task DoEditAddress()
         {
-            _analyticsTracker.ReportUserAction(Analytics.ProfileTags.AddressTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.ProfileTags.AddressTappedTag);
             _simpleNavigator.NavigateTo<ChangeAddressViewModel>();
 
             return Task.CompletedTask;
@@ -83,7 +83,7 @@ namespace SolsaVia.Core.Commands.Profile
         /// </summary>
         private async Task DoChangeDetails()
         {
-            _analyticsTracker.ReportUserAction(Analytics.ProfileTags.ChangePersonalDetailsTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.ProfileTags.ChangePersonalDetailsTappedTag);
             var webJourney = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(ProfilePaths.MyProfilePath);
 
             if (webJourney.WebDeepLinkJourneyStatus == WebDeepLinkJourneyStatus.Success && webJourney.Uri != null)
@@ -94,7 +94,7 @@ namespace SolsaVia.Core.Commands.Profile
 
         private Task DoEditPaperlessPreferences()
         {
-            _analyticsTracker.ReportUserAction(Analytics.ProfileTags.PaperlessPreferencesTappedTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.ProfileTags.PaperlessPreferencesTappedTag);
 
             _simpleNavigator.NavigateTo<PaperlessPreferencesViewModel>();
 

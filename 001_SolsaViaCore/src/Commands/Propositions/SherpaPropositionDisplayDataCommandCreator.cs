@@ -29,7 +29,7 @@ namespace SolsaVia.Core.Commands.Propositions
         public IAsyncCommand CreatePropositionOnwardJourneyCommand() =>
             new NonMvvmCrossAsyncCommand(TaskUtils.CompletedTaskFromAction(() =>
             {
-                _analyticsTracker.ReportUserAction(Analytics.PropositionTags.SherpaCardTapped);
+                _analyticsTracker.ReportUserAction(StringResources.Analytics.PropositionTags.SherpaCardTapped);
                 _webNavigator.OpenUrlInternally(ThirdPartyUrls.SherpaUrl);
             }));
     }

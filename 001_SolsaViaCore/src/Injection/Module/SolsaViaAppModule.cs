@@ -81,7 +81,6 @@ using SolsaVia.Core.Timer;
 using SolsaVia.Core.ViewModels;
 using SolsaVia.Core.ViewModels.Account;
 using SolsaVia.Core.ViewModels.Account.Authentication;
-using SolsaVia.Core.ViewModels.Action;
 using SolsaVia.Core.ViewModels.Claim;
 using SolsaVia.Core.ViewModels.DisplayData.Products;
 using SolsaVia.Core.ViewModels.DisplayData.Products.Insurance;
@@ -126,6 +125,7 @@ using SolsaVia.Core.Converter.Mappers.MyDrive;
 using SolsaVia.Core.Mappers.ExpandableCard;
 using SolsaVia.Core.ViewModels.MyDrive.JourneyDetail;
 using Bellalin.Mobile.ViewModels.Profile.Help;
+using SolsaVia.Core.ViewModels.DisplayData.NewBusinessQuotes;
 
 namespace SolsaVia.Core.Injection.Module
 {

@@ -21,6 +21,7 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
 using SolsaVia.Core.ViewModels.Support;
 using SolsaVia.Core.ViewModels.Terms;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Account
 {
@@ -92,7 +93,7 @@ namespace SolsaVia.Core.ViewModels.Account
 		/// </summary>
 		private void HandleRegistrationSuccess()
 		{
-			_diagnosticsTracker.GetOperationPerformanceTracker().OperationEnded(AppDynamics.RegistrationOperations.FastTrackRegistration);
+			_diagnosticsTracker.GetOperationPerformanceTracker().OperationEnded(StringResources.AppDynamics.RegistrationOperations.FastTrackRegistration);
 
 			SimplePopupPresenter.DismissProgress();
 			

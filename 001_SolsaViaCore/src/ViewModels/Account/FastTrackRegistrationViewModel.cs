@@ -14,6 +14,7 @@ using Bellalin.Mobile.Application.Support.Logging;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
 using SolsaVia.Core.ViewModels.Support;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Account
 {
@@ -55,7 +56,7 @@ namespace SolsaVia.Core.ViewModels.Account
             _fastTrackRegistrationOperation.ContainingViewModel = this;
 			// Ends the "user has no account" timing, which must have been started before this
 			// screen opened.
-			_diagnosticsTracker.GetOperationPerformanceTracker().OperationEnded(AppDynamics.RegistrationOperations.UserHasNoAccount);
+			_diagnosticsTracker.GetOperationPerformanceTracker().OperationEnded(StringResources.AppDynamics.RegistrationOperations.UserHasNoAccount);
             _analyticsTracker.ReportAppState(AccountTags.FastTrackRegistrationPageTag);
 		}
 
@@ -88,11 +89,11 @@ namespace SolsaVia.Core.ViewModels.Account
 		/// </summary>
 		private async Task RetryFastTrackCode()
 		{
-			_diagnosticsTracker.GetOperationPerformanceTracker().OperationStarted(AppDynamics.RegistrationOperations.FastTrackCodeValidation);
+			_diagnosticsTracker.GetOperationPerformanceTracker().OperationStarted(StringResources.AppDynamics.RegistrationOperations.FastTrackCodeValidation);
 			SimplePopupPresenter.ShowProgress(CommonStrings.FirstLoadingMessage);
            
 			var status = await _fastTrackRegistrationOperation.ValidateCode();
-			_diagnosticsTracker.GetOperationPerformanceTracker().OperationEnded(AppDynamics.RegistrationOperations.FastTrackCodeValidation);
+			_diagnosticsTracker.GetOperationPerformanceTracker().OperationEnded(StringResources.AppDynamics.RegistrationOperations.FastTrackCodeValidation);
 
 			await SimplePopupPresenter.DismissProgressAsync();
             if (status == UserRegistrationCodeValidationStatus.Valid)
@@ -162,7 +163,7 @@ namespace SolsaVia.Core.ViewModels.Account
         private Task StartRegistrationJourney()
         {
             Logger.Log();
-			_diagnosticsTracker.GetOperationPerformanceTracker().OperationStarted(AppDynamics.RegistrationOperations.WebRegistration);
+			_diagnosticsTracker.GetOperationPerformanceTracker().OperationStarted(StringResources.AppDynamics.RegistrationOperations.WebRegistration);
             _analyticsTracker.ReportUserAction(AccountTags.FastTrackRegistrationCreateAccountTapped);
             SimpleNavigator.NavigateTo<RegistrationSetUpViewModel>();
 

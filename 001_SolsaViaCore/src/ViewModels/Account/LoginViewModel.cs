@@ -29,6 +29,7 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
 using SolsaVia.Core.ViewModels.Account.Authentication;
 using SolsaVia.Core.ViewModels.Account.Recovery;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 #endregion
 

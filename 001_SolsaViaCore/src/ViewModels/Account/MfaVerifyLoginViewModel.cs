@@ -20,6 +20,7 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
 using SolsaVia.Core.ViewModels.Account.Authentication;
 using Bellalin.Mobile.Presentation.Elements;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 #endregion
 

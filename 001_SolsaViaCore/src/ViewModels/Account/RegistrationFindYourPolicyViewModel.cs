@@ -13,6 +13,7 @@ using Bellalin.Mobile.ViewModels.Operations.Authentication;
 using Bellalin.Mobile.ViewModels.Operations.Elements;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Support;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 using AccountTags = SolsaVia.Core.StringResources.Analytics.AccountTags;
 
 namespace SolsaVia.Core.ViewModels.Account

@@ -115,7 +115,7 @@ namespace SolsaVia.Core.ViewModels.Documents
     {
       // The reporting identifier from navigation fills the format, so each additional-document
       // screen gets its own page tag.
-      return string.Format(Analytics.DocumentsTags.AdditionalDocumentReportingFormat, reportingIdentifier);
+      return string.Format(StringResources.Analytics.DocumentsTags.AdditionalDocumentReportingFormat, reportingIdentifier);
     }
 
     private IList<BaseDisplayData> CreateDisplayData(IList<PolicyDocument> documents)

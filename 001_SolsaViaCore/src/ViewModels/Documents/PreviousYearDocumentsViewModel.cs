@@ -57,7 +57,7 @@ namespace SolsaVia.Core.ViewModels.Documents
       
       _navigationData = GetNavigationContext<PreviousYearDocumentsNavigationData>();
       
-      AnalyticsTracker.ReportAppState(Analytics.DocumentsTags.PreviousYearDocumentsTag);
+      AnalyticsTracker.ReportAppState(StringResources.Analytics.DocumentsTags.PreviousYearDocumentsTag);
       DisplayData = CreateDisplayData(_navigationData.Documents);
     }
 

@@ -11,6 +11,7 @@ using SolsaVia.Core.Behaviors.SecurityFeature;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Account;
 using SolsaVia.Core.StringResources.Analytics;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Onboarding
 {

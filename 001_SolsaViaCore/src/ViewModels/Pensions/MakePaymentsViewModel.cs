@@ -26,7 +26,9 @@ using Bellalin.Mobile.ViewModels.Resources.Pension;
 using MvvmCross;
 using SolsaVia.Core.Models;
 using SolsaVia.Core.StringResources;
-using static SolsaVia.Core.StringResources.Analytics;
+using SolsaVia.Core.StringResources.Analytics;
+using PensionStrings = Bellalin.Mobile.ViewModels.Resources.Pension.PensionStrings;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Pensions
 {

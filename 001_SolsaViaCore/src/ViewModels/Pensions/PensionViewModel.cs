@@ -24,6 +24,8 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
 using SolsaVia.Core.ViewModels.BottomNavigation;
 using SolsaVia.Core.ViewModels.Pensions.Tabs;
+using PensionStrings = Bellalin.Mobile.ViewModels.Resources.Pension.PensionStrings;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Pensions
 {

@@ -13,6 +13,7 @@ using Bellalin.Mobile.Presentation.Popup.ViewModels;
 using Bellalin.Mobile.Models;
 using Bellalin.Mobile.ViewModels.Support.Products.Cards;
 using System.Collections.Generic;
+using PhoneNumberStrings = Bellalin.Mobile.ViewModels.Support.Products.Cards.PhoneNumberStrings;
 
 namespace SolsaVia.Core.ViewModels.Pensions
 {

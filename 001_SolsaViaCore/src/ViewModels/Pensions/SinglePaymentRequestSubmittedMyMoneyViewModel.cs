@@ -36,8 +36,8 @@ namespace SolsaVia.Core.ViewModels.Pensions
         {
             base.ViewIsInitializing();
 
-            AnalyticsTracker.ReportAppState(Analytics.SinglePaymentInAppTags.RequestSubmittedMyMoneyPageTag);
-            ExitCommand = _commandCreator.CreateExitWithConfirmationCommand(Analytics.SinglePaymentInAppTags.RequestSubmittedMyMoneyExitActionTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.SinglePaymentInAppTags.RequestSubmittedMyMoneyPageTag);
+            ExitCommand = _commandCreator.CreateExitWithConfirmationCommand(StringResources.Analytics.SinglePaymentInAppTags.RequestSubmittedMyMoneyExitActionTag);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
         /// </summary>
         private Task DoneTapped(string a)
         {
-            AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.RequestSubmittedMyMoneyDoneActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.RequestSubmittedMyMoneyDoneActionTag);
 
             // The session is read before it is removed because its secure policy number is needed
             // to navigate back; swapping these two lines would leave nothing to read.

@@ -38,7 +38,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
         {
             base.ViewIsInitializing();
 
-            AnalyticsTracker.ReportAppState(Analytics.SinglePaymentInAppTags.SubmitMyMoneyPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.SinglePaymentInAppTags.SubmitMyMoneyPageTag);
             ChildViewModel.UserEvent += ChildViewModel_OnUserEvent;
         }
 
@@ -49,17 +49,17 @@ namespace SolsaVia.Core.ViewModels.Pensions
         public void SetUp()
         {
             var navData = this.GetNavigationContext<PolicyNumberNavigationData>();
-            ExitCommand = _commandCreator.CreateExitWithConfirmationCommand(Analytics.SinglePaymentInAppTags.SubmitMyMoneyExitActionTag);
+            ExitCommand = _commandCreator.CreateExitWithConfirmationCommand(StringResources.Analytics.SinglePaymentInAppTags.SubmitMyMoneyExitActionTag);
 
             ChildViewModel.SetUp(
                 new NonMvvmCrossAsyncCommand<string>(ContinueTapped),
                 _commandCreator.CreateNeedsHelpCommand(navData.PolicyNumber, navData.SecurePolicyNumber,
-                    Analytics.SinglePaymentInAppTags.SubmitMyMoneyNeedHelpActionTag));
+                    StringResources.Analytics.SinglePaymentInAppTags.SubmitMyMoneyNeedHelpActionTag));
         }
 
         private Task ContinueTapped(string a)
         {
-            AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.SubmitMyMoneyNextActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.SubmitMyMoneyNextActionTag);
             // Navigates forward without data; the next screen reads the policy number from the
             // stored session instead.
             SimpleNavigator.NavigateTo<SinglePaymentRequestSubmittedMyMoneyViewModel>();
@@ -73,10 +73,10 @@ namespace SolsaVia.Core.ViewModels.Pensions
             switch (e)
             {
                 case SinglePaymentSubmitEventType.TaxRelief:
-                    AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.SubmitMyMoneyTaxReliefActionTag);
+                    AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.SubmitMyMoneyTaxReliefActionTag);
                     break;
                 case SinglePaymentSubmitEventType.TaxReliefUrl:
-                    AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.SubmitMyMoneyTaxReliefLearnMoreActionTag);
+                    AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.SubmitMyMoneyTaxReliefLearnMoreActionTag);
                     break;
             }
         }

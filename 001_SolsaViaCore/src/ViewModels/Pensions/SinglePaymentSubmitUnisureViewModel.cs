@@ -37,7 +37,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
         {
             base.ViewIsInitializing();
 
-            AnalyticsTracker.ReportAppState(Analytics.SinglePaymentInAppTags.SubmitPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.SinglePaymentInAppTags.SubmitPageTag);
             // Paired with the unsubscribe in ViewWillBeCleanedUp; adding it anywhere else risks
             // duplicate analytics events.
             ChildViewModel.OnUserEvent += ChildViewModel_OnUserEvent;
@@ -56,11 +56,11 @@ namespace SolsaVia.Core.ViewModels.Pensions
             // screen.
             _policyNumber = navData.PolicyNumber;
             // Uses the modal variant of the exit command, unlike the My Money flow.
-            ExitCommand = _commandCreator.CreateModalExitWithConfirmationCommand(Analytics.SinglePaymentInAppTags.SubmitExitActionTag);
+            ExitCommand = _commandCreator.CreateModalExitWithConfirmationCommand(StringResources.Analytics.SinglePaymentInAppTags.SubmitExitActionTag);
 
             ChildViewModel.SetUp(
                 new NonMvvmCrossAsyncCommand(ContinueTapped),
-                _commandCreator.CreateNeedsHelpCommand(_policyNumber, navData.SecurePolicyNumber, Analytics.SinglePaymentInAppTags.SubmitNeedHelpActionTag));
+                _commandCreator.CreateNeedsHelpCommand(_policyNumber, navData.SecurePolicyNumber, StringResources.Analytics.SinglePaymentInAppTags.SubmitNeedHelpActionTag));
         }
 
         private void ChildViewModel_OnUserEvent(object sender, SinglePaymentSubmitEventType e)
@@ -68,17 +68,17 @@ namespace SolsaVia.Core.ViewModels.Pensions
             switch (e)
             {
                 case SinglePaymentSubmitEventType.TaxRelief:
-                    AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.SubmitTaxReliefActionTag);
+                    AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.SubmitTaxReliefActionTag);
                     break;
                 case SinglePaymentSubmitEventType.TaxReliefUrl:
-                    AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.SubmitTaxReliefLearnMoreActionTag);
+                    AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.SubmitTaxReliefLearnMoreActionTag);
                     break;
             }
         }
 
         private Task ContinueTapped()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.SubmitPaymentUnisureNextActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.SubmitPaymentUnisureNextActionTag);
 
             // The payment method comes from the stored session, so a session must exist before
             // continuing.

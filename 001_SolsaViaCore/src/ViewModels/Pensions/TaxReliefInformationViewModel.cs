@@ -27,7 +27,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
         public override void ViewIsInitializing()
         {
             base.ViewIsInitializing();
-            AnalyticsTracker.ReportAppState(Analytics.SinglePaymentInAppTags.TaxReliefInformationPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.SinglePaymentInAppTags.TaxReliefInformationPageTag);
 
             // The list order is the on-screen order: a disclaimer, then four header and body
             // pairs.
@@ -52,7 +52,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
 
         private Task PerformWebNavigation()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.SinglePaymentInAppTags.TaxReliefInformationUrlTappedTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.SinglePaymentInAppTags.TaxReliefInformationUrlTappedTag);
 
             // Opens inside the app rather than in an external browser.
             _webNavigator.OpenUrlInternally(PensionPaths.LifetimeAllowancePath);

@@ -43,7 +43,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
         public override void ViewIsInitializing()
         {
             base.ViewIsInitializing();
-            _analyticsTracker.ReportAppState(Analytics.PensionTags.TransferYourPensionPageTag);
+            _analyticsTracker.ReportAppState(StringResources.Analytics.PensionTags.TransferYourPensionPageTag);
         }
 
         protected override IList<ElementSectionViewModel> CreateElements()
@@ -71,17 +71,17 @@ namespace SolsaVia.Core.ViewModels.Pensions
         {
             if (isEligibleForOnlineTransferInJourney)
             {
-                await OpenUrlInternally(securePolicyNumber, PensionPaths.TransferYourPensionToBellalinPathFormat, Analytics.PensionTags.TransferYourPensionFundTransferPensionInTappedActionTag);
+                await OpenUrlInternally(securePolicyNumber, PensionPaths.TransferYourPensionToBellalinPathFormat, StringResources.Analytics.PensionTags.TransferYourPensionFundTransferPensionInTappedActionTag);
             }
             else
             {
-                await OpenUrlInternally(securePolicyNumber, Bellalin.Mobile.ViewModels.Resources.Pension.PensionPaths.MoreFromYourPensionPathFormat, Analytics.PensionTags.TransferYourPensionFundTransferPensionInTappedActionTag, true);
+                await OpenUrlInternally(securePolicyNumber, Bellalin.Mobile.ViewModels.Resources.Pension.PensionPaths.MoreFromYourPensionPathFormat, StringResources.Analytics.PensionTags.TransferYourPensionFundTransferPensionInTappedActionTag, true);
             }
         }
 
         private async Task EducationalContent(string securePolicyNumber)
         {
-            await OpenUrlInternally(securePolicyNumber, PensionPaths.TransferPensionFundEducationalContentPathFormat, Analytics.PensionTags.TransferPensionFundEducationalContentTappedActionTag);
+            await OpenUrlInternally(securePolicyNumber, PensionPaths.TransferPensionFundEducationalContentPathFormat, StringResources.Analytics.PensionTags.TransferPensionFundEducationalContentTappedActionTag);
         }
 
         /// <summary>

@@ -45,19 +45,19 @@ namespace SolsaVia.Core.ViewModels.Pensions
             {
                 LoadData = true,
                 LoyaltyAction = ShowPopup(PensionStrings.PopupLoyaltyBonusTitle, PensionStrings.PopupLoyaltyBonusContent,
-                    Analytics.PensionTags.YourPensionTransferValueLoyaltyBonusTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueLoyaltyBonusTooltipTappedActionTag),
                 FinalBonusAction = ShowPopup(PensionStrings.PopupFinalBonusTitle, PensionStrings.PopupFinalBonusContent,
-                    Analytics.PensionTags.YourPensionTransferValueFinalBonusTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueFinalBonusTooltipTappedActionTag),
                 EarlyExitChargeAction = ShowPopup(PensionStrings.PopupExitChargeTitle, PensionStrings.PopupExitChargeContent,
-                    Analytics.PensionTags.YourPensionTransferValueEarlyExitChargeTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueEarlyExitChargeTooltipTappedActionTag),
                 FundValueAction = ShowPopup(PensionStrings.PopupFundValueTitle, PensionStrings.PopupFundValueContent,
-                    Analytics.PensionTags.YourPensionTransferValueFundValueTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueFundValueTooltipTappedActionTag),
                 MarketingDepreciationDiscountAction = ShowPopup(PensionStrings.PopupMarketDepreciationDiscountTitle, PensionStrings.PopupMarketDepreciationDiscountContent,
-                    Analytics.PensionTags.YourPensionTransferValueMarketDepreciationDiscountTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueMarketDepreciationDiscountTooltipTappedActionTag),
                 MarketValueReductionAction = ShowPopup(PensionStrings.PopupMarketValueReductionTitle, PensionStrings.PopupMarketValueReductionContentParagraphOne,
-                    Analytics.PensionTags.YourPensionTransferValueMarketValueReductionTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueMarketValueReductionTooltipTappedActionTag),
                 TransferValueAction = ShowPopup(PensionStrings.PopupTransferValueTitle, PensionStrings.PopupTransferValueContent,
-                    Analytics.PensionTags.YourPensionTransferValueTransferValueTooltipTappedActionTag),
+                    StringResources.Analytics.PensionTags.YourPensionTransferValueTransferValueTooltipTappedActionTag),
             };
 
             // Must run after the model is created, because it sets LoadData and builds
@@ -65,7 +65,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
             InitializePensionValues();
             // Reports the same page tag as the transfer pension fund screen, so analytics cannot
             // tell the two apart.
-            _analyticsTracker.ReportAppState(Analytics.PensionTags.TransferYourPensionPageTag);
+            _analyticsTracker.ReportAppState(StringResources.Analytics.PensionTags.TransferYourPensionPageTag);
         }
 
         protected override IList<ElementSectionViewModel> CreateElements() => _pensionOperation.CreateElementSections(_pensionOperationModel);

@@ -23,6 +23,8 @@ using Bellalin.Mobile.ViewModels.Resources.Pension;
 using SolsaVia.Core.Models;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
+using PensionStrings = Bellalin.Mobile.ViewModels.Resources.Pension.PensionStrings;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Pensions
 {

@@ -13,6 +13,8 @@ using Bellalin.Mobile.ViewModels.Pensions.Tabs;
 using Bellalin.Mobile.ViewModels.Resources.Pension;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
+using PensionStrings = SolsaVia.Core.StringResources.PensionStrings;
+using Bellalin.Mobile.Presentation.Elements.Details;
 
 namespace SolsaVia.Core.ViewModels.Pensions
 {

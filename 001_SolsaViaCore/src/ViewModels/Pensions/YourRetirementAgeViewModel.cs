@@ -27,6 +27,8 @@ using Bellalin.Mobile.ViewModels.Support.AdobePdf;
 using Bellalin.Mobile.ViewModels.Views.ContentOverlays;
 using SolsaVia.Core.ViewModels.Views.ContentOverlays;
 using SolsaVia.Core.StringResources.Analytics;
+using Bellalin.Mobile.Application.Support.Async.Command;
+using PhoneNumberStrings = Bellalin.Mobile.ViewModels.Support.Products.Cards.PhoneNumberStrings;
 
 namespace SolsaVia.Core.ViewModels.Pensions
 {

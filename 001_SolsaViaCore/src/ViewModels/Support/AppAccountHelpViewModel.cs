@@ -48,7 +48,7 @@ namespace SolsaVia.Core.ViewModels.Support
             base.ViewIsInitializing();
 
             // The registration need-help tag is reported every time the view initializes.
-            AnalyticsTracker.ReportAppState(Analytics.AccountTags.RegistrationNeedHelpPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.AccountTags.RegistrationNeedHelpPageTag);
         }
 
         protected Task DoCall()
@@ -57,7 +57,7 @@ namespace SolsaVia.Core.ViewModels.Support
             // combination the tap is reported and the dialer runs.
             if (_deviceInfo.DeviceIdiom != DeviceIdiom.Tablet || _deviceInfo.Platform != Platform.iOS)
             {
-                AnalyticsTracker.ReportUserAction(Analytics.AccountTags.RegistrationNeedHelpDialNumberTapped);
+                AnalyticsTracker.ReportUserAction(StringResources.Analytics.AccountTags.RegistrationNeedHelpDialNumberTapped);
                 // The confirmation dialer shows UI, so it is marshalled to the main thread. The
                 // command itself runs on a background thread.
                 MainThreadComponent.RunOnMainThread(() =>

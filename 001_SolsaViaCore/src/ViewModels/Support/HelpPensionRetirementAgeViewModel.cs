@@ -71,7 +71,7 @@ namespace SolsaVia.Core.ViewModels.Support
         {
             base.ViewIsInitializing();
 
-            AnalyticsTracker.ReportAppState(Analytics.PensionTags.YourRetirementAgeNeedHelpPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.PensionTags.YourRetirementAgeNeedHelpPageTag);
 
             // Subscribing here pairs with the unsubscribe in ViewWillBeCleanedUp. Without it, the
             // child keeps this view model alive and analytics are reported twice after
@@ -103,7 +103,7 @@ namespace SolsaVia.Core.ViewModels.Support
         private async Task CreateDescriptionCommand()
         {
             AnalyticsTracker.ReportUserAction(
-                Analytics.PensionTags.YourRetirementAgeNeedHelpPageFindAdvisorTappedTag);
+                StringResources.Analytics.PensionTags.YourRetirementAgeNeedHelpPageFindAdvisorTappedTag);
 
             var customer = await _customerRepository.Get<Customer>();
 

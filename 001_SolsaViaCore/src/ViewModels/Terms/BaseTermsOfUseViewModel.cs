@@ -41,11 +41,11 @@ namespace SolsaVia.Core.ViewModels.Terms
         /// </summary>
         private readonly IList<KeyValuePair<string, string>> _analyticsLookup = new List<KeyValuePair<string, string>>
         {
-            new KeyValuePair<string, string>(PrivacyPolicyLink, Analytics.TermsTags.TermsPrivacyPolicyTappedActionTag),
-            new KeyValuePair<string, string>(CookiePolicyLink, Analytics.TermsTags.TermsCookiePolicyTappedActionTag),
-            new KeyValuePair<string, string>(WebsiteLink, Analytics.TermsTags.TermsWebsiteTappedActionTag),
-            new KeyValuePair<string, string>(CorporateWebsiteLink, Analytics.TermsTags.TermsCorporateWebsiteTappedActionTag),
-            new KeyValuePair<string, string>(BellalinMotorPrivacyPolicyLink, Analytics.TermsTags.TermsMotorPrivacyPolicyTappedActionTag)
+            new KeyValuePair<string, string>(PrivacyPolicyLink, StringResources.Analytics.TermsTags.TermsPrivacyPolicyTappedActionTag),
+            new KeyValuePair<string, string>(CookiePolicyLink, StringResources.Analytics.TermsTags.TermsCookiePolicyTappedActionTag),
+            new KeyValuePair<string, string>(WebsiteLink, StringResources.Analytics.TermsTags.TermsWebsiteTappedActionTag),
+            new KeyValuePair<string, string>(CorporateWebsiteLink, StringResources.Analytics.TermsTags.TermsCorporateWebsiteTappedActionTag),
+            new KeyValuePair<string, string>(BellalinMotorPrivacyPolicyLink, StringResources.Analytics.TermsTags.TermsMotorPrivacyPolicyTappedActionTag)
         };
         
         private readonly IDeviceInfo _deviceInfo;

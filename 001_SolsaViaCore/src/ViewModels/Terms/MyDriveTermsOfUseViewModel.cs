@@ -17,7 +17,7 @@ namespace SolsaVia.Core.ViewModels.Terms
         /// The page tag here is the motor-privacy-policy tap tag from the base lookup. Opening this
         /// screen therefore reports the same tag as tapping that link on another terms page.
         /// </summary>
-        public override string AnalyticsPageTag => Analytics.TermsTags.TermsMotorPrivacyPolicyTappedActionTag;
+        public override string AnalyticsPageTag => StringResources.Analytics.TermsTags.TermsMotorPrivacyPolicyTappedActionTag;
 
         public override string TermsOfUseFilename => "MyDriveTermsOfUse.html";
 

@@ -14,7 +14,7 @@ namespace SolsaVia.Core.ViewModels.Terms
     /// </summary>
     public class TermsOfUseViewModel : BaseTermsOfUseViewModel
     {
-        public override string AnalyticsPageTag => Analytics.TermsTags.TermsOfUsePageTag;
+        public override string AnalyticsPageTag => StringResources.Analytics.TermsTags.TermsOfUsePageTag;
 
         /// <summary>
         /// This must match the TermsOfUse constant in the base class, or links to this file would

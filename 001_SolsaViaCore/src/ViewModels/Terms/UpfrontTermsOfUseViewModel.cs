@@ -14,7 +14,7 @@ namespace SolsaVia.Core.ViewModels.Terms
     /// </summary>
     public class UpfrontTermsOfUseViewModel :  BaseTermsOfUseViewModel
     {
-        public override string AnalyticsPageTag => Analytics.TermsTags.UpfrontTermsOfUsePageTag;
+        public override string AnalyticsPageTag => StringResources.Analytics.TermsTags.UpfrontTermsOfUsePageTag;
 
         public override string TermsOfUseFilename => "TermsOfUse.html";
 

@@ -7,6 +7,7 @@ using Bellalin.Mobile.Presentation.Popup.ViewModels;
 using Bellalin.Mobile.ViewModels.Mvx;
 using Bellalin.Mobile.ViewModels.Navigation;
 using SolsaVia.Core.StringResources;
+using CommonStrings = Bellalin.Mobile.ViewModels.Mvx.CommonStrings;
 
 namespace SolsaVia.Core.Commands.Products.Insurance
 {
@@ -31,6 +32,11 @@ namespace SolsaVia.Core.Commands.Products.Insurance
             _webDeepLinkJourneyBehavior = webDeepLinkJourneyBehavior;  
             _webNavigator = webNavigator;
             _analyticsTracker = analyticsTracker;
+        }
+
+        public IAsyncCommand CreateRenewCommand(string analyticsTag, string securePolicyNumber, string campaignCode, string sourceCode)
+        {
+            return CreateWebLinkCommand(analyticsTag, securePolicyNumber);
         }
 
         public IAsyncCommand CreateRenewCommand(string analyticsTag, string securePolicyNumber)

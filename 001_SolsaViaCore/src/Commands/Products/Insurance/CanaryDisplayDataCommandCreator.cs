@@ -1,6 +1,7 @@
 using Bellalin.Mobile.Application.Support.Analytics;
 using Bellalin.Mobile.Application.Support.Async.Command;
 using Bellalin.Mobile.Behaviors.Authentication.WebJourney;
+using Bellalin.Mobile.ViewModels.DisplayData;
 using Bellalin.Mobile.ViewModels.Navigation;
 using SolsaVia.Core.StringResources;
 using System.Threading.Tasks;

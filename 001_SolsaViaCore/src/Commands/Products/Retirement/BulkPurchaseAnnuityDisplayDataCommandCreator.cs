@@ -53,7 +53,7 @@ namespace SolsaVia.Core.Commands.Products.Retirement
         /// </summary>
         private async Task GenerateBulkPurchaseDetailsJourney(string routingPolicyIdentifier)
         {
-            _analyticsTracker.ReportUserAction(Analytics.DisplayDataTags.BulkPurchaseAnnuityViewDetailsActionTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.DisplayDataTags.BulkPurchaseAnnuityViewDetailsActionTag);
 
             string formattedPath = string.Format(PortalDeepLinkPaths.BulkPurchaseAnnuityDetailsPathFormat, routingPolicyIdentifier);
             var webDeepLinkJourneyResult = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(formattedPath);

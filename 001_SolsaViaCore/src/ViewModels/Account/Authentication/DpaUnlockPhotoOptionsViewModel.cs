@@ -24,6 +24,7 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics;
 using SolsaVia.Core.ViewModels.NavigationData;
 using System.Diagnostics.CodeAnalysis;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Account.Authentication
 {
@@ -133,7 +134,7 @@ namespace SolsaVia.Core.ViewModels.Account.Authentication
                 case PhotoUploadStatus.Success:
                     // Ends the performance timing only when the upload succeeds; if no tracker is
                     // returned, the call is skipped.
-                    _diagnosticsTracker.GetOperationPerformanceTracker()?.OperationEnded(AppDynamics.Operations.IdvPhotoUnlock);
+                    _diagnosticsTracker.GetOperationPerformanceTracker()?.OperationEnded(StringResources.AppDynamics.Operations.IdvPhotoUnlock);
                     // A successful upload goes to the MFA activation prompt instead of the result
                     // screen when the flag asks for it.
                     if (showMfaActivationPromptOnSuccess)

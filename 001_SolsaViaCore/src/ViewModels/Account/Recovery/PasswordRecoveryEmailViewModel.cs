@@ -66,11 +66,11 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
                 DiscoveredUsername = _userName,
                 DateOfBirth = _dateOfBirth,
                 OnForgottenPasswordStarted = TaskUtils.CompletedTaskFromAction(() => SimplePopupPresenter.ShowProgress(CommonStrings.FirstLoadingMessage)),
-                OnForgottenPasswordResult = TaskUtils.CompletedTaskFromAction<Models.Authentication.ForgottenPasswordResult>(result => HandleForgottenPasswordResult(result))
+                OnForgottenPasswordResult = TaskUtils.CompletedTaskFromAction<Bellalin.Mobile.Models.Authentication.ForgottenPasswordResult>(result => HandleForgottenPasswordResult(result))
             });
         }
 
-        void HandleForgottenPasswordResult(Models.Authentication.ForgottenPasswordResult result)
+        void HandleForgottenPasswordResult(Bellalin.Mobile.Models.Authentication.ForgottenPasswordResult result)
         {
             // Waits for the progress popup to close before showing any alert or navigating.
             SimplePopupPresenter.DismissProgress(() =>
@@ -79,21 +79,21 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
                 {
                     // Success shows a confirmation alert and stays here, since the user is already
                     // waiting for the email.
-                    case Models.Authentication.ForgottenPasswordStatus.Success:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenPasswordStatus.Success:
                         DisplayPopup(AccountStrings.RequestActivationCodeSuccessMessage);
                         break;
-                    case Models.Authentication.ForgottenPasswordStatus.AccountLocked:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenPasswordStatus.AccountLocked:
                         // A locked account replaces the navigation stack, so the user cannot go
                         // back to retry.
                         SimpleNavigator.NavigateToRoot<AccountLockedViewModel>();
                         break;
-                    case Models.Authentication.ForgottenPasswordStatus.TooManyResetRequests:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenPasswordStatus.TooManyResetRequests:
 						DisplayPopup(ErrorStrings.RequestActivationCodeTooManyActivationCodeRequestsMessage);
                         break;
-                    case Models.Authentication.ForgottenPasswordStatus.Failed:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenPasswordStatus.Failed:
 						DisplayPopup(ErrorStrings.RequestActivationCodeInvalidValidationDataMessage);
                         break;
-                    case Models.Authentication.ForgottenPasswordStatus.DeviceAccessBlocked:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenPasswordStatus.DeviceAccessBlocked:
 						DisplayPopup(ErrorStrings.NoNetworkConnectionError);
                         break;
                     // A null result or any status not listed, including the security block status,

@@ -52,7 +52,7 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
 					commandExecute: TaskUtils.CompletedTaskFromAction(() => _analyticsTracker.ReportUserAction(AccountTags.ResetPasswordResetTapped))
                 ),
                 OnUpdatePasswordStarted = TaskUtils.CompletedTaskFromAction(() => SimplePopupPresenter.ShowProgress(CommonStrings.FirstLoadingMessage)),
-                OnUpdatePasswordResult = TaskUtils.CompletedTaskFromAction<Models.Authentication.UpdatePasswordResult>(result => HandleUpdatePasswordResult(result))
+                OnUpdatePasswordResult = TaskUtils.CompletedTaskFromAction<Bellalin.Mobile.Models.Authentication.UpdatePasswordResult>(result => HandleUpdatePasswordResult(result))
             });
         }
 
@@ -73,14 +73,14 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
             SimpleNavigator.NavigateToRoot<LoginViewModel>();
         }
 
-        void HandleUpdatePasswordResult(Models.Authentication.UpdatePasswordResult result)
+        void HandleUpdatePasswordResult(Bellalin.Mobile.Models.Authentication.UpdatePasswordResult result)
         {
             // Routes only after the progress popup is dismissed.
             SimplePopupPresenter.DismissProgress(() =>
             {
                 switch (result?.Status)
                 {
-                    case Models.Authentication.UpdatePasswordStatus.Success:
+                    case Bellalin.Mobile.Models.Authentication.UpdatePasswordStatus.Success:
                         // The new password and MFA flag go to the login screen, which becomes the
                         // root, so the user cannot go back into recovery.
                         SimpleNavigator.NavigateToRoot<LoginViewModel>(new LoginNavigationData
@@ -89,18 +89,18 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
                             MfaPasswordReset = _navData.MfaPasswordReset
                         }.EncodeIntoDictionary());
                         break;
-                    case Models.Authentication.UpdatePasswordStatus.Failure:
+                    case Bellalin.Mobile.Models.Authentication.UpdatePasswordStatus.Failure:
                         DisplayPopup(ErrorStrings.ResetPasswordInvalidPasswordErrorMessage);
                         break;
-                    case Models.Authentication.UpdatePasswordStatus.Unauthorised:
+                    case Bellalin.Mobile.Models.Authentication.UpdatePasswordStatus.Unauthorised:
                         DisplayPopup(ErrorStrings.ResetPasswordUnauthorizedErrorMessage);
                         break;
-                    case Models.Authentication.UpdatePasswordStatus.AccountLocked:
+                    case Bellalin.Mobile.Models.Authentication.UpdatePasswordStatus.AccountLocked:
                         // A locked account during reset goes to a screen different from the one
                         // used in the request steps.
                         SimpleNavigator.NavigateToRoot<AccountLockedPasswordResetPromptViewModel>();
                         break;
-                    case Models.Authentication.UpdatePasswordStatus.DeviceAccessBlocked:
+                    case Bellalin.Mobile.Models.Authentication.UpdatePasswordStatus.DeviceAccessBlocked:
                         DisplayPopup(ErrorStrings.NoNetworkConnectionError);
                         break;
                     // A null result or an unlisted status shows the generic error.

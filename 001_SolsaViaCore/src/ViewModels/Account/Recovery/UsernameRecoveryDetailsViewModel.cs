@@ -56,11 +56,11 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
                 {
                     _analyticsTracker.ReportUserAction(AccountTags.RecoverUsernameDetailsRecoveryUsernameTapped);
                 }),
-                OnUsernameRecoveryResult = TaskUtils.CompletedTaskFromAction<Models.Authentication.ForgottenUsernameResult>(HandleForgottenUsernameResult)
+                OnUsernameRecoveryResult = TaskUtils.CompletedTaskFromAction<Bellalin.Mobile.Models.Authentication.ForgottenUsernameResult>(HandleForgottenUsernameResult)
             });
         }
 
-        void HandleForgottenUsernameResult(Models.Authentication.ForgottenUsernameResult result)
+        void HandleForgottenUsernameResult(Bellalin.Mobile.Models.Authentication.ForgottenUsernameResult result)
         {     
             // Outcomes are handled after the progress popup closes so alerts are not hidden behind
             // it.
@@ -68,7 +68,7 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
             {
                 switch (result?.Status)
                 {
-                    case Models.Authentication.ForgottenUsernameStatus.Success:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenUsernameStatus.Success:
                         // Success with an empty or null username is treated as an error rather
                         // than showing a blank reminder.
                         if (result.FoundUsername.IsNotNullOrEmpty())
@@ -87,14 +87,14 @@ namespace SolsaVia.Core.ViewModels.Account.Recovery
                         break;
                     // Failure and NotFound share one message, so the user cannot tell which
                     // happened.
-                    case Models.Authentication.ForgottenUsernameStatus.Failure:
-                    case Models.Authentication.ForgottenUsernameStatus.NotFound:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenUsernameStatus.Failure:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenUsernameStatus.NotFound:
                         ShowErrorPopup(ErrorStrings.UsernameRecoveryNotFoundError);
                         break;
-                    case Models.Authentication.ForgottenUsernameStatus.DeviceAccessBlocked:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenUsernameStatus.DeviceAccessBlocked:
                         ShowErrorPopup(ErrorStrings.NoNetworkConnectionError);
                         break;
-                    case Models.Authentication.ForgottenUsernameStatus.PortcullisDetected:
+                    case Bellalin.Mobile.Models.Authentication.ForgottenUsernameStatus.PortcullisDetected:
                         // Analytics is reported before navigating to the block screen.
                         _analyticsTracker.ReportAppState(AccountTags.RecoverUsernamePortcullisDetected);
                         SimpleNavigator.NavigateTo<PortcullisDetectedDetailViewModel>();

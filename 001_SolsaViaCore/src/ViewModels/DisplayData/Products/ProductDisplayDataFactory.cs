@@ -134,7 +134,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData.Products
             return mappedDisplayData;
         }
 
-        private CardDisplayData GetAccountCardDisplayData(Account account)
+        private CardDisplayData GetAccountCardDisplayData(Bellalin.Mobile.Models.PlatformAccount.Account account)
         {
             var mapper = _displayDataMapperFactory.GetPlatformAccountDisplayDataMapper(account);
             var mappedDisplayData = mapper.GetDisplayData(account);

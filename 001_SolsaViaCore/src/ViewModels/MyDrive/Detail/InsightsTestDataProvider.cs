@@ -16,7 +16,7 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
         /// week second. The week-on-week deltas follow from the pair, e.g. braking 40 - 20 = +20
         /// and distracted driving 30 - 60 = -30.
         /// </summary>
-        public Task<(ScoreSummary ThisWeek, ScoreSummary LastWeek)> GetTestData() =>
+        public Task<(ScoreSummary ThisWeekSummary, ScoreSummary LastWeekSummary)> GetTestData() =>
             Task.FromResult((
                 new ScoreSummary
                 {

@@ -142,7 +142,7 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
         public override void ViewIsVisible()
         {
             base.ViewIsVisible();
-            AnalyticsTracker.ReportAppState(Analytics.MyDriveTags.InsightsTabPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.MyDriveTags.InsightsTabPageTag);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
         public override void ViewIsVisible()
         {
             base.ViewIsVisible();
-            AnalyticsTracker.ReportAppState(Analytics.MyDriveTags.JourneysTabPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.MyDriveTags.JourneysTabPageTag);
         }
     }
 }

@@ -23,6 +23,7 @@ using Bellalin.Mobile.ViewModels.Operations.Pension;
 using Bellalin.Mobile.ViewModels.Resources;
 using Bellalin.Mobile.ViewModels.Resources.Pension;
 using Core;
+using SolsaVia.Core.Models;
 using SolsaVia.Core.ViewModels.Documents;
 using SolsaVia.Core.ViewModels.Pensions.Snapshot;
 using Bellalin.Mobile.ViewModels.Pensions.Tabs;

@@ -124,7 +124,7 @@ namespace SolsaVia.Core.ViewModels.Support.ContactUs
             // sent.
             if (customer == null) { return; }
 
-            _analyticsTracker.ReportAppState(Analytics.SupportTags.ContactUsPageTag);
+            _analyticsTracker.ReportAppState(StringResources.Analytics.SupportTags.ContactUsPageTag);
 
             // Pension scheme group accounts are left out, so they never appear as contact items.
             var supportItems = _dataConverter.Convert(customer.Products, customer.GroupAccounts.Where(acc => acc.AccountType != GroupAccountType.PensionScheme).ToList());

@@ -129,7 +129,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.CallToAction
                 LaunchBrowser(policyDocumentsUri);
                 // Diagnostics are started only for documents, and only after the browser has been
                 // asked to open.
-                _productDiagnosticsOperationService.ProductOperationStarted(Product, AppDynamics.Operations.ProductViewDocumentsFormat, true);
+                _productDiagnosticsOperationService.ProductOperationStarted(Product, StringResources.AppDynamics.Operations.ProductViewDocumentsFormat, true);
             }
         }
 

@@ -93,7 +93,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
                 // The diagnostics operation is ended only when the model was built; an exception
                 // skips it.
                 _productDiagnosticsOperationService.ProductOperationEnded(_product,
-                    AppDynamics.Operations.ProductViewDetailsFormat);
+                    StringResources.AppDynamics.Operations.ProductViewDetailsFormat);
             }
             catch (Exception ex)
             {
@@ -167,7 +167,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
             // Each web action starts a diagnostics operation and records analytics before
             // generating the journey URI, so both happen even if generation fails.
             _productDiagnosticsOperationService.ProductOperationStarted(_product,
-                AppDynamics.Operations.ProductMakeAClaimFormat, true);
+                StringResources.AppDynamics.Operations.ProductMakeAClaimFormat, true);
             AnalyticsTracker.ReportUserAction(ProtectionDetailTags.PrivateHealthInsuranceMakeAClaimActionTag);
             var policyClaimJourneyUri = await _policyWebJourneyBehavior.GeneratePrivateHealthPolicyClaimJourney(_product);
             await LaunchInternalBrowser(policyClaimJourneyUri);
@@ -176,7 +176,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
         private async Task DocumentsTapped()
         {
             _productDiagnosticsOperationService.ProductOperationStarted(_product,
-                AppDynamics.Operations.ProductViewDocumentsFormat, true);
+                StringResources.AppDynamics.Operations.ProductViewDocumentsFormat, true);
             AnalyticsTracker.ReportUserAction(
                 ProtectionDetailTags.PrivateHealthInsuranceDocumentsActionTag);
             var policyDocsUri = await _policyWebJourneyBehavior
@@ -187,7 +187,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
         private async Task ChangeTapped()
         {
             _productDiagnosticsOperationService.ProductOperationStarted(_product,
-                AppDynamics.Operations.ProductChangeFormat, true);
+                StringResources.AppDynamics.Operations.ProductChangeFormat, true);
 
             AnalyticsTracker.ReportUserAction(ProtectionDetailTags.PrivateHealthChangeActionTag);
             var policyDocsUri = await _policyWebJourneyBehavior.GeneratePrivateHealthPolicyChangeJourney(_product);

@@ -159,7 +159,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
         {
             var additionalDetails = new List<ProductDisplayDataItem>
             {
-                new ProductDisplayDataItem(value: valueTwo)
+                new ProductDisplayDataItem(null, valueTwo)
             };
             // TryGetValue leaves actionTag null when the title is not mapped; the popup command is
             // still created with that null tag.

@@ -119,7 +119,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
             DisplayModel = DetailsViewModelCreator.Create(HomeInsuranceProduct, GetCallToActionViewModelItems(), SimplePopupPresenter, GetClickableItems(), renewCommand);
             // The diagnostics operation for viewing product details is ended once the display
             // model exists.
-            _productDiagnosticsOperationService.ProductOperationEnded(HomeInsuranceProduct, AppDynamics.Operations.ProductViewDetailsFormat);
+            _productDiagnosticsOperationService.ProductOperationEnded(HomeInsuranceProduct, StringResources.AppDynamics.Operations.ProductViewDetailsFormat);
 
             // Title is computed rather than fixed, so the change notification lets the view pick
             // up the variant-specific text.

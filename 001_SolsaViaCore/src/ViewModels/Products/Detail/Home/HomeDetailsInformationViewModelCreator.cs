@@ -18,6 +18,7 @@ using Bellalin.Mobile.Presentation.Popup.ViewModels;
 using Bellalin.Mobile.ViewModels.Navigation;
 using Bellalin.Mobile.ViewModels.Resources;
 using Bellalin.Mobile.ViewModels.Support.Products.Details.Information;
+using CommonStrings = Bellalin.Mobile.ViewModels.Resources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Products.Detail.Home
 {
@@ -192,7 +193,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
                 new NonMvvmCrossAsyncCommand(() => ChangeLinkClickedCommand(product)));
             // The commands are attached to items, not to the section, so the section itself
             // carries none.
-            return CreateInformationSectionViewModel(headerModel: headerModel, collection: collection, commands: null);
+            return CreateInformationSectionViewModel(DetailsInformationSectionType.InformationItems, headerModel, collection);
         }
 
         private DetailsInformationSectionViewModel GetCoverSection(HomeDisplayData displayData)
@@ -228,7 +229,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
                     additionalCoverInfoIdentifiers));
             }
 
-            return CreateInformationSectionViewModel(headerModel: header, collection: collection, commands: null);
+            return CreateInformationSectionViewModel(DetailsInformationSectionType.InformationItems, header, collection);
         }
 
         /// <summary>
@@ -246,7 +247,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
                     CreateInformationItemAccessibilityIdentifiers(accessibilityIdentifierPrefix, kvp.Key, kvp.Value)))
                 .ToList();
 
-            return CreateInformationSectionViewModel(headerModel: header, collection: collection, commands: null);
+            return CreateInformationSectionViewModel(DetailsInformationSectionType.InformationItems, header, collection);
         }
 
         /// <summary>

@@ -15,6 +15,7 @@ using Bellalin.Mobile.ViewModels.Navigation.Data;
 using Bellalin.Mobile.ViewModels.Resources;
 using Bellalin.Mobile.ViewModels.Support.ConfirmationDialer;
 using SolsaVia.Core.StringResources;
+using CommonStrings = Bellalin.Mobile.ViewModels.Resources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
 {
@@ -69,7 +70,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
             // only displayed here, not used to build the claim link.
             PolicyNumber = GetNavigationContext<PolicyNumberNavigationData>().PolicyNumber;
 
-            AnalyticsTracker.ReportAppState(Analytics.Products.BellalinOnlineTags.BellalinOnlineMotorClaimsPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.Products.BellalinOnlineTags.BellalinOnlineMotorClaimsPageTag);
 
             // The action view models are plain fields, so bindings see them only through the
             // RaiseAllPropertiesChanged call at the end of this method.
@@ -92,7 +93,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
             // Apple tablets do nothing here, not even the analytics event.
             if (!(_deviceInfo.DeviceIdiom == DeviceIdiom.Tablet && _deviceInfo.Platform == Platform.Apple))
             {
-                AnalyticsTracker.ReportUserAction(Analytics.Products.BellalinOnlineTags.BellalinOnlineMotorDetailCallActionTag);
+                AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.BellalinOnlineTags.BellalinOnlineMotorDetailCallActionTag);
 
                 // Dialing runs on the main thread because this command may run on any thread.
                 _mainThreadComponent.RunOnMainThread(() =>
@@ -109,7 +110,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
 
         private async Task MakeClaimCommand(string _)
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.BellalinOnlineTags.BellalinOnlineMotorDetailMakeAClaimOnlineActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.BellalinOnlineTags.BellalinOnlineMotorDetailMakeAClaimOnlineActionTag);
 
             await SimplePopupPresenter.ShowProgressAsync(CommonStrings.FirstLoadingMessage);
 

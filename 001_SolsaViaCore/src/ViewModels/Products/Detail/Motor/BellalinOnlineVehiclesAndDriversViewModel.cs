@@ -15,6 +15,7 @@ using Bellalin.Mobile.ViewModels.Navigation;
 using Bellalin.Mobile.ViewModels.Navigation.Data;
 using Bellalin.Mobile.ViewModels.Resources;
 using SolsaVia.Core.StringResources;
+using CommonStrings = Bellalin.Mobile.ViewModels.Resources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
 {
@@ -116,7 +117,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
 
         private async Task OnMakeAChangeTapped(string _)
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.BellalinOnlineTags.MotorDetailVehiclesAndDriversChangePolicyActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.BellalinOnlineTags.MotorDetailVehiclesAndDriversChangePolicyActionTag);
             await SimplePopupPresenter.ShowProgressAsync(CommonStrings.FirstLoadingMessage);
 
             // The path carries the secure policy number, not the plain one.

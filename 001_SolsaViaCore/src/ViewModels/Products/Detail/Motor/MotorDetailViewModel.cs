@@ -124,7 +124,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
             base.InitializeDisplayModel(policyNumber);
             //Diagnostics.
             _productDiagnosticsOperationService.ProductOperationEnded(MotorInsuranceProduct,
-                                                                      AppDynamics.Operations.ProductViewDetailsFormat);
+                                                                      StringResources.AppDynamics.Operations.ProductViewDetailsFormat);
             // The display model is built before the title is set. Title reads _title, so
             // PropertyChanged is raised explicitly because the field has no notifying setter.
             DisplayViewModel();

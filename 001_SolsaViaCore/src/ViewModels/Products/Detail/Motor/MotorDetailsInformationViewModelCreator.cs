@@ -22,6 +22,7 @@ using SolsaVia.Core.Models.DisplayData.Products;
 using SolsaVia.Core.Models.DisplayData.ProductDetail;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics.Products.Detail.Motor;
+using CommonStrings = Bellalin.Mobile.ViewModels.Resources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
 {

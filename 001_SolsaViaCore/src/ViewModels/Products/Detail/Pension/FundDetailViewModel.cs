@@ -139,8 +139,8 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Pension
             // Pensions matching IsPeltaViaPension get their own page tag, which is also used for
             // the actions.
             var pensionOrPeltaViaPensionAnalyticsTag = pensionProduct.IsPeltaViaPension() ? 
-                Analytics.Products.Detail.Pension.FundDetailTags.FundDetailPeltaViaPageTag :
-                Analytics.Products.Detail.Pension.FundDetailTags.FundDetailPageTag;
+                StringResources.Analytics.Products.Detail.Pension.FundDetailTags.FundDetailPeltaViaPageTag :
+                StringResources.Analytics.Products.Detail.Pension.FundDetailTags.FundDetailPageTag;
             AnalyticsTracker.ReportAppState(pensionOrPeltaViaPensionAnalyticsTag);
 
             // The title chooses which fund list is indexed; any title other than the non-protected

@@ -263,8 +263,8 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Pension
             // Built with the default help number. When the support lookup returns a number,
             // ProcessPolicySupportResult rebuilds the actions with that number.
             ProductCallToActions = _pensionDetailCallToActionBuilder.GetCallToActions(_product, _product.IsPeltaViaPension()
-                                                                                        ? Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPeltaViaPageTag
-                                                                                        : Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPageTag);
+                                                                                        ? StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPeltaViaPageTag
+                                                                                        : StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPageTag);
 
             // The setters above already raise their own notifications. This refreshes every
             // binding once, after all the fields are filled.
@@ -278,11 +278,11 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Pension
         private void ReportPage()
         {
             AnalyticsTracker.ReportAppState(_product.IsPeltaViaPension()
-                ? Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPeltaViaPageTag
-                : Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPageTag);
+                ? StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPeltaViaPageTag
+                : StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPageTag);
             // Marks the view-details diagnostics operation for this product as ended once the page
             // is reported.
-            _productDiagnosticsOperationService.ProductOperationEnded(_product, AppDynamics.Operations.ProductViewDetailsFormat);
+            _productDiagnosticsOperationService.ProductOperationEnded(_product, StringResources.AppDynamics.Operations.ProductViewDetailsFormat);
         }
 
         private async Task GetContactDetails()
@@ -318,8 +318,8 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Pension
                 SupportPhoneNumber = result.PhoneNumber;
                 _pensionDetailCallToActionBuilder.ProductHelpPhoneNumber = SupportPhoneNumber;
                 ProductCallToActions = _pensionDetailCallToActionBuilder.GetCallToActions(_product, _product.IsPeltaViaPension()
-                                                                                            ? Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPeltaViaPageTag
-                                                                                            : Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPageTag);
+                                                                                            ? StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPeltaViaPageTag
+                                                                                            : StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.PensionDetailPageTag);
             }
         }
 
@@ -493,7 +493,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Pension
                 Title = viewTitle,
                 SupportPhoneNumber = SupportPhoneNumber
             };
-            var actionTag = _product.IsPeltaViaPension() ? Analytics.Products.Detail.Pension.PensionDetailTags.FundDetailPeltaViaActionTag : Analytics.Products.Detail.Pension.PensionDetailTags.FundDetailActionTag;
+            var actionTag = _product.IsPeltaViaPension() ? StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.FundDetailPeltaViaActionTag : StringResources.Analytics.Products.Detail.Pension.PensionDetailTags.FundDetailActionTag;
             AnalyticsTracker.ReportUserAction(actionTag);
 
             // The fund detail screen gets the current support number, so it shows the looked-up
@@ -542,7 +542,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Pension
         {
             // Called when the feedback survey is shown. It records a user action and does not use
             // the view name.
-            AnalyticsTracker.ReportUserAction(Analytics.PensionTags.QualtricsTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.PensionTags.QualtricsTag);
         }
     }
 }

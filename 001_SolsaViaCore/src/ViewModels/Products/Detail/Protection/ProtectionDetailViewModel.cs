@@ -9,6 +9,7 @@ using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.ViewModels.Navigation;
 using Bellalin.Mobile.ViewModels.Navigation.Data;
+using SolsaVia.Core.Services;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ValueConverter;
 using SolsaVia.Core.ViewModels.Products.Detail.CallToAction;
@@ -155,9 +156,9 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Protection
             PolicyNumber = GetNavigationContext<PolicyNumberNavigationData>().PolicyNumber;
             // First throws if no protection product matches the policy number.
             ProtectionProduct product = customer.Products.OfType<ProtectionProduct>().First(p => p.PolicyNumber == _policyNumber);
-            _productDiagnosticsOperationService.ProductOperationEnded(product, AppDynamics.Operations.ProductViewDetailsFormat);
+            _productDiagnosticsOperationService.ProductOperationEnded(product, StringResources.AppDynamics.Operations.ProductViewDetailsFormat);
 
-            AnalyticsTracker.ReportAppState(Analytics.Products.Detail.Protection.ProtectionDetailTags.ProtectionLifeDetailPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Protection.ProtectionDetailTags.ProtectionLifeDetailPageTag);
 
             // A missing sum assured shows the API error text instead of a value.
             SumAssured = product.SumAssured.HasValue ? product.SumAssured.Value.ToCurrencyString() : ProductStrings.ProductApiError;
@@ -166,7 +167,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Protection
             Expires = product.EndDate.GetProductFormattedDate();
 
             // The page tag passed to the builder is the same one reported as app state above.
-            ProductCallToActions = _protectionDetailCallToActionBuilder.GetCallToActions(product, Analytics.Products.Detail.Protection.ProtectionDetailTags.ProtectionLifeDetailPageTag);
+            ProductCallToActions = _protectionDetailCallToActionBuilder.GetCallToActions(product, StringResources.Analytics.Products.Detail.Protection.ProtectionDetailTags.ProtectionLifeDetailPageTag);
 
             // Raises a change for every property at once after all values are set.
             RaiseAllPropertiesChanged();
@@ -194,7 +195,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Protection
 
         public void OnSurveyShown(string viewName)
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Protection.ProtectionDetailTags.ProtectionQualtricsTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Protection.ProtectionDetailTags.ProtectionQualtricsTag);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Response
         public override void ViewIsInitializing()
         {
             base.ViewIsInitializing();
-            AnalyticsTracker.ReportAppState(Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailPageTag);
             // Resetting here makes the feedback timer measure from the start of this screen rather
             // than a previous one.
             _userFeedbackComponent.ResetTimer();
@@ -89,40 +89,40 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Response
             DisplayModel = _detailsViewModelCreator.Create(_product, GetCallToActionViewModelItems());
             // Ends the view details timing operation for this product once the display model is
             // built.
-            _productDiagnosticsOperationService.ProductOperationEnded(_product, AppDynamics.Operations.ProductViewDetailsFormat);
+            _productDiagnosticsOperationService.ProductOperationEnded(_product, StringResources.AppDynamics.Operations.ProductViewDetailsFormat);
         }
 
         private Task HelpTapped()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailHelpActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailHelpActionTag);
             SimpleNavigator.NavigateTo<ResponseContactUsDetailViewModel>();
             return Task.CompletedTask;
         }
         
         private Task ClaimTapped()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailMakeClaimActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailMakeClaimActionTag);
             SimpleNavigator.NavigateTo<ResponseClaimsViewModel>();
             return Task.CompletedTask;
         }
 
         private async Task DocumentsTapped()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailViewDocumentsActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailViewDocumentsActionTag);
             // The documents journey may produce no link; in that case nothing is timed or opened.
             Uri documentsUri = await _policyWebJourneyBehavior.GeneratePolicyDocumentsJourney(_product);
 
             if (documentsUri != null)
             {
                 // Timing for viewing documents starts just before the browser opens.
-                _productDiagnosticsOperationService.ProductOperationStarted(_product, AppDynamics.Operations.ProductViewDocumentsFormat, true);
+                _productDiagnosticsOperationService.ProductOperationStarted(_product, StringResources.AppDynamics.Operations.ProductViewDocumentsFormat, true);
                 await LaunchInternalBrowser(new Uri(documentsUri.AbsoluteUri));
             }
         }
 
         public void OnSurveyShown(string viewName)
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Response.ResponseDetailTags.QualtricsTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Response.ResponseDetailTags.QualtricsTag);
         }
     }
 }

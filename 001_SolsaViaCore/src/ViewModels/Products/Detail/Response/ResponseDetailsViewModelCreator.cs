@@ -72,7 +72,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Response
             // user to the help number, and is reported as an app state for analytics.
             if (displayData.State == ProductDataState.ApiError)
             {
-                _analyticsTracker.ReportAppState(Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailApiErrorTag);
+                _analyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Response.ResponseDetailTags.ResponseDetailApiErrorTag);
                 viewModel = new DetailsStatusViewModel()
                 {
                     LowPriorityMessage = GetErrorMessage()

@@ -60,7 +60,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
         public override void ViewIsInitializing()
         {
             base.ViewIsInitializing();
-            AnalyticsTracker.ReportAppState(Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailPageTag);
             // Resetting here starts the feedback timer fresh for each visit to the screen.
             _userFeedbackComponent.ResetTimer();
         }
@@ -93,21 +93,21 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
 
         private Task HelpTapped()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Travel.TravelDetailTags.TravelHelpActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelHelpActionTag);
             SimpleNavigator.NavigateTo<TravelContactUsDetailViewModel>();
             return Task.CompletedTask;
         }
 
         private Task ClaimTapped()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Travel.TravelDetailTags.TravelMakeClaimActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelMakeClaimActionTag);
             SimpleNavigator.NavigateTo<TravelClaimsViewModel>();
             return Task.CompletedTask;
         }
 
         private async Task PerformDocumentWebJourney()
         {
-            AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Travel.TravelDetailTags.TravelViewDocumentsActionTag);
+            AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelViewDocumentsActionTag);
             var uri = await _policyWebJourneyBehavior.GeneratePolicyDocumentsJourney(_product);
             await LaunchInternalBrowser(uri);
         }
@@ -116,6 +116,6 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
         /// The view name from the survey is ignored; every shown survey is reported with the same
         /// tag.
         /// </summary>
-        public void OnSurveyShown(string viewName) => AnalyticsTracker.ReportUserAction(Analytics.Products.Detail.Travel.TravelDetailTags.QualtricsTag);
+        public void OnSurveyShown(string viewName) => AnalyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.QualtricsTag);
     }
 }

@@ -94,7 +94,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
             // other than Partial goes to the status creator.
             if (displayData.State == ProductDataState.Partial)
             {
-                _analyticsTracker.ReportAppState(Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailApiErrorTag);
+                _analyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailApiErrorTag);
                 statusViewModel = new DetailsStatusViewModel()
                 {
                     LowPriorityMessage = GetErrorMessage()
@@ -191,7 +191,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
         /// </summary>
         private Task AutomaticRenewalInformationClickedCommand()
         {
-            _analyticsTracker.ReportAppState(Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailAutoRenewalDialogTag);
+            _analyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailAutoRenewalDialogTag);
             _simplePopupPresenter.ShowAlert(new AlertViewModel
             {
                 Title = ProductDetailStrings.AutomaticRenewal,
@@ -208,7 +208,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
         /// </summary>
         private Task ChangeLinkClickedCommand(Product product)
         {
-            _analyticsTracker.ReportUserAction(Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailChangeAutoRenewalActionTag);
+            _analyticsTracker.ReportUserAction(StringResources.Analytics.Products.Detail.Travel.TravelDetailTags.TravelDetailChangeAutoRenewalActionTag);
             var contactUsValues = new List<KeyValuePair<string, IAsyncCommand>> { new KeyValuePair<string, IAsyncCommand>(ProductDetailStrings.AutomaticRenewalContactUsInformationLinkText, new NonMvvmCrossAsyncCommand(GotoContactUsForm)) };
             var changeValues = new List<KeyValuePair<string, IAsyncCommand>> { new KeyValuePair<string, IAsyncCommand>(ProductDetailStrings.AutomaticRenewalChangeInformationLinkText, new NonMvvmCrossAsyncCommand(() => GotoDocuments(product))) };
 

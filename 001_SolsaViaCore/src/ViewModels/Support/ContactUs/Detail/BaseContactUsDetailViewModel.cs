@@ -52,7 +52,7 @@ namespace SolsaVia.Core.ViewModels.Support.ContactUs.Detail
 
         private string GetPageTag()
         {
-            return Analytics.SupportTags.ContactUsDetailsTagPrefix + PageTagSuffix;
+            return StringResources.Analytics.SupportTags.ContactUsDetailsTagPrefix + PageTagSuffix;
         }
 
         protected abstract IList<BaseContactUsDetailSectionViewModel> CreateSectionList();

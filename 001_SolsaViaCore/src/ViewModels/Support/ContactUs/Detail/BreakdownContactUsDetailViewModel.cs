@@ -16,7 +16,7 @@ namespace SolsaVia.Core.ViewModels.Support.ContactUs.Detail
 
         public override string Title => ProductStrings.Breakdown;
 
-        protected override string PageTagSuffix => Analytics.SupportTags.ContactUsDetailsBreakdownSuffix;
+        protected override string PageTagSuffix => StringResources.Analytics.SupportTags.ContactUsDetailsBreakdownSuffix;
 
         public BreakdownContactUsDetailViewModel(IAnalyticsTracker analyticsTracker, IConfirmationDialer confirmationDialer) : base(analyticsTracker)
         {
@@ -35,7 +35,7 @@ namespace SolsaVia.Core.ViewModels.Support.ContactUs.Detail
                     DetailText1 = SupportStrings.IncludingBankHolidaysOpeningDays,
                     DetailText2 = SupportStrings.BreakdownEnquiryTimes,
                     PhoneNumber = PhoneNumberStrings.BreakdownProductDetailHelpNumber,
-                    DialActionTag = GetFormattedTag(Analytics.SupportTags.ManagePolicyCtaSuffix),
+                    DialActionTag = GetFormattedTag(StringResources.Analytics.SupportTags.ManagePolicyCtaSuffix),
                     SimplePopupPresenter = SimplePopupPresenter
                 },
                 new ContactUsDetailSectionViewModel(AnalyticsTracker, _confirmationDialer)
@@ -60,28 +60,28 @@ namespace SolsaVia.Core.ViewModels.Support.ContactUs.Detail
                 // region-specific suffixes.
                 Header = SupportStrings.Uk,
                 PhoneNumber = PhoneNumberStrings.BreakdownUkClaimsNumber,
-                ActionTag = GetFormattedTag(Analytics.SupportTags.ClaimsCtaSuffix),
+                ActionTag = GetFormattedTag(StringResources.Analytics.SupportTags.ClaimsCtaSuffix),
                 SimplePopupPresenter = SimplePopupPresenter
             },
             new MultiplePhoneNumberSectionEntryViewModel(AnalyticsTracker, _confirmationDialer)
             {
                 Header = SupportStrings.Ireland,
                 PhoneNumber = PhoneNumberStrings.BreakdownIrelandClaimsNumber,
-                ActionTag = GetFormattedTag(Analytics.SupportTags.IrelandClaimsCtaSuffix),
+                ActionTag = GetFormattedTag(StringResources.Analytics.SupportTags.IrelandClaimsCtaSuffix),
                 SimplePopupPresenter = SimplePopupPresenter
             },
             new MultiplePhoneNumberSectionEntryViewModel(AnalyticsTracker, _confirmationDialer)
             {
                 Header = SupportStrings.FranceOrMonaco,
                 PhoneNumber = PhoneNumberStrings.BreakdownFranceOrMonacoClaimsNumber,
-                ActionTag = GetFormattedTag(Analytics.SupportTags.FranceOrMonacoClaimsCtaSuffix),
+                ActionTag = GetFormattedTag(StringResources.Analytics.SupportTags.FranceOrMonacoClaimsCtaSuffix),
                 SimplePopupPresenter = SimplePopupPresenter
             },
             new MultiplePhoneNumberSectionEntryViewModel(AnalyticsTracker, _confirmationDialer)
             {
                 Header = SupportStrings.OtherEuropean,
                 PhoneNumber = PhoneNumberStrings.BreakdownOtherEuropeanClaimsNumber,
-                ActionTag = GetFormattedTag(Analytics.SupportTags.OtherEuropeanClaimsCtaSuffix),
+                ActionTag = GetFormattedTag(StringResources.Analytics.SupportTags.OtherEuropeanClaimsCtaSuffix),
                 SimplePopupPresenter = SimplePopupPresenter
             }
         };

@@ -19,6 +19,7 @@ using Bellalin.Mobile.ViewModels.Resources;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics.Products;
 using SolsaVia.Core.ViewModels.NavigationData;
+using CommonStrings = Bellalin.Mobile.ViewModels.Resources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.BellalinOnline
 {

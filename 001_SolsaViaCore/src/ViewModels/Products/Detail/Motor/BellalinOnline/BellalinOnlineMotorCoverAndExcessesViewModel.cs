@@ -18,6 +18,7 @@ using Bellalin.Mobile.ViewModels.Navigation.Data;
 using Bellalin.Mobile.ViewModels.Resources;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.StringResources.Analytics.Products;
+using CommonStrings = Bellalin.Mobile.ViewModels.Resources.CommonStrings;
 
 namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.BellalinOnline
 {

@@ -30,7 +30,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.ReplaceVehicle
 
         private readonly IEventBusPublisher _eventBusPublisher;
 
-        public ICommand FinishCommand => new Command(Finish);
+        public ICommand FinishCommand => new NonMvvmCrossCommand(Finish);
 
         public float JourneyProgress => JourneyProgressCalculator.CalculateProgress(JourneyPageNumber);
 

@@ -43,7 +43,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.ReplaceVehicle
         public override void ViewIsInitializing()
         {
             base.ViewIsInitializing();
-            AnalyticsTracker.ReportAppState(Analytics.Products.Detail.Motor.ReplaceVehicle.ReplaceVehicleTags.VehicleModificationsPageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Motor.ReplaceVehicle.ReplaceVehicleTags.VehicleModificationsPageTag);
         }
 
         private async System.Threading.Tasks.Task VehicleModified(bool modified)

@@ -72,7 +72,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.ReplaceVehicle.ConfirmV
         public override void ViewIsInitializing()
         {
             base.ViewIsInitializing();
-            AnalyticsTracker.ReportAppState(Analytics.Products.Detail.Motor.ReplaceVehicle.ReplaceVehicleTags.ReplacementVehiclePageTag);
+            AnalyticsTracker.ReportAppState(StringResources.Analytics.Products.Detail.Motor.ReplaceVehicle.ReplaceVehicleTags.ReplacementVehiclePageTag);
         }
 
         public override void ViewIsVisible()

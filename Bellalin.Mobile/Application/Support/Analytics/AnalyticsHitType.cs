@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.Application.Support.Analytics
+{
+    public enum AnalyticsHitType
+    {
+        UserAction,
+        AppState
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Bellalin.Mobile.Application.Support.Bus
+{
+    public class PushSimulationOperation
+    {
+    }
+}

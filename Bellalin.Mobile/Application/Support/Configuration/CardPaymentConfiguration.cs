@@ -1,0 +1,13 @@
+namespace Bellalin.Mobile.Application.Support.Configuration
+{
+    /// <summary>
+    /// Card payments (job 68): the live or test payment environment, and the app link the payment
+    /// page returns to.
+    /// </summary>
+    public class CardPaymentConfiguration
+    {
+        public bool IsLiveEnvironment { get; set; }
+
+        public string RedirectUrl { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Application.Support.Configuration.Models.Crypto
+{
+    public enum CryptoAlgorithm
+    {
+        Aes
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Application.Support.Configuration.Secure.Models
+{
+    /// <summary>
+    /// MyDrive (telematics) settings kept out of the shared configuration; what it holds is read by
+    /// the MyDrive activation (job 74).
+    /// </summary>
+    public class MyDriveSecureConfiguration
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Application.Support.Configuration
+{
+    /// <summary>
+    /// A signed-in session ends after this long without user activity (job 23).
+    /// </summary>
+    public class SessionConfiguration
+    {
+        public int InactivityTimeoutSeconds { get; set; }
+    }
+}

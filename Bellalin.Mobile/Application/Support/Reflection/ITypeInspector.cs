@@ -1,0 +1,8 @@
+using System;
+
+namespace Bellalin.Mobile.Application.Support.Reflection
+{
+    public interface ITypeInspector
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Bellalin.Mobile.Models.Verification;
+
+namespace Bellalin.Mobile.Behaviors.Authentication.Verification
+{
+    public interface IPhotoVerificationBehavior
+    {
+        PhotoVerificationStatus GetPhotoVerificationStatus();
+
+        void ClearPhotoVerificationStatus();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Behaviors.Authentication.Verification
+{
+    public enum MfaFactorGenerationStatus
+    {
+        Success,
+        QuietWindowActive,
+        Failed
+    }
+}

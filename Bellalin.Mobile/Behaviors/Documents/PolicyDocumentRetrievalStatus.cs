@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Behaviors.Documents
+{
+    public enum PolicyDocumentRetrievalStatus
+    {
+        NotAttempted,
+        Success,
+        Failed
+    }
+}

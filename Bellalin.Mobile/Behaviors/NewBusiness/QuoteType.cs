@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.Behaviors.NewBusiness
+{
+    public enum QuoteType
+    {
+        Motor,
+        Home
+    }
+}

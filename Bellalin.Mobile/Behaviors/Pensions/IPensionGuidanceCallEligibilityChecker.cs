@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Behaviors.Pensions
+{
+    public interface IPensionGuidanceCallEligibilityChecker
+    {
+        bool EligibleForGuidanceCall { get; }
+    }
+}

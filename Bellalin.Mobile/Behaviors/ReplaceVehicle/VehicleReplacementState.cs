@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Behaviors.ReplaceVehicle
+{
+    public enum VehicleReplacementState
+    {
+        None,
+        Upcoming,
+        AwaitingChangeTransaction
+    }
+}

@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+using Bellalin.Mobile.Models.Recommendations;
+
+namespace Bellalin.Mobile.Behaviors.TailoredOffers
+{
+    public interface ITailoredOffersBehavior
+    {
+        /// <summary>
+        /// The stored tailored offer with this creative id, or null.
+        /// </summary>
+        Task<Recommendation> GetTailoredOfferForIdentifier(string creativeId);
+
+        Task ClearTailoredOffers();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Components.Environment
+{
+    public enum DeviceIdiom
+    {
+        Phone,
+        Tablet,
+        Desktop
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Components.Notifications
+{
+    public interface INotificationGenerator
+    {
+        void SendLocalNotification(LocalNotification notification);
+    }
+}

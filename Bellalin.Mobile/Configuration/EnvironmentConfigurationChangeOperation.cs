@@ -1,0 +1,8 @@
+using System;
+
+namespace Bellalin.Mobile.Configuration
+{
+    public class EnvironmentConfigurationChangeOperation
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Models.Apps
+{
+    public enum MobileApp
+    {
+        Unknown,
+        SolsaVia,
+        BellalinDrive,
+        MotConf
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Models.Authentication
+{
+    public class ForgottenPasswordResult
+    {
+        public ForgottenPasswordStatus Status { get; set; }
+    }
+}

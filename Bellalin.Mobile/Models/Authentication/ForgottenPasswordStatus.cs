@@ -1,0 +1,12 @@
+namespace Bellalin.Mobile.Models.Authentication
+{
+    public enum ForgottenPasswordStatus
+    {
+        AccountLocked,
+        DeviceAccessBlocked,
+        Failed,
+        PortcullisDetected,
+        Success,
+        TooManyResetRequests
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Models.Authentication
+{
+    public class UpdatePasswordResult
+    {
+        public UpdatePasswordStatus Status { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Models.Biometrics
+{
+    public enum BiometricsLoginPreference
+    {
+        NotDecided,
+        Accepted,
+        Declined
+    }
+}

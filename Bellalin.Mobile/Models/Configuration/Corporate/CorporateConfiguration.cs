@@ -1,0 +1,8 @@
+using System;
+
+namespace Bellalin.Mobile.Models.Configuration.Corporate
+{
+    public class CorporateConfiguration
+    {
+    }
+}

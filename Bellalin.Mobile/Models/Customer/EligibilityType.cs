@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.Models.Customer
+{
+    public enum EligibilityType
+    {
+        Unknown,
+        Apl
+    }
+}

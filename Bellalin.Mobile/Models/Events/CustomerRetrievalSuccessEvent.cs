@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Models.Events
+{
+    public class CustomerRetrievalSuccessEvent
+    {
+        public Models.Customer.Customer Customer { get; set; }
+    }
+}

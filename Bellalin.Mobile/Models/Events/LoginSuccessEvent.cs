@@ -1,0 +1,6 @@
+namespace Bellalin.Mobile.Models.Events
+{
+    public class LoginSuccessEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Models.Events
+{
+    public class PensionSnapshotListCompiledEvent
+    {
+        public int NumberOfSnapshotsOffered { get; set; }
+    }
+}

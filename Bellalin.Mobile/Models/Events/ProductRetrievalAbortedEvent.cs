@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Models.Events
+{
+    public class ProductRetrievalAbortedEvent
+    {
+        public string SecurePolicyNumber { get; set; }
+    }
+}

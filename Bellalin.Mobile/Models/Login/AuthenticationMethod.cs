@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Models.Login
+{
+    public enum AuthenticationMethod
+    {
+        Password,
+        FingerprintLogin,
+        FingerprintGestureResponse
+    }
+}

@@ -1,0 +1,31 @@
+namespace Bellalin.Mobile.Models.Login
+{
+    public enum LoginProcessError
+    {
+        None,
+        AccountLocked,
+        BiometricsLockedOut,
+        ConnectionError,
+        FailedToRefreshJwt,
+        FingerprintsNotEnabled,
+        InvalidCredentials,
+        InvalidCredentialsForBiometrics,
+        InvalidFingerprintCredentials,
+        InvalidToken,
+        LoginCredentialsFailed,
+        NoNetworkConnection,
+        OfflineOperationRequired,
+        PasswordExpired,
+        PortcullisPossibleBlocking,
+        ResponseTimedOut,
+        ServerError,
+        SessionTokenIdMaxLengthExceeded,
+        TimedOut,
+        TokenExpired,
+        TpPsDataValidationFailure,
+        UnknownError,
+        UserLocked,
+        UserLockedDueToWrongPasswordEntries,
+        UserNotFound
+    }
+}

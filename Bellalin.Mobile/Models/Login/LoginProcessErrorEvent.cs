@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Models.Login
+{
+    public class LoginProcessErrorEvent
+    {
+        public LoginProcessError Error { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Bellalin.Mobile.Models.MyDrive
+{
+    public enum EventType
+    {
+        Acceleration,
+        Braking,
+        Cornering,
+        PhoneDistraction,
+        Speed,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Bellalin.Mobile.Models.NewBusinessQuotes
+{
+    public class NewBusinessQuotesRetrievalErrorEvent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Models.NewBusinessQuotes
+{
+    public enum NewBusinessQuotesRetrievalState
+    {
+        Pending,
+        Success,
+        Failure
+    }
+}

@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.Models.Pension
+{
+    public enum PensionResponseStatus
+    {
+        Failure,
+        Success
+    }
+}

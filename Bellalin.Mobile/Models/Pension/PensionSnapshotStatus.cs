@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Models.Pension
+{
+    public enum PensionSnapshotStatus
+    {
+        Unknown,
+        Ineligible,
+        NotFound,
+        OutsideValidityPeriod
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Models.Products
+{
+    public enum HomeCoverType
+    {
+        Unknown,
+        Buildings,
+        Contents,
+        All
+    }
+}

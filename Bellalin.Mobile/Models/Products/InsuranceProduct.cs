@@ -1,0 +1,11 @@
+using System;
+
+namespace Bellalin.Mobile.Models.Products
+{
+    public class InsuranceProduct : Product
+    {
+        public DateTime? StartDate { get; set; }
+
+        public DateTime? LastDateOfCover { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Models.Products
+{
+    public enum LimitType
+    {
+        Unknown,
+        Excess,
+        OutPatient
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Models.Products
+{
+    public enum MotorCoverType
+    {
+        None,
+        Unknown,
+        Comprehensive,
+        ThirdPartyFireAndTheft
+    }
+}

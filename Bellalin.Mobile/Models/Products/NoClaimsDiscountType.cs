@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Models.Products
+{
+    public enum NoClaimsDiscountType
+    {
+        None,
+        Protected,
+        Unprotected
+    }
+}

@@ -1,0 +1,10 @@
+namespace Bellalin.Mobile.Models.Products
+{
+    public enum PensionPaymentType
+    {
+        PersonalContribution,
+        EmployerContribution,
+        SalaryExchangeContribution,
+        ThirdPartyContribution
+    }
+}

@@ -1,0 +1,12 @@
+namespace Bellalin.Mobile.Models.Products
+{
+    public enum ProtectionType
+    {
+        Unknown,
+        LifeCover,
+        LifeOnly,
+        CriticalIllness,
+        Health,
+        JustHealth
+    }
+}

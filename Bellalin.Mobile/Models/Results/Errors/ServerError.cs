@@ -1,0 +1,13 @@
+namespace Bellalin.Mobile.Models.Results.Errors
+{
+    public class ServerError : Error
+    {
+        public ServerError()
+        {
+        }
+
+        public ServerError(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Bellalin.Mobile.Models.Results.Errors
+{
+    public class UnknownError : Error
+    {
+        public UnknownError()
+        {
+        }
+
+        public UnknownError(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Bellalin.Mobile.Models.Verification
+{
+    public enum MfaPreference
+    {
+        Active,
+        Skipped,
+    }
+}

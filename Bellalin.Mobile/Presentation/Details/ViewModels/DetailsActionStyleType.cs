@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.Presentation.Details.ViewModels
+{
+    public enum DetailsActionStyleType
+    {
+        Default,
+        Link,
+    }
+}

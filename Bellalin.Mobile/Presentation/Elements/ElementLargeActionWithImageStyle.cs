@@ -1,0 +1,9 @@
+using System;
+
+namespace Bellalin.Mobile.Presentation.Elements
+{
+    public enum ElementLargeActionWithImageStyle
+    {
+        Promotion,
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Bellalin.Mobile.Presentation.Elements
+{
+    public enum ElementTabsStyle
+    {
+        Divider,
+        Flat,
+    }
+}

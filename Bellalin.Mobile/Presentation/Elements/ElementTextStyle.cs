@@ -1,0 +1,32 @@
+namespace Bellalin.Mobile.Presentation.Elements
+{
+    public enum ElementTextStyle
+    {
+        Default,
+        Body,
+        BodyBlack,
+        Bold,
+        Bold1,
+        BoldBlack,
+        Callout,
+        Default16,
+        Detail,
+        ExtraSmall,
+        FlamingoSmallBold,
+        H4Black,
+        Heading1,
+        Link,
+        LinkSmall,
+        mdFootnoteGrey,
+        MidnightBodyBold,
+        MyDriveBodyText,
+        Paragraph,
+        Regular14SecondaryBlack,
+        Regular16SecondaryBlack,
+        Regular16SecondaryError,
+        SemiBold20,
+        Subheader,
+        SubtitleBold,
+        Title,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.Presentation.Elements
+{
+    public enum LeadingImageSize
+    {
+        Default,
+        Large,
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Bellalin.Mobile.Presentation.Popup.ViewModels
+{
+    public enum SheetOptionType
+    {
+        Neutral,
+    }
+}

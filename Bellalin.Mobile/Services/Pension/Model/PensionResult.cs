@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.Services.Pension.Model
+{
+    public class PensionResult
+    {
+        public PensionValues Pension { get; set; }
+    }
+}

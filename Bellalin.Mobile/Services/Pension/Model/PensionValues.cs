@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace Bellalin.Mobile.Services.Pension.Model
+{
+    /// <summary>
+    /// A pension's value over time, month by month (the pension chart, job 59).
+    /// </summary>
+    public class PensionValues
+    {
+        public IList<MonthlyValueChange> MonthlyValueChange { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.DisplayData
+{
+    public enum CardDataTypes
+    {
+        MyDrive,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.DisplayData.CommunicationCenter
+{
+    public interface ICommunicationCenterFooterDisplayDataMapper
+    {
+        CommunicationCenterFooterDisplayData GetDisplayData();
+    }
+}

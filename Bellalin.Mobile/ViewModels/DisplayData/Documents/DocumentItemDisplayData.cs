@@ -1,0 +1,18 @@
+namespace Bellalin.Mobile.ViewModels.DisplayData.Documents
+{
+    /// <summary>
+    /// A row of the documents list; ShowDivider draws the line under it (false on the last row).
+    /// </summary>
+    public class DocumentItemDisplayData : BaseTappableDisplayData
+    {
+        public DocumentItemDisplayData(string title, bool showDivider)
+        {
+            Title = title;
+            ShowDivider = showDivider;
+        }
+
+        public string Title { get; }
+
+        public bool ShowDivider { get; }
+    }
+}

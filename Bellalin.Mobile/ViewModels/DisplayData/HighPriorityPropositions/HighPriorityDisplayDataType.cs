@@ -1,0 +1,10 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.DisplayData.HighPriorityPropositions
+{
+    public enum HighPriorityDisplayDataType
+    {
+        MyDrive,
+        Snapshot,
+    }
+}

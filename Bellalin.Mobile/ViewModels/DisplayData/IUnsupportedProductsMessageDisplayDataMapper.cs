@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.DisplayData
+{
+    public interface IUnsupportedProductsMessageDisplayDataMapper
+    {
+        CardDisplayData GetDisplayData();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.DisplayData.Messages
+{
+    public enum MessageActionType
+    {
+        AppJourney,
+        AppPhoneDialer,
+        WebAuthenticated,
+        WebDataExchange,
+        WebUnauthenticated,
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.DisplayData.Section
+{
+    public enum DisplayDataSectionType
+    {
+        Fixed,
+        Header,
+        PopularProducts,
+        Products,
+        SelectInsuranceOffers,
+    }
+}

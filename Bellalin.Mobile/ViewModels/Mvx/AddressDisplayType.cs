@@ -1,0 +1,9 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Mvx
+{
+    public enum AddressDisplayType
+    {
+        MultiLine,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.ViewModels.Navigation.Data
+{
+    public enum DetailType
+    {
+        NewBusiness,
+        EligibilityCriteria
+    }
+}

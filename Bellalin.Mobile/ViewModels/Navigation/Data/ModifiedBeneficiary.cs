@@ -1,0 +1,8 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Navigation.Data
+{
+    public class ModifiedBeneficiary
+    {
+    }
+}

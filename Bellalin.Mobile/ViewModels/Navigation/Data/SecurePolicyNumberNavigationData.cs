@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.Navigation.Data
+{
+    public class SecurePolicyNumberNavigationData
+    {
+        public string SecurePolicyNumber { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using Bellalin.Mobile.Application.Support.Async.Command;
+using Bellalin.Mobile.Presentation.Popup;
+
+namespace Bellalin.Mobile.ViewModels.Operations.Authentication
+{
+    public class MfaActivationStartOperationModel
+    {
+        public ISimplePopupPresenter SimplePopupPresenter { get; set; }
+
+        public IAsyncCommand<(string phoneNumber, string quietWindowRemaining)> ContinueCommand { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.ViewModels.Operations.Authentication
+{
+    public enum TermsDisplayType
+    {
+        Check,
+        Activated
+    }
+}

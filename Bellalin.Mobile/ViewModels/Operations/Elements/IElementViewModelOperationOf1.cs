@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.Operations.Elements
+{
+    public interface IElementViewModelOperation<TModel> : IElementSectionViewModelOperation<TModel>
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Bellalin.Mobile.Presentation.Elements;
+
+namespace Bellalin.Mobile.ViewModels.Operations.Pension
+{
+    public interface ISinglePaymentInAppIdentityCheckOperation
+    {
+        IList<ElementViewModel> Elements { get; }
+
+        Task Initialize(SinglePaymentInAppIdentityCheckOperationModel model);
+    }
+}

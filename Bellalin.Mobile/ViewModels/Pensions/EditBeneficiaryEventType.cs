@@ -1,0 +1,14 @@
+namespace Bellalin.Mobile.ViewModels.Pensions
+{
+    public enum EditBeneficiaryEventType
+    {
+        OnSave,
+        OnExit,
+        OnExitEditBeneficiary,
+        OnIsPolicyHolder,
+        OnAddressLookup,
+        OnLookupFailedOkPressed,
+        OnNoAddressesFoundOkPressed,
+        OnNoAddressFoundCallPressed
+    }
+}

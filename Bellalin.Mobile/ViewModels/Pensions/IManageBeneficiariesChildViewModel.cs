@@ -1,0 +1,15 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Pensions
+{
+    public interface IManageBeneficiariesChildViewModel
+    {
+        event EventHandler<ManageBeneficiariesEventType> UserEvent;
+
+        // editBeneficiaryAction takes the index of the beneficiary to edit.
+        void SetUp(Action continueAction, Action<int> editBeneficiaryAction, Action addBeneficiaryAction);
+
+        // Applies the additions, edits and deletions made on the other screens of the journey.
+        void ProcessPendingTransactions();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.ViewModels.Pensions
+{
+    public enum ReviewBeneficiariesEventType
+    {
+        Submitted,
+        Exited,
+        ConfirmedExit
+    }
+}

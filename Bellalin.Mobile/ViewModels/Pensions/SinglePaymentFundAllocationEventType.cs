@@ -1,0 +1,11 @@
+namespace Bellalin.Mobile.ViewModels.Pensions
+{
+    public enum SinglePaymentFundAllocationEventType
+    {
+        CallUs,
+        FundLevelCallUs,
+        FundFactSheet,
+        FundInfoTapped,
+        RiskLevelTapped
+    }
+}

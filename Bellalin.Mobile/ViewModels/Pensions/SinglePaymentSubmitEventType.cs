@@ -1,0 +1,8 @@
+namespace Bellalin.Mobile.ViewModels.Pensions
+{
+    public enum SinglePaymentSubmitEventType
+    {
+        TaxRelief,
+        TaxReliefUrl
+    }
+}

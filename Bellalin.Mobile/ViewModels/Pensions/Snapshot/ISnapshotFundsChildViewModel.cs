@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.Pensions.Snapshot
+{
+    public interface ISnapshotFundsChildViewModel
+    {
+        void SetUp();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.ViewModels.Pensions.Snapshot
+{
+    public interface ISnapshotInvestmentsChildViewModel
+    {
+        bool HasInvestmentGrown { get; }
+
+        void SetUp();
+    }
+}

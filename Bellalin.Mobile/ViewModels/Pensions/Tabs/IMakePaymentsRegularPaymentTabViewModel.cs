@@ -1,0 +1,6 @@
+namespace Bellalin.Mobile.ViewModels.Pensions.Tabs
+{
+    public interface IMakePaymentsRegularPaymentTabViewModel : IPensionTabViewModel
+    {
+    }
+}

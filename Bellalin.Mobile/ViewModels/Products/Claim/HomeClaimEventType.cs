@@ -1,0 +1,10 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Products.Claim
+{
+    public enum HomeClaimEventType
+    {
+        CallEmergencyCoverTapped,
+        CallHomeInsuranceTapped,
+    }
+}

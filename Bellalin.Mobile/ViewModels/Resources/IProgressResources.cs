@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.Resources
+{
+    public interface IProgressResources
+    {
+        string FirstLoadingMessage { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.ViewModels.Resources.Pension
+{
+    public interface ISinglePaymentInAppEditFundAllocationResources
+    {
+        string ButtonConfirm { get; }
+
+        string TrailingText { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bellalin.Mobile.ViewModels.Resources.Pension
+{
+    public interface ISinglePaymentUnisureResources
+    {
+        string MakePaymentTitle { get; }
+    }
+}

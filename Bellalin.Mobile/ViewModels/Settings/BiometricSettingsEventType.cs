@@ -1,0 +1,10 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Settings
+{
+    public enum BiometricSettingsEventType
+    {
+        OffToggleTapped,
+        OnToggleTapped,
+    }
+}

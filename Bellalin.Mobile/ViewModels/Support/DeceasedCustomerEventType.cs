@@ -1,0 +1,11 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Support
+{
+    public enum DeceasedCustomerEventType
+    {
+        CallUsReason0Selected,
+        CallUsReason1Selected,
+        LinkSelected,
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Support
+{
+    public enum DeleteAccountEventType
+    {
+        SubmitTapped,
+    }
+}

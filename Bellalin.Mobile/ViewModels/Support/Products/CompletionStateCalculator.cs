@@ -1,0 +1,6 @@
+namespace Bellalin.Mobile.ViewModels.Support.Products
+{
+    public class CompletionStateCalculator : ICompletionStateCalculator
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels.Support.Products
+{
+    public interface ICompletionStateCalculator
+    {
+    }
+}

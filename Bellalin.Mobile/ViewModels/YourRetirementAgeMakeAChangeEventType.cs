@@ -1,0 +1,10 @@
+using System;
+
+namespace Bellalin.Mobile.ViewModels
+{
+    public enum YourRetirementAgeMakeAChangeEventType
+    {
+        CallUs,
+        Submit,
+    }
+}

@@ -8,6 +8,9 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Account;
 using System.Collections.Generic;
 using Bellalin.Mobile.Views.Droid.Mvx.Dynamic;
+using Bellalin.Mobile.Application.Configuration;
+using Bellalin.Mobile.Configuration;
+using SolsaVia.Core.Developer;
 
 namespace SolsaVia.Droid.Views.Account
 {

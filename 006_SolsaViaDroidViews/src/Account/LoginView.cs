@@ -19,6 +19,9 @@ using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Account;
 using Bellalin.Mobile.ViewModels.Mvx;
 using System.Collections.Generic;
+using Bellalin.Mobile.Application.Configuration;
+using Bellalin.Mobile.Configuration;
+using SolsaVia.Core.Developer;
 
 namespace SolsaVia.Droid.Views.Account
 {

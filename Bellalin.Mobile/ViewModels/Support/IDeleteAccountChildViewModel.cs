@@ -1,3 +1,4 @@
+using Bellalin.Mobile.Application.Support.Async.Command;
 using System;
 
 namespace Bellalin.Mobile.ViewModels.Support
@@ -8,6 +9,9 @@ namespace Bellalin.Mobile.ViewModels.Support
     /// </summary>
     public interface IDeleteAccountChildViewModel
     {
+        // Leaves the journey (the screen's close button).
+        IAsyncCommand ExitCommand { get; }
+
         event EventHandler<DeleteAccountEventType> UserEvent;
 
         bool IsSubmitSuccess { get; }

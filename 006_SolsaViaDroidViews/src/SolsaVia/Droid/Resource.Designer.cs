@@ -47,7 +47,7 @@ namespace SolsaVia.Droid {
             }
         }
         
-        public class Color {
+        public partial class Color {
             
             public const int abc_background_cache_hint_selector_material_dark = 2131099817;
             

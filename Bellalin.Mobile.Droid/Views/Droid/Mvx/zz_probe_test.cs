@@ -1,0 +1,1 @@
+class X { void F() { int a = "s"; } }

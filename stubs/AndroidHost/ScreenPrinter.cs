@@ -1,0 +1,110 @@
+// Prints the current screen: activity (and fragments), toolbar title, every visible view in tree
+// order as `id-name  Type  "text"` (list items indented under their list), dialogs on top.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Android.Util;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using AndroidX.AppCompat.App;
+using AndroidX.Fragment.App;
+using AndroidX.RecyclerView.Widget;
+
+namespace AndroidHost
+{
+    public class ScreenPrinter
+    {
+        readonly InProcessActivityHost _host;
+        readonly TextWriter _out;
+
+        public ScreenPrinter(InProcessActivityHost host, TextWriter output)
+        {
+            _host = host;
+            _out = output;
+        }
+
+        public void Print()
+        {
+            var activity = _host.TopActivity;
+            if (activity == null)
+            {
+                _out.WriteLine("== (app closed)");
+                return;
+            }
+            var fragments = activity is FragmentActivity fragmentActivity
+                ? fragmentActivity.SupportFragmentManager.Fragments.Where(f => f.IsVisible).Select(f => f.GetType().Name).ToList()
+                : new List<string>();
+            _out.WriteLine("== " + activity.GetType().Name + (fragments.Count > 0 ? " [" + string.Join(", ", fragments) + "]" : string.Empty));
+            var title = (activity as AppCompatActivity)?.SupportActionBar?.Title ?? activity.Title;
+            if (!string.IsNullOrEmpty(title))
+                _out.WriteLine("   title: \"" + title + "\"");
+            foreach (var dialog in _host.DialogsOf(activity).Where(d => d.IsShowing).Reverse())
+            {
+                _out.WriteLine("   [dialog] \"" + dialog.Title + "\" \"" + dialog.MessageText + "\" buttons: " + string.Join(" | ", dialog.ButtonTexts.Where(b => !string.IsNullOrEmpty(b))));
+                if (dialog.ContentView != null)
+                    PrintTree(dialog.ContentView, "     ");
+            }
+            PrintTree(activity.Window.DecorView, "   ");
+        }
+
+        void PrintTree(View root, string indent)
+        {
+            foreach (var (view, depth) in Walk(root))
+            {
+                var id = IdName(view);
+                var text = TextOf(view);
+                if (id == null && text == null)
+                    continue;
+                _out.WriteLine($"{indent}{new string(' ', depth * 2)}{id ?? "-"}  {view.GetType().Name}{(text == null ? string.Empty : "  \"" + text + "\"")}");
+            }
+        }
+
+        /// <summary>The visible views under a root in tree order, with the list nesting depth.</summary>
+        public static IEnumerable<(View View, int Depth)> Walk(View root, int depth = 0)
+        {
+            if (root == null || root.Visibility != ViewStates.Visible)
+                yield break;
+            yield return (root, depth);
+            var isList = root is RecyclerView || root is AdapterView;
+            if (root is ViewGroup group)
+                for (var i = 0; i < group.ChildCount; i++)
+                    foreach (var child in Walk(group.GetChildAt(i), isList ? depth + 1 : depth))
+                        yield return child;
+        }
+
+        public static IEnumerable<View> Roots(InProcessActivityHost host)
+        {
+            var activity = host.TopActivity;
+            if (activity == null)
+                yield break;
+            foreach (var dialog in host.DialogsOf(activity).Where(d => d.IsShowing && d.ContentView != null).Reverse())
+                yield return dialog.ContentView;
+            yield return activity.Window.DecorView;
+        }
+
+        public static IEnumerable<View> ItemViews(View list)
+        {
+            if (list is ViewGroup group)
+                for (var i = 0; i < group.ChildCount; i++)
+                    if (group.GetChildAt(i).Visibility == ViewStates.Visible)
+                        yield return group.GetChildAt(i);
+        }
+
+        public static string IdName(View view) => view.Id > 0 ? ResourceLookup.NameOfId(view.Id) : null;
+
+        static string TextOf(View view)
+        {
+            switch (view)
+            {
+                case TextView textView:
+                    return string.IsNullOrEmpty(textView.Text) ? null : textView.Text.Replace("\n", "\\n");
+                case WebView webView:
+                    return webView.Url;
+                default:
+                    return null;
+            }
+        }
+    }
+}

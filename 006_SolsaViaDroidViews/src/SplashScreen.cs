@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
+using Android.Content.PM;
 using Android.OS;
 using Bellalin.Mobile.Application.Support.Configuration.Secure.Models;
 using Bellalin.Mobile.Application.Support.Injection.Container;

@@ -48,7 +48,11 @@ namespace AndroidHost
                     break;
                 case "dialog":
                     var dialog = _host.DialogsOf(_host.TopActivity).LastOrDefault() ?? throw new InvalidOperationException("no dialog is shown");
-                    _host.Execute(() => dialog.PerformClickByText(rest));
+                    _host.Execute(() =>
+                    {
+                        if (!dialog.PerformClickByText(rest))
+                            throw new ArgumentException($"the dialog has no button {rest}");
+                    });
                     break;
                 case "open":
                     _host.Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(rest)));
@@ -82,7 +86,7 @@ namespace AndroidHost
             var parts = rest.Split(' ', 2);
             if (!(Find(parts[0], 0) is TextView field))
                 throw new ArgumentException($"{parts[0]} is not a text field");
-            _host.Execute(() => field.Text = parts.Length > 1 ? parts[1] : string.Empty);
+            _host.Execute(() => field.TypeText(parts.Length > 1 ? parts[1] : string.Empty));
         }
 
         void Item(string rest)
@@ -100,7 +104,7 @@ namespace AndroidHost
                 _host.Execute(() => child.PerformClick());
             }
             else if (list is AdapterView adapterView)
-                _host.Execute(() => adapterView.PerformItemClick(item, index, adapterView.Adapter?.GetItemId(index) ?? index));
+                _host.Execute(() => adapterView.PerformItemClick(item, index, index));
             else
                 _host.Execute(() => item.PerformClick());
         }

@@ -4,18 +4,33 @@
 // prints the screen after each (see README, "Start").
 using System;
 using System.IO;
-using System.Linq;
 using Android.App;
 using Android.OS;
 using Android.Util;
 
 namespace AndroidHost
 {
-    public static class Program
+    public class HostRunner
     {
         static readonly TimeSpan Settle = TimeSpan.FromMilliseconds(300);
 
-        public static int Main(string[] args)
+        readonly TextWriter _out;
+        readonly ScreenPrinter _screen;
+        readonly Commands _commands;
+
+        HostRunner(InProcessActivityHost host, TextWriter output)
+        {
+            Host = host;
+            _out = output;
+            _screen = new ScreenPrinter(host, output);
+            _commands = new Commands(host);
+        }
+
+        public InProcessActivityHost Host { get; }
+
+        /// <summary>Starts the app as Android does, on the calling thread, and waits for its first
+        /// screen to settle.</summary>
+        public static HostRunner Start(TextWriter output)
         {
             var appAssembly = typeof(SolsaVia.Droid.CustomApplication).Assembly;
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
@@ -28,35 +43,47 @@ namespace AndroidHost
             ActivityThread.DataDirectory = dataDirectory;
             var host = new InProcessActivityHost();
             ActivityHost.Register(host);
-            var screen = new ScreenPrinter(host, Console.Out);
-            host.ExternalIntentStarted += intent => Console.WriteLine($"-> external intent: {intent.Action} {intent.DataString}");
-            host.MessageShown += text => Console.WriteLine($"-> message: {text}");
+            host.ExternalIntentStarted += intent => output.WriteLine($"-> external intent: {intent.Action} {intent.DataString}");
+            host.MessageShown += text => output.WriteLine($"-> message: {text}");
+            Android.Webkit.WebView.UrlLoading += (sender, e) => output.WriteLine($"-> web view loads: {e.Url}");
 
             host.StartApplication();
             host.LaunchMainActivity();
             Looper.MainLooper.RunUntilIdle(Settle);
-            screen.Print();
+            return new HostRunner(host, output);
+        }
 
-            var commands = new Commands(host);
+        public void PrintScreen() => _screen.Print();
+
+        /// <summary>Runs one command, lets the main queue settle and prints the screen.</summary>
+        public void Run(string line)
+        {
+            _out.WriteLine("> " + line);
+            try
+            {
+                _commands.Run(line);
+            }
+            catch (Exception e)
+            {
+                _out.WriteLine($"! {e.GetType().Name}: {e.Message}");
+            }
+            Looper.MainLooper.RunUntilIdle(Settle);
+            _screen.Print();
+        }
+
+        public static int Main(string[] args)
+        {
+            var runner = Start(Console.Out);
+            runner.PrintScreen();
             string line;
             while ((line = Console.In.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line.Length == 0)
                     continue;
-                Console.WriteLine("> " + line);
                 if (line == "quit")
                     break;
-                try
-                {
-                    commands.Run(line);
-                }
-                catch (Exception e)
-                {
-                    Console.WriteLine($"! {e.GetType().Name}: {e.Message}");
-                }
-                Looper.MainLooper.RunUntilIdle(Settle);
-                screen.Print();
+                runner.Run(line);
             }
             return 0;
         }

@@ -22,6 +22,7 @@ using System.Collections.Generic;
 using Bellalin.Mobile.Application.Configuration;
 using Bellalin.Mobile.Configuration;
 using SolsaVia.Core.Developer;
+using CommonStrings = SolsaVia.Core.StringResources.CommonStrings;
 
 namespace SolsaVia.Droid.Views.Account
 {

@@ -46,7 +46,7 @@ namespace SolsaVia.Droid.Views.Explore
             if (SupportActionBar != null)
             {
                 SupportActionBar.SetDisplayHomeAsUpEnabled(true);
-                SupportActionBar.Title = StringResources.NewBusinessQuotesStrings.SavedQuoteDetailsTitle;
+                SupportActionBar.Title = Core.StringResources.NewBusinessQuotesStrings.SavedQuoteDetailsTitle;
             }
 
             // Created before the binding below, because binding may set DisplayData at once, and

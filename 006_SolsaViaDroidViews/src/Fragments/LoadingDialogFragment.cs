@@ -2,6 +2,7 @@ using Android.App;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
+using Android.Views;
 using Android.Widget;
 using Bellalin.Mobile.Presentation.Droid.Extensions;
 using Bellalin.Mobile.Presentation.Models;

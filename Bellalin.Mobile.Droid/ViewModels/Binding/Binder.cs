@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Linq.Expressions;
+using System.Reflection;
 using Bellalin.Mobile.Views.Droid;
 
 namespace Bellalin.Mobile.ViewModels.Binding
@@ -87,6 +89,38 @@ namespace Bellalin.Mobile.ViewModels.Binding
             return new RemovingDisposable(this, binding);
         }
 
+        public IDisposable BindEventToAction(EventToActionBindingDescription description)
+        {
+            if (description == null) throw new ArgumentNullException(nameof(description));
+            if (description.SourceObject == null) throw new BindingException("The event binding has no source");
+            if (description.Action == null) throw new BindingException("The event binding has no action");
+            var source = description.SourceObject;
+            var eventInfo = source.GetType().GetEvent(description.EventName ?? string.Empty, BindingFlags.Instance | BindingFlags.Public)
+                ?? throw new BindingException(source.GetType().Name + " has no event " + description.EventName);
+
+            // A handler of the event's own delegate type that ignores its arguments and runs the action.
+            var invoke = eventInfo.EventHandlerType.GetMethod("Invoke");
+            var parameters = invoke.GetParameters().Select(p => Expression.Parameter(p.ParameterType, p.Name)).ToArray();
+            var action = description.Action;
+            Expression body = Expression.Invoke(Expression.Constant(action));
+            if (invoke.ReturnType != typeof(void))
+                body = Expression.Block(body, Expression.Default(invoke.ReturnType));
+            var handler = Expression.Lambda(eventInfo.EventHandlerType, body, parameters).Compile();
+
+            eventInfo.AddEventHandler(source, handler);
+            var binding = new EventBinding(() => eventInfo.RemoveEventHandler(source, handler));
+            lock (_bindings)
+            {
+                if (_disposed)
+                {
+                    binding.Dispose();
+                    return binding;
+                }
+                _bindings.Add(binding);
+            }
+            return new RemovingDisposable(this, binding);
+        }
+
         public void Dispose()
         {
             List<IDisposable> bindings;
@@ -110,6 +144,19 @@ namespace Bellalin.Mobile.ViewModels.Binding
             {
                 // vm => vm.A.B while A is null reads as no value.
                 return default(TProperty);
+            }
+        }
+
+        private sealed class EventBinding : IDisposable
+        {
+            private Action _remove;
+
+            public EventBinding(Action remove) => _remove = remove;
+
+            public void Dispose()
+            {
+                var remove = System.Threading.Interlocked.Exchange(ref _remove, null);
+                remove?.Invoke();
             }
         }
 

@@ -21,6 +21,9 @@ namespace Bellalin.Mobile.ViewModels.Binding
         IDisposable BindPropertyToProperty<TSource, TDestination, TProperty>(TSource sourceObject, Expression<Func<TSource, TProperty>> sourcePropertyExpression,
             TDestination destinationObject, Expression<Func<TDestination, TProperty>> destinationPropertyExpression);
 
+        /// <summary>Runs the description's action whenever its source raises the named event (until disposed).</summary>
+        IDisposable BindEventToAction(EventToActionBindingDescription description);
+
         /// <summary>Runs onChanged with the source's current value at once and after each change of the named property.</summary>
         IDisposable BindProperty(object sourceObject, string propertyName, Func<object> readValue, Action<object> onChanged);
     }

@@ -31,5 +31,7 @@ namespace Bellalin.Mobile.Presentation.Models
         SOLSAVIA_DESCRIPTION_LABEL,
         SOLSAVIA_HEADING_LABEL,
         Subtitle,
+        UIPrimaryBlackMedium,
+        UIPrimaryBlackSmall,
     }
 }

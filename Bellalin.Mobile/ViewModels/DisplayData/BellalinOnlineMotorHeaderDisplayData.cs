@@ -12,7 +12,7 @@ namespace Bellalin.Mobile.ViewModels.DisplayData
         {
             DisplayName = displayName;
             PolicyNumber = policyNumber;
-            Registration = registration;
+            VehicleRegistration = registration;
             TotalAnnualPremium = totalAnnualPremium;
             AutomaticRenewal = automaticRenewal;
         }
@@ -21,7 +21,7 @@ namespace Bellalin.Mobile.ViewModels.DisplayData
 
         public string PolicyNumber { get; }
 
-        public string Registration { get; }
+        public string VehicleRegistration { get; }
 
         public string TotalAnnualPremium { get; }
 

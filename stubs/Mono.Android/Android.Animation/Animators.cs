@@ -197,7 +197,16 @@ namespace Android.Animation
             if (value == null)
                 return null;
             var className = value is int ? "java/lang/Integer" : value is float ? "java/lang/Float" : "java/lang/Object";
-            var javaObject = JavaSide.Allocate(JavaSide.FindClass(className));
+            JavaClass javaClass;
+            try
+            {
+                javaClass = JavaSide.FindClass(className);
+            }
+            catch (TypeLoadException)
+            {
+                javaClass = JavaSide.DefineClass(className, "java/lang/Number");
+            }
+            var javaObject = JavaSide.Allocate(javaClass);
             javaObject.Value = value;
             return Java.Lang.Object.GetObject<Java.Lang.Object>(JavaSide.NewReference(javaObject, false), JniHandleOwnership.TransferLocalRef);
         }

@@ -1,5 +1,4 @@
-// Stand-in of com.google.android.gms.maps.model LatLng, LatLngBounds, PolylineOptions, Polyline
-// (host stand-in, plain).
+// Stand-in of com.google.android.gms.maps.model LatLng, LatLngBounds, PolylineOptions (host stand-in, plain).
 using System;
 using System.Collections.Generic;
 using System.Linq;

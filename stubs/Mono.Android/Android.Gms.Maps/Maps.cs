@@ -1,5 +1,5 @@
-// Stand-in of com.google.android.gms.maps GoogleMap, SupportMapFragment, CameraUpdateFactory,
-// IOnMapReadyCallback (host stand-in, plain): no tiles; the map keeps its camera and shapes.
+// Stand-in of com.google.android.gms.maps GoogleMap, SupportMapFragment, CameraUpdateFactory (host stand-in, plain).
+// No tiles; the map keeps its camera and shapes.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,6 +5,7 @@ using System.IO;
 using Android.Graphics.Drawables;
 using Android.Runtime;
 
+
 namespace Android.Graphics
 {
     [Register("android/graphics/Bitmap", DoNotGenerateAcw = true)]
@@ -93,27 +94,5 @@ namespace Android.Graphics
                 return DecodeByteArray(bytes, 0, bytes.Length);
             }
         }
-    }
-}
-
-namespace Android.Graphics.Drawables
-{
-    [Register("android/graphics/drawable/BitmapDrawable", DoNotGenerateAcw = true)]
-    public class BitmapDrawable : Drawable
-    {
-        public BitmapDrawable(Bitmap bitmap)
-        {
-            Bitmap = bitmap;
-        }
-
-        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) : this(bitmap)
-        {
-        }
-
-        public Bitmap Bitmap { get; }
-
-        public override int IntrinsicWidth => Bitmap?.Width ?? -1;
-
-        public override int IntrinsicHeight => Bitmap?.Height ?? -1;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in of android.text spanned texts, editables, input filters and text events (host
-// stand-in, plain): text with the spans set on it, no layout.
+// Stand-in of android.text spanned texts, editables, input filters and text events (host stand-in, plain).
+// Text with the spans set on it, no layout.
 using System;
 using System.Collections;
 using System.Collections.Generic;

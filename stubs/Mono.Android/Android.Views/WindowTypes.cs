@@ -1,5 +1,5 @@
-// Stand-in of android.view Window, WindowManager, Display, SoftInput and related flags (host
-// stand-in, plain): a window's settings as the code sets them.
+// Stand-in of android.view Window, WindowManager, Display, SoftInput and flags (host stand-in, plain).
+// A window's view tree and the settings the code makes on it.
 using System;
 using Android.Graphics;
 using Android.Graphics.Drawables;

@@ -1,7 +1,7 @@
-// Stand-in of android.webkit WebView, WebViewClient, WebChromeClient, WebSettings, CookieManager
-// (host stand-in, plain): no page is fetched or rendered. Loading a URL records it, tells the
-// client (OnPageStarted now, OnPageFinished on the main-thread queue) and raises
-// WebView.UrlLoading, the host's hook, so the host can print where a web journey goes.
+// Stand-in of android.webkit WebView, WebViewClient, WebSettings, CookieManager (host stand-in, plain).
+// No page is fetched or rendered. Loading a URL records it, tells the client (OnPageStarted now,
+// OnPageFinished on the main-thread queue) and raises WebView.UrlLoading, the host's hook, so the
+// host can print where a web journey goes.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
-// Stand-in of android.widget adapters and adapter views: BaseAdapter, BaseExpandableListAdapter,
-// ArrayAdapter, AdapterView, ListView, ExpandableListView (host stand-in, plain): a list view
-// asks its adapter for every item's view when the adapter is set or its data changes, and keeps
+// Stand-in of android.widget adapters and adapter views (host stand-in, plain).
+// BaseAdapter, BaseExpandableListAdapter, ArrayAdapter, AdapterView, ListView, ExpandableListView: a list
+// view asks its adapter for every item's view when the adapter is set or its data changes, and keeps
 // those views as its children in order.
 using System;
 using System.Collections.Generic;

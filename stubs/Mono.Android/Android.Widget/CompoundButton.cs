@@ -1,5 +1,6 @@
-// Stand-in of android.widget CompoundButton, CheckBox, Switch, RadioButton, RadioGroup,
-// CheckedTextView, ToggleButton (host stand-in, plain): checked state and its listeners.
+// Stand-in of android.widget checkable buttons (host stand-in, plain).
+// CompoundButton, CheckBox, Switch, RadioButton, RadioGroup, CheckedTextView, ToggleButton: checked
+// state and its listeners.
 using System;
 using Android.Content;
 using Android.Runtime;

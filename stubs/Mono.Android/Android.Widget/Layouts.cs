@@ -1,6 +1,6 @@
-// Stand-in of android.widget layouts: LinearLayout, FrameLayout, RelativeLayout, ScrollView,
-// HorizontalScrollView, Space (host stand-in, plain): children and their layout parameters; no
-// measuring.
+// Stand-in of android.widget layouts (host stand-in, plain).
+// LinearLayout, FrameLayout, RelativeLayout, ScrollView, HorizontalScrollView, Space: children and
+// their layout parameters; no measuring.
 using System;
 using Android.Content;
 using Android.Graphics.Drawables;

@@ -1,5 +1,5 @@
-// Stand-in of androidx.appcompat.widget: Toolbar and the AppCompat* widgets (host stand-in,
-// plain): the toolbar's title, navigation button and menu.
+// Stand-in of androidx.appcompat.widget Toolbar and AppCompat* widgets (host stand-in, plain).
+// The toolbar's title, navigation button and menu.
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -411,6 +411,17 @@ namespace AndroidX.AppCompat.Widget
         }
 
         protected LinearLayoutCompat(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+    }
+
+    public class SearchView : LinearLayoutCompat
+    {
+        public SearchView(Context context) : this(context, null)
+        {
+        }
+
+        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
     }

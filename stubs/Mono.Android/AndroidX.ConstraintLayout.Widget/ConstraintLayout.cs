@@ -1,6 +1,5 @@
-// Stand-in of androidx.constraintlayout.widget ConstraintLayout, ConstraintSet, Group (host
-// stand-in, plain): constraints are kept, not solved; a Group's visibility is given to the views
-// it references, as ConstraintLayout does.
+// Stand-in of androidx.constraintlayout.widget ConstraintLayout, ConstraintSet, Group (host stand-in, plain).
+// Constraints are kept, not solved; a Group's visibility is given to the views it references.
 using System;
 using System.Collections.Generic;
 using System.Linq;

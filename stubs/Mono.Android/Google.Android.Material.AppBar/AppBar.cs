@@ -1,5 +1,4 @@
-// Stand-in of com.google.android.material.appbar AppBarLayout and CollapsingToolbarLayout (host
-// stand-in, plain).
+// Stand-in of com.google.android.material.appbar AppBarLayout and CollapsingToolbarLayout (host stand-in, plain).
 using System;
 using Android.Content;
 using Android.Runtime;

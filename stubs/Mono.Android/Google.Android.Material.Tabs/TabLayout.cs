@@ -1,6 +1,6 @@
-// Stand-in of com.google.android.material.tabs TabLayout and TabLayoutMediator (host stand-in,
-// plain): tabs in order, each shown as a TabView child (a tap selects it), the selected tab and
-// the listeners told of selection changes.
+// Stand-in of com.google.android.material.tabs TabLayout and TabLayoutMediator (host stand-in, plain).
+// Tabs in order, each shown as a TabView child (a tap selects it), the selected tab and the
+// listeners told of selection changes.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -58,6 +58,22 @@ namespace Java.Lang
         }
 
         public override string ToString() => handle == IntPtr.Zero ? base.ToString() : JavaSide.Deref(handle).ToString();
+
+        /// <summary>The value a boxed Java number, boolean or string holds.</summary>
+        static T Unbox<T>(Object value) =>
+            (T)Convert.ChangeType(JavaSide.Deref(value.Handle).Value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+
+        public static explicit operator int(Object value) => Unbox<int>(value);
+
+        public static explicit operator long(Object value) => Unbox<long>(value);
+
+        public static explicit operator float(Object value) => Unbox<float>(value);
+
+        public static explicit operator double(Object value) => Unbox<double>(value);
+
+        public static explicit operator bool(Object value) => Unbox<bool>(value);
+
+        public static explicit operator string(Object value) => value == null ? null : Unbox<string>(value);
     }
 
     [Register("java/lang/Throwable", DoNotGenerateAcw = true)]

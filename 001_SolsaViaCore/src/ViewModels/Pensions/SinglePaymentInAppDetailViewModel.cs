@@ -23,7 +23,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
     /// links and non-UK resident warning into the operation, then moves on to fund allocation
     /// carrying the same policy numbers.
     /// </summary>
-    public class SinglePaymentInAppDetailViewModel : BaseSolsaViaViewModel
+    public partial class SinglePaymentInAppDetailViewModel : BaseSolsaViaViewModel
     {
         /// <summary>
         /// Step index passed to the shared progress indicator. This screen is step 1 of the

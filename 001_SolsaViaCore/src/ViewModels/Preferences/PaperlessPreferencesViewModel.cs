@@ -25,6 +25,8 @@ namespace SolsaVia.Core.ViewModels.Preferences
         private readonly IPaperlessPreferencesResources _paperlessPreferencesResources;
         private readonly ICommonCtaResources _commonCtaResources;
 
+        public static string ViewTitle => StringResources.ViewTitleStrings.PaperlessPreferencesTitle;
+
         public bool IsSaveEnabled => _paperlessPreferencesOperation.IsSaveEnabled;
         public bool IsSaveVisible => _paperlessPreferencesOperation.IsSaveVisible;
         public IList<ElementViewModel> Elements => _paperlessPreferencesOperation.Elements;

@@ -26,7 +26,7 @@ namespace SolsaVia.Droid.Views.Account.Authentication
             var dicSystemActionsList = new System.Collections.Generic.Dictionary<string, string>
             {
                 { "Change Environment", nameof(Bellalin.Mobile.Configuration.EnvironmentConfigurationChangeOperation) },
-                { "Change Feature Toggles", nameof(SolsaVia.Configuration.SolsaViaFeatureToggleConfigurationChangeOperation) },
+                { "Change Feature Toggles", nameof(SolsaVia.Core.Developer.SolsaViaFeatureToggleConfigurationChangeOperation) },
                 { "MyDrive", nameof(Bellalin.Mobile.Application.Configuration.MyDriveOperation) },
                 { "MyDrive Config", nameof(Bellalin.Mobile.Application.Configuration.MyDriveConfigurationOperation) },
                 { "Set Standalone Responses", nameof(Bellalin.Mobile.Configuration.StandaloneApiSelectionOperation) },

@@ -62,10 +62,10 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
             var deltaTextColorResource = GetDeltaTextColor(displayData.DeltaStatus);
 
             var scoreText = displayData.Score.ToString();
-            var deltaText = displayData.DeltaStatus != ScoreDeltaStatus.Decrease
+            var deltaText = displayData.DeltaStatus != ScoreDeltaStatus.Green
                 ? displayData.Delta.ToString()
                 : $"+{displayData.Delta}";
-            // For example, a score of 72 with a change of 3 and status Increase gives "72 (3)".
+            // For example, a score of 72 with a change of 3 (status Green) gives "72 (+3)".
             var scoreDeltaText = scoreText + " (" + deltaText + ")";
 
             var spannableString = new SpannableString(scoreDeltaText);
@@ -82,15 +82,15 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
         }
 
         /// <summary>
-        /// Decrease maps to red and Increase to green. Any other status falls back to grey.
+        /// A decrease (Red) shows red and an increase (Green) green. Any other status falls back to grey.
         /// </summary>
         private static int GetDeltaTextColor(ScoreDeltaStatus deltaStatus)
         {
             switch (deltaStatus)
             {
-                case ScoreDeltaStatus.Decrease:
+                case ScoreDeltaStatus.Red:
                     return Resource.Color.text_color_red;
-                case ScoreDeltaStatus.Increase:
+                case ScoreDeltaStatus.Green:
                     return Resource.Color.text_color_green;
                 default:
                     return Resource.Color.text_color_grey;

@@ -63,7 +63,7 @@ namespace SolsaVia.Droid.Views.Products.Detail
 
             switch (callToAction.Key)
             {
-                case ProductDetailActionType.ChangePolicy:
+                case ProductDetailActionType.ChangePolicyDetails:
                     // Inflated with no parent, so the XML layout params of the root are not
                     // applied; the params are set in code further down.
                     layout = LayoutInflater.From(context).Inflate(Resource.Layout.partial_product_detail_button, null);
@@ -79,7 +79,7 @@ namespace SolsaVia.Droid.Views.Products.Detail
                     button = layout.FindViewById<MaterialButton>(Resource.Id.buttonItemSelect);
                     button.Text = SolsaVia.Core.StringResources.ProductDetailStrings.ViewDocuments;
                     break;
-                case ProductDetailActionType.ViewDetails:
+                case ProductDetailActionType.ViewPolicyDetails:
                     layout = LayoutInflater.From(context).Inflate(Resource.Layout.partial_product_detail_button, null);
                     button = layout.FindViewById<MaterialButton>(Resource.Id.buttonItem);
                     button.Text = SolsaVia.Core.StringResources.ProductDetailStrings.ViewDetails;
@@ -137,7 +137,7 @@ namespace SolsaVia.Droid.Views.Products.Detail
                     layout = buttonMakeClaim;
                 }
                     break;
-                case ProductDetailActionType.Call:
+                case ProductDetailActionType.HelpNumber:
                 {
                     // Uses the passed inflater, unlike the other branches, which build one from
                     // context.

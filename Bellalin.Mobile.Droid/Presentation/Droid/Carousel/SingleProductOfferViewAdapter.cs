@@ -119,7 +119,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Carousel
             {
                 _offer = offer;
                 var imageUrl = ReadText(offer, "ImageUrl");
-                Image.LoadImageData(string.IsNullOrEmpty(imageUrl) ? null : new ImageData(imageUrl, ImageSource.Remote), ItemView.Context, true);
+                Image.LoadImageData(string.IsNullOrEmpty(imageUrl) ? null : new ImageData(ImageSource.RemoteUrl, imageUrl), ItemView.Context, true);
                 Headline.Text = ReadText(offer, "Headline");
                 Summary.Text = ReadText(offer, "Summary");
                 Action.Text = ReadText(offer, "ActionText");

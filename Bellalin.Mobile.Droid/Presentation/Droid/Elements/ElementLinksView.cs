@@ -27,6 +27,11 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
         private TextView _message;
         private LinearLayout _links;
 
+        /// <summary>
+        /// As SetUp(viewModel); the links run their own commands, so the activity is not needed.
+        /// </summary>
+        public void SetUp(ElementLinksViewModel viewModel, Android.App.Activity activity) => SetUp(viewModel);
+
         protected override void BuildChildren()
         {
             _message = AddTextView();

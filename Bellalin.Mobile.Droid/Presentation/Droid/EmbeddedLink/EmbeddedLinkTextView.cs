@@ -52,6 +52,14 @@ namespace Bellalin.Mobile.Presentation.Droid.EmbeddedLink
         }
 
         /// <summary>
+        /// Uses the named font for the whole text (as TextViewExtensions.SetFont).
+        /// </summary>
+        public void SetFont(Bellalin.Mobile.Presentation.Models.FontStyle fontStyle)
+        {
+            TextViewExtensions.SetFont(this, fontStyle);
+        }
+
+        /// <summary>
         /// Runs the link's command, as a tap on the link does.
         /// </summary>
         public bool TapLink() => LinkText != null && this.TapLink(LinkText);

@@ -40,6 +40,14 @@ namespace Bellalin.Mobile.Presentation.Droid.Extensions
             }
         }
 
+        /// <summary>
+        /// Shows the image at a URL: the address is kept on the view (nothing is downloaded here).
+        /// </summary>
+        public static void LoadImage(this ImageView imageView, string url)
+        {
+            imageView?.SetImageURI(string.IsNullOrEmpty(url) ? null : Android.Net.Uri.Parse(url));
+        }
+
         public static void LoadImageData(this ImageView imageView, ImageData imageData, Context context)
         {
             if (imageView == null)

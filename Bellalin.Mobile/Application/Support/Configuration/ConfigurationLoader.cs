@@ -115,7 +115,8 @@ namespace Bellalin.Mobile.Application.Support.Configuration
             var fileName = Path.GetFileName(source);
             var resourceName = _deviceAssembly.GetManifestResourceNames()
                 .FirstOrDefault(n => n.Equals(fileName, StringComparison.OrdinalIgnoreCase)
-                    || n.EndsWith("." + fileName, StringComparison.OrdinalIgnoreCase));
+                    || n.EndsWith("." + fileName, StringComparison.OrdinalIgnoreCase)
+                    || n.EndsWith("/" + fileName, StringComparison.OrdinalIgnoreCase));
             if (resourceName == null)
                 return null;
             using (var stream = _deviceAssembly.GetManifestResourceStream(resourceName))

@@ -128,7 +128,7 @@ namespace SolsaVia.Droid.Views.Support.ContactUs.Detail
             }
             else if (e.PropertyName == nameof(ViewModel.Title))
             {
-                SetupToolbar();
+                SetupToolbar(ViewModel.Title);
             }
         }
 

@@ -6,6 +6,7 @@ using Android.Widget;
 using Android.Views;
 using AndroidX.ViewPager2.Widget;
 using Bellalin.Mobile.Application.Support.Injection;
+using Container = Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Presentation.Droid.Elements;
 using Bellalin.Mobile.Presentation.Droid.Tooltip;
 using Bellalin.Mobile.Presentation.Tooltip;

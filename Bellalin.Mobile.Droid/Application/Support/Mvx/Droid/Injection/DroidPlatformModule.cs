@@ -80,6 +80,9 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
             container.LazyRegisterInstance<IBiometricsBehavior, DroidBiometricsBehavior>();
             container.LazyRegisterInstance<IBiometricsResources, DroidBiometricsResources>();
             container.LazyRegisterInstance<IExpressionInspector, ExpressionInspector>();
+            container.RegisterType<Bellalin.Mobile.Views.Droid.Mvx.IMvxFragmentFactory>(() => new Bellalin.Mobile.Views.Droid.Mvx.MvxViewModelFragmentFactory(
+                MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Views.IMvxViewsContainer>(),
+                AppContainerProxy.Instance.GetInstance<Bellalin.Mobile.Application.Support.Injection.ILazyConstructor>()));
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace Bellalin.Mobile.Presentation.Elements
+{
+    /// <summary>
+    /// One registered device in the device management list (job 21).
+    /// </summary>
+    public class ElementDeviceViewModel : ElementViewModel
+    {
+    }
+}

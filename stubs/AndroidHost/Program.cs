@@ -1,7 +1,8 @@
-// The host runner (Android's part on this machine): prepares the main thread and a fresh app-data
-// folder, creates the [Application] class and launches the MainLauncher activity through the
-// Android stand-in's activity manager, then reads one command a line from standard input and
-// prints the screen after each (see README, "Start").
+// The host runner (Android's part on this machine): starts the backend stand-in on 127.0.0.1 at the
+// address app-config.json gives, prepares the main thread and a fresh app-data folder, creates the
+// [Application] class and launches the MainLauncher activity through the Android stand-in's
+// activity manager, then reads one command a line from standard input and prints the screen after
+// each (see README, "Start").
 using System;
 using System.IO;
 using Android.App;
@@ -28,10 +29,22 @@ namespace AndroidHost
 
         public InProcessActivityHost Host { get; }
 
+        /// <summary>The backend stand-in the app talks to, started before the app.</summary>
+        public SolsaVia.Server.RunningServer Server { get; private set; }
+
         /// <summary>Starts the app as Android does, on the calling thread, and waits for its first
         /// screen to settle.</summary>
-        public static HostRunner Start(TextWriter output)
+        public static HostRunner Start(TextWriter output) => Start(output, Console.Error);
+
+        /// <summary>As Start(output); the backend stand-in's log (one-time codes, e-mails, requests)
+        /// goes to serverLog.</summary>
+        public static HostRunner Start(TextWriter output, TextWriter serverLog)
         {
+            var server = SolsaVia.Server.BackendServer.Start(
+                SolsaVia.Server.BackendServer.ReadBaseUrl(SolsaVia.Server.BackendServer.DefaultAppConfigPath),
+                SolsaVia.Server.BackendServer.DefaultDataFolder,
+                serverLog);
+
             var appAssembly = typeof(SolsaVia.Droid.CustomApplication).Assembly;
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDirectory);
@@ -50,7 +63,7 @@ namespace AndroidHost
             host.StartApplication();
             host.LaunchMainActivity();
             Looper.MainLooper.RunUntilIdle(Settle);
-            return new HostRunner(host, output);
+            return new HostRunner(host, output) { Server = server };
         }
 
         public void PrintScreen() => _screen.Print();

@@ -5,6 +5,8 @@ using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
@@ -44,7 +46,7 @@ namespace SolsaVia.Server
         public static RunningServer Start(string baseUrl, string dataFolder, TextWriter log)
         {
             var app = Build(baseUrl, dataFolder ?? DefaultDataFolder, log ?? Console.Error, out var store);
-            app.StartAsync().GetAwaiter().GetResult();
+            Task.Run(() => app.StartAsync()).GetAwaiter().GetResult();
             var address = FirstAddress(app) ?? baseUrl;
             store.Log("listening on " + address + " (backend stand-in; data " + Path.GetFullPath(dataFolder ?? DefaultDataFolder) + ")");
             return new RunningServer(app, address, store);
@@ -52,7 +54,8 @@ namespace SolsaVia.Server
 
         static string FirstAddress(WebApplication app)
         {
-            foreach (var url in app.Urls)
+            var addresses = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()?.Addresses;
+            foreach (var url in addresses ?? app.Urls)
                 return url.EndsWith("/", StringComparison.Ordinal) ? url : url + "/";
             return null;
         }
@@ -69,6 +72,8 @@ namespace SolsaVia.Server
                 ApplicationName = typeof(BackendServer).Assembly.GetName().Name,
             });
             builder.Logging.ClearProviders();
+            // The process's signals belong to whoever hosts the server (Program.Main or the host runner).
+            builder.Services.AddSingleton<IHostLifetime, QuietLifetime>();
             builder.WebHost.UseUrls($"http://127.0.0.1:{uri.Port}");
 
             var theStore = new Store(dataFolder, log);
@@ -109,6 +114,13 @@ namespace SolsaVia.Server
         }
     }
 
+    /// <summary>A lifetime that leaves Ctrl+C and SIGTERM to the hosting program.</summary>
+    sealed class QuietLifetime : IHostLifetime
+    {
+        public Task WaitForStartAsync(System.Threading.CancellationToken cancellationToken) => Task.CompletedTask;
+        public Task StopAsync(System.Threading.CancellationToken cancellationToken) => Task.CompletedTask;
+    }
+
     /// <summary>A started server; Dispose/DisposeAsync stops it.</summary>
     public sealed class RunningServer : IDisposable, IAsyncDisposable
     {
@@ -132,10 +144,12 @@ namespace SolsaVia.Server
             if (_stopped)
                 return;
             _stopped = true;
-            await _app.StopAsync();
-            await _app.DisposeAsync();
+            await _app.StopAsync().ConfigureAwait(false);
+            await _app.DisposeAsync().ConfigureAwait(false);
         }
 
-        public void Dispose() => DisposeAsync().AsTask().GetAwaiter().GetResult();
+        /// <summary>Stops the server off the calling thread, so a caller whose thread has a
+        /// synchronisation context (the host's main looper) does not wait on itself.</summary>
+        public void Dispose() => Task.Run(() => DisposeAsync().AsTask()).GetAwaiter().GetResult();
     }
 }

@@ -18,6 +18,7 @@ namespace SolsaVia.Server
         {
             PropertyNamingPolicy = null,
             WriteIndented = false,
+            Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
         };
 
         static readonly JsonDocumentOptions DocumentOptions = new JsonDocumentOptions
@@ -156,6 +157,12 @@ namespace SolsaVia.Server
                 return null;
             if (n.TryGetValue<decimal>(out var d))
                 return d;
+            if (n.TryGetValue<int>(out var i))
+                return i;
+            if (n.TryGetValue<long>(out var l))
+                return l;
+            if (n.TryGetValue<double>(out var f))
+                return (decimal)f;
             if (n.TryGetValue<string>(out var s) && decimal.TryParse(s, NumberStyles.Number, CultureInfo.InvariantCulture, out d))
                 return d;
             return null;

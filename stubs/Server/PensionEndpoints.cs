@@ -43,12 +43,8 @@ namespace SolsaVia.Server
 
             app.MapGet("/api/pensions/{number}/projection", (HttpRequest req, string number) => WithPension(req, number, (user, product, pension) =>
             {
-                var projection = pension["Projection"] as JsonObject;
-                if (projection == null)
-                    return Json.Error(404, "NoProjection", "No projection is available for this pension.");
-                var answer = (JsonObject)projection.DeepClone();
-                answer["RetirementAge"] = pension["RetirementAge"]?.DeepClone();
-                return Json.Ok(answer);
+                var answer = Project(user, product, pension);
+                return answer == null ? Json.Error(404, "NoProjection", "No projection is available for this pension.") : Json.Ok(answer);
             }));
 
             app.MapGet("/api/pensions/{number}/funds", (HttpRequest req, string number) => WithPension(req, number, (user, product, pension) =>
@@ -194,6 +190,13 @@ namespace SolsaVia.Server
                         r.Remove("ValidTo");
                         if (r["BasicInformation"] is JsonObject bi)
                             bi["RetirementAge"] = pension["RetirementAge"]?.DeepClone();
+                        var projection = Project(user, product, pension);
+                        if (projection != null)
+                            r["Projections"] = new JsonObject
+                            {
+                                ["ProjectedFundValue"] = projection["EstimatedValueAtRetirement"]?.DeepClone(),
+                                ["ProjectedAnnualIncome"] = projection["EstimatedAnnualIncome"]?.DeepClone(),
+                            };
                         report = new JsonObject { ["Status"] = null, ["Report"] = r };
                     }
                 }
@@ -260,6 +263,35 @@ namespace SolsaVia.Server
                     return Json.Status(201, answer);
                 });
             });
+        }
+
+        public const double GrowthRate = 0.04;
+        public const double IncomeRate = 0.045;
+
+        /// <summary>
+        /// The estimate at the selected retirement age: today's value and a year's regular
+        /// contributions, grown at 4% a year; income 4.5% of the pot. Null without a value or age.
+        /// </summary>
+        static JsonObject Project(JsonObject user, JsonObject product, JsonObject pension)
+        {
+            var value = (double?)Json.Dec(product, "FundValue");
+            var age = Json.Int(pension, "RetirementAge");
+            var dob = Json.Date((JsonObject)Store.Customer(user)["Profile"], "DateOfBirth");
+            if (value == null || age == null || dob == null || pension["Projection"] is not JsonObject template)
+                return null;
+            var years = Math.Max(0, age.Value - AgeOn(dob.Value, DateTime.UtcNow.Date));
+            var yearly = 12 * ((product["Payments"] as JsonArray)?.OfType<JsonObject>().Sum(p => (double?)Json.Dec(p, "GrossAmount") ?? 0) ?? 0);
+            var pot = value.Value * Math.Pow(1 + GrowthRate, years);
+            for (var y = 0; y < years; y++)
+                pot += yearly * Math.Pow(1 + GrowthRate, years - y - 1);
+            return new JsonObject
+            {
+                ["RetirementAge"] = age.Value,
+                ["YearsToRetirement"] = years,
+                ["EstimatedValueAtRetirement"] = Math.Round((decimal)pot, 0),
+                ["EstimatedAnnualIncome"] = Math.Round((decimal)(pot * IncomeRate), 0),
+                ["Assumptions"] = Json.Str(template, "Assumptions"),
+            };
         }
 
         static JsonObject FundsAnswer(JsonObject pension) => new JsonObject

@@ -1,5 +1,6 @@
 // The backend stand-in (the insurer's servers are not here): `dotnet run --project stubs/Server` runs it until Ctrl+C.
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace SolsaVia.Server
@@ -29,12 +30,13 @@ namespace SolsaVia.Server
             data ??= BackendServer.DefaultDataFolder;
 
             using var stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (_, e) => { e.Cancel = true; stop.Set(); };
-            AppDomain.CurrentDomain.ProcessExit += (_, _) => stop.Set();
+            using var onInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, c => { c.Cancel = true; stop.Set(); });
+            using var onTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; stop.Set(); });
             using (BackendServer.Start(url, data, Console.Error))
             {
                 Console.Error.WriteLine("[backend] press Ctrl+C to stop");
                 stop.Wait();
+                Console.Error.WriteLine("[backend] stopping");
             }
             return 0;
         }

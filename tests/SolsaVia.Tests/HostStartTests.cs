@@ -14,12 +14,14 @@ namespace SolsaVia.Tests
         public void FirstRunStartsAtTheOnboardingCarousel()
         {
             var output = new StringWriter();
-            var runner = HostRunner.Start(output);
+            var runner = HostRunner.Start(output, new StringWriter());
+            using (runner.Server)
+            {
+                runner.PrintScreen();
 
-            runner.PrintScreen();
-
-            Assert.Equal("AppCarouselView", runner.Host.TopActivity.GetType().Name);
-            Assert.Contains("== AppCarouselView", output.ToString());
+                Assert.Equal("AppCarouselView", runner.Host.TopActivity.GetType().Name);
+                Assert.Contains("== AppCarouselView", output.ToString());
+            }
         }
     }
 }

@@ -1,7 +1,14 @@
 using System.Threading.Tasks;
+using Bellalin.Mobile.Behaviors.Authentication.Verification;
+using Bellalin.Mobile.Models.Login;
+using Bellalin.Mobile.Models.Results;
 
 namespace Bellalin.Mobile.Behaviors.Authentication
 {
+    /// <summary>
+    /// The user's sign-in: password, one-time code, the signed-in session (kept in the session
+    /// store, published on the bus) and its end.
+    /// </summary>
     public interface IOAuthAccountBehavior
     {
         /// <summary>
@@ -13,5 +20,36 @@ namespace Bellalin.Mobile.Behaviors.Authentication
         /// Removes the biometric login token; userDecision records that the user chose this.
         /// </summary>
         Task DisableBiometrics(bool userDecision);
+
+        /// <summary>
+        /// The sign-in waiting for its one-time code; null when none waits.
+        /// </summary>
+        PendingLoginVerification PendingVerification { get; }
+
+        /// <summary>
+        /// Username and password. Signed in: the tokens are kept. A second step needed:
+        /// PendingVerification is set and MfaRequired returned.
+        /// </summary>
+        Task<LoginAttemptResult> Login(string username, string password);
+
+        /// <summary>
+        /// The one-time code of the pending sign-in.
+        /// </summary>
+        Task<LoginAttemptResult> VerifyLoginCode(string code);
+
+        /// <summary>
+        /// A new code for the pending sign-in.
+        /// </summary>
+        Task<Result<GenerateFactorResult>> ResendLoginCode();
+
+        /// <summary>
+        /// After the tokens: the customer's details (LoginProcessError.None when retrieved).
+        /// </summary>
+        Task<LoginProcessError> DownloadCustomerDetails();
+
+        /// <summary>
+        /// Ends the session on the server and forgets its tokens.
+        /// </summary>
+        Task Logout();
     }
 }

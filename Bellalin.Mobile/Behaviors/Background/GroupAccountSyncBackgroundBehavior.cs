@@ -1,17 +1,92 @@
-using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Application.Support.Bus.Publisher;
+using Bellalin.Mobile.Models.Events;
+using Bellalin.Mobile.Models.Products;
+using Bellalin.Mobile.Repositories;
+using Bellalin.Mobile.Services.Customer;
+using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
 
 namespace Bellalin.Mobile.Behaviors.Background
 {
     /// <summary>
     /// Retrieves the customer's group (workplace) accounts and publishes GroupAccountRetrievalSuccessEvent / GroupAccountRetrievalFailedEvent per account and GroupAccountsRetrievalCompletedEvent at the end.
+    /// Each account's details (valuation, products) replace the summary on the stored customer
+    /// before its success event goes out.
     /// </summary>
     public class GroupAccountSyncBackgroundBehavior : TriggeredBackgroundBehavior
     {
-        protected override Task Sync()
+        private readonly ICustomerService _customerService;
+        private readonly IBasicRepository<CustomerModel> _customerRepository;
+        private readonly IEventBusPublisher _eventBusPublisher;
+
+        public GroupAccountSyncBackgroundBehavior(ICustomerService customerService,
+                                                  IBasicRepository<CustomerModel> customerRepository,
+                                                  IEventBusPublisher eventBusPublisher)
         {
-            // The fetch goes through the service layer, which is not written yet.
-            throw new NotImplementedException("job 84");
+            _customerService = customerService;
+            _customerRepository = customerRepository;
+            _eventBusPublisher = eventBusPublisher;
+        }
+
+        protected override async Task Sync()
+        {
+            var customer = await _customerRepository.Get<CustomerModel>();
+            var accounts = (customer.GroupAccounts ?? new List<GroupAccount>())
+                .Concat(customer.NorravoGroupAccounts ?? new List<NorravoGroupAccount>())
+                .Where(a => a != null)
+                .ToList();
+
+            foreach (var summary in accounts)
+            {
+                GroupAccount account;
+                if (summary is NorravoGroupAccount)
+                {
+                    var answer = await _customerService.GetGroupAccount<NorravoGroupAccount>(summary.AccountNumber);
+                    account = answer.Error == null ? answer.ResultData : null;
+                    if (account != null)
+                        await Store(customer => Replace(customer.NorravoGroupAccounts, summary, (NorravoGroupAccount)account));
+                }
+                else
+                {
+                    var answer = await _customerService.GetGroupAccount<GroupAccount>(summary.AccountNumber);
+                    account = answer.Error == null ? answer.ResultData : null;
+                    if (account != null)
+                        await Store(customer => Replace(customer.GroupAccounts, summary, account));
+                }
+
+                if (account == null)
+                {
+                    _eventBusPublisher.PublishEvent(new GroupAccountRetrievalFailedEvent { GroupAccountNumber = summary.AccountNumber });
+                    continue;
+                }
+
+                _eventBusPublisher.PublishEvent(new GroupAccountRetrievalSuccessEvent { GroupAccount = account });
+            }
+
+            _eventBusPublisher.PublishEvent(new GroupAccountsRetrievalCompletedEvent());
+        }
+
+        private async Task Store(System.Action<CustomerModel> change)
+        {
+            var customer = await _customerRepository.Get<CustomerModel>();
+            change(customer);
+            await _customerRepository.Update(customer);
+        }
+
+        private static void Replace<T>(IList<T> list, GroupAccount summary, T details) where T : GroupAccount
+        {
+            if (list == null)
+            {
+                return;
+            }
+
+            var index = list.ToList().FindIndex(a => a != null && a.AccountNumber == summary.AccountNumber);
+            if (index >= 0)
+            {
+                list[index] = details;
+            }
         }
     }
 }

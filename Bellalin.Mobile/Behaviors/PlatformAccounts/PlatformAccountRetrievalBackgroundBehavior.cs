@@ -1,18 +1,45 @@
-using System;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Application.Support.Bus.Publisher;
 using Bellalin.Mobile.Behaviors.Background;
+using Bellalin.Mobile.Models.Events;
+using Bellalin.Mobile.Repositories;
+using Bellalin.Mobile.Services.Customer;
+using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
 
 namespace Bellalin.Mobile.Behaviors.PlatformAccounts
 {
     /// <summary>
     /// Retrieves the customer's platform (MyMoney) accounts and publishes PlatformAccountRetrievalSuccessEvent / PlatformAccountRetrievalFailedEvent.
+    /// The accounts (with their sub-accounts) replace those on the stored customer first.
     /// </summary>
     public class PlatformAccountRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
     {
-        protected override Task Sync()
+        private readonly ICustomerService _customerService;
+        private readonly IBasicRepository<CustomerModel> _customerRepository;
+        private readonly IEventBusPublisher _eventBusPublisher;
+
+        public PlatformAccountRetrievalBackgroundBehavior(ICustomerService customerService,
+                                                          IBasicRepository<CustomerModel> customerRepository,
+                                                          IEventBusPublisher eventBusPublisher)
         {
-            // The fetch goes through the service layer, which is not written yet.
-            throw new NotImplementedException("job 84");
+            _customerService = customerService;
+            _customerRepository = customerRepository;
+            _eventBusPublisher = eventBusPublisher;
+        }
+
+        protected override async Task Sync()
+        {
+            var answer = await _customerService.GetPlatformAccounts();
+            if (answer.Error != null || answer.ResultData == null)
+            {
+                _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
+                return;
+            }
+
+            var customer = await _customerRepository.Get<CustomerModel>();
+            customer.PlatformAccounts = answer.ResultData;
+            await _customerRepository.Update(customer);
+            _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
         }
     }
 }

@@ -1,13 +1,63 @@
 using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Bellalin.Mobile.Behaviors.Biometrics;
 using Bellalin.Mobile.Models.Biometrics;
+using Bellalin.Mobile.Models.Results;
+using Bellalin.Mobile.Services.Authentication.Login.Models;
+using Bellalin.Mobile.Services.Http;
 
 namespace Bellalin.Mobile.Services.Authentication.Login
 {
-    public class OAuthLoginService : IOAuthLoginService
+    public class OAuthLoginService : BaseHttpService, IOAuthLoginService
     {
-        // Sign-in and its token handling belong to the service layer (job 9).
-        public void StoreAuthorizationHeader(string authenticationToken) => throw new NotImplementedException("job 9");
+        public const string TokenPath = "api/auth/token";
+        public const string VerifyPath = "api/auth/verify";
+        public const string ResendPath = "api/auth/verify/resend";
+        public const string SignOutPath = "api/auth/signout";
 
-        public BiometricStatus GetBiometricStatus() => throw new NotImplementedException("job 9");
+        private readonly ISessionStore _sessionStore;
+        private readonly IBiometricsBehavior _biometricsBehavior;
+
+        public OAuthLoginService(IHttpServiceClient http, ISessionStore sessionStore, IBiometricsBehavior biometricsBehavior = null)
+            : base(http)
+        {
+            _sessionStore = sessionStore ?? throw new ArgumentNullException(nameof(sessionStore));
+            _biometricsBehavior = biometricsBehavior;
+        }
+
+        public string BiometricRefreshToken { get; set; }
+
+        public void StoreAuthorizationHeader(string authenticationToken)
+        {
+            if (string.IsNullOrEmpty(authenticationToken))
+                throw new ArgumentException("A token is needed", nameof(authenticationToken));
+            _sessionStore.Store(new AuthenticationTokens { AccessToken = authenticationToken, TokenType = "Bearer" });
+        }
+
+        public BiometricStatus GetBiometricStatus()
+        {
+            if (_biometricsBehavior == null || !_biometricsBehavior.IsBiometricsAvailable)
+                return BiometricStatus.Unavailable;
+            return string.IsNullOrEmpty(BiometricRefreshToken) ? BiometricStatus.SetToAva : BiometricStatus.Enabled;
+        }
+
+        public Task<ServiceResult<OAuthTokenResult>> RequestToken(string username, string password, string deviceId = null)
+            => Http.SendAsync<OAuthTokenResult>(HttpMethod.Post, TokenPath,
+                new { Username = username, Password = password, DeviceId = deviceId, DeviceName = deviceId == null ? null : "Android device" }, false);
+
+        public Task<ServiceResult<OAuthTokenResult>> VerifyLoginCode(string verificationToken, string code)
+            => Http.SendAsync<OAuthTokenResult>(HttpMethod.Post, VerifyPath, new { VerificationToken = verificationToken, Code = code }, false);
+
+        public Task<ServiceResult<OAuthTokenResult>> ResendLoginCode(string verificationToken)
+            => Http.SendAsync<OAuthTokenResult>(HttpMethod.Post, ResendPath, new { VerificationToken = verificationToken }, false);
+
+        public async Task<Result> SignOut()
+        {
+            if (!_sessionStore.IsSignedIn)
+                return new Result();
+            var answer = await Http.PostAsync<object>(SignOutPath, null).ConfigureAwait(false);
+            return new Result(answer.Error);
+        }
     }
 }

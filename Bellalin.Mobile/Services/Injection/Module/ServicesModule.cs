@@ -4,6 +4,7 @@ using Bellalin.Mobile.Application.Support.Injection.Module;
 using Bellalin.Mobile.Services.AbTesting;
 using Bellalin.Mobile.Services.Authentication.Login;
 using Bellalin.Mobile.Services.Content;
+using Bellalin.Mobile.Services.Http;
 
 namespace Bellalin.Mobile.Services.Injection.Module
 {
@@ -14,6 +15,8 @@ namespace Bellalin.Mobile.Services.Injection.Module
     {
         public void RegisterWithContainer(IAppContainer container, InjectionConfiguration injectionConfiguration = null)
         {
+            container.LazyRegisterInstance<ISessionStore, SessionStore>();
+            container.LazyRegisterInstance<IHttpServiceClient, HttpServiceClient>();
             container.LazyRegisterInstance<IAbTestingService, AbTestingService>();
             container.LazyRegisterInstance<IContentRetrievalService, ContentRetrievalService>();
             container.LazyRegisterInstance<IOAuthLoginService, OAuthLoginService>();

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Bellalin.Mobile.Application.Support.Mvx.App;
+using Bellalin.Mobile.ViewModels.BottomNavigation;
+using Bellalin.Mobile.ViewModels.Mvx;
 using Bellalin.Mobile.ViewModels.Navigation;
+using Bellalin.Mobile.Views.Droid.Mvx.BottomNavigation;
 using MvvmCross.Platforms.Android.Core;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
@@ -33,7 +36,40 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Setup
 
         /// <summary>View model type -> view type by convention; an override adds to it (and registers it).</summary>
         protected virtual IDictionary<Type, Type> InitializeLookupDictionary()
-            => new Dictionary<Type, Type>(FindViewsByViewModelProperty(GetViewAssemblies()));
+        {
+            var lookup = new Dictionary<Type, Type>(FindViewsByViewModelProperty(GetViewAssemblies()));
+            AddNavigationHubViews(lookup);
+            return lookup;
+        }
+
+        /// <summary>
+        /// The app's navigation hub view models (INavigationHubViewModel) have no view of their
+        /// own: each is shown by the framework's NavigationHubView closed over it.
+        /// </summary>
+        private void AddNavigationHubViews(IDictionary<Type, Type> lookup)
+        {
+            var assemblies = GetViewAssemblies().Concat(new[] { typeof(TApplication).Assembly }).Where(a => a != null).Distinct();
+            foreach (var assembly in assemblies)
+            {
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    types = e.Types.Where(t => t != null).ToArray();
+                }
+
+                foreach (var type in types)
+                {
+                    if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || lookup.ContainsKey(type)
+                        || !typeof(INavigationHubViewModel).IsAssignableFrom(type) || !typeof(BaseViewModel).IsAssignableFrom(type))
+                        continue;
+                    lookup[type] = typeof(NavigationHubView<>).MakeGenericType(type);
+                }
+            }
+        }
 
         protected override void InitializeViewLookup()
         {

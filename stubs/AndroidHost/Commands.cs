@@ -21,6 +21,20 @@ namespace AndroidHost
             _host = host;
         }
 
+        /// <summary>Splits off the first argument; a quoted one may hold spaces ("Log in").</summary>
+        static (string First, string Remainder) FirstArgument(string text)
+        {
+            text = text.Trim();
+            if (text.StartsWith("\""))
+            {
+                var end = text.IndexOf('"', 1);
+                if (end > 0)
+                    return (text.Substring(1, end - 1), text.Substring(end + 1).Trim());
+            }
+            var parts = text.Split(' ', 2);
+            return (parts[0], parts.Length > 1 ? parts[1].Trim() : string.Empty);
+        }
+
         public void Run(string line)
         {
             var parts = line.Split(' ', 2);
@@ -75,18 +89,33 @@ namespace AndroidHost
 
         void Tap(string rest)
         {
-            var args = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var index = args.Length > 1 ? int.Parse(args[1]) : 0;
-            var view = Find(args[0], index);
+            var (target, more) = FirstArgument(rest);
+            var index = more.Length > 0 ? int.Parse(more) : 0;
+            var view = Find(target, index);
             _host.Execute(() => view.PerformClick());
         }
 
         void Type(string rest)
         {
-            var parts = rest.Split(' ', 2);
-            if (!(Find(parts[0], 0) is TextView field))
-                throw new ArgumentException($"{parts[0]} is not a text field");
-            _host.Execute(() => field.TypeText(parts.Length > 1 ? parts[1] : string.Empty));
+            var (target, text) = FirstArgument(rest);
+            var field = FindField(target);
+            _host.Execute(() => field.TypeText(text));
+        }
+
+        /// <summary>A text field by id name, else the field whose hint is the given text, else the
+        /// first field after a label showing that text.</summary>
+        EditText FindField(string target)
+        {
+            var views = ScreenPrinter.Roots(_host).SelectMany(Visible).ToList();
+            var byId = views.FirstOrDefault(v => ScreenPrinter.IdName(v) == target);
+            if (byId != null)
+                return byId as EditText ?? throw new ArgumentException($"{target} is not a text field");
+            var byHint = views.OfType<EditText>().FirstOrDefault(f => string.Equals(f.Hint, target, StringComparison.OrdinalIgnoreCase));
+            if (byHint != null)
+                return byHint;
+            var label = views.FindIndex(v => v is TextView t && !(v is EditText) && string.Equals(t.Text?.Trim(), target, StringComparison.OrdinalIgnoreCase));
+            return (label < 0 ? null : views.Skip(label + 1).OfType<EditText>().FirstOrDefault())
+                ?? throw new ArgumentException($"no text field {target}");
         }
 
         void Item(string rest)
@@ -109,9 +138,13 @@ namespace AndroidHost
                 _host.Execute(() => item.PerformClick());
         }
 
+        /// <summary>The index-th visible view with that id name, or else showing that text.</summary>
         View Find(string idName, int index)
         {
-            var matches = ScreenPrinter.Roots(_host).SelectMany(Visible).Where(v => ScreenPrinter.IdName(v) == idName).ToList();
+            var views = ScreenPrinter.Roots(_host).SelectMany(Visible).ToList();
+            var matches = views.Where(v => ScreenPrinter.IdName(v) == idName).ToList();
+            if (matches.Count == 0)
+                matches = views.Where(v => v is TextView t && string.Equals(t.Text?.Trim(), idName, StringComparison.OrdinalIgnoreCase)).ToList();
             if (index >= matches.Count)
                 throw new ArgumentException(matches.Count == 0 ? $"no visible view {idName}" : $"only {matches.Count} views {idName}");
             return matches[index];

@@ -49,6 +49,8 @@ namespace AndroidHost
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDirectory);
 
+            // A fresh process: no MvvmCross setup is left from an earlier start in this process.
+            MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
             Looper.PrepareMainLooper();
             ResourceLookup.Initialize(appAssembly);
             ActivityThread.AppAssembly = appAssembly;

@@ -34,9 +34,9 @@ namespace AndroidHost
                 return;
             }
             var fragments = activity is FragmentActivity fragmentActivity
-                ? fragmentActivity.SupportFragmentManager.Fragments.Where(f => f.IsVisible).Select(f => f.GetType().Name).ToList()
+                ? fragmentActivity.SupportFragmentManager.Fragments.Where(f => f.IsVisible).Select(f => TypeName(f.GetType())).ToList()
                 : new List<string>();
-            _out.WriteLine("== " + activity.GetType().Name + (fragments.Count > 0 ? " [" + string.Join(", ", fragments) + "]" : string.Empty));
+            _out.WriteLine("== " + TypeName(activity.GetType()) + (fragments.Count > 0 ? " [" + string.Join(", ", fragments) + "]" : string.Empty));
             var title = (activity as AppCompatActivity)?.SupportActionBar?.Title ?? activity.Title;
             if (!string.IsNullOrEmpty(title))
                 _out.WriteLine("   title: \"" + title + "\"");
@@ -57,7 +57,7 @@ namespace AndroidHost
                 var text = TextOf(view);
                 if (id == null && text == null)
                     continue;
-                _out.WriteLine($"{indent}{new string(' ', depth * 2)}{id ?? "-"}  {view.GetType().Name}{(text == null ? string.Empty : "  \"" + text + "\"")}");
+                _out.WriteLine($"{indent}{new string(' ', depth * 2)}{id ?? "-"}  {TypeName(view.GetType())}{(text == null ? string.Empty : "  \"" + text + "\"")}");
             }
         }
 
@@ -92,12 +92,18 @@ namespace AndroidHost
                         yield return group.GetChildAt(i);
         }
 
+        /// <summary>A type's name as C# writes it (NavigationHubView&lt;AppNavigationHubViewModel&gt;).</summary>
+        public static string TypeName(System.Type type) =>
+            !type.IsGenericType ? type.Name : type.Name.Substring(0, type.Name.IndexOf('`')) + "<" + string.Join(", ", type.GetGenericArguments().Select(TypeName)) + ">";
+
         public static string IdName(View view) => view.Id > 0 ? ResourceLookup.NameOfId(view.Id) : null;
 
         static string TextOf(View view)
         {
             switch (view)
             {
+                case EditText field when string.IsNullOrEmpty(field.Text):
+                    return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
                 case TextView textView:
                     return string.IsNullOrEmpty(textView.Text) ? null : textView.Text.Replace("\n", "\\n");
                 case WebView webView:

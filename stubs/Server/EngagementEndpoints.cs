@@ -189,12 +189,15 @@ namespace SolsaVia.Server
             });
 
             // ---- content (ServerConfiguration.ContentBaseUrl) and web pages (AppConfiguration.BellalinBaseUrl)
-            app.MapGet("/content/{name}", (string name) =>
+            // CMS content by its path under the content root: {area}/{version}/{locale}/{identifier}.json,
+            // e.g. solsavia-prospect/v2/en-GB/offers.json (the keys of data/content.json).
+            app.MapGet("/content/{**path}", (string path) =>
             {
+                path = (path ?? "").Trim('/');
                 lock (store.Gate)
                 {
-                    var node = store.Content[name];
-                    return node == null ? Json.Error(404, "ContentNotFound", $"No content {name}.") : Json.Ok(node.DeepClone());
+                    var node = path.Length == 0 ? null : store.Content[path];
+                    return node == null ? Json.Error(404, "ContentNotFound", $"No content {path}.") : Json.Ok(node.DeepClone());
                 }
             });
 

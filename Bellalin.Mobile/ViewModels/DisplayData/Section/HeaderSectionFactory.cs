@@ -1,6 +1,7 @@
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Repositories.Messages;
 
 namespace Bellalin.Mobile.ViewModels.DisplayData.Section
 {
@@ -10,16 +11,24 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Section
     public class HeaderSectionFactory : IDisplaySectionFactory
     {
         private readonly IHeaderDisplayDataMapper _headerDisplayDataMapper;
+        private readonly IMessagesRepositoryOrchestrator _messagesRepositoryOrchestrator;
 
-        public HeaderSectionFactory(IHeaderDisplayDataMapper headerDisplayDataMapper)
+        public HeaderSectionFactory(IHeaderDisplayDataMapper headerDisplayDataMapper, IMessagesRepositoryOrchestrator messagesRepositoryOrchestrator)
         {
             _headerDisplayDataMapper = headerDisplayDataMapper;
+            _messagesRepositoryOrchestrator = messagesRepositoryOrchestrator;
         }
 
-        public Task<IList<DisplayDataSection>> CreateSection()
+        public async Task<IList<DisplayDataSection>> CreateSection()
         {
             // Whether the subtitle says there are new messages comes from the message store.
-            throw new NotImplementedException("job 27");
+            var unreadMessages = await _messagesRepositoryOrchestrator.GetMessages(message => !message.IsRead);
+            var header = _headerDisplayDataMapper.GetDisplayData(unreadMessages != null && unreadMessages.Any());
+
+            return new List<DisplayDataSection>
+            {
+                new DisplayDataSection(DisplayDataSectionType.Header, new List<BaseDisplayData> { header }, header.Tier)
+            };
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
@@ -12,7 +11,11 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Section
     {
         public Task<IList<DisplayDataSection>> CreateSection()
         {
-            throw new NotImplementedException("job 27");
+            // The tailored offers are fetched and kept by the offers sync (job 84), which has no
+            // store yet: until it does, no offers have been synced and there is no section. The
+            // dashboard asks again when the sync reports success.
+            IList<DisplayDataSection> sections = new List<DisplayDataSection>();
+            return Task.FromResult(sections);
         }
     }
 }

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using AndroidHost;
+using Bellalin.Mobile.Application.Support.Injection.Container;
+using Bellalin.Mobile.Models.Customer;
+using Bellalin.Mobile.Repositories;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace SolsaVia.Tests
+{
+    /// <summary>Jobs 9, 10 and 84: signing in on the host runner against the backend stand-in, as a
+    /// user does from a first start (carousel, welcome screen, login form).</summary>
+    [Collection(AppCollection.Name)]
+    public class SignInTests
+    {
+        static HostRunner StartAtLogin(StringWriter screen, StringWriter serverLog)
+        {
+            var runner = HostRunner.Start(screen, serverLog);
+            runner.Run("tap BtnSkip");
+            runner.Run("tap logged_out_login_button");
+            return runner;
+        }
+
+        static int ProductsOnServer(string username)
+        {
+            var text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "customers", username + ".json"));
+            var json = JObject.Parse(string.Join("\n", text.Split('\n').Where(l => !l.TrimStart().StartsWith("//"))));
+            return ((JArray)json["Customer"]["Products"]).Count;
+        }
+
+        [Fact]
+        public void SignInFetchesTheCustomerAndTheirProductsAndOpensTheSignedInHub()
+        {
+            var screen = new StringWriter();
+            var runner = StartAtLogin(screen, new StringWriter());
+            using (runner.Server)
+            {
+                runner.Run("type Username alice.morgan");
+                runner.Run("type Password Solsa2026!");
+                runner.Run("tap \"Log in\"");
+
+                Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
+                var customer = AppContainerProxy.Instance.GetInstance<IBasicRepository<Customer>>().Get<Customer>().Result;
+                Assert.Equal(ProductsOnServer("alice.morgan"), customer.Products.Count);
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordShowsTheErrorAndStaysOnLogin()
+        {
+            var screen = new StringWriter();
+            var runner = StartAtLogin(screen, new StringWriter());
+            using (runner.Server)
+            {
+                runner.Run("type Username alice.morgan");
+                runner.Run("type Password not-her-password");
+                runner.Run("tap \"Log in\"");
+
+                Assert.Equal("LoginView", runner.Host.TopActivity.GetType().Name);
+                Assert.Contains(runner.Host.DialogsOf(runner.Host.TopActivity), d => d.IsShowing && d.MessageText.Contains("username or password is incorrect"));
+            }
+        }
+
+        [Fact]
+        public void TwoStepVerificationTakesTheCodeFromTheServersLog()
+        {
+            var screen = new StringWriter();
+            var serverLog = new StringWriter();
+            var runner = StartAtLogin(screen, serverLog);
+            using (runner.Server)
+            {
+                runner.Run("type Username ben.okafor");
+                runner.Run("type Password Pension4Ben!");
+                runner.Run("tap \"Log in\"");
+                Assert.Equal("MfaVerifyLoginView", runner.Host.TopActivity.GetType().Name);
+
+                var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
+                runner.Run("type \"Verification code\" " + code);
+                runner.Run("tap Submit");
+
+                Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
+            }
+        }
+    }
+}

@@ -64,7 +64,7 @@ namespace AndroidHost
 
             host.StartApplication();
             host.LaunchMainActivity();
-            Looper.MainLooper.RunUntilIdle(Settle);
+            Settled(host);
             return new HostRunner(host, output) { Server = server };
         }
 
@@ -82,8 +82,19 @@ namespace AndroidHost
             {
                 _out.WriteLine($"! {e.GetType().Name}: {e.Message}");
             }
-            Looper.MainLooper.RunUntilIdle(Settle);
+            Settled(Host);
             _screen.Print();
+        }
+
+        /// <summary>Runs the main queue until idle, then a frame: a layout pass of the shown lists,
+        /// and the queue again for what that posted.</summary>
+        static void Settled(InProcessActivityHost host)
+        {
+            Looper.MainLooper.RunUntilIdle(Settle);
+            foreach (var root in ScreenPrinter.Roots(host))
+                foreach (var (view, _) in ScreenPrinter.Walk(root))
+                    (view as AndroidX.RecyclerView.Widget.RecyclerView)?.LayoutPass();
+            Looper.MainLooper.RunUntilIdle(Settle);
         }
 
         public static int Main(string[] args)

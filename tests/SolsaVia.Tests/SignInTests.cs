@@ -24,15 +24,14 @@ namespace SolsaVia.Tests
             return runner;
         }
 
-        static int ProductsOnServer(string username)
+        static JObject CustomerOnServer(string username)
         {
             var text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "customers", username + ".json"));
-            var json = JObject.Parse(string.Join("\n", text.Split('\n').Where(l => !l.TrimStart().StartsWith("//"))));
-            return ((JArray)json["Customer"]["Products"]).Count;
+            return (JObject)JObject.Parse(string.Join("\n", text.Split('\n').Where(l => !l.TrimStart().StartsWith("//"))))["Customer"];
         }
 
         [Fact]
-        public void SignInFetchesTheCustomerAndTheirProductsAndOpensTheSignedInHub()
+        public void SignInFetchesTheCustomerAndHomeListsTheirPoliciesAsTheServerHoldsThem()
         {
             var screen = new StringWriter();
             var runner = StartAtLogin(screen, new StringWriter());
@@ -43,8 +42,19 @@ namespace SolsaVia.Tests
                 runner.Run("tap \"Log in\"");
 
                 Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
+                var onServer = CustomerOnServer("alice.morgan");
                 var customer = AppContainerProxy.Instance.GetInstance<IBasicRepository<Customer>>().Get<Customer>().Result;
-                Assert.Equal(ProductsOnServer("alice.morgan"), customer.Products.Count);
+                Assert.Equal(((JArray)onServer["Products"]).Count, customer.Products.Count);
+                var home = screen.ToString().Substring(screen.ToString().LastIndexOf("home_recyclerview"));
+                foreach (var product in onServer["Products"])
+                {
+                    Assert.Contains((string)product["DisplayName"], home);
+                    // A policy above the customer's data-protection level shows as locked, without its number.
+                    if ((int)product["DpaLevel"] <= (int)onServer["CustomerDpaLevel"])
+                        Assert.Contains((string)product["PolicyNumber"], home);
+                    else
+                        Assert.DoesNotContain((string)product["PolicyNumber"], home);
+                }
             }
         }
 

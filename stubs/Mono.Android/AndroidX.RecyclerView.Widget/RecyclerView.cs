@@ -89,6 +89,16 @@ namespace AndroidX.RecyclerView.Widget
                 adapter.OnAttachedToRecyclerView(this);
             }
             Rebuild();
+            Post(LayoutPass);
+        }
+
+        /// <summary>A layout pass (the host runs one for the shown views each frame, and one follows
+        /// setting an adapter): items the adapter came to hold without a notify are laid out then,
+        /// as on a device.</summary>
+        public void LayoutPass()
+        {
+            if (adapter != null && layoutManager != null && adapter.ItemCount != holders.Count)
+                Rebuild();
         }
 
         public void SwapAdapter(Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter(adapter);

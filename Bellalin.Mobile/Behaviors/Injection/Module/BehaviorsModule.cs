@@ -4,14 +4,20 @@ using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
 using Bellalin.Mobile.Behaviors.AppReview;
 using Bellalin.Mobile.Behaviors.AppUpdate;
+using Bellalin.Mobile.Behaviors.Authentication.Verification;
 using Bellalin.Mobile.Behaviors.Authentication.WebJourney;
 using Bellalin.Mobile.Behaviors.Developer;
+using Bellalin.Mobile.Behaviors.MyDrive.Onboarding;
 using Bellalin.Mobile.Behaviors.Notifications;
 using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Behaviors.ReplaceVehicle;
+using Bellalin.Mobile.Behaviors.TailoredOffers;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.Repositories.Models.Developer;
 using Bellalin.Mobile.ViewModels.DisplayData;
+using Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts;
+using Bellalin.Mobile.ViewModels.DisplayData.Products;
+using Bellalin.Mobile.ViewModels.DisplayData.Propositions;
 using Bellalin.Mobile.ViewModels.DisplayData.Section;
 
 namespace Bellalin.Mobile.Behaviors.Injection.Module
@@ -34,6 +40,25 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.LazyRegisterInstance<IAppReviewBehavior, AppReviewBehavior>();
             container.LazyRegisterInstance<INotificationsBehavior, NotificationsBehavior>();
             container.LazyRegisterInstance<IWebDeepLinkJourneyBehavior, WebDeepLinkJourneyBehavior>();
+
+            // Session state cleared at logout, and the driving-score onboarding flag kept on the device.
+            container.LazyRegisterInstance<ITailoredOffersBehavior, TailoredOffersBehavior>();
+            container.LazyRegisterInstance<IPhotoVerificationBehavior, PhotoVerificationBehavior>();
+            container.LazyRegisterInstance<IBasicRepository<MyDriveOnboardingState>, BasicSerializingRepository<MyDriveOnboardingState>>();
+            container.LazyRegisterInstance<IMyDriveOnboardingBehavior, MyDriveOnboardingBehavior>();
+
+            // The dashboard's cards. Product card mappers are resolved by name so that an app can
+            // replace one ("LockedProductDisplayDataMapper" is the app's own).
+            container.LazyRegisterInstance<IDisplayDataMapperFactory, DisplayDataMapperFactory>();
+            container.RegisterType<IProductDisplayDataMapper, ProductDisplayDataMapper>(DisplayDataMapperFactory.ProductDisplayDataMapperName);
+            container.RegisterType<ITitleImageElementMapper, TitleImageElementMapper>();
+            container.RegisterType<IPlatformAccountDisplayDataMapper, PlatformAccountDisplayDataMapper>();
+            container.RegisterType<ISectionHeaderDisplayDataMapper, SectionHeaderDisplayDataMapper>();
+            container.RegisterType<IUnsupportedProductsMessageDisplayDataMapper, UnsupportedProductsMessageDisplayDataMapper>();
+            container.RegisterType<IGroupAccountDisplayDataFactory, GroupAccountDisplayDataFactory>();
+            container.RegisterType<INorravoGroupAccountDisplayDataFactory, NorravoGroupAccountDisplayDataFactory>();
+            container.LazyRegisterInstance<IBasicRepository<OfferedPropositions>, BasicInMemoryRepository<OfferedPropositions>>();
+            container.RegisterType<IPropositionDisplayDataFactory, PropositionDisplayDataFactory>();
 
             // The dashboard's framework sections, resolved by name by the home screen.
             container.LazyRegisterInstance<IHomeDisplayDataEventCoordinator, HomeDisplayDataEventCoordinator>();

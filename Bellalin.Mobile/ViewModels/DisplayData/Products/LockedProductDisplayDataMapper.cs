@@ -1,6 +1,9 @@
-using System;
+using System.Collections.Generic;
 using Bellalin.Mobile.Behaviors.Authentication.Verification;
 using Bellalin.Mobile.Models.Products;
+using Bellalin.Mobile.Models.Verification;
+using Bellalin.Mobile.Presentation.Elements;
+using Bellalin.Mobile.ViewModels.DisplayData.StringResources;
 using Bellalin.Mobile.ViewModels.Navigation;
 
 namespace Bellalin.Mobile.ViewModels.DisplayData.Products
@@ -30,9 +33,33 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
 
         protected ISimpleNavigator SimpleNavigator { get; }
 
+        /// <summary>
+        /// The whole card is the unlock action; while the action is disabled the card is not tappable.
+        /// </summary>
         public virtual CardDisplayData GetDisplayData(Product product)
         {
-            throw new NotImplementedException("job 27");
+            var titleElement = TitleImageElementMapper.GetTitleImageElement(product);
+            titleElement.DataContext = product.SecurePolicyNumber;
+            var displayData = new CardDisplayData
+            {
+                Tag = product.SecurePolicyNumber,
+                Elements = new List<ElementViewModel>
+                {
+                    titleElement,
+                    new ElementTextViewModel(GetDisplayMessage(), ElementTextStyle.Body) { DataContext = product.SecurePolicyNumber }
+                }
+            };
+
+            if (ShouldCallToActionBeEnabled())
+            {
+                displayData.Elements.Add(new ElementTextViewModel(ProductDisplayDataStrings.ButtonUnlock, ElementTextStyle.Link)
+                {
+                    DataContext = product.SecurePolicyNumber
+                });
+                displayData.DisplayDataTappedCommand = LockedCommandCreator.CreateLockedPolicyCommand(product, SimpleNavigator);
+            }
+
+            return displayData;
         }
 
         /// <summary>
@@ -40,7 +67,9 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
         /// </summary>
         protected virtual string GetDisplayMessage()
         {
-            throw new NotImplementedException("job 27");
+            return PhotoVerificationBehavior.GetPhotoVerificationStatus() == PhotoVerificationStatus.UploadSucceeded
+                ? ProductDisplayDataStrings.MessageLockedPhotoBeingChecked
+                : ProductDisplayDataStrings.MessageLocked;
         }
 
         /// <summary>
@@ -48,7 +77,7 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
         /// </summary>
         protected virtual bool ShouldCallToActionBeEnabled()
         {
-            throw new NotImplementedException("job 27");
+            return PhotoVerificationBehavior.GetPhotoVerificationStatus() != PhotoVerificationStatus.UploadSucceeded;
         }
     }
 }

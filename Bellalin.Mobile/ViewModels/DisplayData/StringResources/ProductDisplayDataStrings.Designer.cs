@@ -44,6 +44,24 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.StringResources {
             }
         }
 
+        public static string ButtonUnlock {
+            get {
+                return ResourceManager.GetString("ButtonUnlock", resourceCulture);
+            }
+        }
+
+        public static string MessageLockedPhotoBeingChecked {
+            get {
+                return ResourceManager.GetString("MessageLockedPhotoBeingChecked", resourceCulture);
+            }
+        }
+
+        public static string MessageUnsupportedProducts {
+            get {
+                return ResourceManager.GetString("MessageUnsupportedProducts", resourceCulture);
+            }
+        }
+
         public static string ValueFormatAdditionalVehicle {
             get {
                 return ResourceManager.GetString("ValueFormatAdditionalVehicle", resourceCulture);

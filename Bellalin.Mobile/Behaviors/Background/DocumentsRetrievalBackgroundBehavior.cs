@@ -1,17 +1,66 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Application.Support.Bus.Publisher;
+using Bellalin.Mobile.Models.Customer;
+using Bellalin.Mobile.Models.Events;
+using Bellalin.Mobile.Repositories;
+using Bellalin.Mobile.Services.Customer;
+using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
 
 namespace Bellalin.Mobile.Behaviors.Background
 {
     /// <summary>
     /// Retrieves the document lists of the customer's policies and publishes DocumentsRetrievalSuccessEvent / DocumentsRetrievalErrorEvent.
+    /// One event per policy; a policy above the customer's data-protection level is not asked for.
+    /// Documents whose effective date is still to come (e.g. a renewal invitation) are future
+    /// documents, the others current.
     /// </summary>
     public class DocumentsRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
     {
-        protected override Task Sync()
+        private readonly ICustomerService _customerService;
+        private readonly IBasicRepository<CustomerModel> _customerRepository;
+        private readonly IEventBusPublisher _eventBusPublisher;
+
+        public DocumentsRetrievalBackgroundBehavior(ICustomerService customerService,
+                                                    IBasicRepository<CustomerModel> customerRepository,
+                                                    IEventBusPublisher eventBusPublisher)
         {
-            // The fetch goes through the service layer, which is not written yet.
-            throw new NotImplementedException("job 84");
+            _customerService = customerService;
+            _customerRepository = customerRepository;
+            _eventBusPublisher = eventBusPublisher;
         }
+
+        protected override async Task Sync()
+        {
+            var customer = await _customerRepository.Get<CustomerModel>();
+            var products = customer?.Products?.Where(p => p != null && !p.IsDpaLocked(customer.CustomerDpaLevel)).ToList();
+            if (products == null)
+            {
+                return;
+            }
+
+            foreach (var product in products)
+            {
+                var answer = await _customerService.GetDocuments(product.PolicyNumber);
+                if (answer.Error != null || answer.ResultData == null)
+                {
+                    _eventBusPublisher.PublishEvent(new DocumentsRetrievalErrorEvent());
+                    continue;
+                }
+
+                var now = DateTime.UtcNow;
+                var documents = answer.ResultData.Where(d => d != null).ToList();
+                _eventBusPublisher.PublishEvent(new DocumentsRetrievalSuccessEvent
+                {
+                    CurrentDocuments = documents.Where(d => !IsFuture(d, now)).ToList(),
+                    FutureDocuments = documents.Where(d => IsFuture(d, now)).ToList()
+                });
+            }
+        }
+
+        private static bool IsFuture(PolicyDocument document, DateTime nowUtc) =>
+            document.EffectiveDate.HasValue && document.EffectiveDate.Value.ToUniversalTime() > nowUtc;
     }
 }

@@ -1,17 +1,64 @@
-using System;
+using System.Linq;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Application.Support.Bus.Publisher;
+using Bellalin.Mobile.Models.Events;
+using Bellalin.Mobile.Repositories;
+using Bellalin.Mobile.Services.Customer;
+using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
 
 namespace Bellalin.Mobile.Behaviors.Background
 {
     /// <summary>
-    /// Retrieves the sub-accounts of the customer's platform (MyMoney) accounts.
+    /// Retrieves the sub-accounts of the customer's platform (MyMoney) accounts. The insurer lists
+    /// them inside the platform accounts, so the fresh sub-accounts (valuations) replace those of
+    /// the stored accounts with the same number, and PlatformAccountRetrievalSuccessEvent /
+    /// PlatformAccountRetrievalFailedEvent tells Home to redraw them.
     /// </summary>
     public class SubAccountSyncBackgroundBehavior : TriggeredBackgroundBehavior
     {
-        protected override Task Sync()
+        private readonly ICustomerService _customerService;
+        private readonly IBasicRepository<CustomerModel> _customerRepository;
+        private readonly IEventBusPublisher _eventBusPublisher;
+
+        public SubAccountSyncBackgroundBehavior(ICustomerService customerService,
+                                                IBasicRepository<CustomerModel> customerRepository,
+                                                IEventBusPublisher eventBusPublisher)
         {
-            // The fetch goes through the service layer, which is not written yet.
-            throw new NotImplementedException("job 84");
+            _customerService = customerService;
+            _customerRepository = customerRepository;
+            _eventBusPublisher = eventBusPublisher;
+        }
+
+        protected override async Task Sync()
+        {
+            var customer = await _customerRepository.Get<CustomerModel>();
+            var storedAccounts = customer?.PlatformAccounts?.MyMoneyAccounts?.Where(a => a != null).ToList();
+            if (storedAccounts == null || storedAccounts.Count == 0)
+            {
+                // No platform account: no sub-accounts to ask for.
+                return;
+            }
+
+            var answer = await _customerService.GetPlatformAccounts();
+            if (answer.Error != null || answer.ResultData == null)
+            {
+                _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
+                return;
+            }
+
+            customer = await _customerRepository.Get<CustomerModel>();
+            var fetchedAccounts = answer.ResultData.MyMoneyAccounts?.Where(a => a != null).ToList();
+            foreach (var stored in customer.PlatformAccounts?.MyMoneyAccounts?.Where(a => a != null) ?? Enumerable.Empty<Models.PlatformAccount.Account>())
+            {
+                var fetched = fetchedAccounts?.FirstOrDefault(a => a.AccountNumber == stored.AccountNumber);
+                if (fetched?.SubAccounts != null)
+                {
+                    stored.SubAccounts = fetched.SubAccounts;
+                }
+            }
+
+            await _customerRepository.Update(customer);
+            _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
         }
     }
 }

@@ -1,6 +1,7 @@
-using System;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.Behaviors.Background;
+using Bellalin.Mobile.Services.Offers;
 
 namespace Bellalin.Mobile.Behaviors.NewBusiness
 {
@@ -9,10 +10,25 @@ namespace Bellalin.Mobile.Behaviors.NewBusiness
     /// </summary>
     public class NewBusinessOffersContentBackgroundBehavior : TriggeredBackgroundBehavior
     {
-        protected override Task Sync()
+        private readonly IOffersService _offersService;
+
+        public NewBusinessOffersContentBackgroundBehavior(IOffersService offersService)
         {
-            // The fetch goes through the service layer, which is not written yet.
-            throw new NotImplementedException("job 84");
+            _offersService = offersService;
+        }
+
+        protected override async Task Sync()
+        {
+            var answer = await _offersService.GetNewBusinessOffers();
+            if (answer.Error != null || answer.ResultData == null)
+            {
+                Logger.Log("New-business offers not retrieved: " + answer.Error, nameof(NewBusinessOffersContentBackgroundBehavior));
+                return;
+            }
+
+            // There is no INewBusinessOffersBehavior implementation to keep them in yet (requested);
+            // the Explore tab cannot be built without one either.
+            Logger.Log("Retrieved " + answer.ResultData.Count + " new-business offers.", nameof(NewBusinessOffersContentBackgroundBehavior));
         }
     }
 }

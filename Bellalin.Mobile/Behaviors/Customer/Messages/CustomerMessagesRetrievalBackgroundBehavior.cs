@@ -1,18 +1,57 @@
-using System;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Application.Support.Bus.Publisher;
+using Bellalin.Mobile.Application.Support.Injection.Container;
+using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.Behaviors.Background;
+using Bellalin.Mobile.Models.Events;
+using Bellalin.Mobile.Repositories.Messages;
+using Bellalin.Mobile.Services.Messages;
+using Bellalin.Mobile.ViewModels.DisplayData.CommunicationCenter;
 
 namespace Bellalin.Mobile.Behaviors.Customer.Messages
 {
     /// <summary>
-    /// Retrieves the customer's messages and publishes CustomerMessagesRetrievalSuccessEvent.
+    /// Retrieves the customer's messages, replaces the stored ones (IMessagesRepositoryOrchestrator,
+    /// which Home reads) and publishes CustomerMessagesRetrievalSuccessEvent. A failed fetch keeps
+    /// the stored messages and publishes nothing (there is no error event).
     /// </summary>
     public class CustomerMessagesRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
     {
-        protected override Task Sync()
+        private readonly IMessagesService _messagesService;
+        private readonly IMessagesRepositoryOrchestrator _messagesRepository;
+        private readonly IEventBusPublisher _eventBusPublisher;
+
+        public CustomerMessagesRetrievalBackgroundBehavior(IMessagesService messagesService,
+                                                           IMessagesRepositoryOrchestrator messagesRepository,
+                                                           IEventBusPublisher eventBusPublisher)
         {
-            // The fetch goes through the service layer, which is not written yet.
-            throw new NotImplementedException("job 84");
+            _messagesService = messagesService;
+            _messagesRepository = messagesRepository;
+            _eventBusPublisher = eventBusPublisher;
+        }
+
+        protected override async Task Sync()
+        {
+            var answer = await _messagesService.GetMessages();
+            if (answer.Error != null || answer.ResultData == null)
+            {
+                Logger.Log("Messages not retrieved: " + answer.Error, nameof(CustomerMessagesRetrievalBackgroundBehavior));
+                return;
+            }
+
+            // TEMPORARY: Home's message section resolves ICommunicationCenterMessageDisplayDataMapper
+            // while it builds, and no implementation is registered yet, so a stored high-priority
+            // message would leave the whole Home tab empty. Until one is, the messages are not stored.
+            var container = AppContainerProxy.Instance;
+            if (container == null || !container.IsRegistered<ICommunicationCenterMessageDisplayDataMapper>())
+            {
+                Logger.Log("Retrieved " + answer.ResultData.Count + " messages; not stored: no ICommunicationCenterMessageDisplayDataMapper is registered.",
+                           nameof(CustomerMessagesRetrievalBackgroundBehavior));
+                return;
+            }
+
+            await _messagesRepository.ReplaceMessages(answer.ResultData);
+            _eventBusPublisher.PublishEvent(new CustomerMessagesRetrievalSuccessEvent());
         }
     }
 }

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Bellalin.Mobile.Repositories.Models;
+using Bellalin.Mobile.Services.Customer;
+using Bellalin.Mobile.Services.Http;
+using Newtonsoft.Json.Linq;
+
+namespace Bellalin.Mobile.Services.Messages
+{
+    public class MessagesService : BaseHttpService, IMessagesService
+    {
+        public MessagesService(IHttpServiceClient http) : base(http)
+        {
+        }
+
+        public async Task<ServiceResult<IList<Message>>> GetMessages()
+        {
+            var answer = await Http.GetAsync<JToken>("api/messages").ConfigureAwait(false);
+            if (answer.Error != null)
+            {
+                return new ServiceResult<IList<Message>>(answer.Error);
+            }
+
+            return new ServiceResult<IList<Message>>(ServiceModelReader.Read<List<Message>>(answer.ResultData) ?? new List<Message>());
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Bellalin.Mobile.Models.NewBusinessQuotes;
+using Bellalin.Mobile.Services.Customer;
+using Bellalin.Mobile.Services.Http;
+using Newtonsoft.Json.Linq;
+
+namespace Bellalin.Mobile.Services.Quotes
+{
+    public class QuotesService : BaseHttpService, IQuotesService
+    {
+        public QuotesService(IHttpServiceClient http) : base(http)
+        {
+        }
+
+        public async Task<ServiceResult<IList<NewBusinessQuote>>> GetQuotes()
+        {
+            var answer = await Http.GetAsync<JToken>("api/quotes").ConfigureAwait(false);
+            if (answer.Error != null)
+            {
+                return new ServiceResult<IList<NewBusinessQuote>>(answer.Error);
+            }
+
+            // "$type" picks MotorNewBusinessQuote or HomeNewBusinessQuote (see ModelTypeBinder).
+            return new ServiceResult<IList<NewBusinessQuote>>(ServiceModelReader.Read<List<NewBusinessQuote>>(answer.ResultData) ?? new List<NewBusinessQuote>());
+        }
+    }
+}

@@ -45,16 +45,17 @@ namespace SolsaVia.Tests
                 var onServer = CustomerOnServer("alice.morgan");
                 var customer = AppContainerProxy.Instance.GetInstance<IBasicRepository<Customer>>().Get<Customer>().Result;
                 Assert.Equal(((JArray)onServer["Products"]).Count, customer.Products.Count);
-                var home = screen.ToString().Substring(screen.ToString().LastIndexOf("home_recyclerview"));
-                foreach (var product in onServer["Products"])
-                {
-                    Assert.Contains((string)product["DisplayName"], home);
-                    // A policy above the customer's data-protection level shows as locked, without its number.
-                    if ((int)product["DpaLevel"] <= (int)onServer["CustomerDpaLevel"])
-                        Assert.Contains((string)product["PolicyNumber"], home);
-                    else
-                        Assert.DoesNotContain((string)product["PolicyNumber"], home);
-                }
+                // The cards fill in as the syncs finish: look again, as a user would, until every
+                // policy's card is complete.
+                var expected = onServer["Products"].Select(p => (string)p["DisplayName"]).ToList();
+                // A policy above the customer's data-protection level shows as locked, without its number.
+                var numbers = onServer["Products"].Where(p => (int)p["DpaLevel"] <= (int)onServer["CustomerDpaLevel"]).Select(p => (string)p["PolicyNumber"]).ToList();
+                var locked = onServer["Products"].Where(p => (int)p["DpaLevel"] > (int)onServer["CustomerDpaLevel"]).Select(p => (string)p["PolicyNumber"]).ToList();
+                string Home() => screen.ToString().Substring(screen.ToString().LastIndexOf("home_recyclerview"));
+                for (var look = 0; look < 40 && !expected.Concat(numbers).All(Home().Contains); look++)
+                    runner.Run("screen");
+                Assert.True(expected.Concat(numbers).All(Home().Contains), Home());
+                Assert.All(locked, number => Assert.DoesNotContain(number, Home()));
             }
         }
 

@@ -32,6 +32,12 @@ namespace Bellalin.Mobile.ViewModels.DisplayData
             _lazyResolver = lazyResolver;
         }
 
+        /// <summary>
+        /// Events arrive from the syncs on several threads; a card is found by its tag and then
+        /// replaced by index, so the updates run one at a time.
+        /// </summary>
+        private readonly System.Threading.SemaphoreSlim _updates = new System.Threading.SemaphoreSlim(1, 1);
+
         public async Task PerformCollectionUpdatesForEvent<TEvent>(IDisplayDataSectionCollection collection, TEvent busEvent)
         {
             if (collection == null || busEvent == null)
@@ -39,6 +45,19 @@ namespace Bellalin.Mobile.ViewModels.DisplayData
                 return;
             }
 
+            await _updates.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                await PerformUpdates(collection, busEvent).ConfigureAwait(false);
+            }
+            finally
+            {
+                _updates.Release();
+            }
+        }
+
+        private async Task PerformUpdates<TEvent>(IDisplayDataSectionCollection collection, TEvent busEvent)
+        {
             switch (busEvent)
             {
                 case ProductRetrievalSuccessEvent productRetrieved:

@@ -1,53 +1,15 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading.Tasks;
 using Bellalin.Mobile.Components.Data;
 using Bellalin.Mobile.Models;
 using Bellalin.Mobile.Repositories.Migrations;
 
 namespace Bellalin.Mobile.Repositories.User.Migrations
 {
-    /// <summary>
-    /// Earlier app versions kept UserDecisions as a row of the local database; it now lives in its
-    /// serializing repository. A stored row is moved there (unless the repository already holds a
-    /// record) and the old rows are deleted.
-    /// </summary>
-    public class UserDecisionsMigration : IRepositoryMigration
+    /// <summary>Moves a UserDecisions row of an earlier app version into its serializing repository.</summary>
+    public class UserDecisionsMigration : RowToRepositoryMigration<UserDecisions>
     {
-        private readonly IDataStore _dataStore;
-        private readonly IBasicRepository<UserDecisions> _repository;
-
         public UserDecisionsMigration(IDataStore dataStore, IBasicRepository<UserDecisions> repository)
+            : base(dataStore, repository)
         {
-            _dataStore = dataStore;
-            _repository = repository;
-        }
-
-        public async Task Migrate()
-        {
-            IList<UserDecisions> rows;
-            try
-            {
-                rows = await _dataStore.Read<UserDecisions>();
-            }
-            catch (DataStoreException)
-            {
-                // No table from an earlier version: nothing to move.
-                return;
-            }
-
-            UserDecisions stored = rows?.FirstOrDefault();
-            if (stored == null)
-            {
-                return;
-            }
-
-            if (!await _repository.DoesExist<UserDecisions>())
-            {
-                await _repository.Update(stored);
-            }
-
-            await _dataStore.Delete<UserDecisions>();
         }
     }
 }

@@ -92,6 +92,13 @@ namespace AndroidHost
             var (target, more) = FirstArgument(rest);
             var index = more.Length > 0 ? int.Parse(more) : 0;
             var view = Find(target, index);
+            // As a touch does: the innermost clickable view under the finger takes the click.
+            for (var touched = view; touched != null; touched = touched.Parent as View)
+                if (touched.Clickable)
+                {
+                    view = touched;
+                    break;
+                }
             _host.Execute(() => view.PerformClick());
         }
 

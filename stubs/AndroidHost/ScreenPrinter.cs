@@ -49,15 +49,27 @@ namespace AndroidHost
             PrintTree(activity.Window.DecorView, "   ");
         }
 
+        /// <summary>Prints the tree; a list item's first line starts with its index ([0], [1], …),
+        /// the N that `item LIST N` takes.</summary>
         void PrintTree(View root, string indent)
         {
+            string itemMark = null;
+            var itemDepth = 0;
             foreach (var (view, depth) in Walk(root))
             {
+                if (itemMark != null && depth < itemDepth)
+                    itemMark = null;
+                if (view.Parent is View list && (list is RecyclerView || list is AdapterView))
+                {
+                    itemMark = "[" + ItemViews(list).ToList().IndexOf(view) + "] ";
+                    itemDepth = depth;
+                }
                 var id = IdName(view);
                 var text = TextOf(view);
                 if (id == null && text == null)
                     continue;
-                _out.WriteLine($"{indent}{new string(' ', depth * 2)}{id ?? "-"}  {TypeName(view.GetType())}{(text == null ? string.Empty : "  \"" + text + "\"")}");
+                _out.WriteLine($"{indent}{new string(' ', depth * 2)}{itemMark}{id ?? "-"}  {TypeName(view.GetType())}{(text == null ? string.Empty : "  \"" + text + "\"")}");
+                itemMark = null;
             }
         }
 

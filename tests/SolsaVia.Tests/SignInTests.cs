@@ -76,7 +76,7 @@ namespace SolsaVia.Tests
         }
 
         [Fact]
-        public void TwoStepVerificationTakesTheCodeFromTheServersLog()
+        public void TwoStepVerificationShowsAWrongCodeUnderTheFieldAndTakesTheCodeFromTheServersLog()
         {
             var screen = new StringWriter();
             var serverLog = new StringWriter();
@@ -87,6 +87,12 @@ namespace SolsaVia.Tests
                 runner.Run("type Password Pension4Ben!");
                 runner.Run("tap \"Log in\"");
                 Assert.Equal("MfaVerifyLoginView", runner.Host.TopActivity.GetType().Name);
+
+                runner.Run("type \"Verification code\" 000000");
+                screen.GetStringBuilder().Clear();
+                runner.Run("tap Submit");
+                Assert.Equal("MfaVerifyLoginView", runner.Host.TopActivity.GetType().Name);
+                Assert.Matches("TextView  \"This code is not right. You have \\d attempts left.\"", screen.ToString());
 
                 var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
                 runner.Run("type \"Verification code\" " + code);

@@ -26,6 +26,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
 
         private TextView _title;
         private EditText _input;
+        private TextView _error;
         private bool _refreshing;
 
         protected override void BuildChildren()
@@ -40,6 +41,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
                 }
             };
             AddView(_input);
+            _error = AddTextView();
         }
 
         protected override void Refresh()
@@ -53,6 +55,8 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
                 _input.Text = ViewModel.Text;
             }
             _refreshing = false;
+            _error.Text = ViewModel.ErrorText;
+            _error.Visibility = string.IsNullOrEmpty(ViewModel.ErrorText) ? ViewStates.Gone : ViewStates.Visible;
         }
     }
 }

@@ -29,6 +29,7 @@ namespace SolsaVia.Server
         public JsonObject BeneficiaryForms { get; }
         public JsonObject Content { get; }
         public JsonObject PensionReference { get; }
+        public JsonObject Support { get; }
 
         public Dictionary<string, JsonObject> GuestUsers { get; } = new Dictionary<string, JsonObject>();
 
@@ -52,6 +53,7 @@ namespace SolsaVia.Server
             BeneficiaryForms = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "beneficiary-forms.json"));
             Content = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "content.json"));
             PensionReference = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "pension-reference.json"));
+            Support = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "support.json"));
         }
 
         static void PrepareAccount(JsonObject root)

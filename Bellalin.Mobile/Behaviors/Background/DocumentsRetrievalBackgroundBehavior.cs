@@ -60,7 +60,7 @@ namespace Bellalin.Mobile.Behaviors.Background
             }
         }
 
-        private static bool IsFuture(PolicyDocument document, DateTime nowUtc) =>
+        internal static bool IsFuture(PolicyDocument document, DateTime nowUtc) =>
             document.EffectiveDate.HasValue && document.EffectiveDate.Value.ToUniversalTime() > nowUtc;
     }
 }

@@ -29,6 +29,9 @@ namespace Bellalin.Mobile.Services.Customer
         public Task<ServiceResult<IList<PolicyDocument>>> GetDocuments(string policyNumber) =>
             Get<IList<PolicyDocument>>("api/products/" + Escape(policyNumber) + "/documents");
 
+        public Task<ServiceResult<byte[]>> GetDocument(string documentId) =>
+            Http.GetAsync<byte[]>("api/documents/" + Escape(documentId));
+
         private async Task<ServiceResult<T>> Get<T>(string path)
         {
             var answer = await Http.GetAsync<JToken>(path).ConfigureAwait(false);

@@ -25,5 +25,8 @@ namespace Bellalin.Mobile.Services.Customer
 
         /// <summary>The documents of a policy, the most recent first.</summary>
         Task<ServiceResult<IList<PolicyDocument>>> GetDocuments(string policyNumber);
+
+        /// <summary>One document's file (a PDF).</summary>
+        Task<ServiceResult<byte[]>> GetDocument(string documentId);
     }
 }

@@ -143,10 +143,10 @@ namespace Bellalin.Mobile.Services.Http
                 {
                     using (var response = await _httpClient.SendAsync(request, cancellationToken).ConfigureAwait(false))
                     {
-                        var text = response.Content == null
+                        var bytes = response.Content == null
                             ? null
-                            : await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                        return new Answer { StatusCode = response.StatusCode, Text = text };
+                            : await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                        return new Answer { StatusCode = response.StatusCode, Bytes = bytes, Text = bytes == null ? null : Encoding.UTF8.GetString(bytes) };
                     }
                 }
                 catch (HttpRequestException e)
@@ -168,6 +168,9 @@ namespace Bellalin.Mobile.Services.Http
             var status = (int)answer.StatusCode;
             if (status >= 200 && status < 300)
             {
+                // A file (a document's PDF) is handed over as it came.
+                if (typeof(T) == typeof(byte[]))
+                    return new ServiceResult<T>((T)(object)answer.Bytes);
                 if (string.IsNullOrWhiteSpace(answer.Text))
                     return new ServiceResult<T>(default(T));
                 try
@@ -208,6 +211,8 @@ namespace Bellalin.Mobile.Services.Http
             public HttpStatusCode StatusCode { get; set; }
 
             public string Text { get; set; }
+
+            public byte[] Bytes { get; set; }
 
             public Error Error { get; set; }
         }

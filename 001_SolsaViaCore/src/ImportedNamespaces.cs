@@ -46,7 +46,6 @@ namespace Bellalin.Mobile.Services.Mapper.Portfolio.Default { }
 namespace Bellalin.Mobile.Services.Models.Product { }
 namespace Bellalin.Mobile.Services.Pension.Model { }
 namespace Bellalin.Mobile.Services.SinglePayments.Validation { }
-namespace Bellalin.Mobile.Services.Support.Push { }
 namespace Bellalin.Mobile.Services.Users.Models { }
 namespace Bellalin.Mobile.Services.Users.PinCode { }
 namespace Bellalin.Mobile.UserActivity { }

@@ -82,6 +82,13 @@ namespace AndroidHost
                     extras.PutBundle("NotificationData", data);
                     _host.LaunchMainActivity(extras);
                     break;
+                case "silent-push":
+                    var message = new Dictionary<string, string>();
+                    foreach (var pair in rest.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                        message[pair.Split('=', 2)[0]] = pair.Contains('=') ? pair.Split('=', 2)[1] : string.Empty;
+                    // The push service hands a data message to the app's messaging service.
+                    _host.Execute(() => new Bellalin.Mobile.Components.Notifications.Push.Droid.PushMessagingService().OnMessageReceived(message));
+                    break;
                 default:
                     throw new ArgumentException($"unknown command {parts[0]}");
             }

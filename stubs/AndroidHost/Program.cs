@@ -5,6 +5,7 @@
 // each (see README, "Start").
 using System;
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.OS;
 using Android.Util;
@@ -16,18 +17,17 @@ namespace AndroidHost
         static readonly TimeSpan Settle = TimeSpan.FromMilliseconds(300);
 
         readonly TextWriter _out;
-        readonly ScreenPrinter _screen;
-        readonly Commands _commands;
+        readonly string _dataDirectory;
+        ScreenPrinter _screen;
+        Commands _commands;
 
-        HostRunner(InProcessActivityHost host, TextWriter output)
+        HostRunner(TextWriter output, string dataDirectory)
         {
-            Host = host;
             _out = output;
-            _screen = new ScreenPrinter(host, output);
-            _commands = new Commands(host);
+            _dataDirectory = dataDirectory;
         }
 
-        public InProcessActivityHost Host { get; }
+        public InProcessActivityHost Host { get; private set; }
 
         /// <summary>The backend stand-in the app talks to, started before the app.</summary>
         public SolsaVia.Server.RunningServer Server { get; private set; }
@@ -45,9 +45,25 @@ namespace AndroidHost
                 SolsaVia.Server.BackendServer.DefaultDataFolder,
                 serverLog);
 
-            var appAssembly = typeof(SolsaVia.Droid.CustomApplication).Assembly;
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDirectory);
+            Android.Webkit.WebView.UrlLoading += (sender, e) => output.WriteLine($"-> web view loads: {e.Url}");
+            var notifications = new NotificationManager();
+            notifications.Posted += (id, n) => output.WriteLine($"-> notification: {n.Title}: {n.Text} {{{string.Join(", ", n.Extras.KeySet().Select(k => k + "=" + n.Extras.GetString(k)))}}}");
+            Android.Content.SystemServices.Register(Android.Content.Context.NotificationService, context => notifications);
+            var runner = new HostRunner(output, dataDirectory) { Server = server };
+            runner.StartProcess(null);
+            return runner;
+        }
+
+        /// <summary>The app's process starts on the app-data folder: the [Application] class, then the
+        /// MainLauncher activity as the launcher starts it, or else the given command (`push`, `open`,
+        /// `silent-push`: a tapped notification, a link or a data message starting the app).</summary>
+        void StartProcess(string startedBy)
+        {
+            var appAssembly = typeof(SolsaVia.Droid.CustomApplication).Assembly;
+            var dataDirectory = _dataDirectory;
+            var output = _out;
 
             // A fresh process: no MvvmCross setup is left from an earlier start in this process.
             MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
@@ -60,12 +76,26 @@ namespace AndroidHost
             ActivityHost.Register(host);
             host.ExternalIntentStarted += intent => output.WriteLine($"-> external intent: {intent.Action} {intent.DataString}");
             host.MessageShown += text => output.WriteLine($"-> message: {text}");
-            Android.Webkit.WebView.UrlLoading += (sender, e) => output.WriteLine($"-> web view loads: {e.Url}");
 
+            Host = host;
+            _screen = new ScreenPrinter(host, output);
+            _commands = new Commands(host);
             host.StartApplication();
-            host.LaunchMainActivity();
+            if (startedBy == null)
+                host.LaunchMainActivity();
+            else
+                _commands.Run(startedBy);
             Settled(host);
-            return new HostRunner(host, output) { Server = server };
+        }
+
+        /// <summary>The app's process ends and starts again on the same app-data folder, as closing
+        /// and reopening the app does on a phone (or a push or a link then, when a command follows);
+        /// the backend stand-in keeps running.</summary>
+        void Restart(string startedBy)
+        {
+            Settled(Host);
+            Host.EndProcess();
+            StartProcess(startedBy.Length > 0 ? startedBy : null);
         }
 
         public void PrintScreen() => _screen.Print();
@@ -76,7 +106,10 @@ namespace AndroidHost
             _out.WriteLine("> " + line);
             try
             {
-                _commands.Run(line);
+                if (line == "restart" || line.StartsWith("restart "))
+                    Restart(line.Substring("restart".Length).Trim());
+                else
+                    _commands.Run(line);
             }
             catch (Exception e)
             {

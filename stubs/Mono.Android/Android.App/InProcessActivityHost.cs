@@ -183,6 +183,23 @@ namespace Android.App
             return handled;
         }
 
+        /// <summary>The system ends the app's process: its activities and dialogs go without their
+        /// lifecycle callbacks, as a killed process gets none, and the main queue is emptied.</summary>
+        public virtual void EndProcess()
+        {
+            lock (sync)
+            {
+                stack.Clear();
+                leaving.Clear();
+                noHistory.Clear();
+                newIntents.Clear();
+                results.Clear();
+                dialogs.Clear();
+                pending.Clear();
+            }
+            Looper.MainLooper.Remove(m => true);
+        }
+
         /// <summary>Runs an action of the host's as one step: requests the app makes meanwhile
         /// (start, finish...) run after it, in order.</summary>
         public void Execute(Action action)

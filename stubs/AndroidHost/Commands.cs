@@ -7,6 +7,7 @@ using Android.Content;
 using Android.OS;
 using Android.Util;
 using Android.Views;
+using Android.Text.Method;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 
@@ -92,6 +93,12 @@ namespace AndroidHost
             var (target, more) = FirstArgument(rest);
             var index = more.Length > 0 ? int.Parse(more) : 0;
             var view = Find(target, index);
+            // A touch on a text whose links are live (LinkMovementMethod) lands on its first link.
+            if (view is TextView linked && linked.MovementMethod is LinkMovementMethod && linked.ClickableSpans.Count > 0)
+            {
+                _host.Execute(() => linked.ClickableSpans[0].OnClick(linked));
+                return;
+            }
             // As a touch does: the innermost clickable view under the finger takes the click.
             for (var touched = view; touched != null; touched = touched.Parent as View)
                 if (touched.Clickable)

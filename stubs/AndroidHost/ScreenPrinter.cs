@@ -114,6 +114,8 @@ namespace AndroidHost
         {
             switch (view)
             {
+                case CompoundButton toggle:
+                    return (toggle.Checked ? "[x]" : "[ ]") + (string.IsNullOrEmpty(toggle.Text) ? string.Empty : " " + toggle.Text);
                 case EditText field when string.IsNullOrEmpty(field.Text):
                     return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
                 case TextView textView:

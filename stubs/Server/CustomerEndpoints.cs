@@ -168,6 +168,9 @@ namespace SolsaVia.Server
                         return Json.Error(400, "UnknownAddress", "The address is not one the postcode lookup offers.");
                     var profile = Store.Customer(user)["Profile"] as JsonObject;
                     var old = profile?["Address"]?.DeepClone();
+                    if (string.Equals(Json.Str(old as JsonObject, "AddressLine1"), line1, StringComparison.OrdinalIgnoreCase)
+                        && Store.NormalisePostcode(Json.Str(old as JsonObject, "Postcode")) == postcode)
+                        return Json.Error(409, "AddressUnchanged", "This is already the customer's address.");
                     profile["Address"] = known.DeepClone();
                     store.Log($"address of {Store.Username(user)} changed to {line1}, {postcode}");
                     return Json.Ok(new JsonObject { ["PreviousAddress"] = old, ["Address"] = known.DeepClone() });

@@ -6,6 +6,7 @@ namespace Bellalin.Mobile.Models.ProfileChange
     public enum Channel
     {
         App,
-        Web
+        Web,
+        Phone
     }
 }

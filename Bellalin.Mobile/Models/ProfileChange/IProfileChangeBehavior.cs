@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using Bellalin.Mobile.Models.Results;
 
 namespace Bellalin.Mobile.Models.ProfileChange
 {
@@ -9,5 +11,15 @@ namespace Bellalin.Mobile.Models.ProfileChange
         /// Asks the insurer where the customer may change their address (in the app or on the web).
         /// </summary>
         Task<Channel> GetAddressChangeChannelAsync(CancellationToken cancellationToken);
+
+        /// <summary>
+        /// The addresses known at a postcode (an empty list when none is known).
+        /// </summary>
+        Task<Result<IList<Address>>> FindAddressesAsync(string postcode, CancellationToken cancellationToken);
+
+        /// <summary>
+        /// Makes newAddress the customer's address, on the server and in the stored customer.
+        /// </summary>
+        Task<Result> UpdateAddressAsync(Address newAddress, CancellationToken cancellationToken);
     }
 }

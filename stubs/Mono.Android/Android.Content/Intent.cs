@@ -268,11 +268,14 @@ namespace Android.Content
         public IList<string> GetStringArrayListExtra(string name) => extras?.GetStringArrayList(name);
         public Java.Lang.ICharSequence GetCharSequenceExtra(string name) => extras?.GetCharSequence(name);
 
-        /// <summary>The app activity that takes this intent, or null (this device has no other
-        /// apps: intents for a browser, dialler or settings are not resolved here).</summary>
+        /// <summary>The app activity that takes this intent, else the phone's e-mail app for a
+        /// mailto: address, or null (the device's other apps, a browser, dialler or settings, are
+        /// not resolved here).</summary>
         public ComponentName ResolveActivity(Android.Content.PM.PackageManager pm)
         {
             var info = Android.App.ActivityThread.ResolveActivity(this);
+            if (info == null && string.Equals(Data?.Scheme, "mailto", StringComparison.OrdinalIgnoreCase))
+                return new ComponentName("com.android.email", "com.android.email.activity.ComposeActivityEmail");
             return info == null ? null : new ComponentName(info.PackageName, info.Name);
         }
 

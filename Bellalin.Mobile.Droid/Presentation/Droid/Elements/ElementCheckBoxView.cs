@@ -48,7 +48,10 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
             _refreshing = true;
             _checkBox.Checked = ViewModel.IsChecked;
             _refreshing = false;
-            _label.SetUp(ViewModel.Label);
+            // A label without links is the check box's own text, so a tap on it ticks the box.
+            var plainLabel = ViewModel.Label != null && ViewModel.Label.TextActions.Count == 0;
+            _checkBox.Text = plainLabel ? ViewModel.Label.Message : null;
+            _label.SetUp(plainLabel ? null : ViewModel.Label);
         }
     }
 }

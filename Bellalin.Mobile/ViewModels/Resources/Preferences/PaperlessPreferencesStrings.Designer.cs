@@ -44,5 +44,59 @@ namespace Bellalin.Mobile.ViewModels.Resources.Preferences {
                 return ResourceManager.GetString("ButtonSave", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Tick a policy to get its documents online (paperless). Untick it to get them by post..
+        /// </summary>
+        public static string Intro {
+            get {
+                return ResourceManager.GetString("Intro", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0} ({1}).
+        /// </summary>
+        public static string PolicyFormat {
+            get {
+                return ResourceManager.GetString("PolicyFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Documents for {0} are managed online..
+        /// </summary>
+        public static string ManagedOnlineFormat {
+            get {
+                return ResourceManager.GetString("ManagedOnlineFormat", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Change preferences online.
+        /// </summary>
+        public static string ChangeOnline {
+            get {
+                return ResourceManager.GetString("ChangeOnline", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Sorry, we can't show your document preferences right now..
+        /// </summary>
+        public static string RetrievalFailed {
+            get {
+                return ResourceManager.GetString("RetrievalFailed", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to You have no policies whose document preferences can be changed in the app..
+        /// </summary>
+        public static string NoPolicies {
+            get {
+                return ResourceManager.GetString("NoPolicies", resourceCulture);
+            }
+        }
     }
 }

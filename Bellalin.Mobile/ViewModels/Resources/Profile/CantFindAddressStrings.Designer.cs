@@ -50,5 +50,23 @@ namespace Bellalin.Mobile.ViewModels.Resources.Profile {
                 return ResourceManager.GetString("OpeningHours", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Call us and we'll update your address for you..
+        /// </summary>
+        public static string Description {
+            get {
+                return ResourceManager.GetString("Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Lines are open:.
+        /// </summary>
+        public static string LinesOpen {
+            get {
+                return ResourceManager.GetString("LinesOpen", resourceCulture);
+            }
+        }
     }
 }

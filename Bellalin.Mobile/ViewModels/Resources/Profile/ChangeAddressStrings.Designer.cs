@@ -45,5 +45,59 @@ namespace Bellalin.Mobile.ViewModels.Resources.Profile {
                 return ResourceManager.GetString("ChangeAddress", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Enter the postcode of your new address..
+        /// </summary>
+        public static string EnterNewPostcode {
+            get {
+                return ResourceManager.GetString("EnterNewPostcode", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Postcode.
+        /// </summary>
+        public static string Postcode {
+            get {
+                return ResourceManager.GetString("Postcode", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Find address.
+        /// </summary>
+        public static string FindAddress {
+            get {
+                return ResourceManager.GetString("FindAddress", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Please enter a postcode..
+        /// </summary>
+        public static string PostcodeRequired {
+            get {
+                return ResourceManager.GetString("PostcodeRequired", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Please enter a valid UK postcode..
+        /// </summary>
+        public static string InvalidPostcode {
+            get {
+                return ResourceManager.GetString("InvalidPostcode", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Sorry, we can't look up addresses right now. Please try again later..
+        /// </summary>
+        public static string LookupFailed {
+            get {
+                return ResourceManager.GetString("LookupFailed", resourceCulture);
+            }
+        }
     }
 }

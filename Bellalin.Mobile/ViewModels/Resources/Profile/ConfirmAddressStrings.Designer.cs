@@ -44,5 +44,41 @@ namespace Bellalin.Mobile.ViewModels.Resources.Profile {
                 return ResourceManager.GetString("ConfirmAddress", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Your current address.
+        /// </summary>
+        public static string CurrentAddress {
+            get {
+                return ResourceManager.GetString("CurrentAddress", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Your new address.
+        /// </summary>
+        public static string NewAddress {
+            get {
+                return ResourceManager.GetString("NewAddress", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Update address.
+        /// </summary>
+        public static string UpdateAddress {
+            get {
+                return ResourceManager.GetString("UpdateAddress", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Edit address.
+        /// </summary>
+        public static string EditAddress {
+            get {
+                return ResourceManager.GetString("EditAddress", resourceCulture);
+            }
+        }
     }
 }

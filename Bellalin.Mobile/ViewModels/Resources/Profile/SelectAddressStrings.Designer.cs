@@ -44,5 +44,14 @@ namespace Bellalin.Mobile.ViewModels.Resources.Profile {
                 return ResourceManager.GetString("SelectAddress", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to {0} addresses found for {1}.
+        /// </summary>
+        public static string AddressesFoundFormat {
+            get {
+                return ResourceManager.GetString("AddressesFoundFormat", resourceCulture);
+            }
+        }
     }
 }

@@ -44,5 +44,23 @@ namespace Bellalin.Mobile.ViewModels.Resources.Profile {
                 return ResourceManager.GetString("UpdateAddressFailure", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Sorry, we couldn't update your address. Please try again later or call us..
+        /// </summary>
+        public static string Description {
+            get {
+                return ResourceManager.GetString("Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Back to profile.
+        /// </summary>
+        public static string BackToProfile {
+            get {
+                return ResourceManager.GetString("BackToProfile", resourceCulture);
+            }
+        }
     }
 }

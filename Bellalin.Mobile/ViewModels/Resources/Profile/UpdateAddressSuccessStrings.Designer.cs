@@ -44,5 +44,23 @@ namespace Bellalin.Mobile.ViewModels.Resources.Profile {
                 return ResourceManager.GetString("Title", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to We've updated your address. Your documents will be sent to your new address..
+        /// </summary>
+        public static string Description {
+            get {
+                return ResourceManager.GetString("Description", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Back to profile.
+        /// </summary>
+        public static string BackToProfile {
+            get {
+                return ResourceManager.GetString("BackToProfile", resourceCulture);
+            }
+        }
     }
 }

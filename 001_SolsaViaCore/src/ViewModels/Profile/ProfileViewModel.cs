@@ -78,6 +78,31 @@ namespace SolsaVia.Core.ViewModels.Profile
         /// </summary>
         public async Task SetUp()
         {
+            await ShowCustomer();
+
+            ChangeDetailsCommand = _profileCommandCreator.CreateChangeDetailsCommand();
+            PaperlessPreferencesCommand = _profileCommandCreator.CreateEditPaperlessPreferencesCommand();
+            await SetUpEditAddressCommand();
+
+            await this.RaiseAllPropertiesChanged();
+        }
+
+        /// <summary>
+        /// Shown again (e.g. back from the address change), the tab reads the stored customer
+        /// again; before SetUp has run there is nothing to refresh.
+        /// </summary>
+        public override async void ViewIsVisible()
+        {
+            base.ViewIsVisible();
+            if (Name != null)
+            {
+                await ShowCustomer();
+                await this.RaiseAllPropertiesChanged();
+            }
+        }
+
+        private async Task ShowCustomer()
+        {
             Customer customer = await _customerRepository.Get<Customer>();
             ProfileInfo profileInfo = customer.Profile;
 
@@ -92,12 +117,6 @@ namespace SolsaVia.Core.ViewModels.Profile
 
             AppUser user = await _appUserRepository.Get<AppUser>();
             Username = user.Username;
-
-            ChangeDetailsCommand = _profileCommandCreator.CreateChangeDetailsCommand();
-            PaperlessPreferencesCommand = _profileCommandCreator.CreateEditPaperlessPreferencesCommand();
-            await SetUpEditAddressCommand();
-
-            await this.RaiseAllPropertiesChanged();
         }
 
         /// <summary>

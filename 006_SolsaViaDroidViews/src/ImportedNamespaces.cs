@@ -18,7 +18,6 @@ namespace Bellalin.Mobile.Presentation.Details.Header { }
 namespace Bellalin.Mobile.Presentation.Button { }
 namespace Bellalin.Mobile.ViewModels.Messaging { }
 namespace Bellalin.Mobile.ViewModels.Support.FAQPages { }
-namespace Bellalin.Mobile.ViewModels.Resources.Products.Claim { }
 namespace Bellalin.Mobile.Application.Support.Behaviors { }
 namespace Bellalin.Mobile.Application.Support.Collections { }
 namespace Bellalin.Mobile.Application.Support.MvxClasses.BindingContext { }

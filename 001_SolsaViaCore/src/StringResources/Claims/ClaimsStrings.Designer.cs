@@ -80,5 +80,11 @@ namespace SolsaVia.Core.StringResources.Claims {
                 return ResourceManager.GetString("Sunday", resourceCulture);
             }
         }
+        
+        public static string GasEmergency {
+            get {
+                return ResourceManager.GetString("GasEmergency", resourceCulture);
+            }
+        }
     }
 }

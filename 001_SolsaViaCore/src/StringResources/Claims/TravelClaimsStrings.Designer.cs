@@ -80,5 +80,11 @@ namespace SolsaVia.Core.StringResources.Claims {
                 return ResourceManager.GetString("UkHeader", resourceCulture);
             }
         }
+        
+        public static string LegalHelpline {
+            get {
+                return ResourceManager.GetString("LegalHelpline", resourceCulture);
+            }
+        }
     }
 }

@@ -39,6 +39,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements.Details
             Register<ElementPickerWithTextAndIconViewModel>(c => new ElementPickerWithTextAndIconView(c));
             Register<ElementDetailsActionViewModel>(c => new ElementDetailsActionView(c));
             Register<ElementExpandableViewModel>(c => new ElementExpandableView(c) { ElementViewFactory = this, IsAccordion = UseAccordion });
+            Register<ElementOpenHoursViewModel>(c => new ElementOpenHoursView(c));
         }
 
         public bool UseAccordion { get; }

@@ -7,6 +7,8 @@ using Bellalin.Mobile.ViewModels.BottomNavigation;
 using Bellalin.Mobile.ViewModels.Mvx;
 using Bellalin.Mobile.ViewModels.Navigation;
 using Bellalin.Mobile.Views.Droid.Mvx.BottomNavigation;
+using Bellalin.Mobile.Views.Droid.Mvx.Dynamic;
+using Bellalin.Mobile.ViewModels.Mvx.Dynamic;
 using MvvmCross.Platforms.Android.Core;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
@@ -18,8 +20,9 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Setup
     /// assembly, whose platform module registers the Android implementations of the framework's
     /// platform interfaces. After the app is initialized, InitializeLookupDictionary builds the
     /// view model -> view map (each view whose ViewModel property names a concrete view model, in
-    /// the app's and this assembly); an app adds its shared views to it there. The map is given
-    /// to IMvxViewsContainer and to the framework's INavigationMap.
+    /// the app's and this assembly); an app adds its shared views to it there. Element-based view
+    /// models left without a view get the plain element screen. The map is given to
+    /// IMvxViewsContainer and to the framework's INavigationMap.
     /// </summary>
     public abstract class BaseMvxDroidSetup<TApplication> : MvxAndroidSetup<TApplication>
         where TApplication : class, IMvxApplication, new()
@@ -48,6 +51,22 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Setup
         /// </summary>
         private void AddNavigationHubViews(IDictionary<Type, Type> lookup)
         {
+            foreach (var type in ConcreteViewModelTypes().Where(t => !lookup.ContainsKey(t) && typeof(INavigationHubViewModel).IsAssignableFrom(t)))
+                lookup[type] = typeof(NavigationHubView<>).MakeGenericType(type);
+        }
+
+        /// <summary>
+        /// Element-based view models that neither a view nor the app pairs with a view are shown by
+        /// the plain element screen (SimpleListBasedElementView).
+        /// </summary>
+        private void AddPlainElementViews(IDictionary<Type, Type> lookup)
+        {
+            foreach (var type in ConcreteViewModelTypes().Where(t => !lookup.ContainsKey(t) && typeof(ElementBasedViewModel).IsAssignableFrom(t)))
+                lookup[type] = typeof(SimpleListBasedElementView);
+        }
+
+        private IEnumerable<Type> ConcreteViewModelTypes()
+        {
             var assemblies = GetViewAssemblies().Concat(new[] { typeof(TApplication).Assembly }).Where(a => a != null).Distinct();
             foreach (var assembly in assemblies)
             {
@@ -63,10 +82,8 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Setup
 
                 foreach (var type in types)
                 {
-                    if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || lookup.ContainsKey(type)
-                        || !typeof(INavigationHubViewModel).IsAssignableFrom(type) || !typeof(BaseViewModel).IsAssignableFrom(type))
-                        continue;
-                    lookup[type] = typeof(NavigationHubView<>).MakeGenericType(type);
+                    if (!type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && typeof(BaseViewModel).IsAssignableFrom(type))
+                        yield return type;
                 }
             }
         }
@@ -76,6 +93,7 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Setup
             base.InitializeViewLookup();
 
             var lookup = InitializeLookupDictionary() ?? new Dictionary<Type, Type>();
+            AddPlainElementViews(lookup);
             IoCProvider.Resolve<IMvxViewsContainer>().AddAll(lookup);
             if (IoCProvider.TryResolve<INavigationMap>(out var navigationMap))
                 navigationMap.SetMap(lookup);

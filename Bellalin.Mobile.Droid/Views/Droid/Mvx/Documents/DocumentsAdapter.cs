@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Bellalin.Mobile.Presentation.Droid;
+using Bellalin.Mobile.Presentation.Droid.Cards.ViewHolders;
 using Bellalin.Mobile.ViewModels.DisplayData;
 using Bellalin.Mobile.ViewModels.DisplayData.Documents;
 using Bellalin.Mobile.Views.Droid.Mvx.DisplayData;
@@ -14,7 +15,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Documents
     /// <summary>
     /// The rows of a documents list: section titles, documents (a tap runs the item's
     /// DisplayDataTappedCommand: opens it), the links to future and previous years' documents,
-    /// spacers between sections and dividers. Rows are built in code; kinds it does not know are
+    /// messages with a link (e.g. to the documents online), spacers between sections and dividers. Rows are built in code; kinds it does not know are
     /// left out.
     /// </summary>
     public class DocumentsAdapter : RecyclerView.Adapter
@@ -23,6 +24,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Documents
         private const int TappableType = 1;
         private const int SpacerType = 2;
         private const int DividerType = 3;
+        private const int MessageWithLinkType = 4;
 
         private readonly Context _context;
         private readonly List<BaseDisplayData> _items = new List<BaseDisplayData>();
@@ -56,6 +58,8 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Documents
                     return new SpacerViewHolder(new View(_context) { Id = View.GenerateViewId() });
                 case DividerType:
                     return new DisplayDataDividerViewHolder(new View(_context));
+                case MessageWithLinkType:
+                    return new DisplayDataMessageWithLinkViewHolder(_context);
                 default:
                     return new DocumentRowViewHolder(new TextView(_context) { Clickable = true });
             }
@@ -75,6 +79,9 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Documents
                 case DocumentRowViewHolder row:
                     row.BindViewHolder((BaseTappableDisplayData)item);
                     break;
+                case DisplayDataMessageWithLinkViewHolder message:
+                    message.BindViewHolder((MessageWithLinkDisplayData)item);
+                    break;
             }
         }
 
@@ -88,6 +95,8 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Documents
                     return SpacerType;
                 case DividerDisplayData _:
                     return DividerType;
+                case MessageWithLinkDisplayData _:
+                    return MessageWithLinkType;
                 case DocumentItemDisplayData _:
                 case PreviousYearDocumentItemDisplayData _:
                 case FutureDocumentsDisplayData _:

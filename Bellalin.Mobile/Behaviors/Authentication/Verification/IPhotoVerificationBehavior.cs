@@ -6,6 +6,8 @@ namespace Bellalin.Mobile.Behaviors.Authentication.Verification
     {
         PhotoVerificationStatus GetPhotoVerificationStatus();
 
+        void SetPhotoVerificationStatus(PhotoVerificationStatus status);
+
         void ClearPhotoVerificationStatus();
     }
 }

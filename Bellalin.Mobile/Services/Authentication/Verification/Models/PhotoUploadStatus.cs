@@ -2,14 +2,19 @@ using System;
 
 namespace Bellalin.Mobile.Services.Authentication.Verification.Models
 {
+    /// <summary>
+    /// How a photo ID upload ended. The photo options screen names the server's verdict Success or
+    /// Failed, the result screen Accepted or Rejected: those names are aliases.
+    /// </summary>
     public enum PhotoUploadStatus
     {
-        Accepted,
+        Success = 0,
+        Failed = 1,
         Cancelled,
-        Failed,
         NoInternetConnection,
         PermissionDisabled,
-        Rejected,
-        Success,
+
+        Accepted = Success,
+        Rejected = Failed
     }
 }

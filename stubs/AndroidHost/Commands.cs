@@ -91,6 +91,15 @@ namespace AndroidHost
         {
             var (target, more) = FirstArgument(rest);
             var index = more.Length > 0 ? int.Parse(more) : 0;
+            // A link in a shown page, tapped by its text: the page navigates to it.
+            var page = ScreenPrinter.Roots(_host).SelectMany(Visible).OfType<Android.Webkit.WebView>()
+                .FirstOrDefault(w => ScreenPrinter.PageLinks(w).Any(l => string.Equals(l.Text, target, StringComparison.OrdinalIgnoreCase)));
+            if (page != null)
+            {
+                var href = ScreenPrinter.PageLinks(page).Where(l => string.Equals(l.Text, target, StringComparison.OrdinalIgnoreCase)).ElementAt(index).Href;
+                _host.Execute(() => page.Navigate(href));
+                return;
+            }
             var view = Find(target, index);
             // As a touch does: the innermost clickable view under the finger takes the click.
             for (var touched = view; touched != null; touched = touched.Parent as View)

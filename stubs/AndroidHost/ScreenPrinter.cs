@@ -3,6 +3,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Util;
 using Android.Views;
@@ -70,8 +72,23 @@ namespace AndroidHost
                     continue;
                 _out.WriteLine($"{indent}{new string(' ', depth * 2)}{itemMark}{id ?? "-"}  {TypeName(view.GetType())}{(text == null ? string.Empty : "  \"" + text + "\"")}");
                 itemMark = null;
+                if (view is WebView page && page.LoadedData != null)
+                {
+                    _out.WriteLine($"{indent}{new string(' ', depth * 2 + 2)}page  \"{PageText(page.LoadedData)}\"");
+                    foreach (var (linkText, href) in PageLinks(page))
+                        _out.WriteLine($"{indent}{new string(' ', depth * 2 + 2)}link  \"{linkText}\" -> {href}");
+                }
             }
         }
+
+        /// <summary>The text a page shows (its HTML without the markup).</summary>
+        static string PageText(string html) =>
+            WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(Regex.Replace(html, "<(head|script|style)[^>]*>.*?</\\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase), "<[^>]+>", " "), "\\s+", " ")).Trim();
+
+        /// <summary>The links of the page a WebView shows: their text and address, in page order.</summary>
+        public static IEnumerable<(string Text, string Href)> PageLinks(WebView page) =>
+            Regex.Matches(page.LoadedData ?? string.Empty, "<a\\s[^>]*href=\"([^\"]*)\"[^>]*>(.*?)</a>", RegexOptions.Singleline | RegexOptions.IgnoreCase)
+                .Select(m => (PageText(m.Groups[2].Value), WebUtility.HtmlDecode(m.Groups[1].Value)));
 
         /// <summary>The visible views under a root in tree order, with the list nesting depth.</summary>
         public static IEnumerable<(View View, int Depth)> Walk(View root, int depth = 0)

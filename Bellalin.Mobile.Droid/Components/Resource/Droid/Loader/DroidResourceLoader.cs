@@ -5,7 +5,7 @@ using Bellalin.Mobile.Components.Droid;
 namespace Bellalin.Mobile.Components.Resource.Droid.Loader
 {
     /// <summary>Reads files the app ships in its Assets folder (AssetManager).</summary>
-    public class DroidResourceLoader
+    public class DroidResourceLoader : IResourceLoader
     {
         public string LoadText(string assetName)
         {

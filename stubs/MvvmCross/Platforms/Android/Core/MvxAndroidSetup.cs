@@ -91,13 +91,16 @@ namespace MvvmCross.Platforms.Android.Core
 
         /// <summary>
         /// View model type -> view type for each concrete view (IMvxView) whose most derived
-        /// ViewModel property has a concrete view model type. A view model with several such views
-        /// gets none (ambiguous: an explicit pairing must choose).
+        /// ViewModel property has a concrete view model type; when that type is abstract, the
+        /// view's name gives the view model (FooView -> the FooViewModel deriving from it), as
+        /// MvvmCross's naming convention does. A view model with several such views gets none
+        /// (ambiguous: an explicit pairing must choose).
         /// </summary>
         public static IDictionary<Type, Type> FindViewsByViewModelProperty(IEnumerable<Assembly> assemblies)
         {
             var found = new Dictionary<Type, Type>();
             var ambiguous = new HashSet<Type>();
+            var all = (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct().SelectMany(LoadableTypes).ToList();
             foreach (var assembly in (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct())
             {
                 foreach (var type in LoadableTypes(assembly))
@@ -105,6 +108,8 @@ namespace MvvmCross.Platforms.Android.Core
                     if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || !typeof(IMvxView).IsAssignableFrom(type))
                         continue;
                     var viewModelType = DeclaredViewModelType(type);
+                    if (viewModelType != null && viewModelType.IsAbstract)
+                        viewModelType = all.FirstOrDefault(t => t.Name == type.Name + "Model" && !t.IsAbstract && viewModelType.IsAssignableFrom(t));
                     if (viewModelType == null || viewModelType.IsAbstract || viewModelType.IsInterface || !typeof(IMvxViewModel).IsAssignableFrom(viewModelType))
                         continue;
                     if (found.ContainsKey(viewModelType))

@@ -1,0 +1,19 @@
+using Bellalin.Mobile.Application.Support.Injection.Configuration;
+using Bellalin.Mobile.Application.Support.Injection.Container;
+using Bellalin.Mobile.Application.Support.Injection.Module;
+using Bellalin.Mobile.ViewModels.Operations.Html;
+
+namespace Bellalin.Mobile.Services.Injection.Module
+{
+    /// <summary>
+    /// Getting into an account without signing in: registration, password and username recovery,
+    /// and the bundled pages (terms of use, privacy notice) shown on the way.
+    /// </summary>
+    public class AccountJourneysModule : IModule
+    {
+        public void RegisterWithContainer(IAppContainer container, InjectionConfiguration injectionConfiguration = null)
+        {
+            container.RegisterType<IEmbeddedHtmlOperation, EmbeddedHtmlOperation>();
+        }
+    }
+}

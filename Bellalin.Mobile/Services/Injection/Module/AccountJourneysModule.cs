@@ -1,6 +1,8 @@
 using Bellalin.Mobile.Application.Support.Injection.Configuration;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
+using Bellalin.Mobile.Behaviors.Authentication.Registration;
+using Bellalin.Mobile.ViewModels.Operations.Authentication;
 using Bellalin.Mobile.ViewModels.Operations.Html;
 
 namespace Bellalin.Mobile.Services.Injection.Module
@@ -14,6 +16,10 @@ namespace Bellalin.Mobile.Services.Injection.Module
         public void RegisterWithContainer(IAppContainer container, InjectionConfiguration injectionConfiguration = null)
         {
             container.RegisterType<IEmbeddedHtmlOperation, EmbeddedHtmlOperation>();
+
+            container.LazyRegisterInstance<IUserRegistrationBehavior, UserRegistrationBehavior>();
+            container.RegisterType<IFastTrackRegistrationOperation, FastTrackRegistrationOperation>();
+            container.RegisterType<ICreateAccountOperation, CreateAccountOperation>();
         }
     }
 }

@@ -133,6 +133,8 @@ namespace AndroidHost
             {
                 case EditText field when string.IsNullOrEmpty(field.Text):
                     return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
+                case CompoundButton box:
+                    return (box.Checked ? "[x] " : "[ ] ") + box.Text;
                 case TextView textView:
                     return string.IsNullOrEmpty(textView.Text) ? null : textView.Text.Replace("\n", "\\n");
                 case WebView webView:

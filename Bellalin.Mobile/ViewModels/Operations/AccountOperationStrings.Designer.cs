@@ -56,5 +56,17 @@ namespace Bellalin.Mobile.ViewModels.Operations {
                 return ResourceManager.GetString("UsernameTaken", resourceCulture);
             }
         }
+        
+        public static string FieldRequired {
+            get {
+                return ResourceManager.GetString("FieldRequired", resourceCulture);
+            }
+        }
+        
+        public static string AcceptTerms {
+            get {
+                return ResourceManager.GetString("AcceptTerms", resourceCulture);
+            }
+        }
     }
 }

@@ -41,6 +41,8 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
             AddView(_checkBox);
             _label = new ElementLinksView(Context);
             AddView(_label);
+            // The whole row is the box's touch target, as its label is (the label's links keep their own).
+            Click += (sender, e) => _checkBox.Toggle();
         }
 
         protected override void Refresh()

@@ -3,6 +3,7 @@ using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
 using Bellalin.Mobile.Behaviors.Authentication.Registration;
 using Bellalin.Mobile.ViewModels.Operations.Authentication;
+using Bellalin.Mobile.ViewModels.Operations.Elements;
 using Bellalin.Mobile.ViewModels.Operations.Html;
 
 namespace Bellalin.Mobile.Services.Injection.Module
@@ -20,6 +21,10 @@ namespace Bellalin.Mobile.Services.Injection.Module
             container.LazyRegisterInstance<IUserRegistrationBehavior, UserRegistrationBehavior>();
             container.RegisterType<IFastTrackRegistrationOperation, FastTrackRegistrationOperation>();
             container.RegisterType<ICreateAccountOperation, CreateAccountOperation>();
+            container.RegisterType<IRegistrationSetUpOperation, RegistrationSetUpOperation>();
+            container.RegisterType<IRegistrationTellUsAboutYourselfOperation, RegistrationTellUsAboutYourselfOperation>();
+            container.RegisterType<IElementSectionViewModelOperation<RegistrationOperationModel>, RegistrationFindYourPolicyOperation>(
+                RegistrationFindYourPolicyOperation.RegistrationName);
         }
     }
 }

@@ -12,17 +12,21 @@ namespace SolsaVia.Server
     static class AccountEndpoints
     {
         public const int MaxResetRequests = 3;
+        public const int MaxRecoveryFailures = 3;
+        const string ResetScope = "password-reset";
+        // The insurer's site, whose reset links the app opens (its UriHandlerActivity).
+        const string SiteUrl = "https://www.insurer.example";
         static readonly TimeSpan ActivationLifetime = TimeSpan.FromHours(24);
         static readonly Regex MobilePattern = new Regex(@"^(?:\+44|0)7\d{9}$");
         static readonly Regex UsernamePattern = new Regex(@"^[A-Za-z0-9._@-]{6,50}$");
 
         public static void Map(WebApplication app, Store store, Sessions sessions)
         {
-            IResult Authed(HttpRequest req, Func<Session, JsonObject, IResult> handler)
+            IResult Authed(HttpRequest req, Func<Session, JsonObject, IResult> handler, string allowedScope = null)
             {
                 lock (store.Gate)
                 {
-                    var (s, user, error) = sessions.Authenticate(req);
+                    var (s, user, error) = sessions.Authenticate(req, allowedScope);
                     return error ?? handler(s, user);
                 }
             }
@@ -36,7 +40,8 @@ namespace SolsaVia.Server
                 return Authed(req, (s, user) =>
                 {
                     var account = Store.Account(user);
-                    var phone = NormalisePhone(Json.Str(body, "PhoneNumber"));
+                    // A reset link's session may only ask for a code to the registered number.
+                    var phone = s.Scope == null ? NormalisePhone(Json.Str(body, "PhoneNumber")) : null;
                     if (phone == null)
                     {
                         if (Json.Str(body, "PhoneNumber") != null)
@@ -46,13 +51,14 @@ namespace SolsaVia.Server
                             return Json.BadRequest("PhoneNumber is required: no number is registered yet.");
                     }
                     var code = sessions.SendCode("mfa-factor", Store.Username(user), phone);
+                    s.FactorId = code.Id;
                     return Json.Ok(new JsonObject
                     {
                         ["FactorId"] = code.Id,
                         ["FactorContactDetail"] = Store.MaskPhone(phone),
                         ["ExpiresIn"] = (int)Sessions.CodeLifetime.TotalSeconds,
                     });
-                });
+                }, ResetScope);
             });
 
             app.MapPost("/api/mfa/factor/resend", async (HttpRequest req) =>
@@ -119,9 +125,25 @@ namespace SolsaVia.Server
                 lock (store.Gate)
                 {
                     var user = !string.IsNullOrWhiteSpace(username) ? store.FindUser(username) : store.FindUserByEmail(email);
-                    if (user == null || !SameDay(Json.Date((JsonObject)Store.Customer(user)["Profile"], "DateOfBirth"), dob))
+                    if (user == null)
                         return Json.Error(404, "NoMatchingAccount", "No account matches these details.", new JsonObject { ["Status"] = "Failed" });
                     var account = Store.Account(user);
+                    if (Json.Bool(account, "RecoveryLocked") == true)
+                        return RecoveryLocked();
+                    if (!SameDay(Json.Date((JsonObject)Store.Customer(user)["Profile"], "DateOfBirth"), dob))
+                    {
+                        // Wrong details for a known account: the third time locks it, and only a call unlocks it.
+                        var failures = (Json.Int(account, "RecoveryFailures") ?? 0) + 1;
+                        account["RecoveryFailures"] = failures;
+                        if (failures < MaxRecoveryFailures)
+                            return Json.Error(404, "NoMatchingAccount", "No account matches these details.", new JsonObject { ["Status"] = "Failed" });
+                        account["Locked"] = true;
+                        account["RecoveryLocked"] = true;
+                        sessions.RevokeAll(Store.Username(user));
+                        store.Log($"account {Store.Username(user)} locked after {failures} password reset requests with wrong details");
+                        return RecoveryLocked();
+                    }
+                    account["RecoveryFailures"] = 0;
                     var requests = (Json.Int(account, "ResetRequests") ?? 0) + 1;
                     if (requests > MaxResetRequests)
                         return Json.Error(429, "TooManyResetRequests", "Too many reset requests for this account.", new JsonObject { ["Status"] = "TooManyResetRequests" });
@@ -129,32 +151,30 @@ namespace SolsaVia.Server
                     var activation = Store.NewToken(12);
                     account["ResetActivationCode"] = activation;
                     account["ResetActivationExpires"] = Json.Iso(DateTime.UtcNow + ActivationLifetime);
-                    var link = $"{req.Scheme}://{req.Host}/access/preactivation.do?activationCode={activation}";
+                    // The link's token is the reset's own session: it may ask for and check a two-step code, then reset.
+                    var mfa = Json.Str(account, "MfaPreference") == "Active";
+                    var reset = sessions.IssueScoped(Store.Username(user), ResetScope, ActivationLifetime, new JsonObject { ["mfa_required"] = mfa });
+                    var link = $"{SiteUrl}/access/preactivation.do?activationCode={activation}&token={reset.AccessToken}";
                     store.Log($"password reset e-mail for {Store.Username(user)} to {Json.Str(account, "Email")}: activation code {activation}, link {link}");
                     return Json.Ok(new JsonObject { ["Status"] = "Success" });
                 }
             });
 
-            app.MapPost("/api/password-reset/validate", async (HttpRequest req) =>
+            app.MapPost("/api/password-reset/verify", async (HttpRequest req) =>
             {
                 var body = await Json.ReadBody(req);
-                lock (store.Gate)
+                return Authed(req, (s, user) =>
                 {
-                    var (user, error) = FindActivation(store, Json.Str(body, "ActivationCode"));
+                    var code = sessions.FindCode(s.FactorId, "mfa-factor");
+                    if (code == null)
+                        return Json.Error(404, "FactorNotFound", "No code is waiting in this reset; ask for one (POST /api/mfa/factor).");
+                    var error = sessions.Check(code, Json.Str(body, "Code"));
                     if (error != null)
                         return error;
-                    var account = Store.Account(user);
-                    var answer = new JsonObject { ["Status"] = "Valid", ["Username"] = Store.Username(user), ["MfaRequired"] = false };
-                    if (Json.Str(account, "MfaPreference") == "Active")
-                    {
-                        var phone = Json.Str(account, "MfaPhoneNumber");
-                        var code = sessions.SendCode("password-reset", Store.Username(user), phone);
-                        answer["MfaRequired"] = true;
-                        answer["VerificationToken"] = code.Id;
-                        answer["FactorContactDetail"] = Store.MaskPhone(phone);
-                    }
-                    return Json.Ok(answer);
-                }
+                    sessions.DropCode(code);
+                    s.Verified = true;
+                    return Json.Ok(new JsonObject { ["Verified"] = true });
+                }, ResetScope);
             });
 
             app.MapPost("/api/password-reset", async (HttpRequest req) =>
@@ -166,15 +186,13 @@ namespace SolsaVia.Server
                     if (error != null)
                         return error;
                     var account = Store.Account(user);
+                    if (Json.Bool(account, "RecoveryLocked") == true)
+                        return RecoveryLocked();
                     if (Json.Str(account, "MfaPreference") == "Active")
                     {
-                        var code = sessions.FindCode(Json.Str(body, "VerificationToken"), "password-reset");
-                        if (code == null || code.Username != Store.Username(user))
-                            return Json.Error(401, "VerificationRequired", "This account uses two-step verification: validate the activation code, then send VerificationToken and Code.", new JsonObject { ["Status"] = "Unauthorised" });
-                        var codeError = sessions.Check(code, Json.Str(body, "Code"));
-                        if (codeError != null)
-                            return codeError;
-                        sessions.DropCode(code);
+                        var (s, _, authError) = sessions.Authenticate(req, ResetScope);
+                        if (authError != null || s.Scope != ResetScope || s.Username != Store.Username(user) || !s.Verified)
+                            return Json.Error(401, "VerificationRequired", "This account uses two-step verification: send the reset link's token, with a code checked by POST /api/password-reset/verify.", new JsonObject { ["Status"] = "Unauthorised" });
                     }
                     var password = Json.Str(body, "NewPassword");
                     var weak = PasswordProblem(password, Store.Username(user));
@@ -390,6 +408,9 @@ namespace SolsaVia.Server
                 });
             });
         }
+
+        static IResult RecoveryLocked() =>
+            Json.Error(403, "AccountLocked", "The account is locked after wrong details; call us to unlock it.", new JsonObject { ["Status"] = "AccountLocked" });
 
         static JsonObject MfaAnswer(JsonObject user)
         {

@@ -15,6 +15,11 @@ namespace SolsaVia.Server
         public string DeviceId;
         public DateTime AccessExpires;
         public DateTime RefreshExpires;
+        // A session for one purpose only ("password-reset": the link of a reset e-mail), which
+        // ordinary requests refuse; FactorId is the code last sent in it, Verified once it was right.
+        public string Scope;
+        public string FactorId;
+        public bool Verified;
     }
 
     /// <summary>A one-time code sent "by SMS" (printed to the log), for sign-in, MFA factors or password reset.</summary>
@@ -64,6 +69,20 @@ namespace SolsaVia.Server
             return s;
         }
 
+        /// <summary>A session for one purpose; its access token is a JWT whose payload holds the
+        /// username, the expiry and the given claims (no refresh token).</summary>
+        public Session IssueScoped(string username, string scope, TimeSpan lifetime, JsonObject claims)
+        {
+            var s = new Session { Username = username, Scope = scope, RefreshToken = Store.NewToken(), AccessExpires = DateTime.UtcNow + lifetime };
+            claims["sub"] = username;
+            claims["scope"] = scope;
+            claims["exp"] = new DateTimeOffset(s.AccessExpires).ToUnixTimeSeconds();
+            static string Part(string json) => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            s.AccessToken = Part("{\"alg\":\"HS256\",\"typ\":\"JWT\"}") + "." + Part(claims.ToJsonString()) + "." + Store.NewToken();
+            _byAccess[s.AccessToken] = s;
+            return s;
+        }
+
         public static JsonObject TokenAnswer(Session s, JsonObject user) => new JsonObject
         {
             ["Status"] = "Authenticated",
@@ -99,15 +118,16 @@ namespace SolsaVia.Server
 
         /// <summary>
         /// The session for the request's "Authorization: Bearer" token, or an error answer
-        /// (401 MissingToken / InvalidToken / TokenExpired).
+        /// (401 MissingToken / InvalidToken / TokenExpired). A session for one purpose is taken only
+        /// where that scope is allowed.
         /// </summary>
-        public (Session session, JsonObject user, IResult error) Authenticate(HttpRequest request)
+        public (Session session, JsonObject user, IResult error) Authenticate(HttpRequest request, string allowedScope = null)
         {
             var header = request.Headers.Authorization.ToString();
             if (string.IsNullOrWhiteSpace(header) || !header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
                 return (null, null, Json.Error(401, "MissingToken", "An Authorization: Bearer access token is required."));
             var token = header.Substring(7).Trim();
-            if (!_byAccess.TryGetValue(token, out var s))
+            if (!_byAccess.TryGetValue(token, out var s) || (s.Scope != null && s.Scope != allowedScope))
                 return (null, null, Json.Error(401, "InvalidToken", "The access token is not known or was revoked."));
             if (s.AccessExpires < DateTime.UtcNow)
                 return (null, null, Json.Error(401, "TokenExpired", "The access token has expired; refresh it."));

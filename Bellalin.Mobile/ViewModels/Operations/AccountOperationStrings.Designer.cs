@@ -68,5 +68,143 @@ namespace Bellalin.Mobile.ViewModels.Operations {
                 return ResourceManager.GetString("AcceptTerms", resourceCulture);
             }
         }
+        
+        public static string Continue {
+            get {
+                return ResourceManager.GetString("Continue", resourceCulture);
+            }
+        }
+        
+        public static string DateOfBirth {
+            get {
+                return ResourceManager.GetString("DateOfBirth", resourceCulture);
+            }
+        }
+        
+        public static string DateOfBirthPlaceholder {
+            get {
+                return ResourceManager.GetString("DateOfBirthPlaceholder", resourceCulture);
+            }
+        }
+        
+        public static string Email {
+            get {
+                return ResourceManager.GetString("Email", resourceCulture);
+            }
+        }
+        
+        public static string EmailPlaceholder {
+            get {
+                return ResourceManager.GetString("EmailPlaceholder", resourceCulture);
+            }
+        }
+        
+        public static string ResetPasswordHeading {
+            get {
+                return ResourceManager.GetString("ResetPasswordHeading", resourceCulture);
+            }
+        }
+        
+        public static string ResetPasswordIntro {
+            get {
+                return ResourceManager.GetString("ResetPasswordIntro", resourceCulture);
+            }
+        }
+        
+        public static string ForgottenUsername {
+            get {
+                return ResourceManager.GetString("ForgottenUsername", resourceCulture);
+            }
+        }
+        
+        public static string CheckEmailHeading {
+            get {
+                return ResourceManager.GetString("CheckEmailHeading", resourceCulture);
+            }
+        }
+        
+        public static string ResetEmailSent {
+            get {
+                return ResourceManager.GetString("ResetEmailSent", resourceCulture);
+            }
+        }
+        
+        public static string SendEmailAgain {
+            get {
+                return ResourceManager.GetString("SendEmailAgain", resourceCulture);
+            }
+        }
+        
+        public static string NewPasswordHeading {
+            get {
+                return ResourceManager.GetString("NewPasswordHeading", resourceCulture);
+            }
+        }
+        
+        public static string NewPassword {
+            get {
+                return ResourceManager.GetString("NewPassword", resourceCulture);
+            }
+        }
+        
+        public static string ConfirmNewPassword {
+            get {
+                return ResourceManager.GetString("ConfirmNewPassword", resourceCulture);
+            }
+        }
+        
+        public static string PasswordsDiffer {
+            get {
+                return ResourceManager.GetString("PasswordsDiffer", resourceCulture);
+            }
+        }
+        
+        public static string ResetPassword {
+            get {
+                return ResourceManager.GetString("ResetPassword", resourceCulture);
+            }
+        }
+        
+        public static string FindUsernameHeading {
+            get {
+                return ResourceManager.GetString("FindUsernameHeading", resourceCulture);
+            }
+        }
+        
+        public static string FindUsernameIntro {
+            get {
+                return ResourceManager.GetString("FindUsernameIntro", resourceCulture);
+            }
+        }
+        
+        public static string SendUsername {
+            get {
+                return ResourceManager.GetString("SendUsername", resourceCulture);
+            }
+        }
+        
+        public static string UsernameEmailSent {
+            get {
+                return ResourceManager.GetString("UsernameEmailSent", resourceCulture);
+            }
+        }
+        
+        public static string ResetCodeExpired {
+            get {
+                return ResourceManager.GetString("ResetCodeExpired", resourceCulture);
+            }
+        }
+        
+        public static string RequestNewLink {
+            get {
+                return ResourceManager.GetString("RequestNewLink", resourceCulture);
+            }
+        }
+        
+        public static string AccountLockedResetPrompt {
+            get {
+                return ResourceManager.GetString("AccountLockedResetPrompt", resourceCulture);
+            }
+        }
     }
 }

@@ -1,10 +1,12 @@
 using Bellalin.Mobile.Application.Support.Injection.Configuration;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
+using Bellalin.Mobile.Behaviors.Authentication.Recovery;
 using Bellalin.Mobile.Behaviors.Authentication.Registration;
 using Bellalin.Mobile.ViewModels.Operations.Authentication;
 using Bellalin.Mobile.ViewModels.Operations.Elements;
 using Bellalin.Mobile.ViewModels.Operations.Html;
+using Bellalin.Mobile.ViewModels.Operations.Recovery;
 
 namespace Bellalin.Mobile.Services.Injection.Module
 {
@@ -25,6 +27,14 @@ namespace Bellalin.Mobile.Services.Injection.Module
             container.RegisterType<IRegistrationTellUsAboutYourselfOperation, RegistrationTellUsAboutYourselfOperation>();
             container.RegisterType<IElementSectionViewModelOperation<RegistrationOperationModel>, RegistrationFindYourPolicyOperation>(
                 RegistrationFindYourPolicyOperation.RegistrationName);
+
+            container.RegisterType<IPasswordRecoveryEventBehavior, PasswordRecoveryEventBehavior>();
+            container.RegisterType<ICredentialsRecoveryBehavior, CredentialsRecoveryBehavior>();
+            container.RegisterType<IPasswordRecoveryDetailsOperation, PasswordRecoveryDetailsOperation>();
+            container.RegisterType<IPasswordRecoveryResetOperation, PasswordRecoveryResetOperation>();
+            container.RegisterType<IElementSectionViewModelOperation<CredentialsRecoveryOperationModel>, PasswordRecoveryEmailOperation>(PasswordRecoveryEmailOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<CredentialsRecoveryOperationModel>, UsernameRecoveryDetailsOperation>(UsernameRecoveryDetailsOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<CredentialsRecoveryOperationModel>, UsernameRecoveryReminderOperation>(UsernameRecoveryReminderOperation.RegistrationName);
         }
     }
 }

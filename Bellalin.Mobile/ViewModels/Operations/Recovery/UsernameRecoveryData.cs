@@ -1,8 +1,10 @@
 namespace Bellalin.Mobile.ViewModels.Operations.Recovery
 {
-    // The details a user gave to look up a forgotten username; its fields come with the username
-    // recovery operation (job 15).
+    // The details a user gave to look up a forgotten username (the date of birth as yyyy-MM-dd).
     public class UsernameRecoveryData
     {
+        public string Email { get; set; }
+
+        public string DateOfBirth { get; set; }
     }
 }

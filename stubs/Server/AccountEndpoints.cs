@@ -235,7 +235,7 @@ namespace SolsaVia.Server
                 if (!IsEmail(email))
                     return Json.Error(400, "InvalidEmail", "The e-mail address is not valid.");
                 lock (store.Gate)
-                    return Json.Ok(new JsonObject { ["Email"] = email, ["Available"] = !EmailTaken(store, email) });
+                    return Portcullis(store, email) ?? Json.Ok(new JsonObject { ["Email"] = email, ["Available"] = !EmailTaken(store, email) });
             });
 
             app.MapPost("/api/registration/guest-users", async (HttpRequest req) =>
@@ -250,6 +250,8 @@ namespace SolsaVia.Server
                     return Json.Error(400, "WeakPassword", weak);
                 lock (store.Gate)
                 {
+                    if (Portcullis(store, email) is IResult blocked)
+                        return blocked;
                     if (EmailTaken(store, email))
                         return Json.Error(409, "EmailAlreadyUsed", "An account already uses this e-mail address.");
                     var id = "G" + Store.NewCode(8);
@@ -340,6 +342,8 @@ namespace SolsaVia.Server
                         password = Json.Str(body, "Password");
                         if (!IsEmail(email))
                             return Json.Error(400, "InvalidEmail", "The e-mail address is not valid.");
+                        if (Portcullis(store, email) is IResult blocked)
+                            return blocked;
                         if (EmailTaken(store, email))
                             return Json.Error(409, "EmailAlreadyUsed", "An account already uses this e-mail address.");
                         var weak = PasswordProblem(password, username);
@@ -408,6 +412,12 @@ namespace SolsaVia.Server
                 });
             });
         }
+
+        /// <summary>The security block: registration.json's PortcullisBlockedEmails may not register.</summary>
+        static IResult Portcullis(Store store, string email) =>
+            (store.Registration["PortcullisBlockedEmails"] as JsonArray)?.Any(e => string.Equals((string)e, email?.Trim(), StringComparison.OrdinalIgnoreCase)) == true
+                ? Json.Error(403, "PortcullisDetected", "Registration with these details is blocked by the security checks.")
+                : null;
 
         static IResult RecoveryLocked() =>
             Json.Error(403, "AccountLocked", "The account is locked after wrong details; call us to unlock it.", new JsonObject { ["Status"] = "AccountLocked" });

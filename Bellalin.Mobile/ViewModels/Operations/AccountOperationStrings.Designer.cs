@@ -206,5 +206,29 @@ namespace Bellalin.Mobile.ViewModels.Operations {
                 return ResourceManager.GetString("AccountLockedResetPrompt", resourceCulture);
             }
         }
+        
+        public static string UpdateRequiredTitle {
+            get {
+                return ResourceManager.GetString("UpdateRequiredTitle", resourceCulture);
+            }
+        }
+        
+        public static string UpdateRequiredHeading {
+            get {
+                return ResourceManager.GetString("UpdateRequiredHeading", resourceCulture);
+            }
+        }
+        
+        public static string UpdateRequiredBody {
+            get {
+                return ResourceManager.GetString("UpdateRequiredBody", resourceCulture);
+            }
+        }
+        
+        public static string UpdateNow {
+            get {
+                return ResourceManager.GetString("UpdateNow", resourceCulture);
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@ using Bellalin.Mobile.Application.Support.Injection.Configuration;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
 using Bellalin.Mobile.Behaviors.Authentication.Recovery;
+using Bellalin.Mobile.Models.Apps;
 using Bellalin.Mobile.Behaviors.Authentication.Registration;
 using Bellalin.Mobile.ViewModels.Operations.Authentication;
 using Bellalin.Mobile.ViewModels.Operations.Elements;
@@ -12,7 +13,8 @@ namespace Bellalin.Mobile.Services.Injection.Module
 {
     /// <summary>
     /// Getting into an account without signing in: registration, password and username recovery,
-    /// and the bundled pages (terms of use, privacy notice) shown on the way.
+    /// the notices that stop a sign-in, and the bundled pages (terms of use, privacy notice) shown
+    /// on the way.
     /// </summary>
     public class AccountJourneysModule : IModule
     {
@@ -27,6 +29,9 @@ namespace Bellalin.Mobile.Services.Injection.Module
             container.RegisterType<IRegistrationTellUsAboutYourselfOperation, RegistrationTellUsAboutYourselfOperation>();
             container.RegisterType<IElementSectionViewModelOperation<RegistrationOperationModel>, RegistrationFindYourPolicyOperation>(
                 RegistrationFindYourPolicyOperation.RegistrationName);
+
+            container.RegisterType<IAppUpdateRequiredResources, AppUpdateRequiredResources>();
+            container.RegisterType<IElementSectionViewModelOperation<AppUpdateRequiredOperationModel>, AppUpdateRequiredOperation>(AppUpdateRequiredOperation.RegistrationName);
 
             container.RegisterType<IPasswordRecoveryEventBehavior, PasswordRecoveryEventBehavior>();
             container.RegisterType<ICredentialsRecoveryBehavior, CredentialsRecoveryBehavior>();

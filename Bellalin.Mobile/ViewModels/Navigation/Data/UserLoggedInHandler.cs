@@ -5,8 +5,10 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Bus.Publisher;
 using Bellalin.Mobile.Application.Support.Logging;
+using Bellalin.Mobile.Models.Customer;
 using Bellalin.Mobile.Models.Events;
 using Bellalin.Mobile.Presentation.Popup;
+using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.ViewModels.BottomNavigation;
 using MvvmCross.ViewModels;
 
@@ -16,21 +18,25 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
     /// Where the user goes after signing in (the session and the customer are already kept by the
     /// login operation): LoginSuccessEvent is published, the progress closed, and the app's
     /// signed-in hub (its view model implementing INavigationHubViewModel, by default the one named
-    /// AppNavigationHubViewModel) becomes the root.
+    /// AppNavigationHubViewModel) becomes the root; a customer holding no policies gets the app's
+    /// no-policies notice (AppNoPoliciesViewModel) instead.
     /// </summary>
     public class UserLoggedInHandler : IUserLoggedInHandler
     {
         public const string DefaultHubViewModelName = "AppNavigationHubViewModel";
+        public const string NoPoliciesViewModelName = "AppNoPoliciesViewModel";
 
         private static readonly MethodInfo NavigateToRootMethod = typeof(ISimpleNavigator).GetMethod(nameof(ISimpleNavigator.NavigateToRoot));
 
         private readonly IEventBusPublisher _eventPublisher;
         private readonly INavigationMap _navigationMap;
+        private readonly IBasicRepository<Customer> _customerRepository;
 
-        public UserLoggedInHandler(IEventBusPublisher eventPublisher, INavigationMap navigationMap = null)
+        public UserLoggedInHandler(IEventBusPublisher eventPublisher, INavigationMap navigationMap = null, IBasicRepository<Customer> customerRepository = null)
         {
             _eventPublisher = eventPublisher ?? throw new ArgumentNullException(nameof(eventPublisher));
             _navigationMap = navigationMap;
+            _customerRepository = customerRepository;
         }
 
         public void HandleUserLoggedIn(ISimpleNavigator simpleNavigator, ISimplePopupPresenter simplePopupPresenter, string password, bool mfaVerified)
@@ -40,13 +46,16 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
             _eventPublisher.PublishEvent(new LoginSuccessEvent());
 
             var hubType = FindHubViewModelType();
-            void Navigate()
+            async Task NavigateAsync()
             {
-                var navigation = (Task)NavigateToRootMethod.MakeGenericMethod(hubType)
-                    .Invoke(simpleNavigator, new object[] { (IDictionary<string, string>)null });
-                navigation?.ContinueWith(t => Logger.Log("Navigation to the signed-in hub failed", t.Exception?.GetBaseException()),
-                    TaskContinuationOptions.OnlyOnFaulted);
+                var customer = _customerRepository == null ? null : await _customerRepository.Get<Customer>();
+                var rootType = customer?.Products?.Count == 0 && _navigationMap != null && _navigationMap.TryGetViewModelType(NoPoliciesViewModelName, out var noPolicies)
+                    ? noPolicies
+                    : hubType;
+                await ((Task)NavigateToRootMethod.MakeGenericMethod(rootType).Invoke(simpleNavigator, new object[] { (IDictionary<string, string>)null }) ?? Task.CompletedTask);
             }
+            void Navigate() => NavigateAsync().ContinueWith(t => Logger.Log("Navigation to the signed-in hub failed", t.Exception?.GetBaseException()),
+                TaskContinuationOptions.OnlyOnFaulted);
 
             if (simplePopupPresenter != null)
                 simplePopupPresenter.DismissProgress(Navigate);

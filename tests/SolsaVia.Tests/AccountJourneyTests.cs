@@ -88,6 +88,10 @@ namespace SolsaVia.Tests
                 "type \"Date of birth\" 09/10/1971", "tap Continue").Server)
             {
                 Assert.Equal("PasswordRecoveryEmailView", Top);
+                // A link of the reset page without a reset's token is the site's: the browser opens it.
+                Run("open https://www.insurer.example/access/preactivation.do?activationCode=none");
+                Assert.Contains("-> external intent: android.intent.action.VIEW https://www.insurer.example/access/preactivation.do?activationCode=none", Shown);
+
                 Run("open " + Logged(@"password reset e-mail for ben\.okafor .* link (\S+)"), "type \"Verification code\" 000000", "tap Submit");
                 Assert.Equal("MfaPasswordResetVerifyView", Top);
                 Assert.Contains("You have 2 attempts left.", Shown);

@@ -181,6 +181,8 @@ namespace Android.App
         {
             if (intent == null)
                 return null;
+            if (intent.Selector != null)
+                return ResolveActivity(intent.Selector);
             if (intent.ComponentType != null)
                 return typeof(Activity).IsAssignableFrom(intent.ComponentType) ? GetActivityInfo(intent.ComponentType) : null;
             if (intent.Component != null)

@@ -57,6 +57,7 @@ namespace Android.Content
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string CategoryHome = "android.intent.category.HOME";
         public const string CategoryOpenable = "android.intent.category.OPENABLE";
+        public const string CategoryAppBrowser = "android.intent.category.APP_BROWSER";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
@@ -103,6 +104,7 @@ namespace Android.Content
             Component = o.Component;
             ComponentType = o.ComponentType;
             Package = o.Package;
+            Selector = o.Selector;
             categories.AddRange(o.categories);
             if (o.extras != null)
                 extras = o.extras.DeepCopy();
@@ -204,6 +206,12 @@ namespace Android.Content
         }
 
         public void RemoveFlags(ActivityFlags flags) => Flags &= ~flags;
+
+        /// <summary>When set, this intent finds the activity (the intent itself is then delivered).</summary>
+        public Intent Selector { get; set; }
+
+        public static Intent MakeMainSelectorActivity(string selectorAction, string selectorCategory) =>
+            new Intent(selectorAction).AddCategory(selectorCategory);
 
         public Intent AddCategory(string category)
         {

@@ -18,7 +18,12 @@ namespace Bellalin.Mobile.Views.Droid.Navigation
 
         public void OpenUrlExternally(string url) => _uriComponent.InvokeUriExternally(ToUri(url));
 
-        public void OpenAppUrlExternally(string url) => _uriComponent.InvokeUriExternally(ToUri(url));
+        /// <summary>A link the app itself takes (its app links) opens in the browser, not in the app again.</summary>
+        public void OpenAppUrlExternally(string url) => Components.Droid.AndroidApp.StartActivity(
+            new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse(ToUri(url).ToString()))
+            {
+                Selector = Android.Content.Intent.MakeMainSelectorActivity(Android.Content.Intent.ActionMain, Android.Content.Intent.CategoryAppBrowser)
+            });
 
         private static Uri ToUri(string url)
         {

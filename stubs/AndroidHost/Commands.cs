@@ -99,6 +99,15 @@ namespace AndroidHost
         {
             var (target, more) = FirstArgument(rest);
             var index = more.Length > 0 ? int.Parse(more) : 0;
+            // A link in a shown page, tapped by its text: the page navigates to it.
+            var page = ScreenPrinter.Roots(_host).SelectMany(Visible).OfType<Android.Webkit.WebView>()
+                .FirstOrDefault(w => ScreenPrinter.PageLinks(w).Any(l => string.Equals(l.Text, target, StringComparison.OrdinalIgnoreCase)));
+            if (page != null)
+            {
+                var href = ScreenPrinter.PageLinks(page).Where(l => string.Equals(l.Text, target, StringComparison.OrdinalIgnoreCase)).ElementAt(index).Href;
+                _host.Execute(() => page.Navigate(href));
+                return;
+            }
             var view = Find(target, index);
             // A touch on a text whose links are live (LinkMovementMethod) lands on its first link.
             if (view is TextView linked && linked.MovementMethod is LinkMovementMethod && linked.ClickableSpans.Count > 0)

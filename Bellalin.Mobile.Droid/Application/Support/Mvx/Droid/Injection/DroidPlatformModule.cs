@@ -84,6 +84,7 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
                 MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Views.IMvxViewsContainer>(),
                 AppContainerProxy.Instance.GetInstance<Bellalin.Mobile.Application.Support.Injection.ILazyConstructor>()));
             container.LazyRegisterInstance<Bellalin.Mobile.Components.Camera.ICameraComponent, Bellalin.Mobile.Components.Camera.Droid.DroidCameraComponent>();
+            container.LazyRegisterInstance<Bellalin.Mobile.Components.Resource.IResourceLoader, Bellalin.Mobile.Components.Resource.Droid.Loader.DroidResourceLoader>();
         }
     }
 }

@@ -30,6 +30,9 @@ namespace Android.App
         internal bool HiddenFlag;
         internal bool DetachedFlag;
         internal bool InLayout;
+        /// <summary>Called once when the view is next created (what a FragmentLifecycleCallbacks'
+        /// onFragmentViewCreated does for ViewPager2's adapter).</summary>
+        internal Action<View> ViewCreatedOnce;
         Bundle savedState;
         View view;
 
@@ -258,6 +261,8 @@ namespace Android.App
                         view.Visibility = ViewStates.Gone;
                 }
                 OnViewCreated(view, savedState);
+                ViewCreatedOnce?.Invoke(view);
+                ViewCreatedOnce = null;
             }
             AfterViewCreated();
             OnActivityCreated(savedState);

@@ -1,6 +1,7 @@
 // Stand-in of androidx.viewpager2.adapter.FragmentStateAdapter (host stand-in, plain): each page
 // is a fragment (made once per item by CreateFragment) shown in its page's container while the
-// page is attached to the pager.
+// page is attached to the pager. As on a phone, the fragment is added without a container (its
+// OnCreateView gets null) and the adapter puts the fragment's view into the page's container.
 using System;
 using System.Collections.Generic;
 using Android.Runtime;
@@ -72,8 +73,21 @@ namespace AndroidX.ViewPager2.Adapter
         {
             if (!(holder is FragmentViewHolder page) || !fragments.TryGetValue(page.ItemIdBound, out var fragment))
                 return;
+            if (fragment.View != null)
+                AddViewToContainer(fragment.View, page.Container);
+            else
+                fragment.ViewCreatedOnce = view => AddViewToContainer(view, page.Container);
             if (!fragment.IsAdded)
-                fragmentManager.BeginTransaction().Add(page.Container.Id, fragment, "f" + page.ItemIdBound).CommitNow();
+                fragmentManager.BeginTransaction().Add(fragment, "f" + page.ItemIdBound).CommitNow();
+        }
+
+        static void AddViewToContainer(View view, FrameLayout container)
+        {
+            if (view.Parent == container)
+                return;
+            container.RemoveAllViews();
+            (view.Parent as ViewGroup)?.RemoveView(view);
+            container.AddView(view);
         }
 
         public override void OnViewRecycled(RecyclerView.ViewHolder holder)

@@ -42,7 +42,8 @@ namespace AndroidHost
                 _out.WriteLine("   title: \"" + title + "\"");
             foreach (var dialog in _host.DialogsOf(activity).Where(d => d.IsShowing).Reverse())
             {
-                _out.WriteLine("   [dialog] \"" + dialog.Title + "\" \"" + dialog.MessageText + "\" buttons: " + string.Join(" | ", dialog.ButtonTexts.Where(b => !string.IsNullOrEmpty(b))));
+                _out.WriteLine("   [dialog] \"" + dialog.Title + "\" \"" + dialog.MessageText + "\" buttons: " + string.Join(" | ", dialog.ButtonTexts.Where(b => !string.IsNullOrEmpty(b)))
+                    + ((dialog as Android.App.AlertDialog)?.Items.Count > 0 ? " items: " + string.Join(" | ", ((Android.App.AlertDialog)dialog).Items) : string.Empty));
                 if (dialog.ContentView != null)
                     PrintTree(dialog.ContentView, "     ");
             }

@@ -83,5 +83,17 @@ namespace Bellalin.Mobile.Application.Support.Analytics {
                 return ResourceManager.GetString("HomeRenewalCampaignCode", resourceCulture);
             }
         }
+
+        public static string ReviewPolicyRenewalAutomatedDecisionTappedActionTagFormat {
+            get {
+                return ResourceManager.GetString("ReviewPolicyRenewalAutomatedDecisionTappedActionTagFormat", resourceCulture);
+            }
+        }
+
+        public static string ReviewPolicyRenewalDocumentsTappedActionTagFormat {
+            get {
+                return ResourceManager.GetString("ReviewPolicyRenewalDocumentsTappedActionTagFormat", resourceCulture);
+            }
+        }
     }
 }

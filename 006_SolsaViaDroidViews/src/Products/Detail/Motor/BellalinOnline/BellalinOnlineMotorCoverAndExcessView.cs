@@ -127,9 +127,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             glassClaimExcessesSubHeaderLabel.Text = BellalinOnlineMotorDetailStrings.GlassClaimExcessesDetailLabel;
             windscreenRepairExcessLabel.Text = BellalinOnlineMotorDetailStrings.WindscreenRepairExcessLabel;
             windscreenRepairExcessValue.Text = ViewModel.WindscreenRepairExcess;
-            // This label uses the repair string, not a replacement string, so the repair and
-            // replacement rows carry the same label text.
-            windscreenReplacementExcessLabel.Text = BellalinOnlineMotorDetailStrings.WindscreenRepairExcessLabel;
+            windscreenReplacementExcessLabel.Text = BellalinOnlineMotorDetailStrings.WindscreenReplacementExcessLabel;
             windscreenReplacementExceesssValue.Text = ViewModel.WindscreenReplacementExcess;
             nonApprovedWindscreenRepairExcessLabel.Text = BellalinOnlineMotorDetailStrings.NonApprovedWindscreenRepairExcessLabel;
             nonApprovedWindscreenRepairExcessValue.Text = ViewModel.NonApprovedWindscreenRepairExcess;

@@ -6,6 +6,7 @@ using Bellalin.Mobile.Behaviors.Renew;
 using Bellalin.Mobile.Behaviors.Support;
 using Bellalin.Mobile.Presentation.Details.ViewModels.Header;
 using Bellalin.Mobile.ViewModels.Help;
+using Bellalin.Mobile.ViewModels.Operations.Renew;
 using Bellalin.Mobile.ViewModels.Support.Products.Details.Information;
 using Bellalin.Mobile.ViewModels.Support.Products.Details.Status;
 
@@ -14,7 +15,7 @@ namespace Bellalin.Mobile.ViewModels.Support.Products.Injection.Module
     /// <summary>
     /// The framework's parts of the product detail screens: header, status panel, section
     /// headers, the product data validators for every product type, the renewal journey,
-    /// the policies' documents, their support lines and help screens.
+    /// the policies' documents, their support lines and help screens, and the renewal review.
     /// </summary>
     public class ProductDetailsModule : IModule
     {
@@ -29,6 +30,7 @@ namespace Bellalin.Mobile.ViewModels.Support.Products.Injection.Module
             container.LazyRegisterInstance<IDocumentsBehavior, DocumentsBehavior>();
             container.RegisterType<IPolicySupportBehavior, PolicySupportBehavior>();
             container.RegisterType<IHelpPolicyChildViewModel, HelpPolicyChildViewModel>();
+            container.RegisterType<IRenewYourPolicyOperation, RenewYourPolicyOperation>();
         }
     }
 }

@@ -1,0 +1,31 @@
+using Android.App;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using SolsaVia.Core.StringResources;
+using SolsaVia.Core.ViewModels.Claim;
+
+namespace SolsaVia.Droid.Views.Products.Claim
+{
+    /// <summary>
+    /// Bellalin Plus motor claims: call the claims line or a glass-only claim with a repair partner
+    /// (the motor claims layout without its claim-online button).
+    /// </summary>
+    [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, Theme = "@style/Theme.Primary")]
+    public class BellalinPlusMotorClaimsView : BaseSolsaViaView<BellalinPlusMotorClaimsViewModel>
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            SetContentView(Resource.Layout.view_motor_claims);
+            SetSupportActionBar(FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.app_bar));
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.Title = ViewTitleStrings.BellalinPlusMotorClaimsTitle;
+
+            BindingBuilder.Using<Button, BellalinPlusMotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_call)).To(vm => vm.CallCommand).Apply();
+            BindingBuilder.Using<Button, BellalinPlusMotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_glass_claim)).To(vm => vm.GlassOnlyClaimsCommand).Apply();
+            FindViewById<Button>(Resource.Id.button_claim_online).Visibility = ViewStates.Gone;
+        }
+    }
+}

@@ -49,6 +49,11 @@ namespace AndroidHost
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDirectory);
 
+            // The phone's language: English (United Kingdom), as Xamarin sets the current culture
+            // from the device's locale.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture =
+                System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("en-GB");
+
             // A fresh process: no MvvmCross setup is left from an earlier start in this process.
             MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
             Looper.PrepareMainLooper();

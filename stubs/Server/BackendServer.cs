@@ -108,6 +108,7 @@ namespace SolsaVia.Server
             EngagementEndpoints.Map(app, theStore, sessions);
             AccountEndpoints.Map(app, theStore, sessions);
             SupportEndpoints.Map(app, theStore, sessions);
+            ReplaceVehicleEndpoints.Map(app, theStore, sessions);
 
             app.MapFallback((HttpContext c) => Json.Error(404, "NotFound", $"No endpoint {c.Request.Method} {c.Request.Path}."));
             store = theStore;

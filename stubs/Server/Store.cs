@@ -30,6 +30,7 @@ namespace SolsaVia.Server
         public JsonObject Content { get; }
         public JsonObject PensionReference { get; }
         public JsonObject Support { get; }
+        public JsonObject Vehicles { get; }
 
         public Dictionary<string, JsonObject> GuestUsers { get; } = new Dictionary<string, JsonObject>();
 
@@ -54,6 +55,7 @@ namespace SolsaVia.Server
             Content = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "content.json"));
             PensionReference = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "pension-reference.json"));
             Support = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "support.json"));
+            Vehicles = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "vehicles.json"));
         }
 
         static void PrepareAccount(JsonObject root)

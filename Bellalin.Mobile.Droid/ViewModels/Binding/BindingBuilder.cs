@@ -132,7 +132,7 @@ namespace Bellalin.Mobile.ViewModels.Binding
                         return custom;
                 }
 
-                return binder.BindProperty(_source, name, readValue, CreateApplier(_characteristic));
+                return binder.BindProperty(_source, name, readValue, CreateApplier(_characteristic, readValue));
             }
 
             /// <summary>An IBindingFunctionBuilder registered for the control's type (or a base type).</summary>
@@ -171,7 +171,7 @@ namespace Bellalin.Mobile.ViewModels.Binding
                 return null;
             }
 
-            private Action<object> CreateApplier(BoundCharacteristic characteristic)
+            private Action<object> CreateApplier(BoundCharacteristic characteristic, Func<object> readValue)
             {
                 var control = (object)_control;
                 var valueType = typeof(TProperty);
@@ -189,6 +189,17 @@ namespace Bellalin.Mobile.ViewModels.Binding
                     case BoundCharacteristic.Checked:
                         return value => ((CompoundButton)control).Checked = value is bool isChecked && isChecked;
                     case BoundCharacteristic.Text:
+                        // As MvvmCross binds an edit text's text: both ways, what is typed goes back
+                        // to a writable source property.
+                        if (control is EditText editText && BindingExpressions.GetPropertyInfo(_sourceExpression)?.CanWrite == true)
+                        {
+                            var writeBack = BindingExpressions.CreateSetter<TSource>(_sourceExpression);
+                            editText.TextChanged += (s, e) =>
+                            {
+                                if (!Equals(readValue(), editText.Text))
+                                    writeBack(_source, editText.Text);
+                            };
+                        }
                         return value => ((TextView)control).Text = value?.ToString();
                 }
 

@@ -5,18 +5,24 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Date;
+using Bellalin.Mobile.Application.Support.Extensions;
 using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.Models.Results;
 using Bellalin.Mobile.Models.Results.Errors;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.Repositories.Models;
+using Bellalin.Mobile.Services.Http;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Bellalin.Mobile.Behaviors.ReplaceVehicle
 {
     /// <summary>
     /// Keeps the replace-vehicle quote in progress in its repository, one step at a time, and
     /// remembers the replacements accepted in this session (by the registration being replaced)
-    /// so that the policy details can show them until the change has happened.
+    /// so that the policy details can show them until the change has happened. The lookup, the
+    /// quote and its acceptance are the insurer's (api/vehicles, api/products/{number}/
+    /// vehicle-replacement/quotes).
     /// </summary>
     public class ReplaceVehicleBehavior : IReplaceVehicleBehavior
     {
@@ -25,13 +31,15 @@ namespace Bellalin.Mobile.Behaviors.ReplaceVehicle
 
         private readonly IBasicRepository<ReplaceVehicleQuote> _quoteRepository;
         private readonly IDateTimeProvider _dateTimeProvider;
+        private readonly IHttpServiceClient _http;
         private readonly object _lock = new object();
         private readonly IDictionary<string, string> _acceptedReplacements = new Dictionary<string, string>();
 
-        public ReplaceVehicleBehavior(IBasicRepository<ReplaceVehicleQuote> quoteRepository, IDateTimeProvider dateTimeProvider)
+        public ReplaceVehicleBehavior(IBasicRepository<ReplaceVehicleQuote> quoteRepository, IDateTimeProvider dateTimeProvider, IHttpServiceClient http)
         {
             _quoteRepository = quoteRepository;
             _dateTimeProvider = dateTimeProvider;
+            _http = http;
         }
 
         public bool IsEligibleForVehicleReplacement(MotorProduct product)
@@ -145,15 +153,79 @@ namespace Bellalin.Mobile.Behaviors.ReplaceVehicle
             return result;
         }
 
-        // The insurer's vehicle lookup, quote and acceptance calls are the service layer's.
-        protected virtual Task<Result<VehicleLookupResult>> RequestVehicleLookup(string registration, CancellationToken cancellationToken) =>
-            throw new NotImplementedException("job 44");
+        // The insurer's vehicle register (GET api/vehicles/{registration}): the vehicles found.
+        protected virtual async Task<Result<VehicleLookupResult>> RequestVehicleLookup(string registration, CancellationToken cancellationToken)
+        {
+            var answer = await _http.GetAsync<VehicleLookupResult>("api/vehicles/" + Uri.EscapeDataString(registration ?? string.Empty), cancellationToken);
+            return answer.Error == null
+                ? new Result<VehicleLookupResult>(answer.ResultData ?? new VehicleLookupResult())
+                : new Result<VehicleLookupResult>(error: JourneyError(answer.Error));
+        }
 
-        protected virtual Task<Result<MotorMtaQuoteResult>> RequestQuote(ReplaceVehicleQuote quote, CancellationToken cancellationToken) =>
-            throw new NotImplementedException("job 44");
+        // The insurer's quote for the change; its prices and the policy as it would be after it
+        // are kept in the quote.
+        protected virtual async Task<Result<MotorMtaQuoteResult>> RequestQuote(ReplaceVehicleQuote quote, CancellationToken cancellationToken)
+        {
+            var selected = quote.ReturnedVehicles?.FirstOrDefault(v => v.RegistrationNumber == quote.QuotedVehicle?.Registration
+                && string.Join(" ", new[] { v.Make, v.Model }.Where(s => !string.IsNullOrWhiteSpace(s))) == quote.QuotedVehicle?.Description);
+            var answer = await _http.PostAsync<JObject>(QuotesPath(quote), new
+            {
+                CurrentRegistration = quote.CurrentRegistrationNumber,
+                NewVehicle = selected,
+                VehicleValue = quote.ValueOfVehicle,
+                quote.DateOfChange
+            }, cancellationToken);
+            if (answer.Error != null || answer.ResultData == null)
+            {
+                return new Result<MotorMtaQuoteResult>(error: JourneyError(answer.Error));
+            }
 
-        protected virtual Task<Result> RequestQuoteAcceptance(ReplaceVehicleQuote quote, CancellationToken cancellationToken) =>
-            throw new NotImplementedException("job 44");
+            var serializer = JsonSerializer.Create(_http.SerializerSettings);
+            var result = answer.ResultData.ToObject<MotorMtaQuoteResult>(serializer);
+            if (answer.ResultData["NewMotorProduct"] is JObject newProduct)
+            {
+                quote.CurrentPremium = answer.ResultData.Value<decimal>("CurrentPremium");
+                quote.NewPremium = answer.ResultData.Value<decimal>("NewPremium");
+                quote.ChangeInPremium = answer.ResultData.Value<decimal>("ChangeInPremium");
+                quote.CurrentInstallment = answer.ResultData.Value<decimal>("CurrentInstallment").ToCurrencyString();
+                quote.NewInstallment = answer.ResultData.Value<decimal>("NewInstallment").ToCurrencyString();
+                quote.NewMotorProduct = newProduct.ToObject<MotorProduct>(serializer);
+                await _quoteRepository.Update(quote);
+            }
+
+            return new Result<MotorMtaQuoteResult>(result);
+        }
+
+        protected virtual async Task<Result> RequestQuoteAcceptance(ReplaceVehicleQuote quote, CancellationToken cancellationToken)
+        {
+            var answer = await _http.PostAsync<JObject>(QuotesPath(quote) + "/" + Uri.EscapeDataString(quote.QuoteSequenceNumber ?? string.Empty) + "/acceptance", new { }, cancellationToken);
+            return answer.Error == null ? new Result() : new Result(JourneyError(answer.Error));
+        }
+
+        private static string QuotesPath(ReplaceVehicleQuote quote) =>
+            "api/products/" + Uri.EscapeDataString(quote.PolicyNumber ?? string.Empty) + "/vehicle-replacement/quotes";
+
+        /// <summary>
+        /// The journey's screens tell failures apart by their exact type: no connection, no result
+        /// (too few details of the vehicle, or nothing to quote), a refused sign-in, a server
+        /// failure, else unknown.
+        /// </summary>
+        private static Error JourneyError(Error error)
+        {
+            switch (error)
+            {
+                case ConnectionError _:
+                    return new ConnectionError(error.Message);
+                case IApiError apiError when apiError.StatusCode == 404:
+                    return new NoResultError(error.Message);
+                case AuthenticationError _:
+                    return new AuthenticationError(error.Message);
+                case ServerError _:
+                    return new ServerError(error.Message);
+                default:
+                    return new UnknownError(error?.Message);
+            }
+        }
 
         private async Task UpdateQuote(Action<ReplaceVehicleQuote> change)
         {

@@ -183,10 +183,14 @@ namespace Android.Widget
         }
     }
 
-    /// <summary>A date picker: the date and the allowed range (milliseconds since 1970 UTC).</summary>
+    /// <summary>A date picker: the date and the allowed range (milliseconds since 1970 UTC). As a
+    /// phone's picker in text input mode, it holds a field ("Date", dd/MM/yyyy) where a date within
+    /// the range can be typed.</summary>
     [Register("android/widget/DatePicker", DoNotGenerateAcw = true)]
     public class DatePicker : FrameLayout
     {
+        readonly EditText input;
+
         public DatePicker(Context context) : this(context, null)
         {
         }
@@ -197,6 +201,15 @@ namespace Android.Widget
 
         public DatePicker(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr, 0)
         {
+            input = new EditText(context) { Hint = "Date" };
+            input.Text = DateTime.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            input.TextChanged += (sender, e) =>
+            {
+                if (System.DateTime.TryParseExact(input.Text, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var typed)
+                    && new DateTimeOffset(typed, TimeSpan.Zero).ToUnixTimeMilliseconds() is var millis && millis >= MinDate && millis <= MaxDate)
+                    UpdateDate(typed.Year, typed.Month - 1, typed.Day);
+            };
+            AddView(input);
         }
 
         protected DatePicker(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -222,11 +235,20 @@ namespace Android.Widget
 
         public event EventHandler<DateChangedEventArgs> DateChanged;
 
+        /// <summary>As java.util.Calendar does, a month or day past its range rolls over (month 12
+        /// is January of the next year).</summary>
         public void UpdateDate(int year, int month, int dayOfMonth)
         {
+            var date = new System.DateTime(year, 1, 1).AddMonths(month).AddDays(dayOfMonth - 1);
+            year = date.Year;
+            month = date.Month - 1;
+            dayOfMonth = date.Day;
             Year = year;
             Month = month;
             DayOfMonth = dayOfMonth;
+            var text = DateTime.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            if (input != null && input.Text != text)
+                input.Text = text;
             DateChanged?.Invoke(this, new DateChangedEventArgs(year, month, dayOfMonth));
         }
 

@@ -16,6 +16,13 @@ namespace Bellalin.Mobile.Application.Support.Threading
         {
             if (task == null) throw new ArgumentNullException(nameof(task));
             if (onCompleted == null) throw new ArgumentNullException(nameof(onCompleted));
+            // A result that is already there is handed over at once, on the calling thread.
+            if (task.Status == TaskStatus.RanToCompletion)
+            {
+                onCompleted(task.Result);
+                return;
+            }
+
             Task.Run(async () => onCompleted(await task.ConfigureAwait(false)))
                 .ContinueWith(Report, TaskContinuationOptions.OnlyOnFaulted);
         }

@@ -110,6 +110,7 @@ namespace SolsaVia.Server
             SupportEndpoints.Map(app, theStore, sessions);
             PreferencesEndpoints.Map(app, theStore, sessions);
             VerificationEndpoints.Map(app, theStore, sessions);
+            ReplaceVehicleEndpoints.Map(app, theStore, sessions);
 
             app.MapFallback((HttpContext c) => Json.Error(404, "NotFound", $"No endpoint {c.Request.Method} {c.Request.Path}."));
             store = theStore;

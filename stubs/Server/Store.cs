@@ -31,6 +31,7 @@ namespace SolsaVia.Server
         public JsonObject PensionReference { get; }
         public JsonObject Support { get; }
         public JsonObject Paperless { get; }
+        public JsonObject Vehicles { get; }
 
         public Dictionary<string, JsonObject> GuestUsers { get; } = new Dictionary<string, JsonObject>();
 
@@ -56,6 +57,7 @@ namespace SolsaVia.Server
             PensionReference = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "pension-reference.json"));
             Support = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "support.json"));
             Paperless = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "paperless.json"));
+            Vehicles = (JsonObject)Json.LoadFile(Path.Combine(dataFolder, "vehicles.json"));
         }
 
         static void PrepareAccount(JsonObject root)

@@ -36,7 +36,7 @@ namespace SolsaVia.Tests
         }
 
         /// <summary>Signs in from the first start and waits until the cards show every policy.</summary>
-        static Session SignIn(string username, string password, string lastPolicy)
+        static Session SignIn(string username, string password)
         {
             var session = new Session();
             session.Runner = HostRunner.Start(session.Screen, session.ServerLog);
@@ -46,13 +46,11 @@ namespace SolsaVia.Tests
                 var code = Regex.Matches(session.ServerLog.ToString(), @"one-time code (\d{6})").Last().Groups[1].Value;
                 session.Run("type \"Verification code\" " + code, "tap Submit");
             }
-            for (var look = 0; look < 40 && !session.Run("screen").Contains(lastPolicy); look++)
-            {
-            }
+            Support.Waits.UntilProductsLoaded(session.Runner);
             return session;
         }
 
-        static Session Alice() => SignIn("alice.morgan", "Solsa2026!", "LF-40022781");
+        static Session Alice() => SignIn("alice.morgan", "Solsa2026!");
 
         [Fact]
         public void HomePolicyShowsItsCoversAndExcessesAndHandsChangesToTheSignedInSite()
@@ -99,7 +97,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void BellalinPlusHomeClaimCallsItsOwnClaimsLine()
         {
-            var s = SignIn("ben.okafor", "Pension4Ben!", "HM-30077120");
+            var s = SignIn("ben.okafor", "Pension4Ben!");
             using (s.Runner.Server)
             {
                 s.Run("item home_recyclerview 9", "tap Claim");

@@ -190,6 +190,8 @@ namespace SolsaVia.Server
                         r.Remove("ValidTo");
                         if (r["BasicInformation"] is JsonObject bi)
                             bi["RetirementAge"] = pension["RetirementAge"]?.DeepClone();
+                        if ((pension["MonthlyValueChange"] as JsonArray)?.FirstOrDefault() is JsonObject first && Json.Dec(product, "FundValue") is decimal end)
+                            r["Valuation"] = new JsonObject { ["StartValue"] = Json.Dec(first, "Value"), ["EndValue"] = end };
                         var projection = Project(user, product, pension);
                         if (projection != null)
                             r["Projections"] = new JsonObject
@@ -281,18 +283,34 @@ namespace SolsaVia.Server
                 return null;
             var years = Math.Max(0, age.Value - AgeOn(dob.Value, DateTime.UtcNow.Date));
             var yearly = 12 * ((product["Payments"] as JsonArray)?.OfType<JsonObject>().Sum(p => (double?)Json.Dec(p, "GrossAmount") ?? 0) ?? 0);
-            var pot = value.Value * Math.Pow(1 + GrowthRate, years);
-            for (var y = 0; y < years; y++)
-                pot += yearly * Math.Pow(1 + GrowthRate, years - y - 1);
+            double Pot(double rate)
+            {
+                var pot = value.Value * Math.Pow(1 + rate, years);
+                for (var y = 0; y < years; y++)
+                    pot += yearly * Math.Pow(1 + rate, years - y - 1);
+                return pot;
+            }
+            var illustrations = new JsonArray();
+            foreach (var rate in IllustrationRates)
+                illustrations.Add(new JsonObject
+                {
+                    ["GrowthRate"] = rate,
+                    ["EstimatedValueAtRetirement"] = Math.Round((decimal)Pot(rate), 0),
+                    ["EstimatedAnnualIncome"] = Math.Round((decimal)(Pot(rate) * IncomeRate), 0),
+                });
             return new JsonObject
             {
                 ["RetirementAge"] = age.Value,
                 ["YearsToRetirement"] = years,
-                ["EstimatedValueAtRetirement"] = Math.Round((decimal)pot, 0),
-                ["EstimatedAnnualIncome"] = Math.Round((decimal)(pot * IncomeRate), 0),
+                ["EstimatedValueAtRetirement"] = Math.Round((decimal)Pot(GrowthRate), 0),
+                ["EstimatedAnnualIncome"] = Math.Round((decimal)(Pot(GrowthRate) * IncomeRate), 0),
                 ["Assumptions"] = Json.Str(template, "Assumptions"),
+                ["Illustrations"] = illustrations,
             };
         }
+
+        /// <summary>The low, medium and high growth rates of the illustrations (2%, 5%, 8% a year).</summary>
+        static readonly double[] IllustrationRates = { 0.02, 0.05, 0.08 };
 
         static JsonObject FundsAnswer(JsonObject pension) => new JsonObject
         {

@@ -5,6 +5,7 @@ using Bellalin.Mobile.Application.Support.Bus;
 using Bellalin.Mobile.Models.Events;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.Services;
+using Bellalin.Mobile.Services.Pension;
 
 namespace Bellalin.Mobile.Behaviors.Pensions
 {
@@ -19,10 +20,12 @@ namespace Bellalin.Mobile.Behaviors.Pensions
         private readonly IDictionary<string, ServiceResult<PensionSnapshotResult>> _cache = new Dictionary<string, ServiceResult<PensionSnapshotResult>>();
         private readonly object _lock = new object();
         private readonly IDisposable _logoutSubscription;
+        private readonly IPensionService _pensionService;
 
-        public PensionSnapshotBehavior(IBasicRepository<SnapshotEligiblePolicies> eligiblePoliciesRepository, IEventBus eventBus)
+        public PensionSnapshotBehavior(IBasicRepository<SnapshotEligiblePolicies> eligiblePoliciesRepository, IEventBus eventBus, IPensionService pensionService)
         {
             _eligiblePoliciesRepository = eligiblePoliciesRepository;
+            _pensionService = pensionService;
             _logoutSubscription = eventBus?.Connect<LogoutSuccessEvent>(_ => ClearCache());
         }
 
@@ -38,7 +41,7 @@ namespace Bellalin.Mobile.Behaviors.Pensions
                 }
             }
 
-            var result = await FetchSnapshotReport(securePolicyNumber);
+            var result = await FetchSnapshotReport(securePolicyNumber).ConfigureAwait(false);
             if (result != null && result.Error == null && result.ResultData?.Report?.Report != null)
             {
                 lock (_lock)
@@ -54,9 +57,8 @@ namespace Bellalin.Mobile.Behaviors.Pensions
 
         public void Dispose() => _logoutSubscription?.Dispose();
 
-        // The insurer's snapshot service call belongs to the service layer.
         protected virtual Task<ServiceResult<PensionSnapshotResult>> FetchSnapshotReport(string securePolicyNumber) =>
-            throw new NotImplementedException("job 61");
+            _pensionService.GetSnapshot(securePolicyNumber);
 
         private void ClearCache()
         {

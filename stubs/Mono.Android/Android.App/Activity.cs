@@ -138,6 +138,9 @@ namespace Android.App
 
         internal bool HasPlatformFragments => fragmentManager != null;
 
+        /// <summary>The last lifecycle step passed on: a fragment manager made later starts there.</summary>
+        internal FragmentStep? LastFragmentStep { get; private set; }
+
         public override Java.Lang.Object GetSystemService(string name)
         {
             if (name == WindowService)
@@ -411,6 +414,7 @@ namespace Android.App
         /// <summary>Moves the activity's fragments along with it.</summary>
         internal virtual void DispatchFragments(FragmentStep step)
         {
+            LastFragmentStep = step;
             fragmentManager?.Dispatch(step);
         }
 

@@ -20,7 +20,19 @@ namespace AndroidX.Fragment.App
         {
         }
 
-        public FragmentManager SupportFragmentManager => supportFragmentManager ?? (supportFragmentManager = new FragmentManager(this));
+        public FragmentManager SupportFragmentManager
+        {
+            get
+            {
+                if (supportFragmentManager == null)
+                {
+                    supportFragmentManager = new FragmentManager(this);
+                    if (LastFragmentStep != null)
+                        supportFragmentManager.Dispatch(LastFragmentStep.Value);
+                }
+                return supportFragmentManager;
+            }
+        }
 
         /// <summary>Back: pops the fragment back stack first, else finishes.</summary>
         public override void OnBackPressed()

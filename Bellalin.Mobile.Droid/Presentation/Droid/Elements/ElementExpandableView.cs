@@ -53,6 +53,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
                 {
                     _expanded = !_expanded;
                     _content.Visibility = _expanded ? ViewStates.Visible : ViewStates.Gone;
+                    ViewModel.IsExpanded = _expanded;
                 }
             };
             _content = new LinearLayout(Context) { Orientation = Orientation.Vertical };

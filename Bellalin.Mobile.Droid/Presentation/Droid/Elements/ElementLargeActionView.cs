@@ -27,6 +27,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
 
         private TextView _title;
         private TextView _description;
+        private TextView _additionalInfo;
         private ImageView _image;
         private ImageView _chevron;
 
@@ -40,6 +41,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
             AddView(_image);
             _title = AddTextView();
             _description = AddTextView();
+            _additionalInfo = AddTextView();
             _chevron = new ImageView(Context);
             AddView(_chevron);
             Click += (sender, e) => Run(ViewModel?.Command);
@@ -50,6 +52,8 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
             _title.Text = ViewModel.Title;
             _description.Text = ViewModel.Description;
             _description.Visibility = string.IsNullOrEmpty(ViewModel.Description) ? ViewStates.Gone : ViewStates.Visible;
+            _additionalInfo.Text = ViewModel.AdditionalInfoText;
+            _additionalInfo.Visibility = string.IsNullOrEmpty(ViewModel.AdditionalInfoText) ? ViewStates.Gone : ViewStates.Visible;
             _image.Visibility = ViewModel.Image == null ? ViewStates.Gone : ViewStates.Visible;
             _image.LoadImageData(ViewModel.Image, Context);
             _chevron.Visibility = ViewModel.Style == ElementLargeActionStyle.RightArrow ? ViewStates.Visible : ViewStates.Gone;

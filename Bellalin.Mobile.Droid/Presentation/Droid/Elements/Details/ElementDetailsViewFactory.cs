@@ -39,6 +39,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements.Details
             Register<ElementPickerWithTextAndIconViewModel>(c => new ElementPickerWithTextAndIconView(c));
             Register<ElementDetailsActionViewModel>(c => new ElementDetailsActionView(c));
             Register<ElementExpandableViewModel>(c => new ElementExpandableView(c) { ElementViewFactory = this, IsAccordion = UseAccordion });
+            Register<Bellalin.Mobile.ViewModels.Pensions.Tabs.ElementTabsViewModel>(c => new ElementTabsView(c));
         }
 
         public bool UseAccordion { get; }

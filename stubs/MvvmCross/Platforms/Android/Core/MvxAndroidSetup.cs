@@ -91,20 +91,27 @@ namespace MvvmCross.Platforms.Android.Core
 
         /// <summary>
         /// View model type -> view type for each concrete view (IMvxView) whose most derived
-        /// ViewModel property has a concrete view model type. A view model with several such views
-        /// gets none (ambiguous: an explicit pairing must choose).
+        /// ViewModel property has a concrete view model type; a view whose ViewModel property is
+        /// only a base type pairs by name, as MvvmCross does (FooView shows FooViewModel). A view
+        /// model with several such views gets none (ambiguous: an explicit pairing must choose).
         /// </summary>
         public static IDictionary<Type, Type> FindViewsByViewModelProperty(IEnumerable<Assembly> assemblies)
         {
             var found = new Dictionary<Type, Type>();
             var ambiguous = new HashSet<Type>();
-            foreach (var assembly in (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct())
+            assemblies = (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct().ToList();
+            var byName = assemblies.SelectMany(LoadableTypes).Where(t => !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && typeof(IMvxViewModel).IsAssignableFrom(t))
+                .GroupBy(t => t.Name).Where(g => g.Count() == 1).ToDictionary(g => g.Key, g => g.Single());
+            foreach (var assembly in assemblies)
             {
                 foreach (var type in LoadableTypes(assembly))
                 {
                     if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || !typeof(IMvxView).IsAssignableFrom(type))
                         continue;
                     var viewModelType = DeclaredViewModelType(type);
+                    if (viewModelType != null && (viewModelType.IsAbstract || viewModelType.IsInterface)
+                        && byName.TryGetValue(type.Name + "Model", out var named) && viewModelType.IsAssignableFrom(named))
+                        viewModelType = named;
                     if (viewModelType == null || viewModelType.IsAbstract || viewModelType.IsInterface || !typeof(IMvxViewModel).IsAssignableFrom(viewModelType))
                         continue;
                     if (found.ContainsKey(viewModelType))

@@ -1,0 +1,30 @@
+using Bellalin.Mobile.Application.Support.Injection.Configuration;
+using Bellalin.Mobile.Application.Support.Injection.Container;
+using Bellalin.Mobile.Application.Support.Injection.Module;
+using Bellalin.Mobile.ViewModels.Operations.Elements;
+using Bellalin.Mobile.ViewModels.Operations.Pension;
+using Bellalin.Mobile.ViewModels.Pensions.Tabs;
+
+namespace SolsaVia.Core.ViewModels.Pensions.Operations.Injection.Module
+{
+    /// <summary>
+    /// The operations that make the pension screen, its tabs and the screens they open (payment
+    /// breakdown, funds, transfer value, transfer in).
+    /// </summary>
+    public class PensionOperationsModule : IModule
+    {
+        public void RegisterWithContainer(IAppContainer container, InjectionConfiguration injectionConfiguration = null)
+        {
+            container.RegisterType<IPensionValuesOperation, PensionValuesOperation>();
+            container.RegisterType<IPensionChartOperation, PensionChartOperation>();
+            container.RegisterType<IPensionOperation, PensionOperation>();
+            container.RegisterType<IPensionDetailTabOperation, PensionDetailTabOperation>();
+            container.RegisterType<IPensionManageTabOperation, PensionManageTabOperation>();
+            container.RegisterType<IHowFundsAreInvestedOperation, HowFundsAreInvestedOperation>();
+            container.RegisterType<IYourPaymentBreakdownOperation, YourPaymentBreakdownOperation>();
+            container.RegisterType<IElementSectionViewModelOperation<YourPaymentBreakdownTabOperationModel>, YourPaymentBreakdownTabOperation>();
+            container.RegisterType<IPensionTransferValueOperation, PensionTransferValueOperation>();
+            container.RegisterType<IElementSectionViewModelOperation<TransferPensionFundOperationModel>, TransferPensionFundOperation>(TransferPensionFundOperation.RegistrationName);
+        }
+    }
+}

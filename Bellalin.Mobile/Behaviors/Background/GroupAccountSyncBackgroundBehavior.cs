@@ -13,7 +13,8 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// <summary>
     /// Retrieves the customer's group (workplace) accounts and publishes GroupAccountRetrievalSuccessEvent / GroupAccountRetrievalFailedEvent per account and GroupAccountsRetrievalCompletedEvent at the end.
     /// Each account's details (valuation, products) replace the summary on the stored customer
-    /// before its success event goes out.
+    /// before its success event goes out; the account's products join the customer's products
+    /// in full (in place of the ones stored for that account before).
     /// </summary>
     public class GroupAccountSyncBackgroundBehavior : TriggeredBackgroundBehavior
     {
@@ -46,14 +47,14 @@ namespace Bellalin.Mobile.Behaviors.Background
                     var answer = await _customerService.GetGroupAccount<NorravoGroupAccount>(summary.AccountNumber);
                     account = answer.Error == null ? answer.ResultData : null;
                     if (account != null)
-                        await Store(customer => Replace(customer.NorravoGroupAccounts, summary, (NorravoGroupAccount)account));
+                        await Store(customer => Replace(customer.NorravoGroupAccounts, summary, (NorravoGroupAccount)account), account);
                 }
                 else
                 {
                     var answer = await _customerService.GetGroupAccount<GroupAccount>(summary.AccountNumber);
                     account = answer.Error == null ? answer.ResultData : null;
                     if (account != null)
-                        await Store(customer => Replace(customer.GroupAccounts, summary, account));
+                        await Store(customer => Replace(customer.GroupAccounts, summary, account), account);
                 }
 
                 if (account == null)
@@ -68,10 +69,22 @@ namespace Bellalin.Mobile.Behaviors.Background
             _eventBusPublisher.PublishEvent(new GroupAccountsRetrievalCompletedEvent());
         }
 
-        private async Task Store(System.Action<CustomerModel> change)
+        private async Task Store(System.Action<CustomerModel> change, GroupAccount account)
         {
             var customer = await _customerRepository.Get<CustomerModel>();
             change(customer);
+            if (customer.Products != null)
+            {
+                foreach (var stored in customer.Products.OfType<GroupProduct>().Where(p => p.AccountNumber == account.AccountNumber).ToList())
+                    customer.Products.Remove(stored);
+                foreach (var product in account.Products ?? new List<GroupProduct>())
+                {
+                    // The account's answer is the products' full record.
+                    product.IsLoadingCompleted = true;
+                    customer.Products.Add(product);
+                }
+            }
+
             await _customerRepository.Update(customer);
         }
 

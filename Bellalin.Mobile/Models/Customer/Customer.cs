@@ -51,8 +51,10 @@ namespace Bellalin.Mobile.Models.Customer
         public Product GetProductSecure(string securePolicyNumber) =>
             Products?.FirstOrDefault(p => p != null && p.SecurePolicyNumber == securePolicyNumber);
 
+        /// <summary>The group or Norravo group account with this number, or null.</summary>
         public GroupAccount GetGroupAccount(string accountNumber) =>
-            GroupAccounts?.FirstOrDefault(a => a != null && a.AccountNumber == accountNumber);
+            (GroupAccounts ?? new List<GroupAccount>()).Concat(NorravoGroupAccounts ?? new List<NorravoGroupAccount>())
+                .FirstOrDefault(a => a != null && a.AccountNumber == accountNumber);
 
         /// <summary>
         /// The platform sub-account with this account number, or null.

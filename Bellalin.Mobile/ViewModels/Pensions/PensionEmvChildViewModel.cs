@@ -71,7 +71,7 @@ namespace Bellalin.Mobile.ViewModels.Pensions
             _popupPresenter.ShowAlert(new AlertViewModel
             {
                 Title = PensionScreenStrings.EmvGrowthRatesTitle,
-                Message = string.Format(PensionScreenStrings.EmvGrowthRatesFormat, rates[0], rates[1], rates[2], _projection?.Assumptions),
+                Message = string.Format(PensionScreenStrings.EmvGrowthRatesFormat, rates[0], rates[1], rates[2]),
                 NeutralAction = Tuple.Create<string, IAsyncCommand>(CommonStrings.Ok, new NonMvvmCrossAsyncCommand(() =>
                 {
                     _popupPresenter.DismissAlert();

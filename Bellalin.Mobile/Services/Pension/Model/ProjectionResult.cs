@@ -3,20 +3,12 @@ using System.Collections.Generic;
 namespace Bellalin.Mobile.Services.Pension.Model
 {
     /// <summary>
-    /// A pension's projected value at its selected retirement age (the insurer's central estimate)
-    /// and the illustrations at other growth rates, lowest rate first.
+    /// A pension's projection to its selected retirement age: the illustrations of its value and
+    /// income at retirement at the growth rates the insurer uses.
     /// </summary>
     public class ProjectionResult
     {
         public int RetirementAge { get; set; }
-
-        public int YearsToRetirement { get; set; }
-
-        public decimal EstimatedValueAtRetirement { get; set; }
-
-        public decimal EstimatedAnnualIncome { get; set; }
-
-        public string Assumptions { get; set; }
 
         public IList<ProjectionIllustration> Illustrations { get; set; } = new List<ProjectionIllustration>();
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Bellalin.Mobile.Application.Support.Extensions;
+using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.Presentation.Elements;
 using Bellalin.Mobile.ViewModels.Mvx;
@@ -17,7 +18,8 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
     /// The pension screen's details tab. Section 0: the pension's regular payments, each with its
     /// tooltip (a personal payment with tax relief also shows its net amount and the relief).
     /// Section 1: the screens about the pension (payment breakdown, funds, transfer value when the
-    /// pension has one, snapshot and documents when switched on, more and help).
+    /// pension has one, documents when switched on, the snapshot when switched on and the pension
+    /// is among those whose snapshot was found this session, more and help).
     /// </summary>
     public class PensionDetailTabOperation : IPensionDetailTabOperation
     {
@@ -25,7 +27,13 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         public const string ActionsSectionKey = "PensionDetailActions";
 
         private readonly FrequencyNameMapper _frequencyNames = new FrequencyNameMapper();
+        private readonly IPensionSnapshotBehavior _snapshotBehavior;
         private PensionProduct _pensionProduct;
+
+        public PensionDetailTabOperation(IPensionSnapshotBehavior snapshotBehavior)
+        {
+            _snapshotBehavior = snapshotBehavior;
+        }
 
         public IBaseViewModel ContainingViewModel { get; set; }
 
@@ -68,7 +76,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
                 Action(PensionStrings.YourPaymentBreakdownTitle, model.PaymentBreakdownAction),
                 Action(ViewTitleStrings.HowFundsAreInvestedTitle, model.HowFundsAreInvestedAction),
                 _pensionProduct?.TransferValueBreakdown?.TransferValue != null ? Action(PensionStrings.TransferValueTitle, model.TransferValueAction) : null,
-                model.IsSnapshotEnabled ? Action(SnapshotStrings.YourPensionSnapshot, model.SnapshotAction) : null,
+                model.IsSnapshotEnabled && HasSnapshot() ? Action(SnapshotStrings.YourPensionSnapshot, model.SnapshotAction) : null,
                 model.PensionDocumentsFeatureToggleEnabled ? Action(ProductDetailStrings.Documents, model.ViewPensionDocumentsAction) : null,
                 Action(PensionStrings.MoreFromYourPensionTitle, model.MoreFromYourPensionAction),
                 Action(PensionStrings.HelpTitle, model.HelpAction)
@@ -76,6 +84,9 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
 
             return new List<ElementSectionViewModel> { Section(PaymentsSectionKey, payments), Section(ActionsSectionKey, actions) };
         }
+
+        private bool HasSnapshot() =>
+            _snapshotBehavior.GetSnapshotEligiblePolicies().GetAwaiter().GetResult()?.PoliciesEligibleForSnapshot?.Contains(_pensionProduct?.SecurePolicyNumber) != false;
 
         private string Amount(PensionPayment payment, decimal amount) =>
             string.Format(PensionScreenStrings.PaymentValueFormat, amount.ToCurrencyString(), _frequencyNames.GetFrequencyName(payment.PaymentFrequency));

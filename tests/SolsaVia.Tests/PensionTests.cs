@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using AndroidHost;
+using Xunit;
+
+namespace SolsaVia.Tests
+{
+    /// <summary>Jobs 55, 57, 59–65: ben.okafor's pensions, investments and group accounts on the host
+    /// runner, from the start (sign-in with two-step verification) to the figures the server holds.</summary>
+    [Collection(AppCollection.Name)]
+    public class PensionTests
+    {
+        /// <summary>Ben signed in, on Home once the card named card is there; Run gives each
+        /// command's printed screen.</summary>
+        sealed class Ben : IDisposable
+        {
+            readonly StringWriter _screen = new StringWriter();
+            readonly HostRunner _runner;
+
+            public Ben(string card)
+            {
+                var serverLog = new StringWriter();
+                _runner = HostRunner.Start(_screen, serverLog);
+                foreach (var command in new[] { "tap BtnSkip", "tap logged_out_login_button", "type Username ben.okafor", "type Password Pension4Ben!", "tap \"Log in\"" })
+                    _runner.Run(command);
+                var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
+                _runner.Run("type \"Verification code\" " + code);
+                _runner.Run("tap Submit");
+                for (var look = 0; look < 40 && !Run("screen").Contains("\"" + card + "\""); look++)
+                {
+                }
+            }
+
+            public string Run(string command)
+            {
+                _screen.GetStringBuilder().Clear();
+                _runner.Run(command);
+                return _screen.ToString();
+            }
+
+            public string Top => _runner.Host.TopActivity.GetType().Name;
+
+            public void Dispose() => _runner.Server.Dispose();
+        }
+
+        [Fact]
+        public void PensionScreenShowsTheValueBothTabsAndTheEstimatesAtThreeGrowthRates()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            var details = ben.Run("tap \"Unisure stakeholder pension\"");
+            Assert.Equal("PensionView", ben.Top);
+            Assert.Contains("fundValue  TextView  \"£46,980.12\"", details);
+            Assert.Contains("\"£120.00 (Monthly)\"", details);
+            Assert.Contains("\"Your pension snapshot\"", details);
+            Assert.Contains("[dialog] \"Tax relief\"", ben.Run("tap \"Government tax relief\""));
+            ben.Run("dialog OK");
+
+            var manage = ben.Run("tap Manage");
+            Assert.Contains("\"Transfer a pension\"", manage);
+            Assert.Contains("\"1 nominated\"", manage);
+
+            var emv = ben.Run("tap \"What is my pension worth?\"");
+            Assert.Equal("PensionEmvView", ben.Top);
+            Assert.Equal(6, Regex.Matches(emv, "TextView  \"£[\\d,]+\"").Count);
+        }
+
+        [Fact]
+        public void SnapshotPagesThroughItsTenStepsWithTheReportsFigures()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Unisure stakeholder pension\"");
+            var pages = new[] { ben.Run("tap \"Your pension snapshot\"") }
+                .Concat(new[] { "tap Start" }.Concat(Enumerable.Repeat("tap Next", 8)).Select(ben.Run)).ToList();
+
+            var steps = new[] { "Introduction", "Overview", "Contributions", "Funds", "Investments", "RetirementAge", "RetirementFundPotential", "RetirementIncomePotential", "Advice", "ExploreMore" };
+            Assert.Equal(steps.Select(s => "SnapshotView [Snapshot" + s + "View]"), pages.Select(p => Regex.Match(p, @"SnapshotView \[\w+\]").Value));
+            Assert.Contains("\"£5,760.00\"", pages[2]);
+            Assert.Contains("retire at 65", pages[5]);
+            Assert.Equal("PensionView", Back(ben, "tap \"See your pension details\""));
+        }
+
+        static string Back(Ben ben, string command)
+        {
+            ben.Run(command);
+            return ben.Top;
+        }
+
+        [Fact]
+        public void HowFundsAreInvestedOpensEachFundAndTheChangeOnline()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Unisure stakeholder pension\"");
+            ben.Run("tap \"How your funds are invested\"");
+            var fund = ben.Run("tap \"Unisure Balanced Lifestyle\"");
+            Assert.Contains("\"35,212.2021\"", fund);
+            Assert.Contains("\"100%\"", fund);
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/mymoney/S-PN-UN-2C44/investments?sso=", ben.Run("tap \"Change your investments\""));
+        }
+
+        [Fact]
+        public void PaymentBreakdownShowsAllTimeAndTheLastTwelveMonths()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Unisure stakeholder pension\"");
+            var allTime = ben.Run("tap \"Your payment breakdown\"");
+            Assert.Contains("\"£24,080.00\"", allTime);
+            Assert.Contains("\"£6,020.00\"", allTime);
+            var year = ben.Run("tap \"Past 12 months\"");
+            Assert.Contains("\"£1,800.00\"", year);
+            Assert.Contains("\"Your pension has gone up in value over the past 12 months.\"", year);
+        }
+
+        [Fact]
+        public void PaymentBreakdownWithoutAllTimeFiguresAlertsAndReturnsToThePension()
+        {
+            using var ben = new Ben("Diligenta personal pension");
+            var details = ben.Run("tap \"Diligenta personal pension\"");
+            // Diligenta is no snapshot provider and takes no regular payments.
+            Assert.DoesNotContain("\"Your pension snapshot\"", details);
+            Assert.Contains("\"No regular payments are being made into this pension.\"", details);
+
+            Assert.Contains("[dialog] \"Something went wrong\"", ben.Run("tap \"Your payment breakdown\""));
+            ben.Run("dialog OK");
+            Assert.Equal("PensionView", ben.Top);
+        }
+
+        [Fact]
+        public void TransferValueAddsTheBonusToTheFundValue()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Unisure stakeholder pension\"");
+            var value = ben.Run("tap \"Transfer value\"");
+            Assert.Equal("TransferValueView", ben.Top);
+            Assert.Contains("\"+£461.00\"", value);
+            Assert.Contains("\"£46,100.00\"", value);
+        }
+
+        [Fact]
+        public void TransferInStartsOnlineOnlyForAPensionTakingPayments()
+        {
+            using var ben = new Ben("Diligenta personal pension");
+            ben.Run("tap \"Unisure stakeholder pension\"");
+            ben.Run("tap Manage");
+            ben.Run("tap \"Transfer a pension\"");
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/transfer?sso=", ben.Run("tap \"Start a transfer online\""));
+
+            foreach (var command in new[] { "back", "back", "back", "tap \"Diligenta personal pension\"", "tap Manage", "tap \"Transfer a pension\"" })
+                ben.Run(command);
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-DL-7E02/more%23transfer-a-pension?sso=", ben.Run("tap \"Start a transfer online\""));
+        }
+
+        [Fact]
+        public void InvestmentBondShowsItsValuesAndOpensThePolicyOnline()
+        {
+            using var ben = new Ben("Investment bond");
+            var bond = ben.Run("tap \"Investment bond\"");
+            Assert.Contains("\"£35,420.18*\"", bond);
+            Assert.Contains("\"£34,980.00\"", bond);
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-IB-6B21/ViewDocuments?sso=", ben.Run("tap buttonItemSelect"));
+        }
+
+        [Fact]
+        public void GroupAccountsListTheirProducts()
+        {
+            using var ben = new Ben("Norravo investment account");
+            var workplace = ben.Run("tap \"Harbour Logistics workplace pension\"");
+            Assert.Contains("\"£57,340.00*\"", workplace);
+            Assert.Contains("\"Additional voluntary contributions\"", workplace);
+
+            ben.Run("back");
+            var norravo = ben.Run("tap \"Norravo investment account\"");
+            Assert.Contains("title: \"Norravo account\"", norravo);
+            Assert.Contains("\"Stocks and shares ISA\"", norravo);
+        }
+
+        [Fact]
+        public void NonNativePensionShowsItsFundsAndItsProvidersLine()
+        {
+            using var ben = new Ben("PeltaVia retirement plan");
+            ben.Run("tap \"MyMoney personal pension\"");
+            Assert.Equal("PensionProductDetailView", ben.Top);
+            Assert.Contains("\"24,893.7652\"", ben.Run("tap \"MyMoney Managed Growth\""));
+
+            ben.Run("back");
+            ben.Run("back");
+            Assert.Contains("buttonContactCall  MaterialButton  \"0345 030 6921\"", ben.Run("tap \"PeltaVia retirement plan\""));
+        }
+    }
+}

@@ -107,12 +107,15 @@ namespace SolsaVia.Server
             return a;
         }
 
-        /// <summary>The customer's product with this policy number or secure policy number.</summary>
+        /// <summary>The customer's product (or group account's product) with this policy number or secure policy number.</summary>
         public static JsonObject FindProduct(JsonObject user, string number)
         {
             if (string.IsNullOrWhiteSpace(number))
                 return null;
-            return Products(user).OfType<JsonObject>().FirstOrDefault(p =>
+            var groupProducts = new[] { "GroupAccounts", "NorravoGroupAccounts" }
+                .SelectMany(k => (Customer(user)[k] as JsonArray)?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>())
+                .SelectMany(a => (a["Products"] as JsonArray)?.OfType<JsonObject>() ?? Enumerable.Empty<JsonObject>());
+            return Products(user).OfType<JsonObject>().Concat(groupProducts).FirstOrDefault(p =>
                 string.Equals(Json.Str(p, "PolicyNumber"), number, StringComparison.OrdinalIgnoreCase) ||
                 string.Equals(Json.Str(p, "SecurePolicyNumber"), number, StringComparison.OrdinalIgnoreCase));
         }

@@ -13,8 +13,7 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// Retrieves the details of every product on the customer record and publishes ProductRetrievalSuccessEvent / ProductRetrievalAbortedEvent per product and ProductsRetrievalCompletedEvent at the end.
     /// A product above the customer's data-protection level is not fetched (its details stay
     /// locked): it is reported aborted. The stored customer gets each full product before its
-    /// success event goes out, so Home rebuilds the card from it. A group account's products come
-    /// with their account (GroupAccountSyncBackgroundBehavior) and are not fetched here.
+    /// success event goes out, so Home rebuilds the card from it.
     /// </summary>
     public class ProductsSyncBackgroundBehavior : TriggeredBackgroundBehavior
     {
@@ -34,7 +33,7 @@ namespace Bellalin.Mobile.Behaviors.Background
         protected override async Task Sync()
         {
             var customer = await _customerRepository.Get<CustomerModel>();
-            var summaries = customer.Products?.Where(p => p != null && !(p is GroupProduct)).ToList() ?? Enumerable.Empty<Product>().ToList();
+            var summaries = customer.Products?.Where(p => p != null).ToList() ?? Enumerable.Empty<Product>().ToList();
 
             foreach (var summary in summaries)
             {

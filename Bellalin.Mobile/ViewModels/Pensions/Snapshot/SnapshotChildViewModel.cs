@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Bellalin.Mobile.Application.Support;
+using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Presentation.Details.ViewModels;
 using Bellalin.Mobile.Presentation.Elements;
 using Bellalin.Mobile.Repositories;
@@ -15,7 +17,8 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Snapshot
     /// <summary>
     /// The snapshot journey: which of its ten steps is shown (CurrentStep) and the buttons under
     /// the page: Start on the welcome step, then Back and Next, and Back and Close on the last
-    /// step. SetUp keeps the policy under review in the SnapshotSession the pages read. Each tap is
+    /// step. SetUp keeps the policy under review in the SnapshotSession the pages read: the one
+    /// given, else (opened from Home) the first whose snapshot was found this session. Each tap is
     /// told to the Listener before the step changes; closing leaves the journey.
     /// </summary>
     public class SnapshotChildViewModel : ElementSectionsChildViewModel, ISnapshotChildViewModel, ISnapshotStepProvider
@@ -24,12 +27,14 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Snapshot
 
         private readonly IBasicRepository<SnapshotSession> _sessionRepository;
         private readonly ISimpleNavigator _navigator;
+        private readonly IPensionSnapshotBehavior _snapshotBehavior;
         private SnapshotStepType _currentStep;
 
-        public SnapshotChildViewModel(IBasicRepository<SnapshotSession> sessionRepository, ISimpleNavigator navigator)
+        public SnapshotChildViewModel(IBasicRepository<SnapshotSession> sessionRepository, ISimpleNavigator navigator, IPensionSnapshotBehavior snapshotBehavior)
         {
             _sessionRepository = sessionRepository;
             _navigator = navigator;
+            _snapshotBehavior = snapshotBehavior;
             CloseAction = new NonMvvmCrossCommand(() => Close());
         }
 
@@ -49,6 +54,8 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Snapshot
 
         public void SetUp(string securePolicyNumber, SnapshotStepType? startStep)
         {
+            securePolicyNumber = securePolicyNumber
+                ?? _snapshotBehavior.GetSnapshotEligiblePolicies().GetAwaiter().GetResult()?.PoliciesEligibleForSnapshot?.FirstOrDefault();
             _sessionRepository.Update(new SnapshotSession { SecurePolicyNumber = securePolicyNumber }).GetAwaiter().GetResult();
             CurrentStep = startStep ?? SnapshotStepType.Welcome;
         }

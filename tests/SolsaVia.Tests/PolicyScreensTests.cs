@@ -58,7 +58,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                var detail = s.Run("item home_recyclerview 5");
+                var detail = s.Run("tap HM-30018842");
                 Assert.Equal("HomeDetailView", s.Top);
                 Assert.Contains("\"HM-30018842\"", detail);
                 Assert.Contains("\"£312.60\"", detail);
@@ -81,7 +81,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                s.Run("item home_recyclerview 5", "tap Claim");
+                s.Run("tap HM-30018842", "tap Claim");
                 Assert.Equal("HomeClaimView", s.Top);
                 Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306922", s.Run("tap \"Call 0345 030 6922\"", "dialog Call"));
 
@@ -100,7 +100,7 @@ namespace SolsaVia.Tests
             var s = SignIn("ben.okafor", "Pension4Ben!");
             using (s.Runner.Server)
             {
-                s.Run("item home_recyclerview 9", "tap Claim");
+                s.Run("tap HM-30077120", "tap Claim");
                 Assert.Equal("BellalinPlusHomeClaimsView", s.Top);
                 Assert.Contains("tel:03450306920", s.Run("tap claims_call_button", "dialog Call"));
             }
@@ -112,7 +112,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                Assert.Contains("\"TR-55100932\"", s.Run("item home_recyclerview 6"));
+                Assert.Contains("\"TR-55100932\"", s.Run("tap TR-55100932"));
                 var claims = s.Run("tap Claim");
                 Assert.Contains("title: \"Travel claims\"", claims);
                 Assert.Contains("\"Call us on +44 345 030 6981\"", claims);
@@ -127,7 +127,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                var detail = s.Run("item home_recyclerview 8");
+                var detail = s.Run("tap PH-88200117");
                 Assert.Contains("\"M4402117\"", detail);
                 Assert.Contains("\"Sophie Morgan\"", detail);
                 Assert.Contains("\"£320.00\"", detail);
@@ -143,7 +143,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                var detail = s.Run("item home_recyclerview 7");
+                var detail = s.Run("tap RS-77001234");
                 Assert.Contains("\"Boiler, heating and home emergency\"", detail);
                 s.Run("tap Claim");
                 Assert.Equal("ResponseClaimsView", s.Top);
@@ -157,7 +157,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                var list = s.Run("item home_recyclerview 3", "tap Documents");
+                var list = s.Run("tap MT-10004521", "tap Documents");
                 Assert.Contains("\"Future policy documents\"", list);
                 Assert.Contains("\"Certificate of motor insurance YK19 ABX\"", list);
                 Assert.DoesNotContain("\"Car insurance renewal invitation\"", list);
@@ -182,7 +182,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                s.Run("item home_recyclerview 10", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap \"Driving licence\"");
+                s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap \"Driving licence\"");
                 Assert.Equal("MfaActivationPromptDpaUnlockView", s.Top);
                 Assert.Contains("policy CI-40099310 unlocked (data-protection level 2 -> 3)", s.ServerLog.ToString());
 
@@ -199,7 +199,7 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                var result = s.Run("item home_recyclerview 10", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap Passport");
+                var result = s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap Passport");
                 Assert.Equal("PhotoVerificationResultView", s.Top);
                 Assert.Contains("\"We couldn't confirm your identity\"", result);
                 Assert.Contains("(Passport) rejected", s.ServerLog.ToString());
@@ -227,14 +227,14 @@ namespace SolsaVia.Tests
                     s.Run("back");
                 }
 
-                s.Run("item home_recyclerview 6");
+                s.Run("tap TR-55100932");
                 Lands("tap Documents", "/web/MyPortfolio/Policy/S-TR-A1C2F9/Documents");
-                s.Run("back", "item home_recyclerview 7");
+                s.Run("back", "tap RS-77001234");
                 Lands("tap Documents", "/web/MyPortfolio/HomeRepair/S-RS-0C9D33/Documents");
-                s.Run("back", "item home_recyclerview 8");
+                s.Run("back", "tap PH-88200117");
                 Lands("tap Documents", "/web/MyPortfolio/Health/Documents/PHDOC-88200117");
                 Lands("tap Change", "/web/MyPortfolio/Health/S-PH-7E10B2/Member/S-MEM-55A1/Change");
-                s.Run("back", "item home_recyclerview 5", "item recyclerViewDetails 4");
+                s.Run("back", "tap HM-30018842", "item recyclerViewDetails 4");
                 Lands("tap Change", "/web/MyPortfolio/Policy/S-HM-1B77E0/ViewDetails");
             }
         }

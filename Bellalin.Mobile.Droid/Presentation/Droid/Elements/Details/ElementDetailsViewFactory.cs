@@ -40,6 +40,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements.Details
             Register<ElementDetailsActionViewModel>(c => new ElementDetailsActionView(c));
             Register<ElementExpandableViewModel>(c => new ElementExpandableView(c) { ElementViewFactory = this, IsAccordion = UseAccordion });
             Register<ElementOpenHoursViewModel>(c => new ElementOpenHoursView(c));
+            Register<Bellalin.Mobile.ViewModels.Pensions.Tabs.ElementTabsViewModel>(c => new ElementTabsView(c));
         }
 
         public bool UseAccordion { get; }

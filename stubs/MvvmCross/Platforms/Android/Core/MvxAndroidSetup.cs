@@ -91,25 +91,27 @@ namespace MvvmCross.Platforms.Android.Core
 
         /// <summary>
         /// View model type -> view type for each concrete view (IMvxView) whose most derived
-        /// ViewModel property has a concrete view model type; when that type is abstract, the
-        /// view's name gives the view model (FooView -> the FooViewModel deriving from it), as
-        /// MvvmCross's naming convention does. A view model with several such views gets none
-        /// (ambiguous: an explicit pairing must choose).
+        /// ViewModel property has a concrete view model type; a view whose ViewModel property is
+        /// only a base type pairs by name, as MvvmCross does (FooView shows FooViewModel). A view
+        /// model with several such views gets none (ambiguous: an explicit pairing must choose).
         /// </summary>
         public static IDictionary<Type, Type> FindViewsByViewModelProperty(IEnumerable<Assembly> assemblies)
         {
             var found = new Dictionary<Type, Type>();
             var ambiguous = new HashSet<Type>();
-            var all = (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct().SelectMany(LoadableTypes).ToList();
-            foreach (var assembly in (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct())
+            assemblies = (assemblies ?? Enumerable.Empty<Assembly>()).Where(a => a != null).Distinct().ToList();
+            var byName = assemblies.SelectMany(LoadableTypes).Where(t => !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && typeof(IMvxViewModel).IsAssignableFrom(t))
+                .GroupBy(t => t.Name).Where(g => g.Count() == 1).ToDictionary(g => g.Key, g => g.Single());
+            foreach (var assembly in assemblies)
             {
                 foreach (var type in LoadableTypes(assembly))
                 {
                     if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || !typeof(IMvxView).IsAssignableFrom(type))
                         continue;
                     var viewModelType = DeclaredViewModelType(type);
-                    if (viewModelType != null && viewModelType.IsAbstract)
-                        viewModelType = all.FirstOrDefault(t => t.Name == type.Name + "Model" && !t.IsAbstract && viewModelType.IsAssignableFrom(t));
+                    if (viewModelType != null && (viewModelType.IsAbstract || viewModelType.IsInterface)
+                        && byName.TryGetValue(type.Name + "Model", out var named) && viewModelType.IsAssignableFrom(named))
+                        viewModelType = named;
                     if (viewModelType == null || viewModelType.IsAbstract || viewModelType.IsInterface || !typeof(IMvxViewModel).IsAssignableFrom(viewModelType))
                         continue;
                     if (found.ContainsKey(viewModelType))

@@ -89,6 +89,12 @@ namespace AndroidHost
                     // The push service hands a data message to the app's messaging service.
                     _host.Execute(() => new Bellalin.Mobile.Components.Notifications.Push.Droid.PushMessagingService().OnMessageReceived(message));
                     break;
+                case "permission":
+                    // The user answers the system's dialog (a permission, battery optimisation).
+                    if (rest != "allow" && rest != "deny")
+                        throw new ArgumentException("permission allow|deny");
+                    _host.AnswerSystemRequest(rest == "allow");
+                    break;
                 default:
                     throw new ArgumentException($"unknown command {parts[0]}");
             }
@@ -106,7 +112,9 @@ namespace AndroidHost
                     view = touched;
                     break;
                 }
-            _host.Execute(() => view.PerformClick());
+            // A disabled view takes the touch and does nothing.
+            if (view.Enabled)
+                _host.Execute(() => view.PerformClick());
         }
 
         void Type(string rest)

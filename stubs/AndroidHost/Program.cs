@@ -47,6 +47,9 @@ namespace AndroidHost
 
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDirectory);
+            // A fresh install: no runtime permission granted, battery optimisation on.
+            Android.Content.PM.PackageManager.ResetPermissions();
+            Android.OS.PowerManager.SetIgnoringBatteryOptimizations("co.uk.solsavia", false);
             Android.Webkit.WebView.UrlLoading += (sender, e) => output.WriteLine($"-> web view loads: {e.Url}");
             var notifications = new NotificationManager();
             notifications.Posted += (id, n) => output.WriteLine($"-> notification: {n.Title}: {n.Text} {{{string.Join(", ", n.Extras.KeySet().Select(k => k + "=" + n.Extras.GetString(k)))}}}");

@@ -40,6 +40,8 @@ namespace AndroidHost
             var title = (activity as AppCompatActivity)?.SupportActionBar?.Title ?? activity.Title;
             if (!string.IsNullOrEmpty(title))
                 _out.WriteLine("   title: \"" + title + "\"");
+            if (_host.PendingSystemRequest != null)
+                _out.WriteLine("   [system] \"" + _host.PendingSystemRequest.Text + "\" buttons: allow | deny");
             foreach (var dialog in _host.DialogsOf(activity).Where(d => d.IsShowing).Reverse())
             {
                 _out.WriteLine("   [dialog] \"" + dialog.Title + "\" \"" + dialog.MessageText + "\" buttons: " + string.Join(" | ", dialog.ButtonTexts.Where(b => !string.IsNullOrEmpty(b))));
@@ -116,6 +118,8 @@ namespace AndroidHost
             {
                 case EditText field when string.IsNullOrEmpty(field.Text):
                     return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
+                case CompoundButton box:
+                    return (box.Checked ? "[x]" : "[ ]") + (string.IsNullOrEmpty(box.Text) ? string.Empty : " " + box.Text);
                 case TextView textView:
                     return string.IsNullOrEmpty(textView.Text) ? null : textView.Text.Replace("\n", "\\n");
                 case WebView webView:

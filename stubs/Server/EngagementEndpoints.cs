@@ -26,41 +26,56 @@ namespace SolsaVia.Server
                 }
             }
 
-            IResult WithMyDrive(HttpRequest req, Func<JsonObject, JsonObject, IResult> handler) => Authed(req, user =>
+            IResult WithMyDrive(HttpRequest req, Func<JsonObject, JsonObject, string, IResult> handler)
             {
-                var eligible = Store.Products(user).OfType<JsonObject>().Any(p =>
-                    Json.Str(p, "$type") == "BellalinOnlineMotorProduct" && p["MyDriveProduct"] is JsonObject);
-                var myDrive = user["MyDrive"] as JsonObject;
-                if (!eligible || myDrive == null)
-                    return Json.Error(403, "NotEligibleForMyDrive", "MyDrive needs an online motor policy that includes it.");
-                return handler(user, myDrive);
-            });
+                lock (store.Gate)
+                {
+                    var (session, user, error) = sessions.Authenticate(req);
+                    if (error != null)
+                        return error;
+                    var eligible = Store.Products(user).OfType<JsonObject>().Any(p =>
+                        Json.Str(p, "$type") == "BellalinOnlineMotorProduct" && p["MyDriveProduct"] is JsonObject);
+                    var myDrive = user["MyDrive"] as JsonObject;
+                    if (!eligible || myDrive == null)
+                        return Json.Error(403, "NotEligibleForMyDrive", "MyDrive needs an online motor policy that includes it.");
+                    return handler(user, myDrive, session.DeviceId);
+                }
+            }
 
-            // ---- MyDrive
-            app.MapGet("/api/mydrive/status", (HttpRequest req) => WithMyDrive(req, (user, md) =>
-                Json.Ok(new JsonObject { ["Activated"] = Json.Bool(md, "Activated") == true, ["ActivatedOn"] = md["ActivatedOn"]?.DeepClone() })));
+            // ---- MyDrive: one device per customer records the journeys (the one signed in when it
+            // was activated); ActivatedOn is when the customer joined MyDrive.
+            bool ActiveOn(JsonObject md, string device) => Json.Bool(md, "Activated") == true && Json.Str(md, "DeviceId") == device;
 
-            app.MapPost("/api/mydrive/activation", (HttpRequest req) => WithMyDrive(req, (user, md) =>
+            app.MapGet("/api/mydrive/status", (HttpRequest req) => WithMyDrive(req, (user, md, device) =>
+                Json.Ok(new JsonObject { ["Activated"] = ActiveOn(md, device), ["ActivatedOn"] = md["ActivatedOn"]?.DeepClone() })));
+
+            app.MapPost("/api/mydrive/activation", (HttpRequest req) => WithMyDrive(req, (user, md, device) =>
             {
-                if (Json.Bool(md, "Activated") == true)
-                    return Json.Error(409, "AlreadyActivated", "MyDrive is already active for this customer.");
+                if (ActiveOn(md, device))
+                    return Json.Error(409, "AlreadyActivated", "MyDrive is already active on this device.");
+                if (string.IsNullOrEmpty(device))
+                    return Json.Error(400, "NoDevice", "Sign in with a DeviceId to register it for MyDrive.");
+                var previous = Json.Bool(md, "Activated") == true ? Json.Str(md, "DeviceId") : null;
+                if (previous == null)
+                    md["ActivatedOn"] = Json.Iso(DateTime.UtcNow);
                 md["Activated"] = true;
-                md["ActivatedOn"] = Json.Iso(DateTime.UtcNow);
-                store.Log($"MyDrive activated for {Store.Username(user)}");
+                md["DeviceId"] = device;
+                store.Log($"MyDrive activated for {Store.Username(user)} on device {device}" + (previous != null ? $" (replacing {previous})" : string.Empty));
                 return Json.Ok(new JsonObject { ["Activated"] = true, ["ActivatedOn"] = md["ActivatedOn"]?.DeepClone() });
             }));
 
-            app.MapDelete("/api/mydrive/activation", (HttpRequest req) => WithMyDrive(req, (user, md) =>
+            app.MapDelete("/api/mydrive/activation", (HttpRequest req) => WithMyDrive(req, (user, md, device) =>
             {
                 if (Json.Bool(md, "Activated") != true)
                     return Json.Error(409, "NotActivated", "MyDrive is not active for this customer.");
                 md["Activated"] = false;
                 md.Remove("ActivatedOn");
+                md.Remove("DeviceId");
                 store.Log($"MyDrive deactivated for {Store.Username(user)}");
                 return Results.NoContent();
             }));
 
-            app.MapGet("/api/mydrive/scores", (HttpRequest req) => WithMyDrive(req, (user, md) =>
+            app.MapGet("/api/mydrive/scores", (HttpRequest req) => WithMyDrive(req, (user, md, device) =>
             {
                 var journeys = (md["Journeys"] as JsonArray)?.OfType<JsonObject>().ToList() ?? new();
                 if (journeys.Count == 0)
@@ -84,7 +99,7 @@ namespace SolsaVia.Server
                 });
             }));
 
-            app.MapGet("/api/mydrive/journeys", (HttpRequest req) => WithMyDrive(req, (user, md) =>
+            app.MapGet("/api/mydrive/journeys", (HttpRequest req) => WithMyDrive(req, (user, md, device) =>
             {
                 var list = (md["Journeys"] as JsonArray)?.OfType<JsonObject>()
                     .OrderByDescending(j => Json.Str(j, "StartDate"), StringComparer.Ordinal)
@@ -98,13 +113,13 @@ namespace SolsaVia.Server
                 return Json.Ok(new JsonArray(list));
             }));
 
-            app.MapGet("/api/mydrive/journeys/{id}", (HttpRequest req, string id) => WithMyDrive(req, (user, md) =>
+            app.MapGet("/api/mydrive/journeys/{id}", (HttpRequest req, string id) => WithMyDrive(req, (user, md, device) =>
             {
                 var journey = (md["Journeys"] as JsonArray)?.OfType<JsonObject>().FirstOrDefault(j => Json.Str(j, "Id") == id);
                 return journey == null ? Json.Error(404, "JourneyNotFound", $"No journey {id}.") : Json.Ok(journey.DeepClone());
             }));
 
-            app.MapGet("/api/mydrive/insights", (HttpRequest req) => WithMyDrive(req, (user, md) =>
+            app.MapGet("/api/mydrive/insights", (HttpRequest req) => WithMyDrive(req, (user, md, device) =>
                 Json.Ok(md["Insights"]?.DeepClone() ?? new JsonObject { ["Insights"] = new JsonArray() })));
 
             // ---- messages

@@ -23,6 +23,7 @@ namespace Android.App
         readonly List<Intent> external = new List<Intent>();
         readonly List<string> messages = new List<string>();
         readonly Queue<Action> pending = new Queue<Action>();
+        SystemRequest systemRequest;
         int depth;
 
         public Instrumentation Instrumentation { get; set; } = Instrumentation.Instance;
@@ -195,6 +196,7 @@ namespace Android.App
                 newIntents.Clear();
                 results.Clear();
                 dialogs.Clear();
+                systemRequest = null;
                 pending.Clear();
             }
             Looper.MainLooper.Remove(m => true);
@@ -297,12 +299,59 @@ namespace Android.App
                 DialogDismissed?.Invoke(dialog);
         }
 
-        /// <summary>Answers with the package manager's permission states (granted by default).</summary>
+        /// <summary>Answers with the package manager's permission states when all are granted;
+        /// otherwise the system asks the user (SystemRequest) and answers once they choose.</summary>
         public virtual void RequestPermissions(Activity activity, string[] permissions, int requestCode) => Request(() =>
         {
-            var answers = permissions.Select(p => activity.PackageManager.CheckPermission(p, activity.PackageName)).ToArray();
-            Instrumentation.CallActivityOnRequestPermissionsResult(activity, requestCode, permissions, answers);
+            var missing = permissions.Where(p => activity.PackageManager.CheckPermission(p, activity.PackageName) != Permission.Granted).ToList();
+            void Answer() => Instrumentation.CallActivityOnRequestPermissionsResult(activity, requestCode, permissions,
+                permissions.Select(p => activity.PackageManager.CheckPermission(p, activity.PackageName)).ToArray());
+            if (missing.Count == 0)
+            {
+                Answer();
+                return;
+            }
+            ShowSystemRequest($"Allow {activity.PackageName}: {string.Join(", ", missing)}?", allow =>
+            {
+                if (allow)
+                    foreach (var permission in missing)
+                        PackageManager.SetPermission(permission, Permission.Granted);
+                Answer();
+            });
         });
+
+        /// <summary>The system's dialog waiting for the user (a permission request, the request to
+        /// ignore battery optimisations), or null.</summary>
+        public SystemRequest PendingSystemRequest
+        {
+            get
+            {
+                lock (sync)
+                    return systemRequest;
+            }
+        }
+
+        public event Action<SystemRequest> SystemRequestShown;
+
+        /// <summary>The user answers the system's dialog: allow or deny.</summary>
+        public virtual void AnswerSystemRequest(bool allow)
+        {
+            SystemRequest request;
+            lock (sync)
+            {
+                request = systemRequest ?? throw new InvalidOperationException("no system dialog is shown");
+                systemRequest = null;
+            }
+            Execute(() => request.Answer(allow));
+        }
+
+        void ShowSystemRequest(string text, Action<bool> answer)
+        {
+            var request = new SystemRequest(text, answer);
+            lock (sync)
+                systemRequest = request;
+            SystemRequestShown?.Invoke(request);
+        }
 
         public virtual void SendBroadcast(Context source, Intent intent)
         {
@@ -329,6 +378,21 @@ namespace Android.App
 
         void Start(Activity source, Intent intent, int requestCode)
         {
+            if (intent.Action == Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations && source != null)
+            {
+                // The system's dialog; its answer comes back as the source's activity result.
+                ShowSystemRequest($"Let {source.PackageName} always run in the background?", allow =>
+                {
+                    PowerManager.SetIgnoringBatteryOptimizations(source.PackageName, allow);
+                    if (requestCode < 0 || !stack.Contains(source))
+                        return;
+                    if (source.LifecycleState == ActivityState.Resumed)
+                        Instrumentation.CallActivityOnPause(source);
+                    results[source] = (requestCode, allow ? Result.Ok : Result.Canceled, null);
+                    Settle();
+                });
+                return;
+            }
             var info = ActivityThread.ResolveActivity(intent);
             if (info == null)
             {
@@ -507,5 +571,19 @@ namespace Android.App
             Instrumentation.CallActivityOnResume(activity);
             ActivityResumed?.Invoke(activity);
         }
+    }
+
+    /// <summary>A dialog of the system's over the app (stand-in's own type).</summary>
+    public class SystemRequest
+    {
+        internal SystemRequest(string text, Action<bool> answer)
+        {
+            Text = text;
+            Answer = answer;
+        }
+
+        public string Text { get; }
+
+        internal Action<bool> Answer { get; }
     }
 }

@@ -145,6 +145,29 @@ namespace Android.Content.PM
         {
         }
 
+        /// <summary>The runtime permissions a fresh install holds none of until the user grants
+        /// them (MyDrive's: location, background location, activity recognition, phone state); any
+        /// other permission is granted unless SetPermission says otherwise.</summary>
+        public static readonly string[] RuntimePermissions =
+        {
+            "android.permission.ACCESS_FINE_LOCATION", "android.permission.ACCESS_COARSE_LOCATION",
+            "android.permission.ACCESS_BACKGROUND_LOCATION", "android.permission.ACTIVITY_RECOGNITION",
+            "android.permission.READ_PHONE_STATE",
+        };
+
+        static PackageManager() => ResetPermissions();
+
+        /// <summary>A fresh install: every runtime permission not granted, the others granted.</summary>
+        public static void ResetPermissions()
+        {
+            lock (permissions)
+            {
+                permissions.Clear();
+                foreach (var permission in RuntimePermissions)
+                    permissions[permission] = Permission.Denied;
+            }
+        }
+
         /// <summary>Sets what CheckPermission answers for a permission (default: granted).</summary>
         public static void SetPermission(string permission, Permission state)
         {

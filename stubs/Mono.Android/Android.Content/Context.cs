@@ -158,6 +158,8 @@ namespace Android.Content
                     return Android.Views.LayoutInflater.From(context);
                 case Context.ConnectivityService:
                     return Android.Net.ConnectivityManager.Instance;
+                case Context.PowerService:
+                    return Android.OS.PowerManager.Instance;
                 default:
                     return null;
             }

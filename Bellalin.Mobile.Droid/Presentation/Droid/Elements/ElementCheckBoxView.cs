@@ -41,6 +41,8 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
             AddView(_checkBox);
             _label = new ElementLinksView(Context);
             AddView(_label);
+            // A tap anywhere on the row (outside its links) ticks or unticks the box.
+            Click += (sender, e) => _checkBox.Toggle();
         }
 
         protected override void Refresh()

@@ -70,6 +70,12 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             // The app swaps in its own ConfigurationChangeBehavior<T> in developer mode.
             DeveloperMode.IfActive(() =>
                 container.LazyRegisterInstance<IConfigurationChangeBehavior, ConfigurationChangeBehavior<DeveloperModeConfigChanges>>());
+
+            // MyDrive (jobs 73-77): activation, driving data, journeys and tips from the server.
+            container.LazyRegisterInstance<MyDrive.Activation.IMyDriveActivationBehavior, MyDrive.Activation.MyDriveActivationBehavior>();
+            container.RegisterType<MyDrive.Data.IMyDriveDataBehavior, MyDrive.Data.MyDriveDataBehavior>();
+            container.RegisterType<MyDrive.Journeys.IMyDriveJourneyBehavior, MyDrive.Journeys.MyDriveJourneyBehavior>();
+            container.RegisterType<MyDrive.IMyDriveInsightsContentBehavior, MyDrive.MyDriveInsightsContentBehavior>();
         }
     }
 }

@@ -83,6 +83,8 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
             container.RegisterType<Bellalin.Mobile.Views.Droid.Mvx.IMvxFragmentFactory>(() => new Bellalin.Mobile.Views.Droid.Mvx.MvxViewModelFragmentFactory(
                 MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Views.IMvxViewsContainer>(),
                 AppContainerProxy.Instance.GetInstance<Bellalin.Mobile.Application.Support.Injection.ILazyConstructor>()));
+            container.LazyRegisterInstance<Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.IMyDrivePrerequisiteBehavior,
+                Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.Droid.DroidMyDrivePrerequisiteBehavior>();
         }
     }
 }

@@ -116,7 +116,7 @@ namespace AndroidHost
             }
             catch (Exception e)
             {
-                _out.WriteLine($"! {e.GetType().Name}: {e.Message}");
+                _out.WriteLine($"! {e.GetType().Name}: {e.Message}"); Console.Error.WriteLine(e);
             }
             Settled(Host);
             _screen.Print();

@@ -26,12 +26,19 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
 
         private TextView _text;
         private TextView _link;
+        private Button _button;
 
+        /// <summary>
+        /// The action shows as a link in the text's style (WithLink), else as a button.
+        /// </summary>
         protected override void BuildChildren()
         {
             _text = AddTextView();
             _link = AddTextView();
             _link.Click += (sender, e) => Run(ViewModel?.Link?.Item2);
+            _button = new Button(Context);
+            _button.Click += (sender, e) => Run(ViewModel?.Link?.Item2);
+            AddView(_button);
         }
 
         protected override void Refresh()
@@ -40,6 +47,9 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements
             var hasLink = ViewModel.WithLink && ViewModel.Link != null;
             _link.Text = hasLink ? ViewModel.Link.Item1 : null;
             _link.Visibility = hasLink ? ViewStates.Visible : ViewStates.Gone;
+            var hasButton = !ViewModel.WithLink && ViewModel.Link != null;
+            _button.Text = hasButton ? ViewModel.Link.Item1 : null;
+            _button.Visibility = hasButton ? ViewStates.Visible : ViewStates.Gone;
         }
     }
 }

@@ -118,6 +118,8 @@ namespace AndroidHost
             {
                 case EditText field when string.IsNullOrEmpty(field.Text):
                     return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
+                case Android.Gms.Maps.MapFrame map:
+                    return map.Description;
                 case CompoundButton box:
                     return (box.Checked ? "[x]" : "[ ]") + (string.IsNullOrEmpty(box.Text) ? string.Empty : " " + box.Text);
                 case TextView textView:

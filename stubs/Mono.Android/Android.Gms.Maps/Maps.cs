@@ -111,12 +111,33 @@ namespace Android.Gms.Maps
         public static SupportMapFragment NewInstance() => new SupportMapFragment();
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) =>
-            new FrameLayout(inflater.Context);
+            new MapFrame(inflater.Context, map = map ?? new GoogleMap());
 
         public void GetMapAsync(IOnMapReadyCallback callback)
         {
             map = map ?? new GoogleMap();
             new Handler(Looper.MainLooper).Post(() => callback.OnMapReady(map));
+        }
+    }
+
+    /// <summary>The map fragment's view (stand-in only): Description is what the map shows.</summary>
+    public sealed class MapFrame : FrameLayout
+    {
+        readonly GoogleMap map;
+
+        internal MapFrame(Android.Content.Context context, GoogleMap map) : base(context)
+        {
+            this.map = map;
+        }
+
+        public string Description
+        {
+            get
+            {
+                string At(LatLng p) => $"{p.Latitude:0.####},{p.Longitude:0.####}";
+                var lines = map.Polylines.Select(l => $"line of {l.Points.Count} points {string.Join(" ", l.Points.Select(At))}");
+                return $"map centred on {At(map.CameraPosition.Target)}" + string.Concat(lines.Select(l => "; " + l));
+            }
         }
     }
 }

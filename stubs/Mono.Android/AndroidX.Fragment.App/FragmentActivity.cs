@@ -1,7 +1,11 @@
 // Stand-in of androidx.fragment.app.FragmentActivity (host stand-in, plain): an activity with the
-// AndroidX fragment manager, moved with the activity's lifecycle.
+// AndroidX fragment manager, moved with the activity's lifecycle; a <fragment> in its layout is
+// added to that manager where it stands.
 using System;
+using System.Linq;
 using Android.App;
+using Android.Content;
+using Android.Util;
 using Android.Runtime;
 using Android.Views;
 
@@ -11,6 +15,30 @@ namespace AndroidX.Fragment.App
     public class FragmentActivity : Android.App.Activity
     {
         FragmentManager supportFragmentManager;
+
+        static FragmentActivity()
+        {
+            LayoutInflater.FragmentViewFactory = LayoutInflater.FragmentViewFactory ?? InflateFragment;
+        }
+
+        /// <summary>The fragment named by android:name (its Java or managed name) goes into a frame
+        /// with the element's id, added at once, as Android adds a layout's fragments.</summary>
+        static View InflateFragment(Context context, XmlAttributeSet attrs, ViewGroup parent)
+        {
+            var container = new Android.Widget.FrameLayout(context, attrs);
+            var name = attrs.Android("name") ?? attrs.ClassAttribute;
+            var type = name == null ? null
+                : Java.Interop.TypeManager.GetManagedTypes(name.Replace('.', '/'))
+                    .Concat(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).Where(t => t != null))
+                    .FirstOrDefault(t => typeof(Fragment).IsAssignableFrom(t));
+            if (context is FragmentActivity activity && type != null && container.Id != 0)
+            {
+                var fragment = (Fragment)Activator.CreateInstance(type);
+                fragment.InLayout = true;
+                activity.SupportFragmentManager.BeginTransaction().Add(container.Id, fragment).CommitNow();
+            }
+            return container;
+        }
 
         public FragmentActivity()
         {

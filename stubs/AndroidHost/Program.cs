@@ -116,7 +116,7 @@ namespace AndroidHost
             }
             catch (Exception e)
             {
-                _out.WriteLine($"! {e.GetType().Name}: {e.Message}"); Console.Error.WriteLine(e);
+                _out.WriteLine($"! {e.GetType().Name}: {e.Message}");
             }
             Settled(Host);
             _screen.Print();

@@ -306,7 +306,10 @@ namespace Android.App
             var missing = permissions.Where(p => activity.PackageManager.CheckPermission(p, activity.PackageName) != Permission.Granted).ToList();
             void Answer() => Instrumentation.CallActivityOnRequestPermissionsResult(activity, requestCode, permissions,
                 permissions.Select(p => activity.PackageManager.CheckPermission(p, activity.PackageName)).ToArray());
-            if (missing.Count == 0)
+            // Android asks for background location only once foreground location is granted.
+            var background = "android.permission.ACCESS_BACKGROUND_LOCATION";
+            if (missing.Count == 0 || missing.Contains(background) && !permissions.Contains("android.permission.ACCESS_FINE_LOCATION")
+                && activity.PackageManager.CheckPermission("android.permission.ACCESS_FINE_LOCATION", activity.PackageName) != Permission.Granted)
             {
                 Answer();
                 return;

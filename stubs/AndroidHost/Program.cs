@@ -16,6 +16,8 @@ namespace AndroidHost
     {
         static readonly TimeSpan Settle = TimeSpan.FromMilliseconds(300);
 
+        static HostRunner current;
+
         readonly TextWriter _out;
         readonly string _dataDirectory;
         ScreenPrinter _screen;
@@ -40,6 +42,14 @@ namespace AndroidHost
         /// goes to serverLog.</summary>
         public static HostRunner Start(TextWriter output, TextWriter serverLog)
         {
+            // One phone, one backend: a runner started earlier in this process (a test's) ends,
+            // its app's process and its backend with it.
+            if (current != null)
+            {
+                current.Server.Dispose();
+                current.Host?.EndProcess();
+            }
+
             var server = SolsaVia.Server.BackendServer.Start(
                 SolsaVia.Server.BackendServer.ReadBaseUrl(SolsaVia.Server.BackendServer.DefaultAppConfigPath),
                 SolsaVia.Server.BackendServer.DefaultDataFolder,
@@ -47,11 +57,15 @@ namespace AndroidHost
 
             var dataDirectory = Path.Combine(Path.GetTempPath(), "solsavia-host-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dataDirectory);
+            // A fresh install: no runtime permission granted, battery optimisation on.
+            Android.Content.PM.PackageManager.ResetPermissions();
+            Android.OS.PowerManager.SetIgnoringBatteryOptimizations("co.uk.solsavia", false);
             Android.Webkit.WebView.UrlLoading += (sender, e) => output.WriteLine($"-> web view loads: {e.Url}");
             var notifications = new NotificationManager();
             notifications.Posted += (id, n) => output.WriteLine($"-> notification: {n.Title}: {n.Text} {{{string.Join(", ", n.Extras.KeySet().Select(k => k + "=" + n.Extras.GetString(k)))}}}");
             Android.Content.SystemServices.Register(Android.Content.Context.NotificationService, context => notifications);
             var runner = new HostRunner(output, dataDirectory) { Server = server };
+            current = runner;
             runner.StartProcess(null);
             return runner;
         }

@@ -42,6 +42,8 @@ namespace AndroidHost
             var title = (activity as AppCompatActivity)?.SupportActionBar?.Title ?? activity.Title;
             if (!string.IsNullOrEmpty(title))
                 _out.WriteLine("   title: \"" + title + "\"");
+            if (_host.PendingSystemRequest != null)
+                _out.WriteLine("   [system] \"" + _host.PendingSystemRequest.Text + "\" buttons: allow | deny");
             foreach (var dialog in _host.DialogsOf(activity).Where(d => d.IsShowing).Reverse())
             {
                 _out.WriteLine("   [dialog] \"" + dialog.Title + "\" \"" + dialog.MessageText + "\" buttons: " + string.Join(" | ", dialog.ButtonTexts.Where(b => !string.IsNullOrEmpty(b)))
@@ -136,6 +138,8 @@ namespace AndroidHost
                     return (toggle.Checked ? "[x]" : "[ ]") + (string.IsNullOrEmpty(toggle.Text) ? string.Empty : " " + toggle.Text);
                 case EditText field when string.IsNullOrEmpty(field.Text):
                     return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
+                case Android.Gms.Maps.MapFrame map:
+                    return map.Description;
                 case TextView textView:
                     return string.IsNullOrEmpty(textView.Text) ? null : textView.Text.Replace("\n", "\\n");
                 case WebView webView:

@@ -1,6 +1,6 @@
 // Stand-in of android.app.Activity (host stand-in, plain). The host drives the lifecycle through
 // Instrumentation (CallActivityOnCreate ... CallActivityOnDestroy), which also moves the activity's
-// fragments; requests the activity makes (StartActivity, Finish, dialogs) go to ActivityHost.Current.
+// fragments; requests the activity makes (StartActivity, Finish, dialogs) go to Host.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -109,7 +109,7 @@ namespace Android.App
         public bool IsChangingConfigurations => false;
 
         /// <summary>True when this activity is the bottom one of its task.</summary>
-        public bool IsTaskRoot => ActivityHost.Current.IsTaskRoot(this);
+        public bool IsTaskRoot => Host.IsTaskRoot(this);
 
         public int TaskId => 1;
 
@@ -168,12 +168,12 @@ namespace Android.App
 
         // ------------------------------------------------------------ requests to the host
 
-        public override void StartActivity(Intent intent, Bundle options) => ActivityHost.Current.StartActivity(this, intent, options, -1);
+        public override void StartActivity(Intent intent, Bundle options) => Host.StartActivity(this, intent, options, -1);
 
         public virtual void StartActivityForResult(Intent intent, int requestCode) => StartActivityForResult(intent, requestCode, null);
 
         public virtual void StartActivityForResult(Intent intent, int requestCode, Bundle options) =>
-            ActivityHost.Current.StartActivity(this, intent, options, requestCode);
+            Host.StartActivity(this, intent, options, requestCode);
 
         public void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
 
@@ -194,7 +194,7 @@ namespace Android.App
             if (IsFinishing)
                 return;
             IsFinishing = true;
-            ActivityHost.Current.FinishActivity(this);
+            Host.FinishActivity(this);
         }
 
         public virtual void FinishAffinity()
@@ -202,12 +202,12 @@ namespace Android.App
             if (IsFinishing)
                 return;
             IsFinishing = true;
-            ActivityHost.Current.FinishAffinity(this);
+            Host.FinishAffinity(this);
         }
 
         public virtual void FinishAndRemoveTask() => FinishAffinity();
 
-        public virtual bool MoveTaskToBack(bool nonRoot) => ActivityHost.Current.MoveTaskToBack(this, nonRoot);
+        public virtual bool MoveTaskToBack(bool nonRoot) => Host.MoveTaskToBack(this, nonRoot);
 
         internal void MarkFinishing() => IsFinishing = true;
 
@@ -229,7 +229,7 @@ namespace Android.App
         }
 
         public void RequestPermissions(string[] permissions, int requestCode) =>
-            ActivityHost.Current.RequestPermissions(this, permissions, requestCode);
+            Host.RequestPermissions(this, permissions, requestCode);
 
         public virtual bool ShouldShowRequestPermissionRationale(string permission) => false;
 

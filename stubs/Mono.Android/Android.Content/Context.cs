@@ -43,6 +43,10 @@ namespace Android.Content
         {
         }
 
+        /// <summary>The system (activity host) of the process that made this context: its requests
+        /// go there, so those of an ended process reach no later one.</summary>
+        internal IActivityHost Host { get; } = ActivityHost.Current;
+
         protected Context(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
@@ -105,14 +109,14 @@ namespace Android.Content
         {
             if (intent == null)
                 throw new ArgumentNullException(nameof(intent));
-            ActivityHost.Current.StartActivity(this, intent, options, -1);
+            Host.StartActivity(this, intent, options, -1);
         }
 
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
-        public virtual void SendBroadcast(Intent intent) => ActivityHost.Current.SendBroadcast(this, intent);
+        public virtual void SendBroadcast(Intent intent) => Host.SendBroadcast(this, intent);
 
-        public virtual ComponentName StartService(Intent service) => ActivityHost.Current.StartService(this, service);
+        public virtual ComponentName StartService(Intent service) => Host.StartService(this, service);
 
         /// <summary>Services the code asks for by name; a service the stand-in lacks is null.</summary>
         public virtual Java.Lang.Object GetSystemService(string name) => SystemServices.Get(this, name);
@@ -158,6 +162,8 @@ namespace Android.Content
                     return Android.Views.LayoutInflater.From(context);
                 case Context.ConnectivityService:
                     return Android.Net.ConnectivityManager.Instance;
+                case Context.PowerService:
+                    return Android.OS.PowerManager.Instance;
                 default:
                     return null;
             }

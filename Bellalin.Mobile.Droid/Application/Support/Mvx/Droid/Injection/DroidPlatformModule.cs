@@ -85,6 +85,8 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
                 AppContainerProxy.Instance.GetInstance<Bellalin.Mobile.Application.Support.Injection.ILazyConstructor>()));
             container.LazyRegisterInstance<Bellalin.Mobile.Components.Camera.ICameraComponent, Bellalin.Mobile.Components.Camera.Droid.DroidCameraComponent>();
             container.LazyRegisterInstance<Bellalin.Mobile.Components.Resource.IResourceLoader, Bellalin.Mobile.Components.Resource.Droid.Loader.DroidResourceLoader>();
+            container.LazyRegisterInstance<Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.IMyDrivePrerequisiteBehavior,
+                Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.Droid.DroidMyDrivePrerequisiteBehavior>();
         }
     }
 }

@@ -107,6 +107,7 @@ namespace SolsaVia.Server
             PensionEndpoints.Map(app, theStore, sessions);
             EngagementEndpoints.Map(app, theStore, sessions);
             AccountEndpoints.Map(app, theStore, sessions);
+            InsightsEndpoints.Map(app, theStore, sessions, dataFolder);
 
             app.MapFallback((HttpContext c) => Json.Error(404, "NotFound", $"No endpoint {c.Request.Method} {c.Request.Path}."));
             store = theStore;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Configuration;
 using Bellalin.Mobile.Models;
@@ -30,11 +29,11 @@ namespace Bellalin.Mobile.Behaviors.AppReview
             _appStoreService = appStoreService;
         }
 
-        public int MaxReviewPrompts => ConfiguredNumber("MaxReviewPrompts");
+        public int MaxReviewPrompts => _appReviewConfiguration?.MaxReviewPrompts ?? 0;
 
-        private int MinimumConsecutiveAccountSyncs => ConfiguredNumber("MinimumConsecutiveAccountSyncs");
+        private int MinimumConsecutiveAccountSyncs => _appReviewConfiguration?.MinimumConsecutiveAccountSyncs ?? 0;
 
-        private int MinimumConsecutiveCrashFreeSessions => ConfiguredNumber("MinimumConsecutiveCrashFreeSessions");
+        private int MinimumConsecutiveCrashFreeSessions => _appReviewConfiguration?.MinimumConsecutiveCrashFreeSessions ?? 0;
 
         public async Task<int> GetAppReviewPromptCount()
         {
@@ -59,21 +58,6 @@ namespace Bellalin.Mobile.Behaviors.AppReview
         {
             // The review is written on the app's page in the store.
             _appStoreService.StartAppStoreJourney(MobileApp.SolsaVia);
-        }
-
-        /// <summary>
-        /// AppReviewConfiguration does not declare its numbers yet (requested from its owner); a
-        /// number it does not have counts as 0.
-        /// </summary>
-        private int ConfiguredNumber(string name)
-        {
-            PropertyInfo property = _appReviewConfiguration?.GetType().GetProperty(name);
-            if (property == null || property.PropertyType != typeof(int))
-            {
-                return 0;
-            }
-
-            return (int)property.GetValue(_appReviewConfiguration);
         }
     }
 }

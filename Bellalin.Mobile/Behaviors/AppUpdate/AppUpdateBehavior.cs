@@ -1,6 +1,4 @@
-using System.Reflection;
 using System.Threading.Tasks;
-using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.Models;
 using Bellalin.Mobile.Models.Apps;
 using Bellalin.Mobile.Repositories;
@@ -40,7 +38,7 @@ namespace Bellalin.Mobile.Behaviors.AppUpdate
 
             _checked = true;
 
-            bool updateAvailable = IsUpdateAvailableInStore(app);
+            bool updateAvailable = _appStoreService.IsUpdateAvailable(app);
 
             var userActivity = await _userActivityRepository.Get<UserActivity>() ?? new UserActivity();
             userActivity.UpdateAvailable = updateAvailable;
@@ -75,23 +73,6 @@ namespace Bellalin.Mobile.Behaviors.AppUpdate
         public void ResetCheck()
         {
             _checked = false;
-        }
-
-        /// <summary>
-        /// The platform's store component answers IsUpdateAvailable(MobileApp) (the Android one
-        /// always says no: no store is reachable here). IAppStoreService does not declare it yet
-        /// (requested from its owner), so the member is found on the component.
-        /// </summary>
-        private bool IsUpdateAvailableInStore(MobileApp app)
-        {
-            MethodInfo isUpdateAvailable = _appStoreService?.GetType().GetMethod("IsUpdateAvailable", new[] { typeof(MobileApp) });
-            if (isUpdateAvailable == null || isUpdateAvailable.ReturnType != typeof(bool))
-            {
-                Logger.Log("The store component cannot say whether an update exists", nameof(AppUpdateBehavior));
-                return false;
-            }
-
-            return (bool)isUpdateAvailable.Invoke(_appStoreService, new object[] { app });
         }
     }
 }

@@ -1,14 +1,26 @@
-using System;
 using System.Collections.Generic;
+using System.Net.Http;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Services.AbTesting.Models;
+using Bellalin.Mobile.Services.Http;
 
 namespace Bellalin.Mobile.Services.AbTesting
 {
-    public class AbTestingService : IAbTestingService
+    /// <summary>
+    /// Asks the A/B testing server (POST api/ab-testing, anonymously: groups are fetched at app
+    /// start, before any sign-in) which group the activity at a location serves, sending the
+    /// activity's parameters (additionalData).
+    /// </summary>
+    public class AbTestingService : BaseHttpService, IAbTestingService
     {
-        // The call to the A/B testing server belongs to the service layer (job 78).
+        private const string AbTestingPath = "api/ab-testing";
+
+        public AbTestingService(IHttpServiceClient http) : base(http)
+        {
+        }
+
         public Task<ServiceResult<AbTestingData>> GetAbTestingData(string location, IDictionary<string, object> additionalData)
-            => throw new NotImplementedException("job 78");
+            => Http.SendAsync<AbTestingData>(HttpMethod.Post, AbTestingPath,
+                new { Location = location, Parameters = additionalData ?? new Dictionary<string, object>() }, false);
     }
 }

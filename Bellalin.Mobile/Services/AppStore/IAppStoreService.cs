@@ -16,5 +16,10 @@ namespace Bellalin.Mobile.Services.AppStore
         /// To update this app.
         /// </summary>
         void StartAppStoreJourney(MobileApp app);
+
+        /// <summary>
+        /// Whether the store offers a newer version of the app than the one installed.
+        /// </summary>
+        bool IsUpdateAvailable(MobileApp app);
     }
 }

@@ -11,5 +11,8 @@ namespace Bellalin.Mobile.Services.Messages
     {
         /// <summary>The customer's messages with their actions, newest first.</summary>
         Task<ServiceResult<IList<Message>>> GetMessages();
+
+        /// <summary>Marks the message read on the server; answers the message as it now is.</summary>
+        Task<ServiceResult<Message>> MarkAsRead(string messageId);
     }
 }

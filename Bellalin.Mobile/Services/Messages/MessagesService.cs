@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Repositories.Models;
@@ -22,6 +23,14 @@ namespace Bellalin.Mobile.Services.Messages
             }
 
             return new ServiceResult<IList<Message>>(ServiceModelReader.Read<List<Message>>(answer.ResultData) ?? new List<Message>());
+        }
+
+        public async Task<ServiceResult<Message>> MarkAsRead(string messageId)
+        {
+            var answer = await Http.PostAsync<JToken>("api/messages/" + Uri.EscapeDataString(messageId) + "/read", null).ConfigureAwait(false);
+            return answer.Error != null
+                ? new ServiceResult<Message>(answer.Error)
+                : new ServiceResult<Message>(ServiceModelReader.Read<Message>(answer.ResultData));
         }
     }
 }

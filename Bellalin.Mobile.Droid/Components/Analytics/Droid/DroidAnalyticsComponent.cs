@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Analytics;
 using Bellalin.Mobile.Components.Droid;
+using Com.Adobe.Marketing.Mobile;
 
 namespace Bellalin.Mobile.Components.Analytics.Droid
 {
@@ -26,9 +27,9 @@ namespace Bellalin.Mobile.Components.Analytics.Droid
                 return;
             var contextData = hit.ContextData == null ? new Dictionary<string, string>() : new Dictionary<string, string>(hit.ContextData);
             if (hit.Type == AnalyticsHitType.UserAction)
-                SdkBridge.TrackAction(hit.Name, contextData);
+                ACPCore.TrackAction(hit.Name, contextData);
             else
-                SdkBridge.TrackState(hit.Name, contextData);
+                ACPCore.TrackState(hit.Name, contextData);
             AndroidApp.Log("Analytics", hit.Type + " " + hit.Name
                 + (contextData.Count == 0 ? string.Empty : " {" + string.Join(", ", contextData.Select(p => p.Key + "=" + p.Value)) + "}"));
         }

@@ -5,5 +5,13 @@ namespace Bellalin.Mobile.Application.Support.Configuration
     /// </summary>
     public class AppReviewConfiguration
     {
+        /// <summary>How many times the user is asked at most.</summary>
+        public int MaxReviewPrompts { get; set; }
+
+        /// <summary>The run of successful account syncs needed before asking.</summary>
+        public int MinimumConsecutiveAccountSyncs { get; set; }
+
+        /// <summary>The run of launches without a crash needed before asking.</summary>
+        public int MinimumConsecutiveCrashFreeSessions { get; set; }
     }
 }

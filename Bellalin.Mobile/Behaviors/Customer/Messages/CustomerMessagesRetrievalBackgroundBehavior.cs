@@ -1,12 +1,10 @@
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Bus.Publisher;
-using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.Behaviors.Background;
 using Bellalin.Mobile.Models.Events;
 using Bellalin.Mobile.Repositories.Messages;
 using Bellalin.Mobile.Services.Messages;
-using Bellalin.Mobile.ViewModels.DisplayData.CommunicationCenter;
 
 namespace Bellalin.Mobile.Behaviors.Customer.Messages
 {
@@ -36,17 +34,6 @@ namespace Bellalin.Mobile.Behaviors.Customer.Messages
             if (answer.Error != null || answer.ResultData == null)
             {
                 Logger.Log("Messages not retrieved: " + answer.Error, nameof(CustomerMessagesRetrievalBackgroundBehavior));
-                return;
-            }
-
-            // TEMPORARY: Home's message section resolves ICommunicationCenterMessageDisplayDataMapper
-            // while it builds, and no implementation is registered yet, so a stored high-priority
-            // message would leave the whole Home tab empty. Until one is, the messages are not stored.
-            var container = AppContainerProxy.Instance;
-            if (container == null || !container.IsRegistered<ICommunicationCenterMessageDisplayDataMapper>())
-            {
-                Logger.Log("Retrieved " + answer.ResultData.Count + " messages; not stored: no ICommunicationCenterMessageDisplayDataMapper is registered.",
-                           nameof(CustomerMessagesRetrievalBackgroundBehavior));
                 return;
             }
 

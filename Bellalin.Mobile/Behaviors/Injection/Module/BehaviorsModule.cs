@@ -67,6 +67,12 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.RegisterType<IDisplaySectionFactory, TailoredOffersSectionFactory>(nameof(TailoredOffersSectionFactory));
             container.RegisterType<IDisplaySectionFactory, PropositionSectionFactory>(nameof(PropositionSectionFactory));
 
+            // The message centre (job 34).
+            container.RegisterType<CommunicationCenter.ICommunicationCenterRetrievalBehavior, CommunicationCenter.CommunicationCenterBehavior>();
+            container.RegisterType<CommunicationCenter.ICommunicationCenterFeedbackBehavior, CommunicationCenter.CommunicationCenterBehavior>();
+            container.RegisterType<ViewModels.DisplayData.CommunicationCenter.ICommunicationCenterMessageDisplayDataMapper, ViewModels.DisplayData.CommunicationCenter.CommunicationCenterMessageDisplayDataMapper>();
+            container.RegisterType<ViewModels.DisplayData.CommunicationCenter.ICommunicationCenterFooterDisplayDataMapper, ViewModels.DisplayData.CommunicationCenter.CommunicationCenterFooterDisplayDataMapper>();
+
             // The app swaps in its own ConfigurationChangeBehavior<T> in developer mode.
             DeveloperMode.IfActive(() =>
                 container.LazyRegisterInstance<IConfigurationChangeBehavior, ConfigurationChangeBehavior<DeveloperModeConfigChanges>>());

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Bellalin.Mobile.Components.Droid;
+using Com.Adobe.Marketing.Mobile;
 
 namespace Bellalin.Mobile.Components.Notifications.Push.Droid
 {
@@ -14,7 +15,7 @@ namespace Bellalin.Mobile.Components.Notifications.Push.Droid
         private static void Track(string action, IDictionary<string, string> metadata)
         {
             var data = metadata == null ? new Dictionary<string, string>() : new Dictionary<string, string>(metadata);
-            SdkBridge.TrackAction(action, data);
+            ACPCore.TrackAction(action, data);
             AndroidApp.Log("Push", action + " {" + string.Join(", ", data.Select(p => p.Key + "=" + p.Value)) + "}");
         }
     }

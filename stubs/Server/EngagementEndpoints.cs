@@ -15,6 +15,15 @@ namespace SolsaVia.Server
 
         public static bool IsPostcode(string normalised) => normalised != null && PostcodePattern.IsMatch(normalised);
 
+        /// <summary>A saved quote as the quote service answers it: its start date as the customer reads it (dd/MM/yyyy).</summary>
+        static JsonNode QuoteAnswer(JsonObject quote)
+        {
+            var answer = (JsonObject)quote.DeepClone();
+            if (Json.Date(quote, "PolicyStartDate") is DateTime start)
+                answer["PolicyStartDate"] = start.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            return answer;
+        }
+
         public static void Map(WebApplication app, Store store, Sessions sessions)
         {
             IResult Authed(HttpRequest req, Func<JsonObject, IResult> handler)
@@ -162,7 +171,7 @@ namespace SolsaVia.Server
                 // Quotes whose start date has passed are no longer offered.
                 var list = ((JsonArray)user["Quotes"]).OfType<JsonObject>()
                     .Where(q => Json.Date(q, "PolicyStartDate") is not DateTime d || d >= today)
-                    .Select(q => (JsonNode)q.DeepClone()).ToArray();
+                    .Select(QuoteAnswer).ToArray();
                 return Json.Ok(new JsonArray(list));
             }));
 
@@ -170,7 +179,7 @@ namespace SolsaVia.Server
             {
                 var quote = ((JsonArray)user["Quotes"]).OfType<JsonObject>()
                     .FirstOrDefault(q => string.Equals(Json.Str(q, "QuoteReference"), reference, StringComparison.OrdinalIgnoreCase));
-                return quote == null ? Json.Error(404, "QuoteNotFound", $"No saved quote {reference}.") : Json.Ok(quote.DeepClone());
+                return quote == null ? Json.Error(404, "QuoteNotFound", $"No saved quote {reference}.") : Json.Ok(QuoteAnswer(quote));
             }));
 
             // ---- addresses by postcode (no sign-in needed: registration and beneficiary forms use it too)

@@ -208,11 +208,23 @@ namespace Bellalin.Mobile.ViewModels.Binding
                     UiThread.Run(Apply);
             }
 
+            /// <summary>
+            /// A target that cannot take a value (e.g. a view that expects a list while the view
+            /// model has none yet) is logged and keeps its state, as MvvmCross does; the next
+            /// change is applied again.
+            /// </summary>
             private void Apply()
             {
                 if (_disposed)
                     return;
-                _apply(_read());
+                try
+                {
+                    _apply(_read());
+                }
+                catch (Exception e)
+                {
+                    Bellalin.Mobile.Application.Support.Logging.Logger.Log("Binding of " + _propertyName + " not applied", e);
+                }
             }
 
             public void Dispose()

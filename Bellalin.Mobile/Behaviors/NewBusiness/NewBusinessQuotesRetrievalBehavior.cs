@@ -6,6 +6,10 @@ using Bellalin.Mobile.Application.Support.Bus;
 using Bellalin.Mobile.Models.Events;
 using Bellalin.Mobile.Models.NewBusinessQuotes;
 using Bellalin.Mobile.Models.Results;
+using Bellalin.Mobile.Repositories;
+using Bellalin.Mobile.Services.Quotes;
+using Bellalin.Mobile.ViewModels.DisplayData;
+using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
 
 namespace Bellalin.Mobile.Behaviors.NewBusiness
 {
@@ -23,8 +27,13 @@ namespace Bellalin.Mobile.Behaviors.NewBusiness
         private NewBusinessQuotesRetrievalState _state = NewBusinessQuotesRetrievalState.Pending;
         private IList<QuoteDetail> _quotes = new List<QuoteDetail>();
 
-        public NewBusinessQuotesRetrievalBehavior(IEventBus eventBus)
+        private readonly IQuotesService _quotesService;
+        private readonly IBasicRepository<CustomerModel> _customerRepository;
+
+        public NewBusinessQuotesRetrievalBehavior(IEventBus eventBus, IQuotesService quotesService, IBasicRepository<CustomerModel> customerRepository)
         {
+            _quotesService = quotesService;
+            _customerRepository = customerRepository;
             if (eventBus != null)
             {
                 _subscriptions.Add(eventBus.Connect<NewBusinessQuotesRetrievalErrorEvent>(_ => QuotesRetrievalFailed()));
@@ -94,9 +103,30 @@ namespace Bellalin.Mobile.Behaviors.NewBusiness
             _subscriptions.Clear();
         }
 
-        // The full quote comes from the insurer's quote service (service layer).
-        protected virtual Task<Result<QuoteResult>> FetchQuote(string quoteReference) =>
-            throw new NotImplementedException("job 30");
+        /// <summary>
+        /// The full quote from the insurer's quote service; the customer who saved it is its
+        /// principal policyholder. A failed fetch gives the error and no quote.
+        /// </summary>
+        protected virtual async Task<Result<QuoteResult>> FetchQuote(string quoteReference)
+        {
+            var answer = await _quotesService.GetQuote(quoteReference);
+            if (answer.Error != null || answer.ResultData == null)
+            {
+                return new Result<QuoteResult>(error: answer.Error);
+            }
+
+            var profile = (await _customerRepository.Get<CustomerModel>())?.Profile;
+            var name = profile?.Name;
+            return new Result<QuoteResult>(new QuoteResult
+            {
+                Quote = answer.ResultData,
+                PrincipalPolicyHolder = new PrincipalPolicyHolder
+                {
+                    FullName = name == null ? null : string.Join(" ", new[] { name.Title, name.FirstName, name.LastName }.Where(part => !string.IsNullOrEmpty(part))),
+                    Address = profile?.Address
+                }
+            });
+        }
 
         private void Reset()
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Models.Recommendations;
 
@@ -11,5 +12,10 @@ namespace Bellalin.Mobile.Behaviors.TailoredOffers
         Task<Recommendation> GetTailoredOfferForIdentifier(string creativeId);
 
         Task ClearTailoredOffers();
+
+        /// <summary>
+        /// The stored tailored offers, in the order the insurer listed them.
+        /// </summary>
+        Task<IList<Recommendation>> GetTailoredOffers();
     }
 }

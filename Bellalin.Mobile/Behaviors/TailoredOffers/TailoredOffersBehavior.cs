@@ -22,6 +22,14 @@ namespace Bellalin.Mobile.Behaviors.TailoredOffers
             }
         }
 
+        public Task<IList<Recommendation>> GetTailoredOffers()
+        {
+            lock (_lock)
+            {
+                return Task.FromResult<IList<Recommendation>>(_tailoredOffers.ToList());
+            }
+        }
+
         public Task StoreTailoredOffers(IList<Recommendation> tailoredOffers)
         {
             lock (_lock)

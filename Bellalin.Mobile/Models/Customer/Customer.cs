@@ -4,6 +4,7 @@ using System.Linq;
 using Bellalin.Mobile.Models.PlatformAccount;
 using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.Models.Products.BellalinOnline;
+using Bellalin.Mobile.ViewModels.DisplayData.Propositions;
 
 namespace Bellalin.Mobile.Models.Customer
 {
@@ -34,6 +35,11 @@ namespace Bellalin.Mobile.Models.Customer
         public IList<Eligibility> Eligibilities { get; set; } = new List<Eligibility>();
 
         public IList<ValueAddedService> ValueAddedServices { get; set; } = new List<ValueAddedService>();
+
+        /// <summary>
+        /// The partner and campaign cards (propositions) offered to the customer on the dashboard.
+        /// </summary>
+        public IList<Proposition> Propositions { get; set; } = new List<Proposition>();
 
         /// <summary>
         /// The server's time when the customer was retrieved, so date rules do not depend on the

@@ -11,5 +11,8 @@ namespace Bellalin.Mobile.Services.Quotes
     {
         /// <summary>The saved quotes still open (MotorNewBusinessQuote / HomeNewBusinessQuote), most recent first.</summary>
         Task<ServiceResult<IList<NewBusinessQuote>>> GetQuotes();
+
+        /// <summary>One saved quote in full, by its reference.</summary>
+        Task<ServiceResult<NewBusinessQuote>> GetQuote(string quoteReference);
     }
 }

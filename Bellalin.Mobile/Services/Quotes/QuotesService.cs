@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Models.NewBusinessQuotes;
@@ -23,6 +24,14 @@ namespace Bellalin.Mobile.Services.Quotes
 
             // "$type" picks MotorNewBusinessQuote or HomeNewBusinessQuote (see ModelTypeBinder).
             return new ServiceResult<IList<NewBusinessQuote>>(ServiceModelReader.Read<List<NewBusinessQuote>>(answer.ResultData) ?? new List<NewBusinessQuote>());
+        }
+
+        public async Task<ServiceResult<NewBusinessQuote>> GetQuote(string quoteReference)
+        {
+            var answer = await Http.GetAsync<JToken>("api/quotes/" + Uri.EscapeDataString(quoteReference ?? string.Empty)).ConfigureAwait(false);
+            return answer.Error != null
+                ? new ServiceResult<NewBusinessQuote>(answer.Error)
+                : new ServiceResult<NewBusinessQuote>(ServiceModelReader.Read<NewBusinessQuote>(answer.ResultData));
         }
     }
 }

@@ -6,7 +6,8 @@ namespace Bellalin.Mobile.ViewModels.DisplayData
 {
     /// <summary>
     /// Commands of cards shown with minimum data (products the app cannot show in full): they lead
-    /// to the website or to contacting the insurer.
+    /// to the website (the policy's page, where it is viewed and renewed) or to contacting the
+    /// insurer.
     /// </summary>
     public class MinimumDataDisplayCommandCreator : IDisplayDataCommandCreator
     {
@@ -24,16 +25,17 @@ namespace Bellalin.Mobile.ViewModels.DisplayData
         }
 
         public IAsyncCommand CreateViewDetailsCommand(Product product, string analyticsTag = null) =>
-            throw new NotImplementedException("job 27");
+            product == null ? null : _webNavigationCommandCreator.CreatePolicyDeepLinkCommand(product.PolicyNumber);
 
         public IAsyncCommand CreateViewDetailsCommand(GroupAccount groupAccount, string analyticsTag = null) =>
             throw new NotSupportedException("Minimum data cards are for products, not group accounts.");
 
         public IAsyncCommand CreateContactUsCommand(string identifier) => _contactUsCommandCreator.CreateContactUsCommand(identifier);
 
-        public IAsyncCommand CreateRenewCommand(string identifier) => throw new NotImplementedException("job 27");
+        public IAsyncCommand CreateRenewCommand(string identifier) => _webNavigationCommandCreator.CreatePolicyDeepLinkCommand(identifier);
 
-        public IAsyncCommand CreateViewRenewCommand(string identifier = null) => throw new NotImplementedException("job 27");
+        public IAsyncCommand CreateViewRenewCommand(string identifier = null) =>
+            identifier == null ? null : _webNavigationCommandCreator.CreatePolicyDeepLinkCommand(identifier);
 
         public IAsyncCommand CreateCallCommand(PhoneNumber phoneNumber, string identifier) => _callCommandCreator.CreateCallCommand(phoneNumber, identifier);
 

@@ -364,6 +364,9 @@ namespace SolsaVia.Core.Injection.Module
 
             container.RegisterType<ICantFindAddressSupportDetailsProvider, CantFindAddressSupportDetailsProvider>();
             container.RegisterType<IMyDriveTailoredInsightsCardMapper, MyDriveTailoredInsightsCardMapper>();
+
+            // The offer pages' rows (jobs 31-33).
+            container.RegisterType<Bellalin.Mobile.ViewModels.DisplayData.Offers.Buffer.IOfferBufferDisplayDataMapper, OfferBufferDisplayDataMapper>();
         }
     }
 }

@@ -258,10 +258,10 @@ namespace SolsaVia.Core.ViewModels.Explore
             {
                 tabViewModels.AddRange(new[]
                 {
-                    _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Home, GetPageTag()),
-                    _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Travel, GetPageTag()),
+                    _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Health, GetPageTag()),
+                    _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Retirement, GetPageTag()),
                     _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Insurance, GetPageTag()),
-                    _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Prizes, GetPageTag())
+                    _newBusinessOfferTabViewModelFactory.GetNewBusinessOfferTabViewModel(recommendations, OfferCategory.Investments, GetPageTag())
                 });
             }
             return tabViewModels;

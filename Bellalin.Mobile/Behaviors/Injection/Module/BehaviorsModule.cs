@@ -57,7 +57,6 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.RegisterType<IUnsupportedProductsMessageDisplayDataMapper, UnsupportedProductsMessageDisplayDataMapper>();
             container.RegisterType<IGroupAccountDisplayDataFactory, GroupAccountDisplayDataFactory>();
             container.RegisterType<INorravoGroupAccountDisplayDataFactory, NorravoGroupAccountDisplayDataFactory>();
-            container.LazyRegisterInstance<IBasicRepository<OfferedPropositions>, BasicInMemoryRepository<OfferedPropositions>>();
             container.RegisterType<IPropositionDisplayDataFactory, PropositionDisplayDataFactory>();
 
             // The dashboard's framework sections, resolved by name by the home screen.
@@ -72,6 +71,14 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.RegisterType<CommunicationCenter.ICommunicationCenterFeedbackBehavior, CommunicationCenter.CommunicationCenterBehavior>();
             container.RegisterType<ViewModels.DisplayData.CommunicationCenter.ICommunicationCenterMessageDisplayDataMapper, ViewModels.DisplayData.CommunicationCenter.CommunicationCenterMessageDisplayDataMapper>();
             container.RegisterType<ViewModels.DisplayData.CommunicationCenter.ICommunicationCenterFooterDisplayDataMapper, ViewModels.DisplayData.CommunicationCenter.CommunicationCenterFooterDisplayDataMapper>();
+
+            // The commands of cards shown with minimum data, by class name as the app's factory asks (job 27).
+            container.RegisterType<IDisplayDataCommandCreator, MinimumDataDisplayCommandCreator>(nameof(MinimumDataDisplayCommandCreator));
+
+            // Explore's offers and the quote journeys (jobs 29-33).
+            container.LazyRegisterInstance<NewBusiness.INewBusinessOffersBehavior, NewBusiness.NewBusinessOffersBehavior>();
+            container.RegisterType<ViewModels.DisplayData.Offers.NewBusiness.INewBusinessOfferCreator, ViewModels.DisplayData.Offers.NewBusiness.NewBusinessOfferCreator>();
+            container.RegisterType<Quote.IQuoteWebJourneyBehavior, Quote.QuoteWebJourneyBehavior>();
 
             // The app swaps in its own ConfigurationChangeBehavior<T> in developer mode.
             DeveloperMode.IfActive(() =>

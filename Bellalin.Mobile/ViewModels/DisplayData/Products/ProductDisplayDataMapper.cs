@@ -84,7 +84,8 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
                 return criticalIllness ? DisplayDataType.RProtectionAlpsCriticalIllness : DisplayDataType.RProtectionAlpsLife;
             }
 
-            return criticalIllness ? DisplayDataType.RProtectionCriticalIllness : DisplayDataType.RProtectionLife;
+            // Other life cover opens the shared protection detail screen (the AMP life card).
+            return criticalIllness ? DisplayDataType.RProtectionCriticalIllness : DisplayDataType.AMPLife;
         }
     }
 }

@@ -2,18 +2,19 @@ using System.Collections.Generic;
 using System.Linq;
 using Bellalin.Mobile.Presentation.Elements;
 using Bellalin.Mobile.Repositories;
+using Customer = Bellalin.Mobile.Models.Customer.Customer;
 
 namespace Bellalin.Mobile.ViewModels.DisplayData.Propositions
 {
     /// <summary>
-    /// Cards of the stored offered propositions; tapping one starts its onward journey.
+    /// Cards of the propositions offered to the stored customer; tapping one starts its onward journey.
     /// </summary>
     public class PropositionDisplayDataFactory : IPropositionDisplayDataFactory
     {
-        private readonly IBasicRepository<OfferedPropositions> _repository;
+        private readonly IBasicRepository<Customer> _repository;
         private readonly IPropositionDisplayDataCommandCreatorFactory _commandCreatorFactory;
 
-        public PropositionDisplayDataFactory(IBasicRepository<OfferedPropositions> repository,
+        public PropositionDisplayDataFactory(IBasicRepository<Customer> repository,
             IPropositionDisplayDataCommandCreatorFactory commandCreatorFactory)
         {
             _repository = repository;
@@ -22,9 +23,9 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Propositions
 
         public IList<CardDisplayData> GetDisplayData()
         {
-            var offered = _repository.Get<OfferedPropositions>().GetAwaiter().GetResult();
-            var propositions = offered?.Propositions ?? new List<Proposition>();
-            return propositions.Select(GetCard).ToList();
+            var customer = _repository.Get<Customer>().GetAwaiter().GetResult();
+            var propositions = customer?.Propositions ?? new List<Proposition>();
+            return propositions.Where(p => p != null).Select(GetCard).ToList();
         }
 
         private CardDisplayData GetCard(Proposition proposition)

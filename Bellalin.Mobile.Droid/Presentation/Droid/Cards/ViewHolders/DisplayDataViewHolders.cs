@@ -111,18 +111,27 @@ namespace Bellalin.Mobile.Presentation.Droid.Cards.ViewHolders
     }
 
     /// <summary>
-    /// The title above a group of rows.
+    /// The title above a group of rows, and its action link when it has one.
     /// </summary>
     public class DisplayDataSectionHeaderViewHolder : DisplayDataViewHolder<ListSectionHeaderDisplayData>
     {
         private readonly TextView _title;
+        private readonly TextView _action;
+        private ICommand _actionCommand;
 
         public DisplayDataSectionHeaderViewHolder(Context context) : base(context)
         {
             _title = AddText(FontStyle.Bold);
+            _action = AddText();
+            _action.Click += (sender, e) => Run(_actionCommand);
         }
 
-        protected override void Show(ListSectionHeaderDisplayData displayData) => SetText(_title, displayData.Title);
+        protected override void Show(ListSectionHeaderDisplayData displayData)
+        {
+            SetText(_title, displayData.Title);
+            _actionCommand = displayData.ActionCommand;
+            SetText(_action, _actionCommand == null ? null : displayData.ActionText);
+        }
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.ViewModels.BottomNavigation;
 using Bellalin.Mobile.ViewModels.Mvx;
 using Google.Android.Material.BottomNavigation;
+using MvvmCross.Platforms.Android.Presenters;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
@@ -25,9 +26,10 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.BottomNavigation
     /// items without a tab are hidden). A tab's page is the fragment registered for its view
     /// model type (or for the nearest base view model type that has one), made the first time the
     /// tab is shown and kept while the hub lives. The toolbar follows the page's ToolbarConfig.
-    /// Back on another tab returns to the first one.
+    /// Back on another tab returns to the first one. Navigating to a tab's view model while the
+    /// hub is on top selects that tab.
     /// </summary>
-    public class NavigationHubView<TViewModel> : BaseView<TViewModel>
+    public class NavigationHubView<TViewModel> : BaseView<TViewModel>, IMvxFragmentHost
         where TViewModel : BaseViewModel, INavigationHubViewModel
     {
         public const string LayoutName = "navigation_hub_view";
@@ -78,6 +80,20 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.BottomNavigation
                 ShowTab(first);
             }
         }
+
+        public bool ShowFragment(Fragment fragment, MvxViewModelRequest request)
+        {
+            var tabIndex = (ViewModel?.Tabs ?? new List<NavigationHubTab>()).ToList().FindIndex(t => t.ViewModelType == request?.ViewModelType);
+            if (tabIndex < 0)
+            {
+                return false;
+            }
+
+            ShowTab(tabIndex);
+            return true;
+        }
+
+        public bool CloseFragment(Fragment fragment) => false;
 
         public override void OnBackPressed()
         {

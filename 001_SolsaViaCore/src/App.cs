@@ -104,6 +104,7 @@ namespace SolsaVia.Core
             configLoader.LoadConfiguration<BackgroundBehaviorTriggerConfiguration>(AppConfigurationSource, "TailoredOfferSyncBackgroundBehavior", ConfigLocation);
             configLoader.LoadConfiguration<BackgroundBehaviorTriggerConfiguration>(AppConfigurationSource, "PlatformAccountRetrievalBackgroundBehavior", ConfigLocation);
             configLoader.LoadConfiguration<BackgroundBehaviorTriggerConfiguration>(AppConfigurationSource, "PensionSnapshotBackgroundBehavior", ConfigLocation);
+            configLoader.LoadConfiguration<BackgroundBehaviorTriggerConfiguration>(AppConfigurationSource, "CustomerMessagesRetrievalBackgroundBehavior", ConfigLocation);
 
             var keyGenConfig = new KeyGenerationConfiguration(Salt, Password, CryptoHashAlgorithm.Sha256, KeyDerivationRounds);
             configLoader.LoadConfiguration(keyGenConfig);

@@ -95,6 +95,37 @@ namespace SolsaVia.Tests
         }
 
         [Fact]
+        public void OnceTheEarlierPromptsAreDoneHomeIntroducesMyDriveToAnEligibleCustomerOnce()
+        {
+            // Biometrics declined, the statement shown and the two-step prompt used up, as earlier
+            // launches leave them.
+            var runner = SignIn(() =>
+            {
+                AppContainerProxy.Instance.GetInstance<IBasicRepository<UserDecisions>>()
+                    .Update(new UserDecisions { BiometricsLoginPreference = BiometricsLoginPreference.Declined }).Wait();
+                AppContainerProxy.Instance.GetInstance<IBasicRepository<UserActivity>>()
+                    .Update(new UserActivity { GeneralDataProtectionRegulationShown = true, MfaActivationPromptCount = 4 }).Wait();
+            });
+            using (runner.Server)
+            {
+                // Eligibility shows once the online motor policy's details are in; the prompt comes
+                // the next time Home shows after that, if not at once.
+                RunUntil(runner, "screen", "BOM-2200871");
+                if (!Shown().Contains("view_my_drive_introduction_button_learn_more"))
+                {
+                    runner.Run("tap nav_hub_explore");
+                    runner.Run("tap nav_hub_home");
+                }
+                RunUntil(runner, "screen", "view_my_drive_introduction_button_learn_more");
+                runner.Run("tap view_my_drive_introduction_button_not_now");
+                runner.Run("tap nav_hub_explore");
+                runner.Run("tap nav_hub_home");
+                runner.Run("screen");
+                Assert.DoesNotContain("view_my_drive_introduction_button_learn_more", Shown());
+            }
+        }
+
+        [Fact]
         public void ExploreListsTheCurrentSavedQuotesAndTheOffersForProductsNotHeld()
         {
             var runner = SignIn();

@@ -15,11 +15,12 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// after login (CustomerRetrievalSuccessEvent) and, if the behaviour's trigger configuration
     /// names view models, again when one of those views is created, but never twice within the
     /// configured minimum interval. Logging out forgets the last run, so the next login always
-    /// syncs. Runs of one behaviour never overlap: the bus hands events over one after another.
+    /// syncs. Runs of one behaviour never overlap: a run waits for the one before it.
     /// </summary>
     public abstract class TriggeredBackgroundBehavior : IBackgroundBehavior
     {
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+        private readonly System.Threading.SemaphoreSlim _running = new System.Threading.SemaphoreSlim(1, 1);
         private BackgroundBehaviorTriggerConfiguration _triggerConfiguration;
         private DateTime? _lastRunUtc;
         private bool _loggedIn;
@@ -99,6 +100,9 @@ namespace Bellalin.Mobile.Behaviors.Background
             }
 
             _lastRunUtc = now;
+            // Triggers of different kinds (the customer retrieved, a view created) arrive on
+            // different subscriptions: a run waits for the one before it to end.
+            await _running.WaitAsync();
             try
             {
                 await Sync();
@@ -108,6 +112,10 @@ namespace Bellalin.Mobile.Behaviors.Background
                 // A failed sync must not take the app down; the next trigger tries again.
                 _lastRunUtc = null;
                 Logger.Log("Sync failed.", ex);
+            }
+            finally
+            {
+                _running.Release();
             }
         }
     }

@@ -53,13 +53,22 @@ namespace SolsaVia.Tests
 
         static string Top(HostRunner runner) => runner.Host.TopActivity.GetType().Name;
 
+        /// <summary>The first hit of that name the analytics SDK got after the given count, once it has come.</summary>
+        static AcpTrackedCall Tracked(HostRunner runner, int since, string name)
+        {
+            for (var look = 0; look < 40 && !ACPCore.Tracked.Skip(since).Any(c => c.Name == name); look++)
+                runner.Run("screen");
+            return ACPCore.Tracked.Skip(since).First(c => c.Name == name);
+        }
+
         [Fact]
         public void DashboardCardsOpenTheScreenOrPageTheirCommandsName()
         {
             var runner = SignIn();
             using (runner.Server)
             {
-                RunUntil(runner, "screen", "Breakdown cover");
+                RunUntil(runner, "screen", "BD-61002214");
+                RunUntil(runner, "screen", "LF-40022781");
                 runner.Run("tap \"Breakdown cover\"");
                 Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-BD-2E41B7/ViewDetails?sso=", Shown());
                 runner.Run("back");
@@ -257,7 +266,8 @@ namespace SolsaVia.Tests
             var runner = SignIn();
             using (runner.Server)
             {
-                var holdings = ACPCore.Tracked.Skip(since).Single(c => c.Name == "customer_product_holdings");
+                var holdings = Tracked(runner, since, "customer_product_holdings");
+                Assert.Single(ACPCore.Tracked.Skip(since), c => c.Name == "customer_product_holdings");
                 Assert.Equal("action", holdings.Kind);
                 Assert.Contains("product_holding_breakdown", holdings.ContextData["prodName"]);
                 Assert.Equal("9", holdings.ContextData["numOfPolicies"]);
@@ -271,7 +281,7 @@ namespace SolsaVia.Tests
             var runner = SignIn();
             using (runner.Server)
             {
-                var login = ACPCore.Tracked.Skip(since).First(c => c.Name == "login_success");
+                var login = Tracked(runner, since, "login_success");
                 Assert.Equal("P10004521", login.ContextData["userMDM"]);
                 Assert.Equal("SolsaVia", login.ContextData["appName"]);
             }

@@ -111,6 +111,7 @@ namespace SolsaVia.Server
             PreferencesEndpoints.Map(app, theStore, sessions);
             VerificationEndpoints.Map(app, theStore, sessions);
             ReplaceVehicleEndpoints.Map(app, theStore, sessions);
+            InsightsEndpoints.Map(app, theStore, sessions, dataFolder);
 
             app.MapFallback((HttpContext c) => Json.Error(404, "NotFound", $"No endpoint {c.Request.Method} {c.Request.Path}."));
             store = theStore;

@@ -82,9 +82,30 @@ namespace AndroidHost
                     extras.PutBundle("NotificationData", data);
                     _host.LaunchMainActivity(extras);
                     break;
+                case "fingerprint":
+                    // The device's fingerprint sensor: an enrolled finger (match) or another one (nomatch).
+                    if (rest != "match" && rest != "nomatch")
+                        throw new ArgumentException("fingerprint match|nomatch");
+                    var touched = false;
+                    _host.Execute(() => touched = AndroidX.Biometric.BiometricPrompt.Touch(rest == "match"));
+                    if (!touched)
+                        throw new InvalidOperationException("no fingerprint prompt is shown");
+                    break;
+                case "wait":
+                    // Time passing on the device, e.g. wait 30s, wait 10m.
+                    _host.Execute(() => Looper.MainLooper.PassTime(Duration(rest)));
+                    break;
                 default:
                     throw new ArgumentException($"unknown command {parts[0]}");
             }
+        }
+
+        static TimeSpan Duration(string text)
+        {
+            var unit = text.Length > 0 ? text[text.Length - 1] : ' ';
+            if (!double.TryParse(text.TrimEnd('s', 'm', 'h'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var value))
+                throw new ArgumentException("wait N[s|m|h]");
+            return unit == 'h' ? TimeSpan.FromHours(value) : unit == 'm' ? TimeSpan.FromMinutes(value) : TimeSpan.FromSeconds(value);
         }
 
         void Tap(string rest)
@@ -151,7 +172,8 @@ namespace AndroidHost
             var views = ScreenPrinter.Roots(_host).SelectMany(Visible).ToList();
             var matches = views.Where(v => ScreenPrinter.IdName(v) == idName).ToList();
             if (matches.Count == 0)
-                matches = views.Where(v => v is TextView t && string.Equals(t.Text?.Trim(), idName, StringComparison.OrdinalIgnoreCase)).ToList();
+                matches = views.Where(v => v is TextView t && string.Equals(t.Text?.Trim(), idName, StringComparison.OrdinalIgnoreCase)
+                    || v is CompoundButton && ScreenPrinter.TextOf(v) == idName).ToList();
             if (index >= matches.Count)
                 throw new ArgumentException(matches.Count == 0 ? $"no visible view {idName}" : $"only {matches.Count} views {idName}");
             return matches[index];

@@ -110,10 +110,13 @@ namespace AndroidHost
 
         public static string IdName(View view) => view.Id > 0 ? ResourceLookup.NameOfId(view.Id) : null;
 
-        static string TextOf(View view)
+        /// <summary>What the view shows: a check box its state, [x] or [ ], before its text.</summary>
+        public static string TextOf(View view)
         {
             switch (view)
             {
+                case CompoundButton box:
+                    return (box.Checked ? "[x]" : "[ ]") + (string.IsNullOrEmpty(box.Text) ? string.Empty : " " + box.Text);
                 case EditText field when string.IsNullOrEmpty(field.Text):
                     return string.IsNullOrEmpty(field.Hint) ? "" : "(" + field.Hint + ")";
                 case TextView textView:

@@ -40,6 +40,9 @@ namespace SolsaVia.Tests
                 runner.Run("type Username alice.morgan");
                 runner.Run("type Password Solsa2026!");
                 runner.Run("tap \"Log in\"");
+                // A first sign-in offers fingerprint login, then notifications (job 17): not now.
+                runner.Run("tap \"Not now\"");
+                runner.Run("tap \"Not now\"");
 
                 Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
                 var onServer = CustomerOnServer("alice.morgan");
@@ -97,6 +100,8 @@ namespace SolsaVia.Tests
                 var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
                 runner.Run("type \"Verification code\" " + code);
                 runner.Run("tap Submit");
+                runner.Run("tap \"Not now\"");
+                runner.Run("tap \"Not now\"");
 
                 Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
             }

@@ -33,6 +33,13 @@ namespace Bellalin.Mobile.Behaviors.Authentication
         Task<LoginAttemptResult> Login(string username, string password);
 
         /// <summary>
+        /// Fingerprint login: a new session from the refresh token kept behind the biometric lock.
+        /// A token the server no longer takes turns fingerprint login off
+        /// (InvalidFingerprintCredentials).
+        /// </summary>
+        Task<LoginAttemptResult> LoginWithBiometrics();
+
+        /// <summary>
         /// The one-time code of the pending sign-in.
         /// </summary>
         Task<LoginAttemptResult> VerifyLoginCode(string code);
@@ -48,7 +55,8 @@ namespace Bellalin.Mobile.Behaviors.Authentication
         Task<LoginProcessError> DownloadCustomerDetails();
 
         /// <summary>
-        /// Ends the session on the server and forgets its tokens.
+        /// Ends the session on the server and forgets its tokens; a session that fingerprint login
+        /// continues stays open on the server.
         /// </summary>
         Task Logout();
     }

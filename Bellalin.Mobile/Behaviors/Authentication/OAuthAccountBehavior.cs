@@ -5,6 +5,8 @@ using Bellalin.Mobile.Application.Support.Bus.Publisher;
 using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.Behaviors.Authentication.Verification;
 using Bellalin.Mobile.Behaviors.Customer;
+using Bellalin.Mobile.Models;
+using Bellalin.Mobile.Models.Biometrics;
 using Bellalin.Mobile.Models.Login;
 using Bellalin.Mobile.Models.Results;
 using Bellalin.Mobile.Models.Results.Errors;
@@ -29,6 +31,7 @@ namespace Bellalin.Mobile.Behaviors.Authentication
         private readonly ISessionDataStore _sessionDataStore;
         private readonly ICustomerRetrievalBehavior _customerRetrievalBehavior;
         private readonly IBasicRepository<AppUser> _appUserRepository;
+        private readonly IBasicRepository<UserDecisions> _userDecisionsRepository;
         private readonly object _lock = new object();
         private PendingLoginVerification _pendingVerification;
 
@@ -38,7 +41,8 @@ namespace Bellalin.Mobile.Behaviors.Authentication
                                     ICustomerRetrievalBehavior customerRetrievalBehavior,
                                     IBasicRepository<RefreshToken> refreshTokenRepository = null,
                                     ISessionDataStore sessionDataStore = null,
-                                    IBasicRepository<AppUser> appUserRepository = null)
+                                    IBasicRepository<AppUser> appUserRepository = null,
+                                    IBasicRepository<UserDecisions> userDecisionsRepository = null)
         {
             _loginService = loginService ?? throw new ArgumentNullException(nameof(loginService));
             _sessionStore = sessionStore ?? throw new ArgumentNullException(nameof(sessionStore));
@@ -47,6 +51,7 @@ namespace Bellalin.Mobile.Behaviors.Authentication
             _sessionDataStore = sessionDataStore;
             _customerRetrievalBehavior = customerRetrievalBehavior ?? throw new ArgumentNullException(nameof(customerRetrievalBehavior));
             _appUserRepository = appUserRepository;
+            _userDecisionsRepository = userDecisionsRepository;
         }
 
         public PendingLoginVerification PendingVerification
@@ -67,18 +72,41 @@ namespace Bellalin.Mobile.Behaviors.Authentication
             }
         }
 
-        public Task EnableBiometrics(string refreshToken)
+        public async Task EnableBiometrics(string refreshToken)
         {
             if (string.IsNullOrEmpty(refreshToken))
                 throw new ArgumentException("A refresh token is needed", nameof(refreshToken));
             _loginService.BiometricRefreshToken = refreshToken;
-            return Task.CompletedTask;
+            await RecordBiometricsDecision(BiometricsLoginPreference.Accepted).ConfigureAwait(false);
         }
 
-        public Task DisableBiometrics(bool userDecision)
+        public async Task DisableBiometrics(bool userDecision)
         {
             _loginService.BiometricRefreshToken = null;
-            return Task.CompletedTask;
+            if (userDecision)
+                await RecordBiometricsDecision(BiometricsLoginPreference.Declined).ConfigureAwait(false);
+        }
+
+        public async Task<LoginAttemptResult> LoginWithBiometrics()
+        {
+            var refreshToken = _loginService.BiometricRefreshToken;
+            if (string.IsNullOrEmpty(refreshToken))
+                return Failed(LoginProcessError.FingerprintsNotEnabled);
+
+            PendingVerification = null;
+            var answer = await _loginService.RefreshToken(refreshToken).ConfigureAwait(false);
+            if (answer.Error is AuthenticationError)
+            {
+                await DisableBiometrics(false).ConfigureAwait(false);
+                return Failed(LoginProcessError.InvalidFingerprintCredentials, answer.Error.Message);
+            }
+            if (answer.Error != null)
+                return Failed(ToLoginProcessError(answer.Error), answer.Error.Message);
+
+            var result = await SignedIn(answer.ResultData).ConfigureAwait(false);
+            if (result.Error == LoginProcessError.None)
+                _loginService.BiometricRefreshToken = answer.ResultData.RefreshToken;
+            return result;
         }
 
         public async Task<LoginAttemptResult> Login(string username, string password)
@@ -183,7 +211,11 @@ namespace Bellalin.Mobile.Behaviors.Authentication
         public async Task Logout()
         {
             PendingVerification = null;
-            if (_sessionStore.IsSignedIn)
+            // Fingerprint login continues this session from its refresh token: it is only
+            // forgotten here, not ended on the server.
+            var keptForBiometrics = _loginService.BiometricRefreshToken != null
+                                    && _loginService.BiometricRefreshToken == _sessionStore.RefreshToken;
+            if (_sessionStore.IsSignedIn && !keptForBiometrics)
             {
                 try
                 {
@@ -250,6 +282,15 @@ namespace Bellalin.Mobile.Behaviors.Authentication
             if (string.IsNullOrEmpty(appUser.DeviceId))
                 appUser.DeviceId = Guid.NewGuid().ToString("N");
             await _appUserRepository.Update(appUser).ConfigureAwait(false);
+        }
+
+        private async Task RecordBiometricsDecision(BiometricsLoginPreference preference)
+        {
+            if (_userDecisionsRepository == null)
+                return;
+            var decisions = await _userDecisionsRepository.Get<UserDecisions>().ConfigureAwait(false) ?? new UserDecisions();
+            decisions.BiometricsLoginPreference = preference;
+            await _userDecisionsRepository.Update(decisions).ConfigureAwait(false);
         }
 
         private LoginAttemptResult Failed(LoginProcessError error, string message = null)

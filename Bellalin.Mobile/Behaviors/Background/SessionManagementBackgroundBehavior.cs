@@ -14,21 +14,25 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// when the customer is retrieved after login; every view the user opens counts as activity
     /// and restarts the countdown; logging out stops it. When the countdown runs out the session
     /// ends through ILogoutBehavior.Logout(false), which returns the app to the login screen with
-    /// the "logged out for inactivity" message.
+    /// the "logged out for inactivity" message. The countdown runs on the device's clock
+    /// (TimeProvider, the platform's when registered).
     /// </summary>
     public class SessionManagementBackgroundBehavior : IBackgroundBehavior
     {
         private readonly SessionConfiguration _sessionConfiguration;
         private readonly ILogoutBehavior _logoutBehavior;
+        private readonly TimeProvider _timeProvider;
         private readonly object _lock = new object();
-        private Timer _inactivityTimer;
+        private ITimer _inactivityTimer;
         private bool _sessionActive;
 
         public SessionManagementBackgroundBehavior(SessionConfiguration sessionConfiguration,
-                                                   ILogoutBehavior logoutBehavior)
+                                                   ILogoutBehavior logoutBehavior,
+                                                   TimeProvider timeProvider = null)
         {
             _sessionConfiguration = sessionConfiguration;
             _logoutBehavior = logoutBehavior;
+            _timeProvider = timeProvider ?? TimeProvider.System;
         }
 
         public void AttachToBus(IEventBus eventBus, Action<IBackgroundBehavior> onDetach)
@@ -65,7 +69,7 @@ namespace Bellalin.Mobile.Behaviors.Background
             _inactivityTimer?.Dispose();
             // A timeout of zero or less turns the automatic logout off.
             _inactivityTimer = InactivityTimeout > TimeSpan.Zero
-                ? new Timer(_ => OnInactivityTimeout(), null, InactivityTimeout, Timeout.InfiniteTimeSpan)
+                ? _timeProvider.CreateTimer(_ => OnInactivityTimeout(), null, InactivityTimeout, Timeout.InfiniteTimeSpan)
                 : null;
         }
 

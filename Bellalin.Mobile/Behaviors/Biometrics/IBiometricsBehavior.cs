@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+
 namespace Bellalin.Mobile.Behaviors.Biometrics
 {
     public interface IBiometricsBehavior
@@ -11,5 +13,11 @@ namespace Bellalin.Mobile.Behaviors.Biometrics
         /// The device has biometric hardware, whether or not anything is enrolled.
         /// </summary>
         bool IsBiometricHardwarePresent { get; }
+
+        /// <summary>
+        /// Asks the user for their biometric (the screen shows the device's prompt): true when it
+        /// matched, false when the prompt ended otherwise (cancelled, use password, locked out).
+        /// </summary>
+        Task<bool> Authenticate();
     }
 }

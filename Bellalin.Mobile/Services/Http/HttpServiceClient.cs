@@ -76,9 +76,10 @@ namespace Bellalin.Mobile.Services.Http
                 return new ServiceResult<T>(new ApiAuthenticationError(401, "NotSignedIn", "Nobody is signed in.", null));
 
             var answer = await SendOnceAsync(method, path, body, accessToken, cancellationToken).ConfigureAwait(false);
-            if (answer.Error == null && answer.StatusCode == HttpStatusCode.Unauthorized && authorised)
+            if (answer.Error == null && answer.StatusCode == HttpStatusCode.Unauthorized && authorised && IsTokenRefused(answer.Text))
             {
-                // One refresh and one retry; a second 401 is the answer.
+                // One refresh and one retry; a second 401 is the answer. A 401 about the request
+                // itself (a wrong code or password) is the answer at once.
                 if (await RefreshAfterAsync(accessToken, cancellationToken).ConfigureAwait(false))
                     answer = await SendOnceAsync(method, path, body, _sessionStore.AccessToken, cancellationToken).ConfigureAwait(false);
             }
@@ -181,6 +182,12 @@ namespace Bellalin.Mobile.Services.Http
                 }
             }
             return new ServiceResult<T>(ToError(status, answer.Text));
+        }
+
+        private static bool IsTokenRefused(string text)
+        {
+            var code = ToError(401, text) is IApiError error ? error.Code : null;
+            return code == null || code == "TokenExpired" || code == "InvalidToken" || code == "MissingToken";
         }
 
         private static Error ToError(int status, string text)

@@ -8,7 +8,7 @@ namespace Bellalin.Mobile.Services.Http
     /// <summary>
     /// Calls the insurer's API (ServerConfiguration.BaseUrl + a relative path such as "api/customer").
     /// Bodies go out and come back as JSON (Newtonsoft). An authorised call carries the signed-in
-    /// user's bearer token; a 401 refreshes the tokens once and repeats the call. Failures come back
+    /// user's bearer token; a 401 refusing the token refreshes the tokens once and repeats the call. Failures come back
     /// as ServiceResult.Error: ConnectionError (no answer/timeout), ApiAuthenticationError (401/403,
     /// an AuthenticationError), ApiRequestError (other 4xx), ApiServerError (5xx or unreadable answer,
     /// a ServerError). A 204 or empty answer gives default(T) with no error.

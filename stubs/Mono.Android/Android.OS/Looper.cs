@@ -233,6 +233,27 @@ namespace Android.OS
 
         public int RunUntilIdle() => RunUntilIdle(TimeSpan.FromMilliseconds(200));
 
+        /// <summary>Lets time pass on the device (stand-in addition: the host's wait): the messages
+        /// due within it run in order, the clock moving to each one's due time, and the clock ends
+        /// that long after now. Call on the looper's thread.</summary>
+        public int PassTime(TimeSpan time)
+        {
+            var end = SystemClock.UptimeMillis() + (long)time.TotalMilliseconds;
+            var count = 0;
+            while (true)
+            {
+                count += RunDue();
+                QueuedMessage next;
+                lock (sync)
+                    next = messages.OrderBy(m => m.When).ThenBy(m => m.Order).FirstOrDefault();
+                if (next == null || next.When > end)
+                    break;
+                SystemClock.Advance(next.When - SystemClock.UptimeMillis());
+            }
+            SystemClock.Advance(end - SystemClock.UptimeMillis());
+            return count + RunDue();
+        }
+
         public void Quit()
         {
         }

@@ -1,6 +1,8 @@
 // Stand-in of androidx.biometric (host stand-in, plain): the prompt goes to the activity host as a
-// dialog (title, subtitle, negative button) with an extra "Authenticate" button; pressing it
-// reports success, the negative button reports ErrorNegativeButton, cancelling ErrorUserCanceled.
+// dialog (title, subtitle, negative button); the negative button reports ErrorNegativeButton,
+// cancelling ErrorUserCanceled. The fingerprint sensor is the host's (Touch): an enrolled finger
+// reports success, another finger a failed attempt (the prompt stays), the fifth failure in a row
+// ErrorLockout.
 using System;
 using Android.App;
 using Android.Content;
@@ -26,8 +28,11 @@ namespace AndroidX.Biometric
         public const int ErrorNegativeButton = 13;
         public const int ErrorNoDeviceCredential = 14;
 
-        /// <summary>The button the host presses to pass the check (stand-in addition).</summary>
-        public const string AuthenticateButtonText = "Authenticate";
+        /// <summary>Failed attempts in a row before the sensor locks out, as Android counts them.</summary>
+        public const int AttemptsBeforeLockout = 5;
+
+        static BiometricPrompt shown;
+        static int failedAttempts;
 
         readonly Context context;
         readonly AuthenticationCallback callback;
@@ -56,16 +61,54 @@ namespace AndroidX.Biometric
             var builder = new Android.App.AlertDialog.Builder(context)
                 .SetTitle(info.Title)
                 .SetMessage(info.Subtitle ?? info.Description)
-                .SetCancelable(true)
-                .SetPositiveButton(AuthenticateButtonText, (s, e) => callback.OnAuthenticationSucceeded(new AuthenticationResult(crypto)));
+                .SetCancelable(true);
             if (info.NegativeButtonText != null)
-                builder.SetNegativeButton(info.NegativeButtonText, (s, e) => callback.OnAuthenticationError(ErrorNegativeButton, new Java.Lang.String(info.NegativeButtonText)));
+                builder.SetNegativeButton(info.NegativeButtonText, (s, e) => End(() => callback.OnAuthenticationError(ErrorNegativeButton, new Java.Lang.String(info.NegativeButtonText))));
             dialog = builder.Create();
-            dialog.CancelEvent += (s, e) => callback.OnAuthenticationError(ErrorUserCanceled, new Java.Lang.String("Authentication cancelled by user"));
+            dialog.CancelEvent += (s, e) => End(() => callback.OnAuthenticationError(ErrorUserCanceled, new Java.Lang.String("Authentication cancelled by user")));
+            shown = this;
+            this.crypto = crypto;
             dialog.Show();
         }
 
-        public void CancelAuthentication() => dialog?.Dismiss();
+        public void CancelAuthentication()
+        {
+            if (shown == this)
+                shown = null;
+            dialog?.Dismiss();
+        }
+
+        CryptoObject crypto;
+
+        /// <summary>A finger on the sensor (stand-in addition: the host is the device's sensor).
+        /// False when no prompt is shown, so the touch goes nowhere.</summary>
+        public static bool Touch(bool enrolledFinger)
+        {
+            var prompt = shown;
+            if (prompt == null)
+                return false;
+            if (enrolledFinger)
+            {
+                failedAttempts = 0;
+                prompt.End(() => prompt.callback.OnAuthenticationSucceeded(new AuthenticationResult(prompt.crypto)));
+            }
+            else if (++failedAttempts >= AttemptsBeforeLockout)
+            {
+                failedAttempts = 0;
+                prompt.End(() => prompt.callback.OnAuthenticationError(ErrorLockout, new Java.Lang.String("Too many attempts. Try again later.")));
+            }
+            else
+                prompt.callback.OnAuthenticationFailed();
+            return true;
+        }
+
+        void End(Action report)
+        {
+            if (shown == this)
+                shown = null;
+            dialog?.Dismiss();
+            report();
+        }
 
         [Register("androidx/biometric/BiometricPrompt$AuthenticationCallback", DoNotGenerateAcw = true)]
         public abstract class AuthenticationCallback : Java.Lang.Object

@@ -109,9 +109,13 @@ namespace SolsaVia.Tests.Support
 
         class MemorySecureStorage : ISecureStorage
         {
-            public void Delete(string key)
-            {
-            }
+            readonly Dictionary<string, string> _values = new Dictionary<string, string>();
+
+            public string Get(string key) => _values.TryGetValue(key, out var value) ? value : null;
+
+            public void Set(string key, string value) => _values[key] = value;
+
+            public void Delete(string key) => _values.Remove(key);
         }
 
         class ErrorListSink : IDiagnosticsSink

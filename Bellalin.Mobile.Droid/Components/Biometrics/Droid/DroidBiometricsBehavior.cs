@@ -1,13 +1,24 @@
+using System.Threading.Tasks;
 using AndroidX.Biometric;
+using Bellalin.Mobile.Application.Support.Bus.Publisher;
 using Bellalin.Mobile.Behaviors.Biometrics;
 using Bellalin.Mobile.Components.Droid;
 using Bellalin.Mobile.ViewModels.Resources.Authentication;
 
 namespace Bellalin.Mobile.Components.Biometrics.Droid
 {
-    /// <summary>What the device's BiometricManager answers for strong biometrics.</summary>
+    /// <summary>What the device's BiometricManager answers for strong biometrics; Authenticate
+    /// publishes BiometricStartEvent for the screen to show the prompt, whose callback publishes
+    /// the outcome (BiometricSucceededEvent or BiometricErrorEvent).</summary>
     public class DroidBiometricsBehavior : IBiometricsBehavior
     {
+        private readonly IEventBusPublisher _eventPublisher;
+
+        public DroidBiometricsBehavior(IEventBusPublisher eventPublisher = null)
+        {
+            _eventPublisher = eventPublisher;
+        }
+
         private static int CanAuthenticate()
             => BiometricManager.From(AndroidApp.Context).CanAuthenticate(BiometricManager.Authenticators.BiometricStrong);
 
@@ -19,6 +30,41 @@ namespace Bellalin.Mobile.Components.Biometrics.Droid
             {
                 var status = CanAuthenticate();
                 return status == BiometricManager.BiometricSuccess || status == BiometricManager.BiometricErrorNoneEnrolled;
+            }
+        }
+
+        public Task<bool> Authenticate()
+        {
+            if (_eventPublisher == null || !IsBiometricsAvailable)
+                return Task.FromResult(false);
+            var callback = new PromptCallback(_eventPublisher);
+            _eventPublisher.PublishEvent(new BiometricStartEvent(callback));
+            return callback.Outcome.Task;
+        }
+
+        /// <summary>A finger that does not match leaves the prompt up (OnAuthenticationFailed); a
+        /// match or an error ends it.</summary>
+        private sealed class PromptCallback : BiometricPrompt.AuthenticationCallback
+        {
+            private readonly IEventBusPublisher _eventPublisher;
+
+            public PromptCallback(IEventBusPublisher eventPublisher)
+            {
+                _eventPublisher = eventPublisher;
+            }
+
+            public TaskCompletionSource<bool> Outcome { get; } = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+
+            public override void OnAuthenticationSucceeded(BiometricPrompt.AuthenticationResult result)
+            {
+                _eventPublisher.PublishEvent(new BiometricSucceededEvent());
+                Outcome.TrySetResult(true);
+            }
+
+            public override void OnAuthenticationError(int errorCode, Java.Lang.ICharSequence errString)
+            {
+                _eventPublisher.PublishEvent(new BiometricErrorEvent((BiometricError)errorCode, errString?.ToString()));
+                Outcome.TrySetResult(false);
             }
         }
     }

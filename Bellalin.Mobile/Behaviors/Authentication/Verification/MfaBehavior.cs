@@ -5,7 +5,9 @@ using Bellalin.Mobile.Models.Events;
 using Bellalin.Mobile.Models.Results;
 using Bellalin.Mobile.Models.Results.Errors;
 using Bellalin.Mobile.Models.Verification;
+using Bellalin.Mobile.Services;
 using Bellalin.Mobile.Services.Authentication.Verification;
+using Bellalin.Mobile.Services.Authentication.Verification.Models;
 using Bellalin.Mobile.Services.Http;
 
 namespace Bellalin.Mobile.Behaviors.Authentication.Verification
@@ -78,22 +80,60 @@ namespace Bellalin.Mobile.Behaviors.Authentication.Verification
             }
             else
             {
-                var answer = await _mfaService.GenerateFactor().ConfigureAwait(false);
-                if (answer.Error != null)
-                {
-                    result = new Result<GenerateFactorResult>(new GenerateFactorResult { Status = MfaFactorGenerationStatus.Failed }, answer.Error);
-                }
-                else
-                {
-                    LastFactorId = answer.ResultData?.FactorId;
-                    result = new Result<GenerateFactorResult>(new GenerateFactorResult
-                    {
-                        Status = MfaFactorGenerationStatus.Success,
-                        FactorContactDetail = answer.ResultData?.FactorContactDetail,
-                        GenerateOtpQuietWindowRemaining = DefaultOtpQuietWindow
-                    });
-                }
+                result = FactorResult(await _mfaService.GenerateFactor().ConfigureAwait(false));
             }
+            return Reported(result);
+        }
+
+        public async Task<Result<GenerateFactorResult>> GenerateFactor(string phoneNumber)
+            => Reported(FactorResult(await _mfaService.GenerateFactor(phoneNumber).ConfigureAwait(false)));
+
+        public async Task<Result<GenerateFactorResult>> ResendFactor()
+        {
+            var answer = await _mfaService.ResendFactor(LastFactorId).ConfigureAwait(false);
+            if ((answer.Error as IApiError)?.Code == "ResendTooSoon")
+                return new Result<GenerateFactorResult>(new GenerateFactorResult { Status = MfaFactorGenerationStatus.QuietWindowActive });
+            return Reported(FactorResult(answer));
+        }
+
+        public async Task<Result> VerifyFactor(string code)
+        {
+            var answer = await _mfaService.VerifyFactor(LastFactorId, code).ConfigureAwait(false);
+            if (answer.Error == null)
+                _eventPublisher.PublishEvent(new VerifyFactorSuccessEvent());
+            else
+                _eventPublisher.PublishEvent(new VerifyFactorErrorEvent());
+            return new Result(answer.Error);
+        }
+
+        public async Task<Result<GetMfaPreferenceResult>> UpdateMfaPreference(MfaPreference preference)
+        {
+            var answer = await _mfaService.UpdatePreference(preference.ToString(), LastFactorId).ConfigureAwait(false);
+            if (answer.Error != null || !Enum.TryParse(answer.ResultData?.Preference, true, out MfaPreference updated))
+            {
+                _eventPublisher.PublishEvent(new UpdateMfaPreferenceErrorEvent());
+                return new Result<GetMfaPreferenceResult>(null, answer.Error ?? new ServerError("Unknown two-step verification preference"));
+            }
+            LastFactorId = null;
+            _eventPublisher.PublishEvent(new UpdateMfaPreferenceSuccessEvent());
+            return new Result<GetMfaPreferenceResult>(new GetMfaPreferenceResult { Preference = updated, FactorContactDetail = answer.ResultData.FactorContactDetail });
+        }
+
+        private Result<GenerateFactorResult> FactorResult(ServiceResult<MfaFactorAnswer> answer)
+        {
+            if (answer.Error != null)
+                return new Result<GenerateFactorResult>(new GenerateFactorResult { Status = MfaFactorGenerationStatus.Failed }, answer.Error);
+            LastFactorId = answer.ResultData?.FactorId ?? LastFactorId;
+            return new Result<GenerateFactorResult>(new GenerateFactorResult
+            {
+                Status = MfaFactorGenerationStatus.Success,
+                FactorContactDetail = answer.ResultData?.FactorContactDetail,
+                GenerateOtpQuietWindowRemaining = DefaultOtpQuietWindow
+            });
+        }
+
+        private Result<GenerateFactorResult> Reported(Result<GenerateFactorResult> result)
+        {
             if (result.ResultData != null && result.ResultData.Status == MfaFactorGenerationStatus.Success && result.ResultData.GenerateOtpQuietWindowRemaining == 0)
                 result.ResultData.GenerateOtpQuietWindowRemaining = DefaultOtpQuietWindow;
 

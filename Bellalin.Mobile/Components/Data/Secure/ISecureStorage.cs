@@ -6,6 +6,13 @@ namespace Bellalin.Mobile.Components.Data.Secure
     public interface ISecureStorage
     {
         /// <summary>
+        /// The named item; null when there is none.
+        /// </summary>
+        string Get(string key);
+
+        void Set(string key, string value);
+
+        /// <summary>
         /// Removes the named item; nothing happens when there is none.
         /// </summary>
         void Delete(string key);

@@ -35,12 +35,19 @@ namespace Bellalin.Mobile.Services.Authentication.Login
         Task<ServiceResult<OAuthTokenResult>> ResendLoginCode(string verificationToken);
 
         /// <summary>
+        /// A new session for a refresh token (the fingerprint login's): tokens, the old pair no
+        /// longer works.
+        /// </summary>
+        Task<ServiceResult<OAuthTokenResult>> RefreshToken(string refreshToken);
+
+        /// <summary>
         /// Ends the session on the server (its tokens stop working).
         /// </summary>
         Task<Result> SignOut();
 
         /// <summary>
-        /// The refresh token kept for biometric login; null when none is kept.
+        /// The refresh token kept behind the device's biometric lock for fingerprint login; null when
+        /// none is kept. It follows the session while that session is the one it started.
         /// </summary>
         string BiometricRefreshToken { get; set; }
     }

@@ -14,5 +14,14 @@ namespace Bellalin.Mobile.Services.Authentication.Verification
         /// Sends a code to phoneNumber, or to the registered number when null.
         /// </summary>
         Task<ServiceResult<MfaFactorAnswer>> GenerateFactor(string phoneNumber = null);
+
+        /// <summary>A new code for the factor (refused within the quiet window: ResendTooSoon).</summary>
+        Task<ServiceResult<MfaFactorAnswer>> ResendFactor(string factorId);
+
+        Task<ServiceResult<MfaFactorAnswer>> VerifyFactor(string factorId, string code);
+
+        /// <summary>"Active" (the verified factor's number) or "Skipped"; a verified factor is needed
+        /// to turn it on, change the number or turn it off.</summary>
+        Task<ServiceResult<MfaPreferenceAnswer>> UpdatePreference(string preference, string factorId);
     }
 }

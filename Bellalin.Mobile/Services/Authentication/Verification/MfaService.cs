@@ -18,5 +18,14 @@ namespace Bellalin.Mobile.Services.Authentication.Verification
 
         public Task<ServiceResult<MfaFactorAnswer>> GenerateFactor(string phoneNumber = null)
             => Http.PostAsync<MfaFactorAnswer>(FactorPath, phoneNumber == null ? (object)new { } : new { PhoneNumber = phoneNumber });
+
+        public Task<ServiceResult<MfaFactorAnswer>> ResendFactor(string factorId)
+            => Http.PostAsync<MfaFactorAnswer>(FactorPath + "/resend", new { FactorId = factorId });
+
+        public Task<ServiceResult<MfaFactorAnswer>> VerifyFactor(string factorId, string code)
+            => Http.PostAsync<MfaFactorAnswer>(FactorPath + "/verify", new { FactorId = factorId, Code = code });
+
+        public Task<ServiceResult<MfaPreferenceAnswer>> UpdatePreference(string preference, string factorId)
+            => Http.PutAsync<MfaPreferenceAnswer>(PreferencePath, new { Preference = preference, FactorId = factorId });
     }
 }

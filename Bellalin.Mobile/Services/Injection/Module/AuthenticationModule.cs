@@ -5,9 +5,13 @@ using Bellalin.Mobile.Behaviors.Authentication;
 using Bellalin.Mobile.Behaviors.Authentication.Verification;
 using Bellalin.Mobile.Behaviors.Background;
 using Bellalin.Mobile.Models.Login;
+using Bellalin.Mobile.Services.Account;
 using Bellalin.Mobile.Services.Authentication.Verification;
+using Bellalin.Mobile.ViewModels.Mvx;
+using Bellalin.Mobile.ViewModels.Settings;
 using Bellalin.Mobile.ViewModels.Operations.Authentication;
 using Bellalin.Mobile.ViewModels.Operations.Elements;
+using Bellalin.Mobile.ViewModels.Operations.Notifications;
 
 namespace Bellalin.Mobile.Services.Injection.Module
 {
@@ -28,6 +32,29 @@ namespace Bellalin.Mobile.Services.Injection.Module
                 MfaVerifyLoginOperation.RegistrationName);
 
             container.RegisterType<IBackgroundBehavior, OAuthSessionBackgroundBehavior>(nameof(OAuthSessionBackgroundBehavior));
+
+            // Signed-in security (jobs 17-21): the settings screens' alerts and operations.
+            container.RegisterType<IMfaAlerts, MfaAlerts>();
+            container.RegisterType<IElementSectionViewModelOperation<SetupBiometricsOperationModel>, SetupBiometricsOperation>(
+                SetupBiometricsOperation.RegistrationName);
+            container.RegisterType<IPushOnboardingOperation, PushOnboardingOperation>();
+            container.RegisterType<IElementSectionViewModelOperation<MfaActivationPromptOperationModel>, MfaActivationPromptOperation>(
+                MfaActivationPromptOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MfaActivationStartOperationModel>, MfaActivationStartOperation>(
+                MfaActivationStartOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MfaActivationVerifyOperationModel>, MfaFactorVerifyOperation>(
+                MfaFactorVerifyOperation.ActivationRegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MfaDeactivationVerifyOperationModel>, MfaFactorVerifyOperation>(
+                MfaFactorVerifyOperation.DeactivationRegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MfaActivationCompleteOperationModel>, MfaActivationCompleteOperation>(
+                MfaActivationCompleteOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MfaDeactivationOperationModel>, MfaDeactivationOperation>(
+                MfaDeactivationOperation.RegistrationName);
+            container.RegisterType<IMfaSettingsChildViewModel, MfaSettingsChildViewModel>();
+            container.RegisterType<IMfaSettingsChangeNumberChildViewModel, MfaSettingsChangeNumberChildViewModel>();
+            container.RegisterType<IToggleBiometricsChildViewModel, ToggleBiometricsChildViewModel>();
+            container.LazyRegisterInstance<IAccountService, AccountService>();
+            container.RegisterType<IDeviceManagementOperation, DeviceManagementOperation>();
         }
     }
 }

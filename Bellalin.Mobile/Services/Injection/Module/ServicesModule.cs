@@ -3,6 +3,7 @@ using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
 using Bellalin.Mobile.Services.AbTesting;
 using Bellalin.Mobile.Services.Authentication.Login;
+using Bellalin.Mobile.Services.Cache;
 using Bellalin.Mobile.Services.Content;
 using Bellalin.Mobile.Services.Http;
 
@@ -20,6 +21,7 @@ namespace Bellalin.Mobile.Services.Injection.Module
             container.LazyRegisterInstance<IAbTestingService, AbTestingService>();
             container.LazyRegisterInstance<IContentRetrievalService, ContentRetrievalService>();
             container.LazyRegisterInstance<IOAuthLoginService, OAuthLoginService>();
+            container.LazyRegisterInstance<IServiceResultCache, ServiceResultCache>();
         }
     }
 }

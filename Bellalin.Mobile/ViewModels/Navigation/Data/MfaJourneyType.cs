@@ -4,7 +4,9 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
     /// The journey a two-step verification screen is part of. The upper-case names are the
     /// completion screen's names for the same journeys (LOGIN_ACTIVATION is Login, and so on), and
     /// the help page's SettingsActivation, DpaUnlockActivation and LoginCodeVerificationNoDevice are
-    /// Settings, DpaUnlock and Login: one journey keeps one value from screen to screen.
+    /// Settings, DpaUnlock and Login: one journey keeps one value from screen to screen. The settings
+    /// screen starts its activation (which also gives the codes a new number) as ChangePhoneNumber:
+    /// the settings journey, whose verify screen goes back to the settings start screen.
     /// </summary>
     public enum MfaJourneyType
     {
@@ -12,7 +14,6 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
         Settings = 1,
         DpaUnlock = 2,
         Deactivation = 3,
-        ChangePhoneNumber = 4,
         ResetPassword = 5,
 
         // Activation help reached from the login activation journey's help entry.
@@ -25,6 +26,7 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
 
         SettingsActivation = Settings,
         DpaUnlockActivation = DpaUnlock,
-        LoginCodeVerificationNoDevice = Login
+        LoginCodeVerificationNoDevice = Login,
+        ChangePhoneNumber = Settings
     }
 }

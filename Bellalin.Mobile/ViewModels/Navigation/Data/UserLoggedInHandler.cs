@@ -5,8 +5,10 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Bus.Publisher;
 using Bellalin.Mobile.Application.Support.Logging;
+using Bellalin.Mobile.Behaviors.StartUp;
 using Bellalin.Mobile.Models.Events;
 using Bellalin.Mobile.Presentation.Popup;
+using Bellalin.Mobile.Services.Http;
 using Bellalin.Mobile.ViewModels.BottomNavigation;
 using MvvmCross.ViewModels;
 
@@ -16,7 +18,10 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
     /// Where the user goes after signing in (the session and the customer are already kept by the
     /// login operation): LoginSuccessEvent is published, the progress closed, and the app's
     /// signed-in hub (its view model implementing INavigationHubViewModel, by default the one named
-    /// AppNavigationHubViewModel) becomes the root.
+    /// AppNavigationHubViewModel) becomes the root. When the start-up behaviour asks for a prompt
+    /// that comes with signing in (biometric set-up, push onboarding, two-step verification), that
+    /// prompt's screen becomes the root instead and leads on to the hub; the other prompts are the
+    /// hub's.
     /// </summary>
     public class UserLoggedInHandler : IUserLoggedInHandler
     {
@@ -24,13 +29,25 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
 
         private static readonly MethodInfo NavigateToRootMethod = typeof(ISimpleNavigator).GetMethod(nameof(ISimpleNavigator.NavigateToRoot));
 
+        private static readonly IDictionary<StartUpRequirement, string> SignInPromptViewModelNames = new Dictionary<StartUpRequirement, string>
+        {
+            { StartUpRequirement.PromptForBiometrics, "SetupBiometricsViewModel" },
+            { StartUpRequirement.RequestNotificationPermission, "PushOnboardingViewModel" },
+            { StartUpRequirement.PromptForMfa, "MfaActivationPromptViewModel" }
+        };
+
         private readonly IEventBusPublisher _eventPublisher;
         private readonly INavigationMap _navigationMap;
+        private readonly IStartUpBehavior _startUpBehavior;
+        private readonly ISessionStore _sessionStore;
 
-        public UserLoggedInHandler(IEventBusPublisher eventPublisher, INavigationMap navigationMap = null)
+        public UserLoggedInHandler(IEventBusPublisher eventPublisher, INavigationMap navigationMap = null,
+                                   IStartUpBehavior startUpBehavior = null, ISessionStore sessionStore = null)
         {
             _eventPublisher = eventPublisher ?? throw new ArgumentNullException(nameof(eventPublisher));
             _navigationMap = navigationMap;
+            _startUpBehavior = startUpBehavior;
+            _sessionStore = sessionStore;
         }
 
         public void HandleUserLoggedIn(ISimpleNavigator simpleNavigator, ISimplePopupPresenter simplePopupPresenter, string password, bool mfaVerified)
@@ -39,12 +56,27 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
 
             _eventPublisher.PublishEvent(new LoginSuccessEvent());
 
-            var hubType = FindHubViewModelType();
+            _ = GoToNextScreen(simpleNavigator, simplePopupPresenter);
+        }
+
+        private async Task GoToNextScreen(ISimpleNavigator simpleNavigator, ISimplePopupPresenter simplePopupPresenter)
+        {
+            (Type viewModelType, IDictionary<string, string> navigationData) next;
+            try
+            {
+                next = await NextScreen();
+            }
+            catch (Exception e)
+            {
+                Logger.Log("The start-up prompt could not be chosen", e);
+                next = (FindHubViewModelType(), null);
+            }
+
             void Navigate()
             {
-                var navigation = (Task)NavigateToRootMethod.MakeGenericMethod(hubType)
-                    .Invoke(simpleNavigator, new object[] { (IDictionary<string, string>)null });
-                navigation?.ContinueWith(t => Logger.Log("Navigation to the signed-in hub failed", t.Exception?.GetBaseException()),
+                var navigation = (Task)NavigateToRootMethod.MakeGenericMethod(next.viewModelType)
+                    .Invoke(simpleNavigator, new object[] { next.navigationData });
+                navigation?.ContinueWith(t => Logger.Log("Navigation after signing in failed", t.Exception?.GetBaseException()),
                     TaskContinuationOptions.OnlyOnFaulted);
             }
 
@@ -52,6 +84,23 @@ namespace Bellalin.Mobile.ViewModels.Navigation.Data
                 simplePopupPresenter.DismissProgress(Navigate);
             else
                 Navigate();
+        }
+
+        /// <summary>
+        /// The sign-in prompt's screen (biometric set-up gets the session's refresh token), else the hub.
+        /// </summary>
+        private async Task<(Type, IDictionary<string, string>)> NextScreen()
+        {
+            var requirement = _startUpBehavior == null ? null : await _startUpBehavior.GetStartUpRequirement();
+            if (requirement != null && SignInPromptViewModelNames.TryGetValue(requirement.Requirement, out var name)
+                && _navigationMap != null && _navigationMap.TryGetViewModelType(name, out var promptType))
+            {
+                var data = requirement.Requirement == StartUpRequirement.PromptForBiometrics && _sessionStore?.RefreshToken != null
+                    ? new Dictionary<string, string> { { "RefreshToken", _sessionStore.RefreshToken } }
+                    : null;
+                return (promptType, data);
+            }
+            return (FindHubViewModelType(), null);
         }
 
         private Type FindHubViewModelType()

@@ -5,11 +5,14 @@ using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Async.Command;
 using Bellalin.Mobile.Application.Support.Logging;
 using Bellalin.Mobile.Behaviors.Authentication;
+using Bellalin.Mobile.Behaviors.Biometrics;
+using Bellalin.Mobile.Models.Biometrics;
 using Bellalin.Mobile.Models.Login;
 using Bellalin.Mobile.Presentation.Details.ViewModels;
 using Bellalin.Mobile.Presentation.Elements;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.Repositories.Models;
+using Bellalin.Mobile.Services.Authentication.Login;
 using Bellalin.Mobile.ViewModels.Mvx;
 
 namespace Bellalin.Mobile.ViewModels.Operations.Authentication
@@ -29,6 +32,8 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
 
         private readonly IOAuthAccountBehavior _accountBehavior;
         private readonly IBasicRepository<AppUser> _appUserRepository;
+        private readonly IOAuthLoginService _loginService;
+        private readonly IBiometricsBehavior _biometricsBehavior;
         private readonly SemaphoreSlim _busy = new SemaphoreSlim(1, 1);
 
         private LoginOperationModel _model;
@@ -38,10 +43,13 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
         private ElementCollectionViewModel _formCollection;
         private bool _hasCredentialsError;
 
-        public LoginOperation(IOAuthAccountBehavior accountBehavior, IBasicRepository<AppUser> appUserRepository = null)
+        public LoginOperation(IOAuthAccountBehavior accountBehavior, IBasicRepository<AppUser> appUserRepository = null,
+                              IOAuthLoginService loginService = null, IBiometricsBehavior biometricsBehavior = null)
         {
             _accountBehavior = accountBehavior ?? throw new ArgumentNullException(nameof(accountBehavior));
             _appUserRepository = appUserRepository;
+            _loginService = loginService;
+            _biometricsBehavior = biometricsBehavior;
         }
 
         public IBaseViewModel ContainingViewModel { get; set; }
@@ -110,11 +118,20 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
         }
 
         /// <summary>
-        /// Offers the username last signed in on this device when none is typed. Biometric login
-        /// is not offered after a two-step password reset (and not at all until the user turned it
-        /// on, which needs the device's biometric prompt).
+        /// Offers the username last signed in on this device when none is typed, then, when the
+        /// user turned fingerprint login on, the device's biometric prompt: a match signs in.
+        /// Biometric login is not offered after a two-step password reset.
         /// </summary>
         public async Task Initialize(bool mfaPasswordReset)
+        {
+            await OfferLastUsername();
+            if (!mfaPasswordReset && _model != null && _biometricsBehavior != null
+                && _loginService?.GetBiometricStatus() == BiometricStatus.Enabled
+                && await _biometricsBehavior.Authenticate())
+                await LoginWithBiometrics();
+        }
+
+        private async Task OfferLastUsername()
         {
             if (_usernameInput == null || !string.IsNullOrEmpty(_usernameInput.Text) || _appUserRepository == null)
                 return;
@@ -186,6 +203,47 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
                 if (downloadError != LoginProcessError.None)
                 {
                     await Fail(downloadError);
+                    return;
+                }
+                if (_model.OnLoginSuccess != null)
+                    await _model.OnLoginSuccess();
+            }
+            finally
+            {
+                _busy.Release();
+            }
+        }
+
+        /// <summary>
+        /// Fingerprint login after the prompt matched: a new session from the kept token, then the
+        /// customer's details, as the login button does.
+        /// </summary>
+        private async Task LoginWithBiometrics()
+        {
+            if (!await _busy.WaitAsync(0))
+                return;
+            try
+            {
+                await Report(LoginProcessStage.BiometricLoginProcessing);
+                await Report(LoginProcessStage.LoggingIn);
+                LoginAttemptResult result;
+                try
+                {
+                    result = await _accountBehavior.LoginWithBiometrics();
+                }
+                catch (Exception e)
+                {
+                    Logger.Log("Fingerprint login failed", e);
+                    result = LoginAttemptResult.Failed(LoginProcessError.UnknownError);
+                }
+                if (result.Error == LoginProcessError.None)
+                {
+                    await Report(LoginProcessStage.DownloadingCustomerDetails);
+                    result.Error = await DownloadCustomerDetails(_accountBehavior);
+                }
+                if (result.Error != LoginProcessError.None)
+                {
+                    await (_model.OnLoginFailed?.Invoke(result.Error, AuthenticationMethod.FingerprintLogin) ?? Task.CompletedTask);
                     return;
                 }
                 if (_model.OnLoginSuccess != null)

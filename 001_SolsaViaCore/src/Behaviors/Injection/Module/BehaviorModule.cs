@@ -14,6 +14,7 @@ using Bellalin.Mobile.Behaviors.Logout;
 using Bellalin.Mobile.Behaviors.NewBusiness;
 using Bellalin.Mobile.Behaviors.Onboarding;
 using Bellalin.Mobile.Behaviors.PlatformAccounts;
+using Bellalin.Mobile.Behaviors.StartUp;
 using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Behaviors.TailoredOffers;
 using SolsaVia.Core.Behaviors.AbTesting;
@@ -68,6 +69,9 @@ namespace SolsaVia.Core.Behaviors.Injection.Module
             container.RegisterType<ISnapshotJourneyBehavior, SnapshotJourneyBehavior>();
             container.RegisterType<IPensionSnapshotProviderWhitelist, PensionSnapshotProviderWhitelist>();
             container.RegisterType<IMyDrivePermissionInstructionsBehavior, MyDrivePermissionInstructionsBehavior>();
+
+            // The prompts that come with signing in (the login's handler asks for them, jobs 17, 18).
+            container.LazyRegisterInstance<IStartUpBehavior>(() => container.GetInstance<IAppStartUpBehavior>());
         }
 
         /// <summary>

@@ -83,6 +83,9 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
             container.RegisterType<Bellalin.Mobile.Views.Droid.Mvx.IMvxFragmentFactory>(() => new Bellalin.Mobile.Views.Droid.Mvx.MvxViewModelFragmentFactory(
                 MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Views.IMvxViewsContainer>(),
                 AppContainerProxy.Instance.GetInstance<Bellalin.Mobile.Application.Support.Injection.ILazyConstructor>()));
+
+            // The inactivity countdown's clock (job 23).
+            container.LazyRegisterInstance<System.TimeProvider, DroidTimeProvider>();
         }
     }
 }

@@ -53,7 +53,7 @@ namespace AndroidHost
                     Item(rest);
                     break;
                 case "menu":
-                    var itemId = rest == "up" || rest == "home" ? HostMenu.HomeId : ResourceLookup.IdOf(rest);
+                    var itemId = rest == "up" || rest == "home" ? HostMenu.HomeId : MenuItemTitled(FirstArgument(rest).First) ?? ResourceLookup.IdOf(rest);
                     if (!_host.SelectMenuItem(itemId))
                         throw new ArgumentException($"no menu item {rest}");
                     break;
@@ -98,6 +98,17 @@ namespace AndroidHost
                 default:
                     throw new ArgumentException($"unknown command {parts[0]}");
             }
+        }
+
+        /// <summary>The id of the shown menu item with this title (the options menu and the action
+        /// bar's toolbar).</summary>
+        int? MenuItemTitled(string title)
+        {
+            var top = _host.TopActivity;
+            if (top == null)
+                return null;
+            var menus = new[] { _host.Instrumentation.GetOptionsMenu(top), (top as AndroidX.AppCompat.App.AppCompatActivity)?.SupportActionBar?.Toolbar?.Menu };
+            return menus.OfType<HostMenu>().SelectMany(m => m.Items).FirstOrDefault(i => i.IsVisible && i.TitleFormatted?.ToString() == title)?.ItemId;
         }
 
         static TimeSpan Duration(string text)

@@ -8,7 +8,6 @@ namespace Bellalin.Mobile.Application.Engine
     /// </summary>
     public interface IAppEngineStartUpProcess
     {
-        // The default body only stands until every implementer has its own Run (see requests).
-        Task Run() => throw new System.NotImplementedException("job 86");
+        Task Run();
     }
 }

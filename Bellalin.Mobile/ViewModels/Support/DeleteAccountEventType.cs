@@ -5,5 +5,6 @@ namespace Bellalin.Mobile.ViewModels.Support
     public enum DeleteAccountEventType
     {
         SubmitTapped,
+        CloseTapped,
     }
 }

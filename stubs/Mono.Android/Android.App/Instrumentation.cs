@@ -113,7 +113,11 @@ namespace Android.App
         public virtual bool SelectOptionsItem(Activity activity, int itemId)
         {
             var menu = GetOptionsMenu(activity);
-            var item = menu?.FindItem(itemId) ?? Android.Views.HostMenu.HomeItem(activity, itemId);
+            // The toolbar standing as the action bar shows the options menu: items added to its own
+            // menu are selected the same way.
+            var item = menu?.FindItem(itemId)
+                       ?? (activity as AndroidX.AppCompat.App.AppCompatActivity)?.SupportActionBar?.Toolbar?.Menu?.FindItem(itemId)
+                       ?? Android.Views.HostMenu.HomeItem(activity, itemId);
             if (item == null)
                 return false;
             return activity.OnMenuItemSelected(0, item);

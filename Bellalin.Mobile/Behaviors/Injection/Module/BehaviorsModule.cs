@@ -2,6 +2,7 @@ using Bellalin.Mobile.Application.Support.Developer;
 using Bellalin.Mobile.Application.Support.Injection.Configuration;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
+using Bellalin.Mobile.Application.Support.Reflection;
 using Bellalin.Mobile.Behaviors.AppReview;
 using Bellalin.Mobile.Behaviors.AppUpdate;
 using Bellalin.Mobile.Behaviors.Authentication.Verification;
@@ -70,6 +71,9 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             // The app swaps in its own ConfigurationChangeBehavior<T> in developer mode.
             DeveloperMode.IfActive(() =>
                 container.LazyRegisterInstance<IConfigurationChangeBehavior, ConfigurationChangeBehavior<DeveloperModeConfigChanges>>());
+
+            // The feature toggles' developer screen reads the toggles' properties (job 86).
+            container.LazyRegisterInstance<ITypeInspector, TypeInspector>();
         }
     }
 }

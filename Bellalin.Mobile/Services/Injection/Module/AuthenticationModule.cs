@@ -9,6 +9,7 @@ using Bellalin.Mobile.Services.Account;
 using Bellalin.Mobile.Services.Authentication.Verification;
 using Bellalin.Mobile.ViewModels.Mvx;
 using Bellalin.Mobile.ViewModels.Settings;
+using Bellalin.Mobile.ViewModels.Support;
 using Bellalin.Mobile.ViewModels.Operations.Authentication;
 using Bellalin.Mobile.ViewModels.Operations.Elements;
 using Bellalin.Mobile.ViewModels.Operations.Notifications;
@@ -50,11 +51,15 @@ namespace Bellalin.Mobile.Services.Injection.Module
                 MfaActivationCompleteOperation.RegistrationName);
             container.RegisterType<IElementSectionViewModelOperation<MfaDeactivationOperationModel>, MfaDeactivationOperation>(
                 MfaDeactivationOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MfaHelpOperationModel>, MfaHelpOperation>(MfaHelpOperation.RegistrationName);
             container.RegisterType<IMfaSettingsChildViewModel, MfaSettingsChildViewModel>();
             container.RegisterType<IMfaSettingsChangeNumberChildViewModel, MfaSettingsChangeNumberChildViewModel>();
             container.RegisterType<IToggleBiometricsChildViewModel, ToggleBiometricsChildViewModel>();
             container.LazyRegisterInstance<IAccountService, AccountService>();
             container.RegisterType<IDeviceManagementOperation, DeviceManagementOperation>();
+            container.RegisterType<IDeleteAccountOverviewChildViewModel, DeleteAccountOverviewChildViewModel>();
+            container.RegisterType<IDeleteAccountChildViewModel, DeleteAccountChildViewModel>();
+            container.RegisterType<IDeleteAccountSuccessChildViewModel, DeleteAccountSuccessChildViewModel>();
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Async.Command;
+using Bellalin.Mobile.Components.Threading;
 using Bellalin.Mobile.Presentation.Details.ViewModels;
 using Bellalin.Mobile.Presentation.Elements;
 using Bellalin.Mobile.Services.Account;
@@ -22,12 +23,14 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
         private const string SectionKey = "DeviceManagement";
 
         private readonly IAccountService _accountService;
+        private readonly IMainThreadComponent _mainThread;
         private DeviceManagementOperationModel _model;
         private string _currentDeviceId;
 
-        public DeviceManagementOperation(IAccountService accountService)
+        public DeviceManagementOperation(IAccountService accountService, IMainThreadComponent mainThread)
         {
             _accountService = accountService;
+            _mainThread = mainThread;
         }
 
         public IBaseViewModel ContainingViewModel { get; set; }
@@ -70,7 +73,7 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
                 sections = Sections(elements.ToArray());
             }
             if (ContainingViewModel is ElementBasedViewModel screen)
-                screen.ElementSections = sections;
+                _mainThread.RunOnMainThread(() => screen.ElementSections = sections);
         }
 
         private static IList<ElementSectionViewModel> Sections(params ElementViewModel[] elements)

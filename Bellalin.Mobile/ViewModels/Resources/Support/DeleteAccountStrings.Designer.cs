@@ -45,5 +45,83 @@ namespace Bellalin.Mobile.ViewModels.Resources.Support {
                 return ResourceManager.GetString("Title", resourceCulture);
             }
         }
+
+        public static string OverviewHeading {
+            get {
+                return ResourceManager.GetString("OverviewHeading", resourceCulture);
+            }
+        }
+
+        public static string OverviewBody {
+            get {
+                return ResourceManager.GetString("OverviewBody", resourceCulture);
+            }
+        }
+
+        public static string OverviewButton {
+            get {
+                return ResourceManager.GetString("OverviewButton", resourceCulture);
+            }
+        }
+
+        public static string FormHeading {
+            get {
+                return ResourceManager.GetString("FormHeading", resourceCulture);
+            }
+        }
+
+        public static string FormBody {
+            get {
+                return ResourceManager.GetString("FormBody", resourceCulture);
+            }
+        }
+
+        public static string PasswordTitle {
+            get {
+                return ResourceManager.GetString("PasswordTitle", resourceCulture);
+            }
+        }
+
+        public static string PasswordRequired {
+            get {
+                return ResourceManager.GetString("PasswordRequired", resourceCulture);
+            }
+        }
+
+        public static string PasswordWrong {
+            get {
+                return ResourceManager.GetString("PasswordWrong", resourceCulture);
+            }
+        }
+
+        public static string DeleteFailed {
+            get {
+                return ResourceManager.GetString("DeleteFailed", resourceCulture);
+            }
+        }
+
+        public static string FormButton {
+            get {
+                return ResourceManager.GetString("FormButton", resourceCulture);
+            }
+        }
+
+        public static string SuccessHeading {
+            get {
+                return ResourceManager.GetString("SuccessHeading", resourceCulture);
+            }
+        }
+
+        public static string SuccessBody {
+            get {
+                return ResourceManager.GetString("SuccessBody", resourceCulture);
+            }
+        }
+
+        public static string SuccessButton {
+            get {
+                return ResourceManager.GetString("SuccessButton", resourceCulture);
+            }
+        }
     }
 }

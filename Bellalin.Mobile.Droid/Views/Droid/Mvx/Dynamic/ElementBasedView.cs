@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using Android.OS;
 using Android.Views;
+using Bellalin.Mobile.Application.Support.Developer;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Presentation.Droid.Elements;
 using Bellalin.Mobile.Presentation.Droid.Elements.Details;
@@ -114,14 +115,14 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Dynamic
         protected bool AddDeveloperModeOptionsToToolbar(int toolbarId, IDictionary<string, string> options)
         {
             var toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(toolbarId);
-            if (toolbar == null || options == null)
+            if (toolbar == null || options == null || !DeveloperMode.IsActive)
                 return false;
             const int firstId = 0x7E000000;
             var order = 0;
             foreach (var option in options)
             {
                 var id = firstId + order;
-                if (!_developerOptions.ContainsKey(id))
+                if (toolbar.Menu.FindItem(id) == null)
                     toolbar.Menu.Add(0, id, order, option.Key);
                 _developerOptions[id] = option.Value + "\n" + option.Key;
                 order++;

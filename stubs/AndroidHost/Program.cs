@@ -52,6 +52,7 @@ namespace AndroidHost
             // A fresh process: no MvvmCross setup is left from an earlier start in this process.
             MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.ClearSingleton();
             Looper.PrepareMainLooper();
+            Looper.MainLooper.RemoveAllMessages();
             ResourceLookup.Initialize(appAssembly);
             ActivityThread.AppAssembly = appAssembly;
             ActivityThread.PackageName = "co.uk.solsavia";

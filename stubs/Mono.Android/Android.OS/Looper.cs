@@ -135,6 +135,10 @@ namespace Android.OS
             return true;
         }
 
+        /// <summary>Drops every waiting message (stand-in addition: a new process's main thread
+        /// starts with an empty queue).</summary>
+        public void RemoveAllMessages() => Remove(m => true);
+
         internal void Remove(Func<QueuedMessage, bool> match)
         {
             lock (sync)

@@ -53,7 +53,7 @@ namespace Bellalin.Mobile.ViewModels.Operations.Authentication
 
         private async Task LoadDevices()
         {
-            var answer = await _accountService.GetDevices();
+            var answer = await _accountService.GetDevices().ConfigureAwait(false);
             IList<ElementSectionViewModel> sections;
             if (answer.Error != null)
             {

@@ -290,9 +290,9 @@ namespace SolsaVia.Tests
         }
 
         [Fact]
-        public void DeletingTheAccountNeedsItsPasswordAndThenSigningInFails()
+        public void DeletingTheAccountNeedsItsPasswordAndThenNeitherThePasswordNorTheFingerprintSignsIn()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
+            var runner = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login");
             using (runner.Server)
             {
                 runner.Run("tap nav_hub_more");
@@ -312,6 +312,10 @@ namespace SolsaVia.Tests
                 runner.Run("tap Done");
                 runner.Run("back");
                 LogOutAndOpenLogin(runner);
+                runner.Run("fingerprint match");
+                Assert.Contains("Your biometric settings have changed", ScreenShowing(runner, "biometric settings"));
+                Assert.Equal(BiometricStatus.SetToAva, Get<IOAuthLoginService>().GetBiometricStatus());
+                runner.Run("dialog OK");
                 runner.Run("type Password Solsa2026!");
                 runner.Run("tap \"Log in\"");
                 Assert.Contains("Your username or password is incorrect", ScreenShowing(runner, "incorrect"));

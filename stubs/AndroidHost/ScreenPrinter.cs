@@ -130,7 +130,8 @@ namespace AndroidHost
 
         public static string IdName(View view) => view.Id > 0 ? ResourceLookup.NameOfId(view.Id) : null;
 
-        static string TextOf(View view)
+        /// <summary>What the view shows: a check box its state, [x] or [ ], before its text.</summary>
+        public static string TextOf(View view)
         {
             switch (view)
             {

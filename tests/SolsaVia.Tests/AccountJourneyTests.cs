@@ -56,6 +56,7 @@ namespace SolsaVia.Tests
                 Assert.Contains("The date of birth doesn't match our records.", Shown);
 
                 Run("type \"Date of birth\" 02/12/1990", "tap Continue", "type Username priya.shah", "tap \"Log in\"");
+                Support.Waits.PastSignInPrompts(_runner);
                 Assert.StartsWith("NavigationHubView", Top);
                 Assert.Contains("registered priya.shah (priya.shah@example.com) holding TR-55900044", _serverLog.ToString());
             }
@@ -77,6 +78,7 @@ namespace SolsaVia.Tests
                 Assert.Contains("Please enter a valid policy number.", Shown);
 
                 Run("dialog OK", "type \"Policy number\" HM-30099001", "tap Register", "type Username david.price@example.com", "tap \"Log in\"");
+                Support.Waits.PastSignInPrompts(_runner);
                 Assert.StartsWith("NavigationHubView", Top);
             }
         }
@@ -173,7 +175,9 @@ namespace SolsaVia.Tests
                 Assert.Equal("PrivacyNoticeView", Top);
                 Assert.Contains("page  \"Privacy notice We use the details", Shown);
 
-                Run("back", "back", "type Username alice.morgan", "type Password Solsa2026!", "tap \"Log in\"", "tap nav_hub_more", "tap \"Terms of use\"");
+                Run("back", "back", "type Username alice.morgan", "type Password Solsa2026!", "tap \"Log in\"");
+                Support.Waits.PastSignInPrompts(_runner);
+                Run("tap nav_hub_more", "tap \"Terms of use\"");
                 Assert.Equal("TermsOfUseView", Top);
                 Run("tap website");
                 Assert.Contains("-> web view loads: https://www.insurer.example/legal/privacy-policy.html", Shown);

@@ -32,6 +32,7 @@ namespace SolsaVia.Tests
             runner.Run("type Username alice.morgan");
             runner.Run("type Password Solsa2026!");
             runner.Run("tap \"Log in\"");
+            Support.Waits.PastSignInPrompts(runner);
             return runner;
         }
 

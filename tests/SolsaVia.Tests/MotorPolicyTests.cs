@@ -37,6 +37,7 @@ namespace SolsaVia.Tests
                 runner.Run("type \"Verification code\" " + Regex.Match(_serverLog.ToString(), @"one-time code (\d{6})").Groups[1].Value);
                 runner.Run("tap Submit");
             }
+            Support.Waits.PastSignInPrompts(runner);
             Support.Waits.UntilProductsLoaded(runner);
             return runner;
         }

@@ -21,6 +21,7 @@ namespace SolsaVia.Tests
             runner.Run("type Username alice.morgan");
             runner.Run("type Password Solsa2026!");
             runner.Run("tap \"Log in\"");
+            Support.Waits.PastSignInPrompts(runner);
             WaitFor(runner, screen, Card);
             return runner;
         }
@@ -141,6 +142,13 @@ namespace SolsaVia.Tests
                 runner.Run("tap \"Get started\"");
                 Assert.Equal("MyDriveTermsAndConditionsView", Top(runner));
                 Assert.Contains("CheckBox  \"[ ]", Since(screen));
+
+                // The terms' links open the bundled pages.
+                runner.Run("tap \"terms of use\"");
+                Assert.Contains("page  \"MyDrive terms of use", Since(screen));
+                runner.Run("back");
+                runner.Run("tap \"privacy policy\"");
+                Assert.Contains("page  \"MyDrive privacy notice", Since(screen));
             }
         }
 
@@ -214,8 +222,12 @@ namespace SolsaVia.Tests
             var runner = Activated(screen, new StringWriter());
             using (runner.Server)
             {
+                Since(screen);
                 runner.Run("tap \"Your MyDrive\"");
                 WaitFor(runner, screen, "miles driven");
+                runner.Run("tap \"How is my score calculated?\" 1");
+                Assert.Contains("page  \"How is my score calculated? Each journey gets a score", Since(screen));
+                runner.Run("back");
                 runner.Run("tap Journeys 1");
                 runner.Run("item my_drive_journeys_tab_recycler_view 0");
                 Assert.Equal("JourneyDetailView", Top(runner));
@@ -262,6 +274,7 @@ namespace SolsaVia.Tests
                 runner.Run("tap logged_out_login_button");
                 runner.Run("type Password Solsa2026!");
                 runner.Run("tap \"Log in\"");
+                Support.Waits.PastSignInPrompts(runner);
                 WaitFor(runner, screen, Card);
             }
         }

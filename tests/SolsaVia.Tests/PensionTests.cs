@@ -28,6 +28,7 @@ namespace SolsaVia.Tests
                 var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
                 _runner.Run("type \"Verification code\" " + code);
                 _runner.Run("tap Submit");
+                Support.Waits.PastSignInPrompts(_runner);
                 for (var look = 0; look < 40 && !Run("screen").Contains("\"" + card + "\""); look++)
                 {
                 }
@@ -159,6 +160,15 @@ namespace SolsaVia.Tests
             Assert.Contains("\"£35,420.18*\"", bond);
             Assert.Contains("\"£34,980.00\"", bond);
             Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-IB-6B21/ViewDocuments?sso=", ben.Run("tap buttonItemSelect"));
+        }
+
+        [Fact]
+        public void IncomeDrawdownOpensItsOwnScreenWithItsFundValue()
+        {
+            using var ben = new Ben("Income drawdown");
+            var drawdown = ben.Run("tap ID-850066");
+            Assert.Contains("== IncomeDrawdownDetailView", drawdown);
+            Assert.Contains("\"£152,300.00*\"", drawdown);
         }
 
         [Fact]

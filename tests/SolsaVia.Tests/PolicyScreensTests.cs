@@ -46,6 +46,7 @@ namespace SolsaVia.Tests
                 var code = Regex.Matches(session.ServerLog.ToString(), @"one-time code (\d{6})").Last().Groups[1].Value;
                 session.Run("type \"Verification code\" " + code, "tap Submit");
             }
+            Support.Waits.PastSignInPrompts(session.Runner);
             Support.Waits.UntilProductsLoaded(session.Runner);
             return session;
         }
@@ -182,9 +183,13 @@ namespace SolsaVia.Tests
             var s = Alice();
             using (s.Runner.Server)
             {
-                s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap \"Driving licence\"");
+                s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap linkTextUserConsentTV");
+                Assert.Equal("PrivacyNoticeView", s.Top);
+                s.Run("back", "tap photoIDCheckButton", "tap \"Driving licence\"");
                 Assert.Equal("MfaActivationPromptDpaUnlockView", s.Top);
                 Assert.Contains("policy CI-40099310 unlocked (data-protection level 2 -> 3)", s.ServerLog.ToString());
+                Assert.Contains("\"Enter your mobile number\"", s.Run("tap \"Set up two-step verification\""));
+                s.Run("back");
 
                 var home = s.Run("tap \"Return to dashboard\"");
                 Assert.StartsWith("NavigationHubView", s.Top);

@@ -40,6 +40,7 @@ namespace SolsaVia.Tests
             var session = new Session();
             session.Runner = HostRunner.Start(session.Screen, session.ServerLog);
             session.Run("tap BtnSkip", "tap logged_out_login_button", "type Username " + username, "type Password " + password, "tap \"Log in\"");
+            Support.Waits.PastSignInPrompts(session.Runner);
             return session;
         }
 

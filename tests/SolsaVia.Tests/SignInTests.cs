@@ -40,6 +40,8 @@ namespace SolsaVia.Tests
                 runner.Run("type Username alice.morgan");
                 runner.Run("type Password Solsa2026!");
                 runner.Run("tap \"Log in\"");
+                // A first sign-in offers fingerprint login (job 17): not now.
+                Support.Waits.PastSignInPrompts(runner);
 
                 Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
                 var onServer = CustomerOnServer("alice.morgan");
@@ -97,6 +99,7 @@ namespace SolsaVia.Tests
                 var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
                 runner.Run("type \"Verification code\" " + code);
                 runner.Run("tap Submit");
+                Support.Waits.PastSignInPrompts(runner);
 
                 Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
             }

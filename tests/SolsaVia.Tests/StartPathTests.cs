@@ -29,6 +29,7 @@ namespace SolsaVia.Tests
             runner.Run("type Username alice.morgan");
             runner.Run("type Password Solsa2026!");
             runner.Run("tap \"Log in\"");
+            Support.Waits.PastSignInPrompts(runner);
             Assert.StartsWith("NavigationHubView", Top(runner));
         }
 
@@ -117,6 +118,7 @@ namespace SolsaVia.Tests
                 runner.Run("restart");
                 runner.Run("type Password Solsa2026!");
                 runner.Run("tap \"Log in\"");
+                Support.Waits.PastSignInPrompts(runner);
                 Assert.StartsWith("NavigationHubView", Top(runner));
                 Assert.DoesNotContain("web view loads", Since(screen));
             }

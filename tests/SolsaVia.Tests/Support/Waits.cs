@@ -20,5 +20,15 @@ namespace SolsaVia.Tests.Support
                     return;
             }
         }
+
+        /// <summary>After a sign-in, declines the prompts that come with it, as a user in a hurry
+        /// does: fingerprint login on a first sign-in, then two-step verification where it is off.</summary>
+        public static void PastSignInPrompts(HostRunner runner)
+        {
+            if (runner.Host.TopActivity?.GetType().Name == "SetupBiometricsView")
+                runner.Run("tap \"Not now\"");
+            if (runner.Host.TopActivity?.GetType().Name == "MfaActivationPromptView")
+                runner.Run("tap \"Set up later\"");
+        }
     }
 }

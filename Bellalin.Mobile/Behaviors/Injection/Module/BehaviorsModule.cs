@@ -2,6 +2,7 @@ using Bellalin.Mobile.Application.Support.Developer;
 using Bellalin.Mobile.Application.Support.Injection.Configuration;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
+using Bellalin.Mobile.Application.Support.Reflection;
 using Bellalin.Mobile.Behaviors.AppReview;
 using Bellalin.Mobile.Behaviors.AppUpdate;
 using Bellalin.Mobile.Behaviors.Authentication.Verification;
@@ -89,6 +90,9 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.RegisterType<MyDrive.Data.IMyDriveDataBehavior, MyDrive.Data.MyDriveDataBehavior>();
             container.RegisterType<MyDrive.Journeys.IMyDriveJourneyBehavior, MyDrive.Journeys.MyDriveJourneyBehavior>();
             container.RegisterType<MyDrive.IMyDriveInsightsContentBehavior, MyDrive.MyDriveInsightsContentBehavior>();
+
+            // The feature toggles' developer screen reads the toggles' properties (job 86).
+            container.LazyRegisterInstance<ITypeInspector, TypeInspector>();
         }
     }
 }

@@ -63,6 +63,8 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
                     return DisplayDataType.AMPHeatingBoiler;
                 case ProtectionProduct protection:
                     return GetProtectionDisplayDataType(protection);
+                case PensionProduct pension when pension.ProductType == "IncomeDrawdown":
+                    return DisplayDataType.AMPIncomeDrawdown;
                 case PensionProduct _:
                     return DisplayDataType.AMPPension;
                 case InvestmentProduct _:

@@ -20,13 +20,17 @@ namespace Bellalin.Mobile.ViewModels.Mvx.Dynamic
         public IList<ElementSectionViewModel> ElementSections
         {
             get => _elementSections;
-            protected set => SetProperty(ref _elementSections, value);
+            protected set
+            {
+                _elementSections = value;
+                RaisePropertyChanged(nameof(ElementSections));
+            }
         }
 
         public IElementUpdater ElementUpdater { get; set; }
 
         /// <summary>One section holding one collection of the given elements (null ones left out).</summary>
-        protected static ElementSectionViewModel CreateSection(string key, params ElementViewModel[] elements) =>
+        public static ElementSectionViewModel CreateSection(string key, params ElementViewModel[] elements) =>
             new ElementSectionViewModel
             {
                 SectionKey = key,

@@ -87,6 +87,9 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
             container.LazyRegisterInstance<Bellalin.Mobile.Components.Resource.IResourceLoader, Bellalin.Mobile.Components.Resource.Droid.Loader.DroidResourceLoader>();
             container.LazyRegisterInstance<Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.IMyDrivePrerequisiteBehavior,
                 Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.Droid.DroidMyDrivePrerequisiteBehavior>();
+
+            // The inactivity countdown's clock (job 23).
+            container.LazyRegisterInstance<System.TimeProvider, DroidTimeProvider>();
         }
     }
 }

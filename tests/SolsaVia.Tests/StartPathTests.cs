@@ -1,9 +1,11 @@
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Behaviors.Background;
 using Bellalin.Mobile.Testing.Bdd.Shortcut;
+using Com.Adobe.Marketing.Mobile;
 using SolsaVia.Bdd.Support.Shortcuts;
 using SolsaVia.Core.Behaviors.Notifications;
 using Xunit;
@@ -152,9 +154,14 @@ namespace SolsaVia.Tests
                     AppContainerProxy.Instance.GetInstance<IBackgroundBehavior>(nameof(NotificationEventDpaBackgroundBehavior)));
 
                 Since(screen);
+                var since = ACPCore.Tracked.Count;
                 runner.Run("push type=DPA2SelfieUnlock deep_link_uri=policy/MT-10004521/documents");
                 Assert.StartsWith("NavigationHubView", Top(runner));
                 Assert.DoesNotContain("web view loads", Since(screen));
+                // The customer read again still holds a locked policy: the check is reported failed.
+                for (var look = 0; look < 40 && !ACPCore.Tracked.Skip(since).Any(c => c.Name == "dpa_unlock_push_unsuccessful_tapped"); look++)
+                    runner.Run("screen");
+                Assert.Contains(ACPCore.Tracked.Skip(since), c => c.Name == "dpa_unlock_push_unsuccessful_tapped");
             }
         }
 

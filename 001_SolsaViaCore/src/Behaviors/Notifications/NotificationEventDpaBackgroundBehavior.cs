@@ -26,13 +26,14 @@ namespace SolsaVia.Core.Behaviors.Notifications
 
         public void AttachToBus(IEventBus eventBus, Action<IBackgroundBehavior> onDetach)
         {
-            // These connections pass only a filter; no handler method is passed here.
+            // A silent push of this type is only filtered here; a tapped one is processed.
             eventBus.Connect<SilentNotificationReceivedEvent>(
                 evt => string.Equals(evt.EventType, "DPA2SelfieUnlock",
                     StringComparison.InvariantCultureIgnoreCase));
             eventBus.Connect<PushNotificationClickedEvent>(
                 evt => string.Equals(evt.EventType, "DPA2SelfieUnlock",
-                    StringComparison.InvariantCultureIgnoreCase));
+                    StringComparison.InvariantCultureIgnoreCase),
+                evt => _ = ReceivedNotificationClickedEvent(evt));
         }
 
         private async Task ReceivedNotificationClickedEvent(PushNotificationClickedEvent pushNotificationClickedEvent)

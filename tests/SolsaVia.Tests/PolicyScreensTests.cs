@@ -132,6 +132,9 @@ namespace SolsaVia.Tests
                 Assert.Contains("\"M4402117\"", detail);
                 Assert.Contains("\"Sophie Morgan\"", detail);
                 Assert.Contains("\"£320.00\"", detail);
+                // A scheme feature opens its information list.
+                Assert.Contains("\"The most we will pay for outpatient treatment in a policy year.\"", s.Run("tap \"Outpatient limit\""));
+                s.Run("back");
                 var claim = s.Run("tap Claim");
                 Assert.Contains("-> web view loads: " + s.LastJourney, claim);
                 Assert.Contains("/Health/S-PH-7E10B2/Member/S-MEM-55A1/Claim?sso=", s.LastJourney);

@@ -1,6 +1,6 @@
 // Stand-in of android.app.Activity (host stand-in, plain). The host drives the lifecycle through
 // Instrumentation (CallActivityOnCreate ... CallActivityOnDestroy), which also moves the activity's
-// fragments; requests the activity makes (StartActivity, Finish, dialogs) go to Host.
+// fragments; requests the activity makes (StartActivity, Finish, dialogs) go to the host of the process that made it (Context.Host).
 using System;
 using System.Collections.Generic;
 using Android.Content;

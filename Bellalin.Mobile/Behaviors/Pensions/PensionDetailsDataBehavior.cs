@@ -1,6 +1,6 @@
-using System;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Services;
+using Bellalin.Mobile.Services.Pension;
 using Bellalin.Mobile.Services.Pension.Model;
 
 namespace Bellalin.Mobile.Behaviors.Pensions
@@ -10,19 +10,21 @@ namespace Bellalin.Mobile.Behaviors.Pensions
     /// </summary>
     public class PensionDetailsDataBehavior : IPensionDetailsDataBehavior
     {
-        public Task<ServiceResult<PensionComponentsResult>> GetComponents(string policyNumber) =>
-            throw new NotImplementedException("job 66");
+        private readonly IPensionService _pensionService;
 
-        public Task<ServiceResult<FundsResult>> LoadFunds(string policyNumber) =>
-            throw new NotImplementedException("job 67");
+        public PensionDetailsDataBehavior(IPensionService pensionService)
+        {
+            _pensionService = pensionService;
+        }
 
-        public Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions() =>
-            throw new NotImplementedException("job 67");
+        public Task<ServiceResult<PensionComponentsResult>> GetComponents(string policyNumber) => _pensionService.GetComponents(policyNumber);
 
-        public Task<ServiceResult<ValidationCriteriaResult>> LoadValidationCriteria(string policyNumber) =>
-            throw new NotImplementedException("job 69");
+        public Task<ServiceResult<FundsResult>> LoadFunds(string policyNumber) => _pensionService.GetFunds(policyNumber);
 
-        public Task<ServiceResult<RetirementCaveatsResult>> GetRetirementCaveats(string securePolicyNumber) =>
-            throw new NotImplementedException("job 70");
+        public Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions() => _pensionService.GetPaymentDescriptions();
+
+        public Task<ServiceResult<ValidationCriteriaResult>> LoadValidationCriteria(string policyNumber) => _pensionService.GetValidationCriteria(policyNumber);
+
+        public Task<ServiceResult<RetirementCaveatsResult>> GetRetirementCaveats(string securePolicyNumber) => _pensionService.GetRetirementAge(securePolicyNumber);
     }
 }

@@ -26,5 +26,16 @@ namespace Bellalin.Mobile.Services.Pension
 
         /// <summary>The annual snapshot report, or why there is none.</summary>
         Task<ServiceResult<PensionSnapshotResult>> GetSnapshot(string securePolicyNumber);
+
+        /// <summary>The selected retirement age and the range it may be changed within.</summary>
+        Task<ServiceResult<RetirementCaveatsResult>> GetRetirementAge(string number);
+
+        /// <summary>Selects a new retirement age; an error when it is out of the allowed range.</summary>
+        Task<ServiceResult<RetirementCaveatsResult>> ChangeRetirementAge(string number, int retirementAge);
+
+        /// <summary>The smallest and largest single payment the pension takes.</summary>
+        Task<ServiceResult<ValidationCriteriaResult>> GetValidationCriteria(string number);
+
+        Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions();
     }
 }

@@ -27,7 +27,18 @@ namespace Bellalin.Mobile.Services.Pension
 
         public Task<ServiceResult<PensionSnapshotResult>> GetSnapshot(string securePolicyNumber) => Get<PensionSnapshotResult>(securePolicyNumber, "snapshot");
 
+        public Task<ServiceResult<RetirementCaveatsResult>> GetRetirementAge(string number) => Get<RetirementCaveatsResult>(number, "retirement-age");
+
+        public Task<ServiceResult<RetirementCaveatsResult>> ChangeRetirementAge(string number, int retirementAge) =>
+            Http.PutAsync<RetirementCaveatsResult>(Path(number, "retirement-age"), new { RetirementAge = retirementAge });
+
+        public Task<ServiceResult<ValidationCriteriaResult>> GetValidationCriteria(string number) => Get<ValidationCriteriaResult>(number, "validation-criteria");
+
+        public Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions() => Http.GetAsync<PaymentDescriptionsResult>("api/pensions/payment-descriptions");
+
+        private static string Path(string number, string part) => "api/pensions/" + Uri.EscapeDataString(number ?? string.Empty) + "/" + part;
+
         private Task<ServiceResult<T>> Get<T>(string number, string part) =>
-            Http.GetAsync<T>("api/pensions/" + Uri.EscapeDataString(number ?? string.Empty) + "/" + part);
+            Http.GetAsync<T>(Path(number, part));
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Bellalin.Mobile.Services.Pension.Model
 {
     /// <summary>
@@ -6,5 +8,13 @@ namespace Bellalin.Mobile.Services.Pension.Model
     /// </summary>
     public class PaymentDescriptionsResult
     {
+        public IList<PaymentDescription> PaymentDescriptions { get; set; } = new List<PaymentDescription>();
+    }
+
+    public class PaymentDescription
+    {
+        public string Code { get; set; }
+
+        public string Description { get; set; }
     }
 }

@@ -45,6 +45,19 @@ namespace Bellalin.Mobile.ViewModels.Mvx.Dynamic
         protected abstract IList<ElementSectionViewModel> CreateElements();
 
         /// <summary>
+        /// A screen gone back to with new navigation data (NavigateBackToOrNew) is built again from
+        /// it, so it shows what the screens above it changed.
+        /// </summary>
+        public override void NavigationDataChanged()
+        {
+            base.NavigationDataChanged();
+            if (_elementSections != null)
+            {
+                ElementSections = CreateElements();
+            }
+        }
+
+        /// <summary>
         /// Adds this screen's AnalyticsContext to analyticsData; entries already in analyticsData win.
         /// </summary>
         protected void AddAnalyticsContext(IDictionary<string, object> analyticsData)

@@ -29,6 +29,8 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Injection.Module
             container.RegisterType<ISnapshotRetirementIncomePotentialChildViewModel, SnapshotRetirementIncomePotentialChildViewModel>();
             container.RegisterType<ISnapshotAdviceChildViewModel, SnapshotAdviceChildViewModel>();
             container.RegisterType<ISnapshotExploreMoreChildViewModel, SnapshotExploreMoreChildViewModel>();
+            container.RegisterType<IYourRetirementAgeMakeAChangeChildViewModel, YourRetirementAgeMakeAChangeChildViewModel>();
+            container.RegisterType<IYourRetirementAgeMakeAChangeSuccessChildViewModel, YourRetirementAgeMakeAChangeSuccessChildViewModel>();
         }
     }
 }

@@ -25,6 +25,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations.Injection.Module
             container.RegisterType<IElementSectionViewModelOperation<YourPaymentBreakdownTabOperationModel>, YourPaymentBreakdownTabOperation>();
             container.RegisterType<IPensionTransferValueOperation, PensionTransferValueOperation>();
             container.RegisterType<IElementSectionViewModelOperation<TransferPensionFundOperationModel>, TransferPensionFundOperation>(TransferPensionFundOperation.RegistrationName);
+            container.RegisterType<IYourRetirementAgeOperation, NativeYourRetirementAgeOperation>(NativeYourRetirementAgeOperation.RegistrationName);
         }
     }
 }

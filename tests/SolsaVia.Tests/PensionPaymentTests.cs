@@ -71,5 +71,47 @@ namespace SolsaVia.Tests
             Assert.Equal("YourRetirementAgeMakeAChangeView", ben.Top);
             Assert.DoesNotContain("retirement age of PN-UN-410022 changed", ben.ServerLog);
         }
+    
+        [Fact]
+        public void BeneficiaryAddedAndAnotherEditedAreSubmittedAndShownAgain()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Your beneficiaries\"", "tap \"Manage your beneficiaries\"", "tap \"Add a beneficiary\"", "tap \"Relationship to you\"", "dialog Child");
+            var manage = ben.Run("type \"First name\" Ada", "type \"Last name\" Okafor", "type \"Share of your pension (%)\" 30", "tap \"Save beneficiary\"");
+            Assert.Contains("\"Child, 30%\"", manage);
+            Assert.Contains("\"Total: 130%\"", manage);
+            ben.Run("tap \"Edit Grace Okafor\"", "type \"Share of your pension (%)\" 70", "tap \"Save beneficiary\"", "tap Continue");
+            Assert.Equal("ReviewBeneficiariesView", ben.Top);
+            ben.Run("tap Submit");
+            Assert.Contains("beneficiaries of S-PN-UN-2C44 replaced: 2 nominated", ben.ServerLog);
+            var shown = ben.Run("tap Done", "tap \"Your beneficiaries\"");
+            Assert.Contains("\"70%\"", shown);
+            Assert.Contains("\"Ada Okafor\"", shown);
+        }
+
+        [Fact]
+        public void BeneficiaryFormsAndSharesAreCheckedBeforeAnythingIsSubmitted()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Your beneficiaries\"", "tap \"Manage your beneficiaries\"", "tap \"Add a beneficiary\"");
+            var empty = ben.Run("type \"Date of birth (optional)\" 31/02/1990", "type \"Share of your pension (%)\" 101", "tap \"Save beneficiary\"");
+            Assert.Contains("\"Enter their first name.\"", empty);
+            Assert.Contains("\"Enter their last name.\"", empty);
+            Assert.Contains("\"Enter a date of birth in the past, as DD/MM/YYYY.\"", empty);
+            Assert.Contains("\"Enter a whole percentage from 1 to 100.\"", empty);
+            var noRelationship = ben.Run("type \"First name\" Ada", "type \"Last name\" Okafor", "type \"Date of birth (optional)\" 11/02/2015", "type \"Share of your pension (%)\" 20", "tap \"Save beneficiary\"");
+            Assert.Contains("\"Choose how the beneficiary is related to you.\"", noRelationship);
+            ben.Run("dialog OK", "tap \"Relationship to you\"", "dialog Child", "tap \"Save beneficiary\"");
+            Assert.Contains("\"Your beneficiaries' shares must add up to 100%. They add up to 120% now.\"", ben.Run("tap Continue"));
+            ben.Run("dialog OK", "tap \"Remove Ada Okafor\"", "dialog Remove");
+            Assert.Equal("ReviewBeneficiariesView", Top(ben, "tap Continue"));
+            Assert.DoesNotContain("beneficiaries of", ben.ServerLog);
+        }
+
+        static string Top(Ben ben, string command)
+        {
+            ben.Run(command);
+            return ben.Top;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Services.Pension.Model;
@@ -37,5 +38,10 @@ namespace Bellalin.Mobile.Services.Pension
         Task<ServiceResult<ValidationCriteriaResult>> GetValidationCriteria(string number);
 
         Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions();
+
+        /// <summary>Replaces the pension's beneficiaries with these; the answer is the list saved.</summary>
+        Task<ServiceResult<BeneficiariesResult>> UpdateBeneficiaries(string number, IList<Beneficiary> beneficiaries);
+
+        Task<ServiceResult<BeneficiaryFormValuesResult>> GetBeneficiaryFormValues();
     }
 }

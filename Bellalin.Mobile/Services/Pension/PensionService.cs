@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Services.Http;
@@ -35,6 +36,11 @@ namespace Bellalin.Mobile.Services.Pension
         public Task<ServiceResult<ValidationCriteriaResult>> GetValidationCriteria(string number) => Get<ValidationCriteriaResult>(number, "validation-criteria");
 
         public Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions() => Http.GetAsync<PaymentDescriptionsResult>("api/pensions/payment-descriptions");
+
+        public Task<ServiceResult<BeneficiariesResult>> UpdateBeneficiaries(string number, IList<Beneficiary> beneficiaries) =>
+            Http.PutAsync<BeneficiariesResult>(Path(number, "beneficiaries"), new BeneficiariesResult { Beneficiaries = beneficiaries });
+
+        public Task<ServiceResult<BeneficiaryFormValuesResult>> GetBeneficiaryFormValues() => Http.GetAsync<BeneficiaryFormValuesResult>("api/pensions/beneficiary-form-values");
 
         private static string Path(string number, string part) => "api/pensions/" + Uri.EscapeDataString(number ?? string.Empty) + "/" + part;
 

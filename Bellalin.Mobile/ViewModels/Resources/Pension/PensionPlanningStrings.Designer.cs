@@ -100,5 +100,9 @@ namespace Bellalin.Mobile.ViewModels.Resources.Pension {
         public static string Done {
             get { return ResourceManager.GetString("Done", resourceCulture); }
         }
+
+        public static string ManageYourBeneficiaries {
+            get { return ResourceManager.GetString("ManageYourBeneficiaries", resourceCulture); }
+        }
     }
 }

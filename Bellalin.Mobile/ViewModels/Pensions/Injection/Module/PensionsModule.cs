@@ -31,6 +31,11 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Injection.Module
             container.RegisterType<ISnapshotExploreMoreChildViewModel, SnapshotExploreMoreChildViewModel>();
             container.RegisterType<IYourRetirementAgeMakeAChangeChildViewModel, YourRetirementAgeMakeAChangeChildViewModel>();
             container.RegisterType<IYourRetirementAgeMakeAChangeSuccessChildViewModel, YourRetirementAgeMakeAChangeSuccessChildViewModel>();
+            container.RegisterType<IManageBeneficiariesChildViewModel, ManageBeneficiariesChildViewModel>();
+            container.RegisterType<IAddBeneficiaryChildViewModel, AddBeneficiaryChildViewModel>();
+            container.RegisterType<IEditBeneficiaryChildViewModel, EditBeneficiaryChildViewModel>();
+            container.RegisterType<IReviewBeneficiariesChildViewModel, ReviewBeneficiariesChildViewModel>();
+            container.RegisterType<IBeneficiariesSuccessChildViewModel, BeneficiariesSuccessChildViewModel>();
         }
     }
 }

@@ -26,6 +26,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations.Injection.Module
             container.RegisterType<IPensionTransferValueOperation, PensionTransferValueOperation>();
             container.RegisterType<IElementSectionViewModelOperation<TransferPensionFundOperationModel>, TransferPensionFundOperation>(TransferPensionFundOperation.RegistrationName);
             container.RegisterType<IYourRetirementAgeOperation, NativeYourRetirementAgeOperation>(NativeYourRetirementAgeOperation.RegistrationName);
+            container.RegisterType<IYourBeneficiariesOperation, YourBeneficiariesOperation>();
         }
     }
 }

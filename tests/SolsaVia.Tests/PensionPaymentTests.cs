@@ -108,6 +108,21 @@ namespace SolsaVia.Tests
             Assert.DoesNotContain("beneficiaries of", ben.ServerLog);
         }
 
+        [Fact]
+        public void PlanningScreensOpenTheForecasterMoreOnlineTheGuidanceBookingAndHelp()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"The future of your pension\"");
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/forecaster?sso=", ben.Run("tap \"Launch the retirement forecaster\""));
+            Assert.Contains("\"More from your Unisure stakeholder pension\"", ben.Run("back", "back", "tap \"More from your pension\""));
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/more?sso=", ben.Run("tap \"See more online\""));
+            ben.Run("back", "back", "tap \"Book a guidance call\"");
+            Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/guidance/book-a-call", ben.Run("tap \"Book a call\""));
+            var help = ben.Run("back", "back", "tap Details", "tap Help");
+            Assert.Contains("\"Contact us about your pension\"", help);
+            Assert.DoesNotContain("[dialog]", help);
+        }
+
         static string Top(Ben ben, string command)
         {
             ben.Run(command);

@@ -92,6 +92,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
         {
             var navigationData = GetNavigationContext<PolicyNumberNavigationData>();
             await ChildViewModel.SetUp(navigationData.PolicyNumber, navigationData.SecurePolicyNumber, this);
+            SimplePopupPresenter?.DismissProgress();
         }
 
         private Task FindOutMore()

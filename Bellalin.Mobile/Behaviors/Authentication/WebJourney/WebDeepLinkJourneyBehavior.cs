@@ -55,9 +55,19 @@ namespace Bellalin.Mobile.Behaviors.Authentication.WebJourney
             return GetAuthenticatedWebJourney(relativePath);
         }
 
+        /// <summary>
+        /// An absolute URL is its own journey; a relative path is a page of the insurer's site.
+        /// </summary>
         public Task<Uri> GetUnauthenticatedWebJourneyAsync(string url)
         {
-            return Task.FromResult(Uri.TryCreate(url, UriKind.Absolute, out Uri uri) ? uri : null);
+            if (Uri.TryCreate(url, UriKind.Absolute, out Uri uri))
+            {
+                return Task.FromResult(uri);
+            }
+
+            return Task.FromResult(!string.IsNullOrWhiteSpace(url) && Uri.TryCreate(_serverConfiguration?.BaseUrl, UriKind.Absolute, out Uri serverUri)
+                ? new Uri(serverUri, SitePathPrefix + url.TrimStart('/'))
+                : null);
         }
 
         /// <summary>

@@ -104,5 +104,61 @@ namespace Bellalin.Mobile.ViewModels.Resources.Pension {
         public static string ManageYourBeneficiaries {
             get { return ResourceManager.GetString("ManageYourBeneficiaries", resourceCulture); }
         }
+
+        public static string FutureHeader {
+            get { return ResourceManager.GetString("FutureHeader", resourceCulture); }
+        }
+
+        public static string FutureBody {
+            get { return ResourceManager.GetString("FutureBody", resourceCulture); }
+        }
+
+        public static string FutureOptionIncome {
+            get { return ResourceManager.GetString("FutureOptionIncome", resourceCulture); }
+        }
+
+        public static string FutureOptionAnnuity {
+            get { return ResourceManager.GetString("FutureOptionAnnuity", resourceCulture); }
+        }
+
+        public static string FutureOptionLumpSum {
+            get { return ResourceManager.GetString("FutureOptionLumpSum", resourceCulture); }
+        }
+
+        public static string LaunchForecaster {
+            get { return ResourceManager.GetString("LaunchForecaster", resourceCulture); }
+        }
+
+        public static string MoreFromHeaderFormat {
+            get { return ResourceManager.GetString("MoreFromHeaderFormat", resourceCulture); }
+        }
+
+        public static string MoreFromStatements {
+            get { return ResourceManager.GetString("MoreFromStatements", resourceCulture); }
+        }
+
+        public static string MoreFromDetails {
+            get { return ResourceManager.GetString("MoreFromDetails", resourceCulture); }
+        }
+
+        public static string MoreFromContributions {
+            get { return ResourceManager.GetString("MoreFromContributions", resourceCulture); }
+        }
+
+        public static string MoreFromAction {
+            get { return ResourceManager.GetString("MoreFromAction", resourceCulture); }
+        }
+
+        public static string GuidanceHeader {
+            get { return ResourceManager.GetString("GuidanceHeader", resourceCulture); }
+        }
+
+        public static string GuidanceBody {
+            get { return ResourceManager.GetString("GuidanceBody", resourceCulture); }
+        }
+
+        public static string GuidanceAction {
+            get { return ResourceManager.GetString("GuidanceAction", resourceCulture); }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Bellalin.Mobile.Application.Support.Async.Command;
 using Bellalin.Mobile.Application.Support.Injection.Configuration;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Application.Support.Injection.Module;
@@ -27,6 +28,9 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations.Injection.Module
             container.RegisterType<IElementSectionViewModelOperation<TransferPensionFundOperationModel>, TransferPensionFundOperation>(TransferPensionFundOperation.RegistrationName);
             container.RegisterType<IYourRetirementAgeOperation, NativeYourRetirementAgeOperation>(NativeYourRetirementAgeOperation.RegistrationName);
             container.RegisterType<IYourBeneficiariesOperation, YourBeneficiariesOperation>();
+            container.RegisterType<IElementSectionViewModelOperation<IAsyncCommand<string>>, FutureOfYourPensionOperation>(FutureOfYourPensionOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<MoreFromYourPensionOperationModel>, MoreFromYourPensionOperation>(nameof(MoreFromYourPensionOperation));
+            container.RegisterType<IElementSectionViewModelOperation<BookGuidanceCallOperationModel>, BookGuidanceCallOperation>(BookGuidanceCallOperation.RegistrationName);
         }
     }
 }

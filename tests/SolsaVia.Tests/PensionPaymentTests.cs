@@ -123,6 +123,24 @@ namespace SolsaVia.Tests
             Assert.DoesNotContain("[dialog]", help);
         }
 
+        [Fact]
+        public void PaymentsOverviewOffersRegularPaymentsOnlineAndEachPensionsOneOffRoute()
+        {
+            using (var ben = new Ben("Unisure stakeholder pension"))
+            {
+                Assert.Contains("\"You can change how much you pay into your pension each month.\"", ben.Run("tap \"Make payments\""));
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/payments/regular?sso=", ben.Run("tap \"Change my regular payments\""));
+                ben.Run("back", "tap \"One-off payments\"");
+                Assert.Contains("[dialog] \"Payments we can't accept\"", ben.Run("tap \"Payments we can't accept\""));
+            }
+
+            using (var ben = new Ben("Diligenta personal pension"))
+            {
+                ben.Run("tap \"Make payments\"", "tap \"One-off payments\"");
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-DL-", ben.Run("tap \"Make a one-off payment\""));
+            }
+        }
+
         static string Top(Ben ben, string command)
         {
             ben.Run(command);

@@ -31,6 +31,11 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations.Injection.Module
             container.RegisterType<IElementSectionViewModelOperation<IAsyncCommand<string>>, FutureOfYourPensionOperation>(FutureOfYourPensionOperation.RegistrationName);
             container.RegisterType<IElementSectionViewModelOperation<MoreFromYourPensionOperationModel>, MoreFromYourPensionOperation>(nameof(MoreFromYourPensionOperation));
             container.RegisterType<IElementSectionViewModelOperation<BookGuidanceCallOperationModel>, BookGuidanceCallOperation>(BookGuidanceCallOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation, MakePaymentsRegularPaymentOperation>(MakePaymentsRegularPaymentOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation, SinglePaymentOnlineOperation>(SinglePaymentOnlineOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation, SinglePaymentMyMoneyOperation>(SinglePaymentMyMoneyOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<SinglePaymentUnisureOperationModel>, SinglePaymentUnisureOperation>(SinglePaymentUnisureOperation.RegistrationName);
+            container.RegisterType<IElementSectionViewModelOperation<SinglePaymentInAppOperationModel>, SinglePaymentInAppOperation>(SinglePaymentInAppOperation.RegistrationName);
         }
     }
 }

@@ -141,6 +141,50 @@ namespace SolsaVia.Tests
             }
         }
 
+        /// <summary>Ben's Unisure one-off payment of £500 (employed, from savings) up to its check screen.</summary>
+        static void UnisurePaymentChecked(Ben ben)
+        {
+            ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"", "type \"Amount you want to pay (£)\" 500");
+            UnisureDetailsChosen(ben);
+        }
+
+        static void UnisureDetailsChosen(Ben ben) =>
+            ben.Run("tap \"Your employment\"", "dialog Employed", "tap \"Where the money comes from\"", "dialog Savings", "tap Next", "tap Next");
+
+        [Fact]
+        public void UnisureCardPaymentReturnsThroughThePaymentLinkAndADeclinedOneCanBeTriedAgain()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            UnisurePaymentChecked(ben);
+            Assert.Contains("\"£625.00\"", ben.Run("screen"));
+            ben.Run("tap \"Pay by debit card\"");
+            var page = ben.Run("tap \"Pay now\"");
+            var reference = Regex.Match(page, @"-> external intent: android.intent.action.VIEW http://127.0.0.1:5180/web/card-payment\?reference=(SP\d+)").Groups[1].Value;
+            Assert.Contains("single payment " + reference + " of 500", ben.ServerLog);
+            Assert.Contains("\"Your card payment didn't go through.", ben.Run("open solsavia://payment/redirect.complete?reference=" + reference + "&result=declined"));
+            ben.Run("tap \"Pay now\"");
+            Assert.Contains("\"Your payment of £500.00 has been made.\"", ben.Run("open solsavia://payment/redirect.complete?reference=" + reference + "&result=authorised"));
+            Assert.Equal("MakePaymentsView", Top(ben, "tap Done"));
+        }
+
+        [Fact]
+        public void UnisureBankTransferGivesTheAccountAndReferenceAfterTheDetailsAreChecked()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"");
+            Assert.Contains("\"Enter the amount in pounds and pence.\"", ben.Run("type \"Amount you want to pay (£)\" 12.345", "tap Next"));
+            Assert.Contains("\"Enter an amount from £500.00 to £25,000.00.\"", ben.Run("type \"Amount you want to pay (£)\" 50", "tap Next"));
+            Assert.Contains("[dialog] \"Tell us a bit more\"", ben.Run("type \"Amount you want to pay (£)\" 500", "tap Next"));
+            ben.Run("dialog OK");
+            UnisureDetailsChosen(ben);
+            var bacs = ben.Run("tap \"Pay by bank transfer\"");
+            var reference = Regex.Match(ben.ServerLog, @"single payment (SP\d+) of 500.0 by BACS requested for PN-UN-410022").Groups[1].Value;
+            Assert.NotEmpty(reference);
+            Assert.Contains("\"PN-UN-410022-" + reference + "\"", bacs);
+            Assert.Contains("\"40-12-76\"", bacs);
+            Assert.Contains("\"We'll add your payment of £500.00 to your pension when your transfer reaches us.\"", ben.Run("tap Done"));
+        }
+
         static string Top(Ben ben, string command)
         {
             ben.Run(command);

@@ -43,5 +43,8 @@ namespace Bellalin.Mobile.Services.Pension
         Task<ServiceResult<BeneficiariesResult>> UpdateBeneficiaries(string number, IList<Beneficiary> beneficiaries);
 
         Task<ServiceResult<BeneficiaryFormValuesResult>> GetBeneficiaryFormValues();
+
+        /// <summary>Asks the insurer for a one-off payment of paymentAmount by paymentMethod, described as the payment session holds it.</summary>
+        Task<ServiceResult<SinglePaymentRequestResult>> RequestSinglePayment(string number, object paymentRequest);
     }
 }

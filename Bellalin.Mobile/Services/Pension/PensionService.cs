@@ -42,6 +42,9 @@ namespace Bellalin.Mobile.Services.Pension
 
         public Task<ServiceResult<BeneficiaryFormValuesResult>> GetBeneficiaryFormValues() => Http.GetAsync<BeneficiaryFormValuesResult>("api/pensions/beneficiary-form-values");
 
+        public Task<ServiceResult<SinglePaymentRequestResult>> RequestSinglePayment(string number, object paymentRequest) =>
+            Http.PostAsync<SinglePaymentRequestResult>(Path(number, "single-payments"), paymentRequest);
+
         private static string Path(string number, string part) => "api/pensions/" + Uri.EscapeDataString(number ?? string.Empty) + "/" + part;
 
         private Task<ServiceResult<T>> Get<T>(string number, string part) =>

@@ -36,6 +36,15 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Injection.Module
             container.RegisterType<IEditBeneficiaryChildViewModel, EditBeneficiaryChildViewModel>();
             container.RegisterType<IReviewBeneficiariesChildViewModel, ReviewBeneficiariesChildViewModel>();
             container.RegisterType<IBeneficiariesSuccessChildViewModel, BeneficiariesSuccessChildViewModel>();
+            container.RegisterType<ISinglePaymentDetailNavigationBehavior, SinglePaymentDetailNavigationBehavior>();
+            container.RegisterType<ISinglePaymentInAppDetailUnisureChildViewModel, SinglePaymentInAppDetailUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentFundAllocationUnisureManagedChildViewModel, SinglePaymentFundAllocationUnisureManagedChildViewModel>();
+            container.RegisterType<ISinglePaymentFundAllocationUnisureChooseYourOwnChildViewModel, SinglePaymentFundAllocationUnisureChooseYourOwnChildViewModel>();
+            container.RegisterType<ISinglePaymentEditFundAllocationUnisureChildViewModel, SinglePaymentEditFundAllocationUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentSubmitUnisureChildViewModel, SinglePaymentSubmitUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentBacsPayUnisureChildViewModel, SinglePaymentBacsPayUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentCardPayUnisureChildViewModel, SinglePaymentCardPayUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentCompleteUnisureChildViewModel, SinglePaymentCompleteUnisureChildViewModel>();
         }
     }
 }

@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using AndroidHost;
+using Bellalin.Mobile.Application.Support.Injection.Container;
+using Bellalin.Mobile.Services.Http;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -183,6 +186,29 @@ namespace SolsaVia.Tests
             Assert.Contains("\"PN-UN-410022-" + reference + "\"", bacs);
             Assert.Contains("\"40-12-76\"", bacs);
             Assert.Contains("\"We'll add your payment of £500.00 to your pension when your transfer reaches us.\"", ben.Run("tap Done"));
+        }
+
+        [Fact]
+        public void UnisureOwnFundsSplitIsEditedToAHundredPercentBeforeThePaymentIsChecked()
+        {
+            using var ben = new Ben("Unisure stakeholder pension");
+            // Ben chose his own funds online meanwhile.
+            var online = AppContainerProxy.Instance.GetInstance<IHttpServiceClient>().PutAsync<JObject>("api/pensions/PN-UN-410022/funds", new
+            {
+                InvestmentApproach = "ChooseYourOwn",
+                Funds = new[] { new { Code = "UNBAL", SuggestedAllocation = 60 }, new { Code = "ETHGL", SuggestedAllocation = 40 } }
+            }).Result;
+            Assert.Null(online.Error);
+            ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"", "type \"Amount you want to pay (£)\" 500", "tap \"Your employment\"", "dialog Employed", "tap \"Where the money comes from\"", "dialog Savings");
+            Assert.Contains("\"40%\"", ben.Run("tap Next"));
+            ben.Run("tap \"Change how it's split\"", "type \"Unisure Balanced Lifestyle\" 70", "type \"Ethical Global Equity\" 20");
+            Assert.Contains("\"The shares must add up to 100%. They add up to 90% now.\"", ben.Run("tap Confirm"));
+            Assert.Contains("\"Enter a whole percentage from 0 to 100.\"", ben.Run("type \"Ethical Global Equity\" x", "tap Confirm"));
+            var split = ben.Run("type \"Ethical Global Equity\" 30", "tap Confirm");
+            Assert.Equal("SinglePaymentInAppFundAllocationUnisureChooseYourOwnView", ben.Top);
+            Assert.Contains("\"70%\"", split);
+            Assert.Contains("\"30%\"", ben.Run("tap Next"));
+            Assert.Equal("SinglePaymentSubmitUnisureView", ben.Top);
         }
 
         static string Top(Ben ben, string command)

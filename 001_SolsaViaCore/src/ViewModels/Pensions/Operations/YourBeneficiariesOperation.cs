@@ -102,6 +102,6 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         }
 
         private async Task<string> SecureNumber(string policyNumber) =>
-            (await _customerRepository.Get<Customer>())?.GetProduct(policyNumber)?.SecurePolicyNumber ?? policyNumber;
+            (await _customerRepository.Get<Customer>().ConfigureAwait(false))?.GetProduct(policyNumber)?.SecurePolicyNumber ?? policyNumber;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Behaviors.Pensions;
 using Bellalin.Mobile.Services.Http;
@@ -27,7 +28,26 @@ namespace Bellalin.Mobile.Services.Pension
 
         public Task<ServiceResult<PensionSnapshotResult>> GetSnapshot(string securePolicyNumber) => Get<PensionSnapshotResult>(securePolicyNumber, "snapshot");
 
+        public Task<ServiceResult<RetirementCaveatsResult>> GetRetirementAge(string number) => Get<RetirementCaveatsResult>(number, "retirement-age");
+
+        public Task<ServiceResult<RetirementCaveatsResult>> ChangeRetirementAge(string number, int retirementAge) =>
+            Http.PutAsync<RetirementCaveatsResult>(Path(number, "retirement-age"), new { RetirementAge = retirementAge });
+
+        public Task<ServiceResult<ValidationCriteriaResult>> GetValidationCriteria(string number) => Get<ValidationCriteriaResult>(number, "validation-criteria");
+
+        public Task<ServiceResult<PaymentDescriptionsResult>> GetPaymentDescriptions() => Http.GetAsync<PaymentDescriptionsResult>("api/pensions/payment-descriptions");
+
+        public Task<ServiceResult<BeneficiariesResult>> UpdateBeneficiaries(string number, IList<Beneficiary> beneficiaries) =>
+            Http.PutAsync<BeneficiariesResult>(Path(number, "beneficiaries"), new BeneficiariesResult { Beneficiaries = beneficiaries });
+
+        public Task<ServiceResult<BeneficiaryFormValuesResult>> GetBeneficiaryFormValues() => Http.GetAsync<BeneficiaryFormValuesResult>("api/pensions/beneficiary-form-values");
+
+        public Task<ServiceResult<SinglePaymentRequestResult>> RequestSinglePayment(string number, object paymentRequest) =>
+            Http.PostAsync<SinglePaymentRequestResult>(Path(number, "single-payments"), paymentRequest);
+
+        private static string Path(string number, string part) => "api/pensions/" + Uri.EscapeDataString(number ?? string.Empty) + "/" + part;
+
         private Task<ServiceResult<T>> Get<T>(string number, string part) =>
-            Http.GetAsync<T>("api/pensions/" + Uri.EscapeDataString(number ?? string.Empty) + "/" + part);
+            Http.GetAsync<T>(Path(number, part));
     }
 }

@@ -29,6 +29,22 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Injection.Module
             container.RegisterType<ISnapshotRetirementIncomePotentialChildViewModel, SnapshotRetirementIncomePotentialChildViewModel>();
             container.RegisterType<ISnapshotAdviceChildViewModel, SnapshotAdviceChildViewModel>();
             container.RegisterType<ISnapshotExploreMoreChildViewModel, SnapshotExploreMoreChildViewModel>();
+            container.RegisterType<IYourRetirementAgeMakeAChangeChildViewModel, YourRetirementAgeMakeAChangeChildViewModel>();
+            container.RegisterType<IYourRetirementAgeMakeAChangeSuccessChildViewModel, YourRetirementAgeMakeAChangeSuccessChildViewModel>();
+            container.RegisterType<IManageBeneficiariesChildViewModel, ManageBeneficiariesChildViewModel>();
+            container.RegisterType<IAddBeneficiaryChildViewModel, AddBeneficiaryChildViewModel>();
+            container.RegisterType<IEditBeneficiaryChildViewModel, EditBeneficiaryChildViewModel>();
+            container.RegisterType<IReviewBeneficiariesChildViewModel, ReviewBeneficiariesChildViewModel>();
+            container.RegisterType<IBeneficiariesSuccessChildViewModel, BeneficiariesSuccessChildViewModel>();
+            container.RegisterType<ISinglePaymentDetailNavigationBehavior, SinglePaymentDetailNavigationBehavior>();
+            container.RegisterType<ISinglePaymentInAppDetailUnisureChildViewModel, SinglePaymentInAppDetailUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentFundAllocationUnisureManagedChildViewModel, SinglePaymentFundAllocationUnisureManagedChildViewModel>();
+            container.RegisterType<ISinglePaymentFundAllocationUnisureChooseYourOwnChildViewModel, SinglePaymentFundAllocationUnisureChooseYourOwnChildViewModel>();
+            container.RegisterType<ISinglePaymentEditFundAllocationUnisureChildViewModel, SinglePaymentEditFundAllocationUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentSubmitUnisureChildViewModel, SinglePaymentSubmitUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentBacsPayUnisureChildViewModel, SinglePaymentBacsPayUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentCardPayUnisureChildViewModel, SinglePaymentCardPayUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentCompleteUnisureChildViewModel, SinglePaymentCompleteUnisureChildViewModel>();
         }
     }
 }

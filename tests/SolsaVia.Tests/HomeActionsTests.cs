@@ -119,17 +119,17 @@ namespace SolsaVia.Tests
             using (runner.Server)
             {
                 // Eligibility shows once the online motor policy's details are in; the prompt comes
-                // the next time Home shows after that, if not at once.
-                RunUntil(runner, "screen", "BOM-2200871");
+                // the next time Home appears after that (back from a policy), if not at once.
+                Support.Waits.UntilProductsLoaded(runner);
                 if (!Shown().Contains("view_my_drive_introduction_button_learn_more"))
                 {
-                    runner.Run("tap nav_hub_explore");
-                    runner.Run("tap nav_hub_home");
+                    runner.Run("tap HM-30018842");
+                    runner.Run("back");
                 }
                 RunUntil(runner, "screen", "view_my_drive_introduction_button_learn_more");
                 runner.Run("tap view_my_drive_introduction_button_not_now");
-                runner.Run("tap nav_hub_explore");
-                runner.Run("tap nav_hub_home");
+                runner.Run("tap HM-30018842");
+                runner.Run("back");
                 runner.Run("screen");
                 Assert.DoesNotContain("view_my_drive_introduction_button_learn_more", Shown());
             }

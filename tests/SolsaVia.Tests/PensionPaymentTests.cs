@@ -23,10 +23,10 @@ namespace SolsaVia.Tests
             readonly StringWriter _serverLog = new StringWriter();
             readonly HostRunner _runner;
 
-            public Ben(string card)
+            public Ben(string card, params string[] onTheLoginScreen)
             {
                 _runner = HostRunner.Start(_screen, _serverLog);
-                foreach (var command in new[] { "tap BtnSkip", "tap logged_out_login_button", "type Username ben.okafor", "type Password Pension4Ben!", "tap \"Log in\"" })
+                foreach (var command in new[] { "tap BtnSkip", "tap logged_out_login_button" }.Concat(onTheLoginScreen).Concat(new[] { "type Username ben.okafor", "type Password Pension4Ben!", "tap \"Log in\"" }))
                     _runner.Run(command);
                 _runner.Run("type \"Verification code\" " + Regex.Matches(_serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value);
                 _runner.Run("tap Submit");
@@ -210,6 +210,25 @@ namespace SolsaVia.Tests
             Assert.Contains("\"70%\"", split);
             Assert.Contains("\"30%\"", ben.Run("tap Next"));
             Assert.Equal("SinglePaymentSubmitUnisureView", ben.Top);
+        }
+
+        [Fact]
+        public void InAppPaymentWithoutCardPaymentsGivesTheBankDetailsOfTheRequestTheServerRecorded()
+        {
+            using var ben = new Ben("Unisure stakeholder pension", "menu \"Change Feature Toggles\"", "tap \"[x] UnisureCardPaymentEnabled\"", "dialog OK", "back");
+            ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"");
+            Assert.Equal("SinglePaymentInAppDetailView", ben.Top);
+            Assert.Contains("\"Enter an amount from £500.00 to £25,000.00.\"", ben.Run("type \"Amount you want to pay (£)\" 50", "tap Next"));
+            ben.Run("type \"Amount you want to pay (£)\" 800");
+            UnisureDetailsChosen(ben);
+            Assert.Equal("SinglePaymentInAppSubmitView", ben.Top);
+            Assert.Contains("\"£1,000.00\"", ben.Run("screen"));
+            var bacs = ben.Run("tap \"Pay by bank transfer\"");
+            var reference = Regex.Match(ben.ServerLog, @"single payment (SP\d+) of 800.0 by BACS requested for PN-UN-410022").Groups[1].Value;
+            Assert.NotEmpty(reference);
+            Assert.Contains("\"PN-UN-410022-" + reference + "\"", bacs);
+            Assert.Contains("\"We'll add your payment of £800.00 to your pension when your transfer reaches us.\"", ben.Run("tap Done"));
+            Assert.Equal("PensionView", Top(ben, "tap Done"));
         }
 
         static string Top(Ben ben, string command)

@@ -33,5 +33,8 @@ namespace Bellalin.Mobile.Models.Pension
         public string FundSource { get; set; }
 
         public string EmploymentStatus { get; set; }
+
+        /// <summary>The payment request as the insurer recorded it, once it was sent.</summary>
+        public Bellalin.Mobile.Services.Pension.Model.SinglePaymentRequestResult PaymentRequest { get; set; }
     }
 }

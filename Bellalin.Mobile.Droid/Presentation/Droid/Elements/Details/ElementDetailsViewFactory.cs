@@ -41,6 +41,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements.Details
             Register<ElementExpandableViewModel>(c => new ElementExpandableView(c) { ElementViewFactory = this, IsAccordion = UseAccordion });
             Register<ElementOpenHoursViewModel>(c => new ElementOpenHoursView(c));
             Register<Bellalin.Mobile.ViewModels.Pensions.Tabs.ElementTabsViewModel>(c => new ElementTabsView(c));
+            Register<ElementEditableValueViewModel>(c => new ElementEditableValueView(c));
         }
 
         public bool UseAccordion { get; }

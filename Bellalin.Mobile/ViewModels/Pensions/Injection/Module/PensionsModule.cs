@@ -45,6 +45,8 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Injection.Module
             container.RegisterType<ISinglePaymentBacsPayUnisureChildViewModel, SinglePaymentBacsPayUnisureChildViewModel>();
             container.RegisterType<ISinglePaymentCardPayUnisureChildViewModel, SinglePaymentCardPayUnisureChildViewModel>();
             container.RegisterType<ISinglePaymentCompleteUnisureChildViewModel, SinglePaymentCompleteUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentRequestBehavior, SinglePaymentRequestBehavior>();
+            container.RegisterType<Bellalin.Mobile.Presentation.Elements.IUnisureFundAllocationElementMapper, Bellalin.Mobile.Presentation.Elements.UnisureFundAllocationElementMapper>();
         }
     }
 }

@@ -36,6 +36,11 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations.Injection.Module
             container.RegisterType<IElementSectionViewModelOperation, SinglePaymentMyMoneyOperation>(SinglePaymentMyMoneyOperation.RegistrationName);
             container.RegisterType<IElementSectionViewModelOperation<SinglePaymentUnisureOperationModel>, SinglePaymentUnisureOperation>(SinglePaymentUnisureOperation.RegistrationName);
             container.RegisterType<IElementSectionViewModelOperation<SinglePaymentInAppOperationModel>, SinglePaymentInAppOperation>(SinglePaymentInAppOperation.RegistrationName);
+            container.RegisterType<ISinglePaymentInAppDetailOperation, SinglePaymentInAppDetailOperation>();
+            container.RegisterType<ISinglePaymentInAppFundAllocationOperation, SinglePaymentInAppFundAllocationOperation>();
+            container.RegisterType<ISinglePaymentInAppSubmitOperation, SinglePaymentInAppSubmitOperation>();
+            container.RegisterType<ISinglePaymentInAppPayOperation, SinglePaymentInAppPayOperation>();
+            container.RegisterType<ISinglePaymentInAppCompleteOperation, SinglePaymentInAppCompleteOperation>();
         }
     }
 }

@@ -216,13 +216,22 @@ namespace SolsaVia.Tests
         public void InAppPaymentWithoutCardPaymentsGivesTheBankDetailsOfTheRequestTheServerRecorded()
         {
             using var ben = new Ben("Unisure stakeholder pension", "menu \"Change Feature Toggles\"", "tap \"[x] UnisureCardPaymentEnabled\"", "dialog OK", "back");
+            // Ben chose his own funds online meanwhile.
+            Assert.Null(AppContainerProxy.Instance.GetInstance<IHttpServiceClient>().PutAsync<JObject>("api/pensions/PN-UN-410022/funds", new
+            {
+                InvestmentApproach = "ChooseYourOwn",
+                Funds = new[] { new { Code = "UNBAL", SuggestedAllocation = 60 }, new { Code = "ETHGL", SuggestedAllocation = 40 } }
+            }).Result.Error);
             ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"");
             Assert.Equal("SinglePaymentInAppDetailView", ben.Top);
             Assert.Contains("\"Enter an amount from £500.00 to £25,000.00.\"", ben.Run("type \"Amount you want to pay (£)\" 50", "tap Next"));
-            ben.Run("type \"Amount you want to pay (£)\" 800");
-            UnisureDetailsChosen(ben);
+            ben.Run("type \"Amount you want to pay (£)\" 800", "tap \"Your employment\"", "dialog Employed", "tap \"Where the money comes from\"", "dialog Savings", "tap Next", "tap \"Change how it's split\"");
+            Assert.Contains("\"0%\"", ben.Run("type \"Unisure Balanced Lifestyle\" 70", "type \"Ethical Global Equity\" 30"));
+            Assert.Contains("\"70%\"", ben.Run("tap Confirm"));
+            var check = ben.Run("tap Next");
             Assert.Equal("SinglePaymentInAppSubmitView", ben.Top);
-            Assert.Contains("\"£1,000.00\"", ben.Run("screen"));
+            Assert.Contains("\"£1,000.00\"", check);
+            Assert.Contains("\"30%\"", check);
             var bacs = ben.Run("tap \"Pay by bank transfer\"");
             var reference = Regex.Match(ben.ServerLog, @"single payment (SP\d+) of 800.0 by BACS requested for PN-UN-410022").Groups[1].Value;
             Assert.NotEmpty(reference);

@@ -201,7 +201,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
             FundAllocationElements = funds.Select(f => new ElementExpandableViewModel(f.Name, new List<ElementViewModel> { new ElementTextViewModel(f.SuggestedAllocation + "%", ElementTextStyle.Body) }, true)).ToList();
             AllocationInformationViewModel = total == 100 ? null : new ElementTextViewModel(string.Format(PensionPaymentStrings.AllocationNotHundredFormat, total), ElementTextStyle.Regular16SecondaryError);
             ChangeApproachViewModel = chooseYourOwn || session.AllowFundsAllocationEdit
-                ? new ElementLinksViewModel(new List<KeyValuePair<string, IAsyncCommand>> { new KeyValuePair<string, IAsyncCommand>(PensionPaymentStrings.EditAllocation, model.EditFundAllocationCommand) }, PensionPaymentStrings.EditAllocation)
+                ? new ElementLinksViewModel(new List<KeyValuePair<string, IAsyncCommand>> { new KeyValuePair<string, IAsyncCommand>(PensionPaymentStrings.EditAllocation, model.EditFundAllocationCommand) }, string.Empty)
                 : null;
             NextActionViewModel = total == 100 ? Primary(model.NextCommand, PensionPaymentStrings.Next) : null;
             NeedHelpActionViewModel = NeedHelp(model.NeedHelpCommand);

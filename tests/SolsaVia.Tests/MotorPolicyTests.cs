@@ -1,12 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using AndroidHost;
-using Bellalin.Mobile.Application.Support.Injection.Container;
-using Bellalin.Mobile.Repositories.Models;
-using Bellalin.Mobile.ViewModels.DisplayData.Messages;
-using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -114,15 +109,14 @@ namespace SolsaVia.Tests
             }
         }
 
-        /// <summary>Opens the replace-vehicle journey as alice's message "Changing your car?" does
-        /// (its app-journey action) and goes on from its landing screen.</summary>
+        /// <summary>Opens the replace-vehicle journey from alice's inbox, as a user does: the message
+        /// "Changing your car?" and its action, then goes on from its landing screen.</summary>
         void OpenReplaceVehicle(HostRunner runner)
         {
-            var text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "customers", "alice.morgan.json"));
-            var message = JObject.Parse(string.Join("\n", text.Split('\n').Where(l => !l.TrimStart().StartsWith("//"))))["Messages"].First(m => (string)m["Id"] == "MSG-A-004");
-            var command = AppContainerProxy.Instance.GetInstance<IMessageActionCommandCreator>("MessageActionAppJourneyCommandCreator")
-                .CreateCommand(message["Actions"][0].ToObject<MessageAction>());
-            runner.Host.Execute(() => command.ExecuteAsync(null));
+            runner.Run("tap \"Your car insurance renews soon\"");
+            runner.Run("tap \"All messages\"");
+            runner.Run("tap \"Changing your car?\"");
+            runner.Run("tap \"Replace your car\"");
             runner.Run("tap buttonNext");
         }
 

@@ -1,10 +1,7 @@
 using System.IO;
 using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
-using Bellalin.Mobile.Repositories.Models;
-using Bellalin.Mobile.ViewModels.DisplayData.Messages;
 using Bellalin.Mobile.ViewModels.Navigation;
-using SolsaVia.Core.ViewModels.CommunicationCenter;
 using SolsaVia.Core.ViewModels.Support;
 using Xunit;
 
@@ -189,13 +186,10 @@ namespace SolsaVia.Tests
             var alice = SignIn("alice.morgan", "Solsa2026!");
             using (alice.Runner.Server)
             {
-                var creator = (MessageActionAppJourneyCommandCreator)AppContainerProxy.Instance.Construct(typeof(MessageActionAppJourneyCommandCreator));
-                var command = creator.CreateCommand(new MessageAction
-                {
-                    ActionType = MessageActionType.AppJourney, ViewModelName = nameof(DeceasedCustomerViewModel), NavigationData = "{}"
-                });
-                alice.Runner.Host.Execute(() => command.ExecuteAsync());
-                Assert.Contains("\"To tell us that a customer has died\"", alice.Run("screen"));
+                Support.Waits.UntilProductsLoaded(alice.Runner);
+                alice.Run("tap \"Your car insurance renews soon\"", "tap \"All messages\"", "tap \"When someone has died\"", "tap \"Tell us\"");
+                Assert.Equal("DeceasedCustomerView", alice.Top);
+                Assert.Contains("\"To tell us that a customer has died\"", alice.Last);
                 alice.Run("tap \"0345 030 6940\"", "dialog Call");
                 Assert.Contains("tel:03450306940", alice.Last);
                 Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/help/bereavement", alice.Run("tap \"Read our bereavement guidance\""));

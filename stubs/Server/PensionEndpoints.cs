@@ -241,6 +241,9 @@ namespace SolsaVia.Server
                     var max = Json.Dec(criteria, "MaximumAmount") ?? decimal.MaxValue;
                     if (amount < min || amount > max)
                         return Json.Error(400, "AmountOutOfRange", $"The payment must be from {min} to {max}.");
+                    var funds = Json.Get(body, "Funds") as JsonArray;
+                    if (funds != null && funds.OfType<JsonObject>().Sum(f => Json.Int(f, "SuggestedAllocation") ?? 0) != 100)
+                        return Json.BadRequest("The funds' shares must add up to 100.");
                     var taxRelief = Json.Bool(product, "HasTaxRelief") == true ? Math.Round(amount.Value * 0.25m, 2) : 0m;
                     var reference = "SP" + Store.NewCode(8);
                     var payments = pension["SinglePayments"] as JsonArray ?? (JsonArray)(pension["SinglePayments"] = new JsonArray());
@@ -250,6 +253,8 @@ namespace SolsaVia.Server
                         ["PaymentAmount"] = amount.Value,
                         ["TaxReliefAmount"] = taxRelief,
                         ["PaymentMethod"] = method,
+                        ["InvestmentApproach"] = Json.Str(body, "InvestmentApproach"),
+                        ["Funds"] = funds?.DeepClone(),
                         ["Status"] = method == "BACS" ? "AwaitingTransfer" : "AwaitingCardPayment",
                         ["Requested"] = Json.Iso(DateTime.UtcNow),
                     };
@@ -261,7 +266,8 @@ namespace SolsaVia.Server
                         answer["BankDetails"] = store.PensionReference["BankDetails"].DeepClone();
                     else
                         answer["CardPaymentUrl"] = $"{req.Scheme}://{req.Host}/web/card-payment?reference={reference}";
-                    store.Log($"single payment {reference} of {amount} by {method} requested for {number}");
+                    store.Log($"single payment {reference} of {amount} by {method} requested for {number}"
+                        + (funds == null ? "" : " into " + string.Join(", ", funds.OfType<JsonObject>().Select(f => $"{Json.Str(f, "Code")} {Json.Int(f, "SuggestedAllocation")}%"))));
                     return Json.Status(201, answer);
                 });
             });

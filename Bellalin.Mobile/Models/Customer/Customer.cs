@@ -51,8 +51,23 @@ namespace Bellalin.Mobile.Models.Customer
             set => _currentUtcDateTime = value;
         }
 
+        /// <summary>
+        /// The product with this number; else the platform sub-account with it, as a MyMoney
+        /// pension (its screens and payments take it as one); else null.
+        /// </summary>
         public Product GetProduct(string policyNumber) =>
-            Products?.FirstOrDefault(p => p != null && p.PolicyNumber == policyNumber);
+            Products?.FirstOrDefault(p => p != null && p.PolicyNumber == policyNumber) ?? AsPlatformPension(GetSubAccountProduct(policyNumber));
+
+        private static PensionProduct AsPlatformPension(SubAccount account) => account == null ? null : new PensionProduct
+        {
+            PolicyNumber = account.AccountNumber,
+            SecurePolicyNumber = account.SecureAccountNumber,
+            DisplayName = account.DisplayName,
+            PensionProvider = "MyMoney",
+            HasFundValue = account.Valuation.HasValue,
+            FundValue = account.Valuation,
+            IsLoadingCompleted = true
+        };
 
         public Product GetProductSecure(string securePolicyNumber) =>
             Products?.FirstOrDefault(p => p != null && p.SecurePolicyNumber == securePolicyNumber);

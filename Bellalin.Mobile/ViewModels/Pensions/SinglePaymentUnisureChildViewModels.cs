@@ -57,7 +57,7 @@ namespace Bellalin.Mobile.ViewModels.Pensions
     /// payment), the customer's employment and where the money comes from; the tax relief the
     /// insurer claims is added to the amount.
     /// </summary>
-    public class SinglePaymentInAppDetailUnisureChildViewModel : SinglePaymentChildViewModel, ISinglePaymentInAppDetailUnisureChildViewModel
+    public class SinglePaymentInAppDetailUnisureChildViewModel : SinglePaymentChildViewModel, ISinglePaymentInAppDetailUnisureChildViewModel, ISinglePaymentDetailsMyMoneyChildViewModel
     {
         public const decimal TaxReliefRate = 0.25m;
 
@@ -159,7 +159,7 @@ namespace Bellalin.Mobile.ViewModels.Pensions
     }
 
     /// <summary>The payment goes to the pension's managed fund, as the insurer holds it.</summary>
-    public class SinglePaymentFundAllocationUnisureManagedChildViewModel : SinglePaymentChildViewModel, ISinglePaymentFundAllocationUnisureManagedChildViewModel
+    public class SinglePaymentFundAllocationUnisureManagedChildViewModel : SinglePaymentChildViewModel, ISinglePaymentFundAllocationUnisureManagedChildViewModel, ISinglePaymentFundAllocationMyMoneyManagedChildViewModel
     {
         public SinglePaymentFundAllocationUnisureManagedChildViewModel(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository)
             : base(sessionRepository)

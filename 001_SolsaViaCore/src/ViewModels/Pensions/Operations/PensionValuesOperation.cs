@@ -17,14 +17,12 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
 {
     /// <summary>
     /// The figures of the pension screen. The pension is the stored customer's product with the
-    /// number given, or a MyMoney platform sub-account with that number (shown as a MyMoney
-    /// pension). Its monthly values, projection and beneficiaries are then fetched together and
+    /// number given, a MyMoney platform sub-account's being shown as a MyMoney pension (with its
+    /// account value). Its monthly values, projection and beneficiaries are then fetched together and
     /// each callback is raised as its part arrives; a part that fails raises nothing.
     /// </summary>
     public class PensionValuesOperation : IPensionValuesOperation
     {
-        private const string PlatformProvider = "MyMoney";
-
         private readonly IBasicRepository<Customer> _customerRepository;
         private readonly IPensionService _pensionService;
         private IList<MonthlyValueChange> _monthlyValues;
@@ -64,21 +62,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
             var customer = await _customerRepository.Get<Customer>().ConfigureAwait(false);
             PensionProduct = customer?.GetProduct(policyNumber) as PensionProduct;
-            FundValueHeader = PensionStrings.PensionValueHeader;
-            if (PensionProduct == null && customer?.GetSubAccountProduct(policyNumber) is { } account)
-            {
-                PensionProduct = new PensionProduct
-                {
-                    PolicyNumber = account.AccountNumber,
-                    SecurePolicyNumber = account.SecureAccountNumber,
-                    DisplayName = account.DisplayName,
-                    PensionProvider = PlatformProvider,
-                    HasFundValue = account.Valuation.HasValue,
-                    FundValue = account.Valuation,
-                    IsLoadingCompleted = true
-                };
-                FundValueHeader = PensionStrings.AccountValueHeaderFormat;
-            }
+            FundValueHeader = customer?.GetSubAccountProduct(policyNumber) == null ? PensionStrings.PensionValueHeader : PensionStrings.AccountValueHeaderFormat;
 
             if (PensionProduct == null)
             {

@@ -45,6 +45,11 @@ namespace Bellalin.Mobile.ViewModels.Pensions.Injection.Module
             container.RegisterType<ISinglePaymentBacsPayUnisureChildViewModel, SinglePaymentBacsPayUnisureChildViewModel>();
             container.RegisterType<ISinglePaymentCardPayUnisureChildViewModel, SinglePaymentCardPayUnisureChildViewModel>();
             container.RegisterType<ISinglePaymentCompleteUnisureChildViewModel, SinglePaymentCompleteUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentDetailsMyMoneyChildViewModel, SinglePaymentInAppDetailUnisureChildViewModel>();
+            container.RegisterType<ISinglePaymentFundAllocationMyMoneyManagedChildViewModel, SinglePaymentFundAllocationUnisureManagedChildViewModel>();
+            container.RegisterType<ISinglePaymentFundAllocationMyMoneyChooseYourOwnChildViewModel, SinglePaymentFundAllocationMyMoneyChooseYourOwnChildViewModel>();
+            container.RegisterType<ISinglePaymentSubmitMyMoneyChildViewModel, SinglePaymentSubmitMyMoneyChildViewModel>();
+            container.RegisterType<ISinglePaymentRequestSubmittedMyMoneyChildViewModel, SinglePaymentRequestSubmittedMyMoneyChildViewModel>();
             container.RegisterType<ISinglePaymentRequestBehavior, SinglePaymentRequestBehavior>();
             container.RegisterType<Bellalin.Mobile.Presentation.Elements.IUnisureFundAllocationElementMapper, Bellalin.Mobile.Presentation.Elements.UnisureFundAllocationElementMapper>();
         }

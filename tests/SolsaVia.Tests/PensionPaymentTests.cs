@@ -17,7 +17,7 @@ namespace SolsaVia.Tests
     {
         /// <summary>Ben signed in, with every product loaded, on the manage tab of the pension whose
         /// card reads card; Run gives each command's printed screen, ServerLog what the server did.</summary>
-        sealed class Ben : IDisposable
+        internal sealed class Ben : IDisposable
         {
             readonly StringWriter _screen = new StringWriter();
             readonly StringWriter _serverLog = new StringWriter();

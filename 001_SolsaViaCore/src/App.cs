@@ -12,6 +12,7 @@ using Bellalin.Mobile.Application.Support.Mvx.App;
 using Bellalin.Mobile.Components.Charts;
 using Bellalin.Mobile.Components.Images;
 using Bellalin.Mobile.Models.Apps;
+using SolsaVia.Core.Behaviors;
 using SolsaVia.Core.Behaviors.AppDetection;
 using SolsaVia.Core.Models;
 using SolsaVia.Core.Services;
@@ -71,6 +72,7 @@ namespace SolsaVia.Core
         {
             await base.Startup();
 
+            await AppContainerProxy.Instance.GetInstance<IUserActivityMonitoringBehavior>().OnUserActivityChange(UserActivityType.AppLaunch);
             ReportInstalledApps();
         }
 

@@ -105,6 +105,13 @@ namespace AndroidHost
                     if (!touched)
                         throw new InvalidOperationException("no fingerprint prompt is shown");
                     break;
+                case "store":
+                    // The store's part: it now offers this version code of the app (`store version N`).
+                    var version = rest.Split(' ');
+                    if (version.Length != 2 || version[0] != "version")
+                        throw new ArgumentException("store version N");
+                    AppStore.Offer(ActivityThread.PackageName, long.Parse(version[1]));
+                    break;
                 case "wait":
                     // Time passing on the device, e.g. wait 30s, wait 10m.
                     _host.Execute(() => Looper.MainLooper.PassTime(Duration(rest)));

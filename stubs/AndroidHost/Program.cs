@@ -6,6 +6,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using Android.App;
 using Android.OS;
 using Android.Util;
@@ -60,6 +61,11 @@ namespace AndroidHost
             // A fresh install: no runtime permission granted, battery optimisation on.
             Android.Content.PM.PackageManager.ResetPermissions();
             Android.OS.PowerManager.SetIgnoringBatteryOptimizations("co.uk.solsavia", false);
+            // Installed at its manifest's versionCode (the manifest is in the app, as in an APK),
+            // the version that the store offers until told otherwise (`store version N`).
+            using (var manifest = typeof(SolsaVia.Droid.CustomApplication).Assembly.GetManifestResourceStream("AndroidManifest.xml"))
+                ActivityThread.VersionCode = int.Parse(XElement.Load(manifest).Attribute(XNamespace.Get("http://schemas.android.com/apk/res/android") + "versionCode").Value);
+            AppStore.Offer("co.uk.solsavia", ActivityThread.VersionCode);
             Android.Webkit.WebView.UrlLoading += (sender, e) => output.WriteLine($"-> web view loads: {e.Url}");
             var notifications = new NotificationManager();
             notifications.Posted += (id, n) => output.WriteLine($"-> notification: {n.Title}: {n.Text} {{{string.Join(", ", n.Extras.KeySet().Select(k => k + "=" + n.Extras.GetString(k)))}}}");

@@ -31,6 +31,12 @@ namespace Bellalin.Mobile.Behaviors.Background
             _eventBusPublisher = eventBusPublisher;
         }
 
+        /// <summary>
+        /// Group accounts are products: they are synced on the products sync's triggers (the
+        /// dashboard shown), so the dashboard hears each account's result.
+        /// </summary>
+        protected override string TriggerConfigurationName => "ProductsSyncBackgroundBehavior";
+
         protected override async Task Sync()
         {
             var customer = await _customerRepository.Get<CustomerModel>();

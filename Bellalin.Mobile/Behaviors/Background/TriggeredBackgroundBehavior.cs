@@ -100,6 +100,8 @@ namespace Bellalin.Mobile.Behaviors.Background
             }
 
             _lastRunUtc = now;
+            // The run starts after the trigger's own work (a view being created) is done.
+            await Task.Yield();
             // Triggers of different kinds (the customer retrieved, a view created) arrive on
             // different subscriptions: a run waits for the one before it to end.
             await _running.WaitAsync();

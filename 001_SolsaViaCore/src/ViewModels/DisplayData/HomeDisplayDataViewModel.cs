@@ -81,6 +81,9 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 
 			_sectionFactories = sectionFactories;
 
+			// Changes no sections: heard from the start, so a sync that ends while they are built counts.
+			_eventBus.ConnectAsyncSequence<GroupAccountsRetrievalCompletedEvent>(OnGroupAccountsRetrievalCompletedEvent)
+				.DisposeWith(_eventBusSubscriptions);
 			DisplayDataSectionCollection = await GetSections();
 			// The listener is attached only after the initial sections are built, so building them
 			// raises no change notifications.
@@ -111,9 +114,6 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 				.DisposeWith(_eventBusSubscriptions);
 
 			_eventBus.ConnectAsyncSequence<GroupAccountRetrievalFailedEvent>(OnGroupAccountRetrievalFailedEvent)
-				.DisposeWith(_eventBusSubscriptions);
-
-			_eventBus.ConnectAsyncSequence<GroupAccountsRetrievalCompletedEvent>(OnGroupAccountsRetrievalCompletedEvent)
 				.DisposeWith(_eventBusSubscriptions);
 
 			// These two subscriptions are kept apart from _eventBusSubscriptions so the offer

@@ -8,8 +8,8 @@ namespace Bellalin.Mobile.Components.AppStore.Droid
 {
     /// <summary>
     /// Opens the store page of one of the insurer's apps (an ACTION_VIEW intent for its
-    /// market://details address, which the host receives). The store itself is not reachable here,
-    /// so no update or purchase is ever reported as available by this device.
+    /// market://details address, which the host receives) and asks the store whether it offers a
+    /// newer version of one.
     /// </summary>
     public class DroidAppStoreComponent : IAppStoreService
     {
@@ -17,7 +17,7 @@ namespace Bellalin.Mobile.Components.AppStore.Droid
 
         public void StartAppStoreJourney(MobileApp app) => OpenStorePage(app);
 
-        public bool IsUpdateAvailable(MobileApp app) => false;
+        public bool IsUpdateAvailable(MobileApp app) => Android.App.AppStore.IsUpdateAvailable(AndroidApp.Context, DroidPackageNames.For(app));
 
         private static void OpenStorePage(MobileApp app)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Diagnostics;
@@ -10,10 +11,21 @@ namespace Bellalin.Mobile.Components.Diagnostics.Droid
 {
     /// <summary>
     /// The diagnostics sink on Android: errors, timed operations and session data go to the device
-    /// log (the host's standard error). No crash reporter runs, so a previous crash is unknown.
+    /// log (the host's standard error). An exception that nothing catches ends the process, a
+    /// crash: it leaves a note in the app-data folder, which the next session reads and clears.
     /// </summary>
     public class DroidDiagnosticsSink : IDiagnosticsSink
     {
+        private readonly PreviousSessionCrashStatus _previousSessionCrashStatus;
+
+        public DroidDiagnosticsSink()
+        {
+            var crashNote = Path.Combine(AndroidApp.FilesFolder, "crashed");
+            _previousSessionCrashStatus = File.Exists(crashNote) ? PreviousSessionCrashStatus.Crashed : PreviousSessionCrashStatus.NotCrashed;
+            File.Delete(crashNote);
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) => File.WriteAllText(crashNote, e.ExceptionObject.ToString());
+        }
+
         public void ReportError(Exception exception, IDictionary<string, string> additionalData)
         {
             var data = additionalData == null || additionalData.Count == 0
@@ -28,6 +40,6 @@ namespace Bellalin.Mobile.Components.Diagnostics.Droid
         public void ReportSessionMetaData(string key, string value)
             => AndroidApp.Log("Diagnostics", "session " + key + "=" + value);
 
-        public Task<PreviousSessionCrashStatus> GetPreviousSessionCrashStatus() => Task.FromResult(PreviousSessionCrashStatus.Unknown);
+        public Task<PreviousSessionCrashStatus> GetPreviousSessionCrashStatus() => Task.FromResult(_previousSessionCrashStatus);
     }
 }

@@ -17,7 +17,7 @@ namespace Bellalin.Mobile.Application.Support.Calculator
         public const int ExpiryNoticeDays = 30;
         public const int RenewalWindowAfterExpiryDays = 30;
 
-        private static readonly ISet<PolicyValidityState> OutstandingQueryStates = new HashSet<PolicyValidityState>
+        public static readonly ISet<PolicyValidityState> OutstandingQueryStates = new HashSet<PolicyValidityState>
         {
             PolicyValidityState.ErrorInStart,
             PolicyValidityState.PendingANewQuote,

@@ -5,7 +5,8 @@ using Bellalin.Mobile.Presentation.Elements;
 namespace Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts
 {
     /// <summary>
-    /// Card of a workplace group account: its name and account number, tapping opens its details.
+    /// Card of a workplace group account: its name and account number, tapping opens its details; its
+    /// creator's contact, call and manage-online actions are offered as buttons.
     /// </summary>
     public static class GroupAccountCardMapper
     {
@@ -23,6 +24,9 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts
             if (commandCreator != null)
             {
                 displayData.DisplayDataTappedCommand = commandCreator.CreateViewDetailsCommand(groupAccount);
+                displayData.AddActions(commandCreator.CreateContactUsCommand(groupAccount.AccountNumber), null, null,
+                    commandCreator.CreateCallCommand(PhoneNumber.Provider, groupAccount.AccountNumber),
+                    commandCreator.CreateWebManagementCommand(groupAccount.AccountNumber));
             }
 
             return displayData;

@@ -1,21 +1,32 @@
 using System.Collections.Generic;
+using Bellalin.Mobile.Application.Support.Calculator;
 using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.Models.Products.BellalinOnline;
+using Bellalin.Mobile.Presentation.Details.ViewModels.Header;
 using Bellalin.Mobile.Presentation.Elements;
 
 namespace Bellalin.Mobile.ViewModels.DisplayData.Products
 {
     /// <summary>
-    /// Card of an unlocked policy: its name, its policy number, and a tap that opens its details
-    /// through the command creator of its card type.
+    /// Card of an unlocked policy: its name, its policy number, a tap that opens its details
+    /// through the command creator of its card type, and that creator's other actions where the
+    /// policy's state calls for them (renewal while due, the outstanding-query line while a query
+    /// is open).
     /// </summary>
     public class ProductDisplayDataMapper : IProductDisplayDataMapper
     {
-        private readonly IDisplayDataCommandCreatorFactory _commandCreatorFactory;
+        private const string AnnuityProductType = "Annuity";
+        private const string BulkPurchaseSubType = "BulkPurchase";
+        private const string CanarySubType = "Canary";
+        private const string SimpleLifeSubType = "SimpleLife";
 
-        public ProductDisplayDataMapper(IDisplayDataCommandCreatorFactory commandCreatorFactory)
+        private readonly IDisplayDataCommandCreatorFactory _commandCreatorFactory;
+        private readonly IPolicyValidityStateCalculator _policyValidityStateCalculator;
+
+        public ProductDisplayDataMapper(IDisplayDataCommandCreatorFactory commandCreatorFactory, IPolicyValidityStateCalculator policyValidityStateCalculator)
         {
             _commandCreatorFactory = commandCreatorFactory;
+            _policyValidityStateCalculator = policyValidityStateCalculator;
         }
 
         public virtual CardDisplayData GetDisplayData(Product product)
@@ -37,6 +48,13 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
             if (commandCreator != null)
             {
                 displayData.DisplayDataTappedCommand = commandCreator.CreateViewDetailsCommand(product);
+                var state = product is InsuranceProduct insurance ? _policyValidityStateCalculator.GetState(insurance) : PolicyValidityState.Active;
+                var renewalReady = ProductDetailsHeaderViewModelCreator.IsRenewable(state);
+                displayData.AddActions(commandCreator.CreateContactUsCommand(product.PolicyNumber),
+                    renewalReady ? commandCreator.CreateRenewCommand(product.SecurePolicyNumber) : null,
+                    renewalReady || state == PolicyValidityState.RenewableSoon ? commandCreator.CreateViewRenewCommand(product.SecurePolicyNumber) : null,
+                    commandCreator.CreateCallCommand(PolicyValidityStateCalculator.OutstandingQueryStates.Contains(state) ? PhoneNumber.OutstandingQuery : PhoneNumber.Provider, product.PolicyNumber),
+                    commandCreator.CreateWebManagementCommand(product.PolicyNumber));
             }
 
             return displayData;
@@ -51,8 +69,14 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
             {
                 case BellalinOnlineMotorProduct _:
                     return DisplayDataType.AMPBellalinOnlineMotor;
+                case MotorProduct motor when motor.IsBellalinPlusVariant():
+                    return DisplayDataType.AMPBellalinPlusMotor;
                 case MotorProduct _:
                     return DisplayDataType.AMPMotor;
+                case HomeProduct home when home.IsBellalinPlusVariant():
+                    return DisplayDataType.AMPBellalinPlusHome;
+                case HomeProduct home when home.ProductSubType == CanarySubType:
+                    return DisplayDataType.AMPCanaryHome;
                 case HomeProduct _:
                     return DisplayDataType.AMPHome;
                 case TravelProduct _:
@@ -73,6 +97,8 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
                     return DisplayDataType.AMPGroupProduct;
                 case MyMoneyProduct _:
                     return DisplayDataType.AMPMyMoney;
+                case Product annuity when annuity.ProductType == AnnuityProductType:
+                    return annuity.ProductSubType == BulkPurchaseSubType ? DisplayDataType.AMPBulkPurchaseAnnuity : DisplayDataType.AMPAnnuity;
                 default:
                     return DisplayDataType.AMPMinimumDataDisplay;
             }
@@ -81,6 +107,11 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Products
         private static DisplayDataType GetProtectionDisplayDataType(ProtectionProduct protection)
         {
             var criticalIllness = protection.ProtectionType == ProtectionType.CriticalIllness;
+            if (protection.IsAlpsProtectionProduct() && protection.ProductSubType == SimpleLifeSubType)
+            {
+                return DisplayDataType.RProtectionAlpsSimpleLife;
+            }
+
             if (protection.IsAlpsProtectionProduct())
             {
                 return criticalIllness ? DisplayDataType.RProtectionAlpsCriticalIllness : DisplayDataType.RProtectionAlpsLife;

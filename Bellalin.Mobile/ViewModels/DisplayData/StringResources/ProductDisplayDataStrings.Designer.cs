@@ -85,5 +85,35 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.StringResources {
                 return ResourceManager.GetString("YourProducts", resourceCulture);
             }
         }
+
+        public static string ButtonContactUs {
+            get {
+                return ResourceManager.GetString("ButtonContactUs", resourceCulture);
+            }
+        }
+
+        public static string ButtonRenew {
+            get {
+                return ResourceManager.GetString("ButtonRenew", resourceCulture);
+            }
+        }
+
+        public static string ButtonViewRenewal {
+            get {
+                return ResourceManager.GetString("ButtonViewRenewal", resourceCulture);
+            }
+        }
+
+        public static string ButtonCall {
+            get {
+                return ResourceManager.GetString("ButtonCall", resourceCulture);
+            }
+        }
+
+        public static string ButtonManageOnline {
+            get {
+                return ResourceManager.GetString("ButtonManageOnline", resourceCulture);
+            }
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace Bellalin.Mobile.Presentation.Details.ViewModels.Header
             };
         }
 
-        private static bool IsRenewable(PolicyValidityState state) =>
+        public static bool IsRenewable(PolicyValidityState state) =>
             state == PolicyValidityState.RenewableNow
             || state == PolicyValidityState.RenewableToday
             || state == PolicyValidityState.RenewableWithinOneMonth

@@ -84,7 +84,11 @@ namespace SolsaVia.Server
                     var (_, user, error) = sessions.Authenticate(req);
                     if (error != null)
                         return error;
-                    return Json.Ok(Store.Customer(user)["PlatformAccounts"]?.DeepClone() ?? new JsonObject { ["MyMoneyAccounts"] = new JsonArray() });
+                    var accounts = Store.Customer(user)["PlatformAccounts"] as JsonObject;
+                    // A customer whose platform is down for maintenance (its reason in the data) gets the platform's error.
+                    if (Json.Str(accounts, "Unavailable") is string reason)
+                        return Json.Error(503, "PlatformUnavailable", reason);
+                    return Json.Ok(accounts?.DeepClone() ?? new JsonObject { ["MyMoneyAccounts"] = new JsonArray() });
                 }
             });
 

@@ -7,7 +7,7 @@ using Xunit;
 namespace SolsaVia.Tests
 {
     /// <summary>Jobs 27, 40, 52 and 58: the actions a dashboard card offers besides its tap, run on the
-    /// host runner from a first start.</summary>
+    /// host runner from a first start (and those of a MyMoney account whose retrieval failed).</summary>
     [Collection(AppCollection.Name)]
     public class DashboardCardActionsTests
     {
@@ -62,15 +62,27 @@ namespace SolsaVia.Tests
                 TapAction(runner, "Car insurance", "View renewal");
                 Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Overview?sso=", Screen());
                 runner.Run("back");
-                TapAction(runner, "Simple life cover", "Call us");
+                TapAction(runner, "Life insurance", "Call us");
                 runner.Run("dialog Call");
                 Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306935", Screen());
-                TapAction(runner, "Canary home insurance", "Manage online");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/my-account/canary?sso=", Screen());
+                TapAction(runner, "Breakdown cover", "Manage online");
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-BD-2E41B7/ViewDetails?sso=", Screen());
                 runner.Run("back");
                 // The home policy's renewal is months away: no renewal action on its card.
                 runner.Run("screen");
                 Assert.Matches("\"HM-30018842\"\\s+-  Button  \"Call us\"", Screen());
+            }
+        }
+
+        [Fact]
+        public void APlatformAccountWhoseRetrievalFailsOffersToCallOrManageItOnline()
+        {
+            var runner = SignIn("dan.kerr", "Family2026!");
+            using (runner.Server)
+            {
+                Assert.Contains("GET /api/platform-accounts -> 503", _serverLog.ToString());
+                TapAction(runner, "MyMoney account", "Manage online");
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/mymoney/S-MM-A-55508/details?sso=", Screen());
             }
         }
 

@@ -10,7 +10,8 @@ namespace Bellalin.Mobile.Behaviors.PlatformAccounts
 {
     /// <summary>
     /// Retrieves the customer's platform (MyMoney) accounts and publishes PlatformAccountRetrievalSuccessEvent / PlatformAccountRetrievalFailedEvent.
-    /// The accounts (with their sub-accounts) replace those on the stored customer first.
+    /// The accounts (with their sub-accounts) replace those on the stored customer first; on a
+    /// failure the stored accounts keep no sub-accounts.
     /// </summary>
     public class PlatformAccountRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
     {
@@ -30,13 +31,21 @@ namespace Bellalin.Mobile.Behaviors.PlatformAccounts
         protected override async Task Sync()
         {
             var answer = await _customerService.GetPlatformAccounts();
+            var customer = await _customerRepository.Get<CustomerModel>();
             if (answer.Error != null || answer.ResultData == null)
             {
+                // The stored sub-accounts are not shown as current: each account's card offers to
+                // call or manage the account online instead.
+                foreach (var account in customer.PlatformAccounts.MyMoneyAccounts)
+                {
+                    account.SubAccounts.Clear();
+                }
+
+                await _customerRepository.Update(customer);
                 _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
                 return;
             }
 
-            var customer = await _customerRepository.Get<CustomerModel>();
             customer.PlatformAccounts = answer.ResultData;
             await _customerRepository.Update(customer);
             _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());

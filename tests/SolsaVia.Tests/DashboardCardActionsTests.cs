@@ -14,23 +14,10 @@ namespace SolsaVia.Tests
         readonly StringWriter _screen = new StringWriter();
         readonly StringWriter _serverLog = new StringWriter();
 
-        /// <summary>Signs in from the first start (ben's one-time code from the server's log) and
-        /// waits for the home cards.</summary>
         HostRunner SignIn(string username, string password)
         {
             var runner = HostRunner.Start(_screen, _serverLog);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            runner.Run("type Username " + username);
-            runner.Run("type Password " + password);
-            runner.Run("tap \"Log in\"");
-            if (username == "ben.okafor")
-            {
-                runner.Run("type \"Verification code\" " + Regex.Match(_serverLog.ToString(), @"one-time code (\d{6})").Groups[1].Value);
-                runner.Run("tap Submit");
-            }
-            Support.Waits.PastSignInPrompts(runner);
-            Support.Waits.UntilProductsLoaded(runner);
+            Support.Waits.SignIn(runner, _serverLog, username, password);
             return runner;
         }
 

@@ -27,18 +27,7 @@ namespace SolsaVia.Tests
             var runner = HostRunner.Start(_screen, _serverLog);
             foreach (var command in before)
                 runner.Run(command);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            runner.Run("type Username " + username);
-            runner.Run("type Password " + (username == "ben.okafor" ? "Pension4Ben!" : "Solsa2026!"));
-            runner.Run("tap \"Log in\"");
-            if (username == "ben.okafor")
-            {
-                runner.Run("type \"Verification code\" " + Regex.Match(_serverLog.ToString(), @"one-time code (\d{6})").Groups[1].Value);
-                runner.Run("tap Submit");
-            }
-            Support.Waits.PastSignInPrompts(runner);
-            Support.Waits.UntilProductsLoaded(runner);
+            Support.Waits.SignIn(runner, _serverLog, username, username == "ben.okafor" ? "Pension4Ben!" : "Solsa2026!");
             return runner;
         }
 

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Models.Customer;
@@ -19,6 +21,24 @@ namespace SolsaVia.Tests.Support
                 if (customer?.Products != null && customer.Products.All(p => p.IsLoadingCompleted || p.IsDpaLocked(customer.CustomerDpaLevel)))
                     return;
             }
+        }
+
+        /// <summary>Signs in from the first start as a user does (ben's one-time code from the server's
+        /// log), past the prompts that follow, and waits for the home cards.</summary>
+        public static void SignIn(HostRunner runner, StringWriter serverLog, string username, string password)
+        {
+            runner.Run("tap BtnSkip");
+            runner.Run("tap logged_out_login_button");
+            runner.Run("type Username " + username);
+            runner.Run("type Password " + password);
+            runner.Run("tap \"Log in\"");
+            if (username == "ben.okafor")
+            {
+                runner.Run("type \"Verification code\" " + Regex.Match(serverLog.ToString(), @"one-time code (\d{6})").Groups[1].Value);
+                runner.Run("tap Submit");
+            }
+            PastSignInPrompts(runner);
+            UntilProductsLoaded(runner);
         }
 
         /// <summary>After a sign-in, declines the prompts that come with it, as a user in a hurry

@@ -1,5 +1,4 @@
-using System.IO;
-using AndroidHost;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -13,14 +12,12 @@ namespace SolsaVia.Tests
         [Fact]
         public void FirstRunStartsAtTheOnboardingCarousel()
         {
-            var output = new StringWriter();
-            var runner = HostRunner.Start(output, new StringWriter());
-            using (runner.Server)
+            using (var app = new Session())
             {
-                runner.PrintScreen();
+                app.Runner.PrintScreen();
 
-                Assert.Equal("AppCarouselView", runner.Host.TopActivity.GetType().Name);
-                Assert.Contains("== AppCarouselView", output.ToString());
+                Assert.Equal("AppCarouselView", app.Top);
+                Assert.Contains("== AppCarouselView", app.Printed);
             }
         }
     }

@@ -1,12 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
-using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Repositories.Models;
 using Bellalin.Mobile.ViewModels.DisplayData.Messages;
 using Newtonsoft.Json.Linq;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -17,315 +16,207 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class MotorPolicyTests
     {
-        readonly StringWriter _screen = new StringWriter();
-        readonly StringWriter _serverLog = new StringWriter();
-
-        /// <summary>Signs in from the first start (ben's one-time code from the server's log) and
-        /// waits for the home cards; runs the commands given before the sign-in first.</summary>
-        HostRunner SignIn(string username, params string[] before)
+        /// <summary>Signs in from the first start and waits for the home cards; runs the commands
+        /// given before the sign-in first.</summary>
+        static Session SignIn(string username, params string[] before)
         {
-            var runner = HostRunner.Start(_screen, _serverLog);
-            foreach (var command in before)
-                runner.Run(command);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            runner.Run("type Username " + username);
-            runner.Run("type Password " + (username == "ben.okafor" ? "Pension4Ben!" : "Solsa2026!"));
-            runner.Run("tap \"Log in\"");
-            if (username == "ben.okafor")
-            {
-                runner.Run("type \"Verification code\" " + Regex.Match(_serverLog.ToString(), @"one-time code (\d{6})").Groups[1].Value);
-                runner.Run("tap Submit");
-            }
-            Support.Waits.PastSignInPrompts(runner);
-            Support.Waits.UntilProductsLoaded(runner);
-            return runner;
+            var app = new Session(before);
+            app.Run("tap BtnSkip", "tap logged_out_login_button");
+            app.SignIn(username);
+            Waits.UntilProductsLoaded(app.Runner);
+            return app;
         }
-
-        /// <summary>What the last command printed.</summary>
-        string Screen() => _screen.ToString().Substring(_screen.ToString().LastIndexOf("\n> ", StringComparison.Ordinal) + 1);
-
-        static string Top(HostRunner runner) => runner.Host.TopActivity.GetType().Name;
 
         [Fact]
         public void MotorPolicyShowsItsVehicleAndItsActionsOpenHelpClaimsDocumentsAndTheChangeJourneys()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                runner.Run("tap \"Car insurance\"");
-                Assert.Contains("\"Volkswagen Golf 1.5 TSI Life 5dr, YK19 ABX\"", Screen());
-                Assert.Contains("\"Windscreen replacement\"", Screen());
-                runner.Run("tap Help");
-                Assert.Equal("ContactUsDetailView", Top(runner));
-                runner.Run("back");
-                runner.Run("tap Documents");
-                Assert.Equal("DocumentsView", Top(runner));
-                runner.Run("back");
-                runner.Run("tap Change");
-                Assert.Contains("items: Change policy | Replace vehicle", Screen());
-                runner.Run("dialog Replace vehicle");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyMotor/ReplaceVehicle/S-MT-9F3A21?sso=", Screen());
-                runner.Run("back");
-                runner.Run("tap Change");
-                runner.Run("dialog Change policy");
-                Assert.Contains("/web/MyPortfolio/Policy/S-MT-9F3A21/ViewDetails?sso=", Screen());
+                Assert.Contains("\"Volkswagen Golf 1.5 TSI Life 5dr, YK19 ABX\"", app.Run("tap \"Car insurance\""));
+                Assert.Contains("\"Windscreen replacement\"", app.Shown);
+                app.Run("tap Help");
+                Assert.Equal("ContactUsDetailView", app.Top);
+                app.Run("back", "tap Documents");
+                Assert.Equal("DocumentsView", app.Top);
+                Assert.Contains("items: Change policy | Replace vehicle", app.Run("back", "tap Change"));
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyMotor/ReplaceVehicle/S-MT-9F3A21?sso=", app.Run("dialog Replace vehicle"));
+                Assert.Contains("/web/MyPortfolio/Policy/S-MT-9F3A21/ViewDetails?sso=", app.Run("back", "tap Change", "dialog Change policy"));
             }
         }
 
         [Fact]
         public void PlusMotorPolicyListsItsVehiclesAndEachOpensItsOwnDetails()
         {
-            var runner = SignIn("ben.okafor");
-            using (runner.Server)
+            using (var app = SignIn("ben.okafor"))
             {
-                runner.Run("tap \"Bellalin Plus car insurance\"");
-                Assert.Contains("\"Skoda Octavia 2.0 TDI SE L Estate (MA68 OKF)\"", Screen());
-                Assert.Contains("[3] -  TextView  \"Honda Jazz 1.3 i-VTEC SE 5dr (KT20 BNO)\"", Screen());
-                runner.Run("item recyclerViewDetails 3");
-                Assert.Equal("VehicleDetailView", Top(runner));
-                Assert.Contains("\"Honda Jazz 1.3 i-VTEC SE 5dr, KT20 BNO\"", Screen());
-                Assert.DoesNotContain("MA68 OKF", Screen());
-                runner.Run("tap Documents");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/BellalinPlus/Motor/S-MT-CC0921/Documents?sso=", Screen());
-                runner.Run("back");
-                runner.Run("tap Claim");
-                Assert.Equal("BellalinPlusMotorClaimsView", Top(runner));
-                Assert.DoesNotContain("button_claim_online", Screen());
+                Assert.Contains("\"Skoda Octavia 2.0 TDI SE L Estate (MA68 OKF)\"", app.Run("tap \"Bellalin Plus car insurance\""));
+                Assert.Contains("[3] -  TextView  \"Honda Jazz 1.3 i-VTEC SE 5dr (KT20 BNO)\"", app.Shown);
+                app.Run("item recyclerViewDetails 3");
+                Assert.Equal("VehicleDetailView", app.Top);
+                Assert.Contains("\"Honda Jazz 1.3 i-VTEC SE 5dr, KT20 BNO\"", app.Shown);
+                Assert.DoesNotContain("MA68 OKF", app.Shown);
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/BellalinPlus/Motor/S-MT-CC0921/Documents?sso=", app.Run("tap Documents"));
+                app.Run("back", "tap Claim");
+                Assert.Equal("BellalinPlusMotorClaimsView", app.Top);
+                Assert.DoesNotContain("button_claim_online", app.Shown);
             }
         }
 
         [Fact]
         public void MotorClaimCallsTheClaimsLineSendsGlassToAPartnerAndOpensTheOnlineClaim()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                runner.Run("tap \"Car insurance\"");
-                runner.Run("tap Claim");
-                Assert.Equal("MotorClaimsView", Top(runner));
-                runner.Run("tap \"Call us\"");
-                runner.Run("dialog Call");
-                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306910", Screen());
-                runner.Run("tap \"Glass claim\"");
-                Assert.Matches(@"-> external intent: android.intent.action.VIEW https://www\.(nationalwindscreens|autowindscreens)\.example/claims", Screen());
-                runner.Run("tap \"Claim online\"");
-                Assert.Contains("-> external intent: android.intent.action.VIEW http://127.0.0.1:5180/web/MyPortfolio/Claims/Motor?sso=", Screen());
+                app.Run("tap \"Car insurance\"", "tap Claim");
+                Assert.Equal("MotorClaimsView", app.Top);
+                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306910", app.Run("tap \"Call us\"", "dialog Call"));
+                Assert.Matches(@"-> external intent: android.intent.action.VIEW https://www\.(nationalwindscreens|autowindscreens)\.example/claims", app.Run("tap \"Glass claim\""));
+                Assert.Contains("-> external intent: android.intent.action.VIEW http://127.0.0.1:5180/web/MyPortfolio/Claims/Motor?sso=", app.Run("tap \"Claim online\""));
             }
         }
 
         /// <summary>Opens the replace-vehicle journey as alice's message "Changing your car?" does
         /// (its app-journey action) and goes on from its landing screen.</summary>
-        void OpenReplaceVehicle(HostRunner runner)
+        static void OpenReplaceVehicle(Session app)
         {
             var text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "customers", "alice.morgan.json"));
             var message = JObject.Parse(string.Join("\n", text.Split('\n').Where(l => !l.TrimStart().StartsWith("//"))))["Messages"].First(m => (string)m["Id"] == "MSG-A-004");
             var command = AppContainerProxy.Instance.GetInstance<IMessageActionCommandCreator>("MessageActionAppJourneyCommandCreator")
                 .CreateCommand(message["Actions"][0].ToObject<MessageAction>());
-            runner.Host.Execute(() => command.ExecuteAsync(null));
-            runner.Run("tap buttonNext");
+            app.Runner.Host.Execute(() => command.ExecuteAsync(null));
+            app.Run("tap buttonNext");
         }
 
         /// <summary>Answers keeper and owner and picks a change date, up to the registration lookup.</summary>
-        void AnswerUpToLookup(HostRunner runner, int daysAhead)
+        static void AnswerUpToLookup(Session app, int daysAhead)
         {
-            runner.Run("tap checkViewConfirmRegisteredKeeper");
-            runner.Run("tap checkViewConfirmRegisteredOwner");
-            runner.Run("tap buttonNext");
-            runner.Run("tap dateSelectionView");
-            runner.Run("type Date " + DateTime.Today.AddDays(daysAhead).ToString("dd/MM/yyyy"));
-            runner.Run("dialog OK");
-            runner.Run("tap buttonNext");
+            app.Run("tap checkViewConfirmRegisteredKeeper", "tap checkViewConfirmRegisteredOwner", "tap buttonNext", "tap dateSelectionView");
+            app.Run("type Date " + DateTime.Today.AddDays(daysAhead).ToString("dd/MM/yyyy"), "dialog OK", "tap buttonNext");
         }
 
         [Fact]
         public void ReplacingTheCarLooksItUpQuotesTheChangeAndTheServerAcceptsIt()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                OpenReplaceVehicle(runner);
-                AnswerUpToLookup(runner, 5);
-                runner.Run("type input_enter_registration LR70 KMP");
-                runner.Run("tap button_next");
-                Assert.Equal("ConfirmVehicleView", Top(runner));
-                Assert.Contains("\"Niro 1.6 GDi Hybrid 3 5dr 2020\"", Screen());
-                runner.Run("item vehicleDataContainer 1");
-                runner.Run("tap buttonNext");
-                runner.Run("tap checkedOptionThree");
-                runner.Run("tap buttonNext");
-                runner.Run("tap check_view_vehicle_modified_deny");
-                runner.Run("tap button_next");
-                runner.Run("tap checkViewConfirmAssumptions");
-                runner.Run("tap buttonGetQuote");
-                Assert.Equal("QuoteDetailView", Top(runner));
-                Assert.Contains("labelQuoteReferenceValue  TextView  \"MT-10004521/1\"", Screen());
-                Assert.Contains("labelCurrentYearlyInstallment  TextView  \"£506.16 a year\"", Screen());
-                Assert.Contains("labelNewYearlyInstallment  TextView  \"£590.52 a year\"", Screen());
-                Assert.Contains("\"Your premium will increase by\"", Screen());
-                Assert.Contains("\"Kia Niro 1.6 GDi Hybrid 3 5dr, LR70 KMP\"", Screen());
-                runner.Run("tap \"Confirm changes\"");
-                Assert.Equal("ChangesConfirmedView", Top(runner));
+                OpenReplaceVehicle(app);
+                AnswerUpToLookup(app, 5);
+                app.Run("type input_enter_registration LR70 KMP", "tap button_next");
+                Assert.Equal("ConfirmVehicleView", app.Top);
+                Assert.Contains("\"Niro 1.6 GDi Hybrid 3 5dr 2020\"", app.Shown);
+                app.Run("item vehicleDataContainer 1", "tap buttonNext", "tap checkedOptionThree", "tap buttonNext", "tap check_view_vehicle_modified_deny");
+                app.Run("tap button_next", "tap checkViewConfirmAssumptions", "tap buttonGetQuote");
+                Assert.Equal("QuoteDetailView", app.Top);
+                Assert.Contains("labelQuoteReferenceValue  TextView  \"MT-10004521/1\"", app.Shown);
+                Assert.Contains("labelCurrentYearlyInstallment  TextView  \"£506.16 a year\"", app.Shown);
+                Assert.Contains("labelNewYearlyInstallment  TextView  \"£590.52 a year\"", app.Shown);
+                Assert.Contains("\"Your premium will increase by\"", app.Shown);
+                Assert.Contains("\"Kia Niro 1.6 GDi Hybrid 3 5dr, LR70 KMP\"", app.Shown);
+                app.Run("tap \"Confirm changes\"");
+                Assert.Equal("ChangesConfirmedView", app.Top);
                 var date = DateTime.Today.AddDays(5).ToString("dd/MM/yyyy");
-                Assert.Contains("vehicle replacement accepted for alice.morgan on MT-10004521: YK19 ABX -> LR70 KMP from " + date, _serverLog.ToString());
-                runner.Run("tap buttonFinish");
-                runner.Run("tap \"Car insurance\"");
-                Assert.Contains("\"Your policy was updated on " + date + ".\"", Screen());
-                runner.Run("tap Change");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-MT-9F3A21/ViewDetails?sso=", Screen());
+                Assert.Contains("vehicle replacement accepted for alice.morgan on MT-10004521: YK19 ABX -> LR70 KMP from " + date, app.ServerLog);
+                Assert.Contains("\"Your policy was updated on " + date + ".\"", app.Run("tap buttonFinish", "tap \"Car insurance\""));
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-MT-9F3A21/ViewDetails?sso=", app.Run("tap Change"));
             }
         }
 
         [Fact]
         public void ReplacingTheCarEndsAtACallForAnotherKeeperAnUnknownOrUnquotableCarAModifiedOneOrATooLowValue()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                OpenReplaceVehicle(runner);
-                runner.Run("tap checkViewDenyRegisteredOwner");
-                Assert.Equal("NotRegisteredOwnerView", Top(runner));
-                runner.Run("back");
-                AnswerUpToLookup(runner, 1);
-                runner.Run("type input_enter_registration A");
-                runner.Run("tap button_next");
-                Assert.Contains("[dialog] \"\" \"Please enter a valid UK registration number.\"", Screen());
-                runner.Run("dialog OK");
-                runner.Run("type input_enter_registration ZZ99 ZZZ");
-                runner.Run("tap button_next");
-                Assert.Contains("[dialog] \"We cannot find your vehicle\"", Screen());
-                runner.Run("dialog Retry");
-                runner.Run("type input_enter_registration BX05 NQD");
-                runner.Run("tap button_next");
-                Assert.Contains("\"We could not find enough details about this vehicle. Please call us to make this change.\" buttons: Call Bellalin | Cancel", Screen());
-                runner.Run("dialog Cancel");
-                runner.Run("type input_enter_registration AB12 CDE");
-                runner.Run("tap button_next");
-                runner.Run("tap \"Not the right vehicle?\"");
-                Assert.Equal("NotTheRightVehicleView", Top(runner));
-                runner.Run("back");
-                runner.Run("tap buttonNext");
-                runner.Run("tap checkedOptionFive");
-                runner.Run("type inputValueOfVehicle 20000");
-                runner.Run("tap buttonNext");
-                Assert.Contains("\"The value you entered is less than £35,000. Please choose one of the options above instead.\"", Screen());
-                runner.Run("dialog Retry");
-                runner.Run("type inputValueOfVehicle 40000");
-                runner.Run("tap buttonNext");
-                runner.Run("tap check_view_vehicle_modified_confirm");
-                Assert.Equal("ModifiedVehicleView", Top(runner));
-                Assert.Contains("policy number MT-10004521", Screen());
-                Assert.DoesNotContain("vehicle replacement quote", _serverLog.ToString());
+                OpenReplaceVehicle(app);
+                app.Run("tap checkViewDenyRegisteredOwner");
+                Assert.Equal("NotRegisteredOwnerView", app.Top);
+                app.Run("back");
+                AnswerUpToLookup(app, 1);
+                Assert.Contains("[dialog] \"\" \"Please enter a valid UK registration number.\"", app.Run("type input_enter_registration A", "tap button_next"));
+                Assert.Contains("[dialog] \"We cannot find your vehicle\"", app.Run("dialog OK", "type input_enter_registration ZZ99 ZZZ", "tap button_next"));
+                Assert.Contains("\"We could not find enough details about this vehicle. Please call us to make this change.\" buttons: Call Bellalin | Cancel", app.Run("dialog Retry", "type input_enter_registration BX05 NQD", "tap button_next"));
+                app.Run("dialog Cancel", "type input_enter_registration AB12 CDE", "tap button_next", "tap \"Not the right vehicle?\"");
+                Assert.Equal("NotTheRightVehicleView", app.Top);
+                Assert.Contains("\"The value you entered is less than £35,000. Please choose one of the options above instead.\"", app.Run("back", "tap buttonNext", "tap checkedOptionFive", "type inputValueOfVehicle 20000", "tap buttonNext"));
+                app.Run("dialog Retry", "type inputValueOfVehicle 40000", "tap buttonNext", "tap check_view_vehicle_modified_confirm");
+                Assert.Equal("ModifiedVehicleView", app.Top);
+                Assert.Contains("policy number MT-10004521", app.Shown);
+                Assert.DoesNotContain("vehicle replacement quote", app.ServerLog);
             }
         }
 
         [Fact]
         public void ReplacingTheCarWithOneTheInsurerDeclinesOrRefersAsksTheCustomerToCall()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                OpenReplaceVehicle(runner);
-                AnswerUpToLookup(runner, 2);
-                runner.Run("type input_enter_registration GT21 RSX");
-                runner.Run("tap button_next");
-                runner.Run("tap buttonNext");
-                runner.Run("tap checkedOptionFive");
-                runner.Run("type inputValueOfVehicle 90000");
-                runner.Run("tap buttonNext");
-                runner.Run("tap check_view_vehicle_modified_deny");
-                runner.Run("tap button_next");
-                runner.Run("tap checkViewConfirmAssumptions");
-                runner.Run("tap buttonGetQuote");
-                Assert.Equal("AssumptionsView", Top(runner));
-                Assert.Contains("[dialog] \"\" \"We need some more information before we can make this change.", Screen());
-                Assert.Contains("vehicle replacement quote 1 on MT-10004521 declined", _serverLog.ToString());
-                runner.Run("dialog Call Bellalin");
-                Assert.Contains("-> external intent:", Screen());
+                OpenReplaceVehicle(app);
+                AnswerUpToLookup(app, 2);
+                app.Run("type input_enter_registration GT21 RSX", "tap button_next", "tap buttonNext", "tap checkedOptionFive", "type inputValueOfVehicle 90000");
+                app.Run("tap buttonNext", "tap check_view_vehicle_modified_deny", "tap button_next", "tap checkViewConfirmAssumptions", "tap buttonGetQuote");
+                Assert.Equal("AssumptionsView", app.Top);
+                Assert.Contains("[dialog] \"\" \"We need some more information before we can make this change.", app.Shown);
+                Assert.Contains("vehicle replacement quote 1 on MT-10004521 declined", app.ServerLog);
+                Assert.Contains("-> external intent:", app.Run("dialog Call Bellalin"));
             }
         }
 
         [Fact]
         public void OnlineMotorPolicyShowsItsTabsCoverDriversAndStartsChangesOnlineWithTheChosenDate()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                runner.Run("tap \"Bellalin Online car insurance\"");
-                Assert.Equal("BellalinOnlineMotorDetailView", Top(runner));
-                Assert.Contains("[1] -  TextView  \"Cover details and excesses\"", Screen());
-                runner.Run("tap \"Cover details and excesses\"");
-                Assert.Contains("WindscreenReplacementExcessLabel  TextView  \"Windscreen replacement excess\"", Screen());
-                Assert.Contains("NoClaimDiscountValue  TextView  \"5 years (protected)\"", Screen());
-                runner.Run("back");
-                runner.Run("tap \"Vehicles and drivers\"");
-                Assert.Contains("AdditionalDriversValue  TextView  \"Sophie Morgan\"", Screen());
-                runner.Run("back");
-                runner.Run("tap Manage");
-                Assert.Contains("[2] -  TextView  \"Add a driver\"", Screen());
-                runner.Run("tap \"Add a driver\"");
-                runner.Run("tap Continue");
-                Assert.Contains("\"Please choose a date.\"", Screen());
+                app.Run("tap \"Bellalin Online car insurance\"");
+                Assert.Equal("BellalinOnlineMotorDetailView", app.Top);
+                Assert.Contains("[1] -  TextView  \"Cover details and excesses\"", app.Shown);
+                Assert.Contains("WindscreenReplacementExcessLabel  TextView  \"Windscreen replacement excess\"", app.Run("tap \"Cover details and excesses\""));
+                Assert.Contains("NoClaimDiscountValue  TextView  \"5 years (protected)\"", app.Shown);
+                Assert.Contains("AdditionalDriversValue  TextView  \"Sophie Morgan\"", app.Run("back", "tap \"Vehicles and drivers\""));
+                Assert.Contains("[2] -  TextView  \"Add a driver\"", app.Run("back", "tap Manage"));
+                Assert.Contains("\"Please choose a date.\"", app.Run("tap \"Add a driver\"", "tap Continue"));
                 var date = DateTime.Today.AddDays(6);
-                runner.Run("type \"Choose a date\" " + date.ToString("dd/MM/yyyy"));
-                runner.Run("tap Continue");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Bamboo/Policy/S-BOM-44C0D1/AddDriver?changeDate=" + date.ToString("yyyy-MM-dd") + "&sso=", Screen());
-                runner.Run("back");
-                runner.Run("back");
-                runner.Run("tap \"Make a claim\"");
-                runner.Run("tap \"Start a claim online\"");
-                Assert.Contains("/web/MyPortfolio/Bamboo/Claims/MakeAClaim?sso=", Screen());
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Bamboo/Policy/S-BOM-44C0D1/AddDriver?changeDate=" + date.ToString("yyyy-MM-dd") + "&sso=", app.Run("type \"Choose a date\" " + date.ToString("dd/MM/yyyy"), "tap Continue"));
+                Assert.Contains("/web/MyPortfolio/Bamboo/Claims/MakeAClaim?sso=", app.Run("back", "back", "tap \"Make a claim\"", "tap \"Start a claim online\""));
             }
         }
 
         [Fact]
         public void RenewalReviewShowsTheNewPriceAndRenewsOnlineOrOpensTheDocuments()
         {
-            var runner = SignIn("alice.morgan");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                runner.Run("tap \"Car insurance\"");
-                runner.Run("tap \"Renew your policy\"");
-                Assert.Equal("ReviewPolicyRenewalView", Top(runner));
-                Assert.Contains("-  TextView  \"New price\"\n     -  TextView  \"£44.02 a month\"", Screen());
-                Assert.Contains("\"£42.18 a month\"", Screen());
-                Assert.Contains("\"RQ-77120045\"", Screen());
-                runner.Run("tap \"Find out how we decided online\"");
-                Assert.Contains("/web/MyPortfolio/Policy/S-MT-9F3A21/Renewal/AutomatedDecision?sso=", Screen());
-                runner.Run("back");
-                runner.Run("tap \"View your renewal documents\"");
-                Assert.Equal("DocumentsView", Top(runner));
-                runner.Run("back");
-                runner.Run("tap \"Renew online\"");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/my-account/policy/S-MT-9F3A21/renew?campaign=", Screen());
+                app.Run("tap \"Car insurance\"", "tap \"Renew your policy\"");
+                Assert.Equal("ReviewPolicyRenewalView", app.Top);
+                Assert.Contains("-  TextView  \"New price\"\n     -  TextView  \"£44.02 a month\"", app.Shown);
+                Assert.Contains("\"£42.18 a month\"", app.Shown);
+                Assert.Contains("\"RQ-77120045\"", app.Shown);
+                Assert.Contains("/web/MyPortfolio/Policy/S-MT-9F3A21/Renewal/AutomatedDecision?sso=", app.Run("tap \"Find out how we decided online\""));
+                app.Run("back", "tap \"View your renewal documents\"");
+                Assert.Equal("DocumentsView", app.Top);
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/my-account/policy/S-MT-9F3A21/renew?campaign=", app.Run("back", "tap \"Renew online\""));
             }
         }
 
         [Fact]
         public void PolicyPushLandsOnThatPolicyAfterSignInAndOnHomeAndTravelPoliciesWhenSignedIn()
         {
-            var runner = SignIn("alice.morgan", "push deep_link_uri=solsavia://app/policy/MT-10004521");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "push deep_link_uri=solsavia://app/policy/MT-10004521"))
             {
-                Assert.Equal("MotorDetailView", Top(runner));
-                runner.Run("back");
-                runner.Run("push deep_link_uri=solsavia://app/policy/HM-30018842");
-                Assert.Equal("HomeDetailView", Top(runner));
-                runner.Run("back");
-                runner.Run("push deep_link_uri=solsavia://app/policy/TR-55100932");
-                Assert.Equal("TravelDetailView", Top(runner));
+                Assert.Equal("MotorDetailView", app.Top);
+                app.Run("back", "push deep_link_uri=solsavia://app/policy/HM-30018842");
+                Assert.Equal("HomeDetailView", app.Top);
+                app.Run("back", "push deep_link_uri=solsavia://app/policy/TR-55100932");
+                Assert.Equal("TravelDetailView", app.Top);
             }
         }
 
         [Fact]
         public void PolicyPushForAPolicyNotHeldOrOfAnotherTypeStaysOnHome()
         {
-            var runner = SignIn("alice.morgan", "push deep_link_uri=solsavia://app/policy/MT-99999999");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "push deep_link_uri=solsavia://app/policy/MT-99999999"))
             {
-                Assert.StartsWith("NavigationHubView", Top(runner));
-                runner.Run("push deep_link_uri=solsavia://app/policy/RS-77001234");
-                Assert.StartsWith("NavigationHubView", Top(runner));
+                Assert.StartsWith("NavigationHubView", app.Top);
+                app.Run("push deep_link_uri=solsavia://app/policy/RS-77001234");
+                Assert.StartsWith("NavigationHubView", app.Top);
             }
         }
     }

@@ -1,6 +1,5 @@
-using System.IO;
 using System.Linq;
-using AndroidHost;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -13,236 +12,175 @@ namespace SolsaVia.Tests
     {
         const string Card = "Get rewarded for safe driving";
 
-        static HostRunner SignedInAsAlice(StringWriter screen, StringWriter serverLog)
+        static Session SignedInAsAlice()
         {
-            var runner = HostRunner.Start(screen, serverLog);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            runner.Run("type Username alice.morgan");
-            runner.Run("type Password Solsa2026!");
-            runner.Run("tap \"Log in\"");
-            Support.Waits.PastSignInPrompts(runner);
-            WaitFor(runner, screen, Card);
-            return runner;
+            var app = Session.SignedIn("alice.morgan");
+            app.Until(Card);
+            return app;
         }
-
-        /// <summary>Looks again, as a user would, until the screen shows the text.</summary>
-        static void WaitFor(HostRunner runner, StringWriter screen, string text)
-        {
-            for (var look = 0; look < 40 && !Since(screen, false).Contains(text); look++)
-                runner.Run("screen");
-            Assert.Contains(text, Since(screen, false));
-        }
-
-        /// <summary>What the screen printed since the last call (the last screen when peeking).</summary>
-        static string Since(StringWriter screen, bool clear = true)
-        {
-            var text = screen.ToString();
-            if (clear)
-                screen.GetStringBuilder().Clear();
-            return clear ? text : text.Substring(System.Math.Max(0, text.LastIndexOf("\n==")));
-        }
-
-        static string Top(HostRunner runner) => runner.Host.TopActivity?.GetType().Name;
 
         /// <summary>From the card through the intro pages and terms to the first prerequisite.</summary>
-        static void ToPrerequisites(HostRunner runner)
+        static void ToPrerequisites(Session app)
         {
-            runner.Run($"tap \"{Card}\"");
-            runner.Run("tap Next");
-            runner.Run("tap Next");
-            runner.Run("tap Start");
-            runner.Run("tap \"I have read and agree to the MyDrive terms of use and privacy policy\"");
-            runner.Run("tap \"Get started\"");
+            app.Run($"tap \"{Card}\"", "tap Next", "tap Next", "tap Start", "tap \"I have read and agree to the MyDrive terms of use and privacy policy\"");
+            app.Run("tap \"Get started\"");
         }
 
         /// <summary>Allows every prerequisite but the phone's state; the last answer activates.</summary>
-        static void AnswerPrerequisites(HostRunner runner, bool answerBatteryOptimisation = true)
+        static void AnswerPrerequisites(Session app, bool answerBatteryOptimisation = true)
         {
-            foreach (var step in new[] { "tap \"Turn on location\"", "permission allow", "tap \"Go to Settings\"", "permission allow",
-                         "tap \"Allow physical activity\" 1", "permission allow", "tap \"Don't allow\"", "tap \"Go to settings\"" })
-                runner.Run(step);
+            app.Run("tap \"Turn on location\"", "permission allow", "tap \"Go to Settings\"", "permission allow",
+                "tap \"Allow physical activity\" 1", "permission allow", "tap \"Don't allow\"", "tap \"Go to settings\"");
             if (answerBatteryOptimisation)
-                runner.Run("permission allow");
+                app.Run("permission allow");
         }
 
-        static HostRunner Activated(StringWriter screen, StringWriter serverLog)
+        static Session Activated()
         {
-            var runner = SignedInAsAlice(screen, serverLog);
-            ToPrerequisites(runner);
-            AnswerPrerequisites(runner);
-            runner.Run("back");
-            WaitFor(runner, screen, "Your MyDrive");
-            return runner;
+            var app = SignedInAsAlice();
+            ToPrerequisites(app);
+            AnswerPrerequisites(app);
+            app.RunUntil("back", "Your MyDrive");
+            return app;
         }
 
         [Fact]
         public void HomeCardOffersMyDriveAndLeadsToItsIntroPages()
         {
-            var screen = new StringWriter();
-            var runner = SignedInAsAlice(screen, new StringWriter());
-            using (runner.Server)
+            using (var app = SignedInAsAlice())
             {
-                Assert.Contains("Turn on MyDrive to track your journeys", Since(screen));
-                runner.Run($"tap \"{Card}\"");
-                Assert.Equal("MyDriveOnboardingView", Top(runner));
-                runner.Run("tap Next");
-                runner.Run("tap Next");
-                Assert.Contains("Button  \"Start\"", Since(screen));
+                Assert.Contains("Turn on MyDrive to track your journeys", app.Since());
+                app.Run($"tap \"{Card}\"");
+                Assert.Equal("MyDriveOnboardingView", app.Top);
+                app.Run("tap Next", "tap Next");
+                Assert.Contains("Button  \"Start\"", app.Since());
 
-                runner.Run("tap buttonNavigationClose");
-                Assert.StartsWith("NavigationHubView", Top(runner));
+                app.Run("tap buttonNavigationClose");
+                Assert.StartsWith("NavigationHubView", app.Top);
             }
         }
 
         [Fact]
         public void ActivationAsksEachPrerequisiteInTheSystemsDialogAndTheServerRegistersThisDevice()
         {
-            var screen = new StringWriter();
-            var serverLog = new StringWriter();
-            var runner = SignedInAsAlice(screen, serverLog);
-            using (runner.Server)
+            using (var app = SignedInAsAlice())
             {
-                ToPrerequisites(runner);
+                ToPrerequisites(app);
                 // Get started stays disabled until the terms are accepted.
-                Assert.Equal("LocationPermissionView", Top(runner));
-                runner.Run("tap \"Turn on location\"");
-                Assert.Contains("[system] \"Allow co.uk.solsavia: android.permission.ACCESS_FINE_LOCATION", Since(screen));
-                runner.Run("permission allow");
-                Assert.Equal("LocationAlwaysPermissionView", Top(runner));
-                runner.Run("tap \"Go to Settings\"");
-                runner.Run("permission allow");
-                runner.Run("tap \"Allow physical activity\" 1");
-                runner.Run("permission allow");
-                Assert.Equal("PhoneStatePermissionView", Top(runner));
-                runner.Run("tap \"Don't allow\"");
-                runner.Run("tap \"Go to settings\"");
-                Assert.Contains("[system] \"Let co.uk.solsavia always run in the background?\"", Since(screen));
-                runner.Run("permission allow");
+                Assert.Equal("LocationPermissionView", app.Top);
+                app.Run("tap \"Turn on location\"");
+                Assert.Contains("[system] \"Allow co.uk.solsavia: android.permission.ACCESS_FINE_LOCATION", app.Since());
+                app.Run("permission allow");
+                Assert.Equal("LocationAlwaysPermissionView", app.Top);
+                app.Run("tap \"Go to Settings\"", "permission allow", "tap \"Allow physical activity\" 1", "permission allow");
+                Assert.Equal("PhoneStatePermissionView", app.Top);
+                app.Run("tap \"Don't allow\"", "tap \"Go to settings\"");
+                Assert.Contains("[system] \"Let co.uk.solsavia always run in the background?\"", app.Since());
+                app.Run("permission allow");
 
-                Assert.Equal("MyDriveActivationHoldingView", Top(runner));
-                Assert.Contains("Setting up MyDrive", Since(screen));
-                Assert.Contains("MyDrive activated for alice.morgan on device", serverLog.ToString());
-                runner.Run("back");
-                WaitFor(runner, screen, "Your MyDrive");
+                Assert.Equal("MyDriveActivationHoldingView", app.Top);
+                Assert.Contains("Setting up MyDrive", app.Since());
+                Assert.Contains("MyDrive activated for alice.morgan on device", app.ServerLog);
+                app.RunUntil("back", "Your MyDrive");
             }
         }
 
         [Fact]
         public void TermsMustBeAcceptedBeforeGettingStarted()
         {
-            var screen = new StringWriter();
-            var runner = SignedInAsAlice(screen, new StringWriter());
-            using (runner.Server)
+            using (var app = SignedInAsAlice())
             {
-                runner.Run($"tap \"{Card}\"");
-                runner.Run("tap Next");
-                runner.Run("tap Next");
-                runner.Run("tap Start");
-                runner.Run("tap \"Get started\"");
-                Assert.Equal("MyDriveTermsAndConditionsView", Top(runner));
-                Assert.Contains("CheckBox  \"[ ]", Since(screen));
+                app.Run($"tap \"{Card}\"", "tap Next", "tap Next", "tap Start", "tap \"Get started\"");
+                Assert.Equal("MyDriveTermsAndConditionsView", app.Top);
+                Assert.Contains("CheckBox  \"[ ]", app.Since());
 
                 // The terms' links open the bundled pages.
-                runner.Run("tap \"terms of use\"");
-                Assert.Contains("page  \"MyDrive terms of use", Since(screen));
-                runner.Run("back");
-                runner.Run("tap \"privacy policy\"");
-                Assert.Contains("page  \"MyDrive privacy notice", Since(screen));
+                app.Run("tap \"terms of use\"");
+                Assert.Contains("page  \"MyDrive terms of use", app.Since());
+                app.Run("back", "tap \"privacy policy\"");
+                Assert.Contains("page  \"MyDrive privacy notice", app.Since());
             }
         }
 
         [Fact]
         public void ActivationThatCannotReachTheServerShowsTheErrorAndReturnsHome()
         {
-            var screen = new StringWriter();
-            var runner = SignedInAsAlice(screen, new StringWriter());
-            ToPrerequisites(runner);
-            AnswerPrerequisites(runner, answerBatteryOptimisation: false);
-            runner.Server.Dispose();
-            runner.Run("permission allow");
-            for (var look = 0; look < 20 && !runner.Host.DialogsOf(runner.Host.TopActivity).Any(d => d.IsShowing); look++)
-                runner.Run("screen");
+            var app = SignedInAsAlice();
+            ToPrerequisites(app);
+            AnswerPrerequisites(app, answerBatteryOptimisation: false);
+            app.Runner.Server.Dispose();
+            app.Run("permission allow");
+            for (var look = 0; look < 20 && !app.Runner.Host.DialogsOf(app.Runner.Host.TopActivity).Any(d => d.IsShowing); look++)
+                app.Run("screen");
 
-            Assert.Equal("BatteryOptimizationView", Top(runner));
-            runner.Run("dialog OK");
-            Assert.StartsWith("NavigationHubView", Top(runner));
+            Assert.Equal("BatteryOptimizationView", app.Top);
+            app.Run("dialog OK");
+            Assert.StartsWith("NavigationHubView", app.Top);
         }
 
         [Fact]
         public void DashboardShowsProgressJourneysAndTipsFromTheServerAndAMissingPermissionCanBeFixed()
         {
-            var screen = new StringWriter();
-            var runner = Activated(screen, new StringWriter());
-            using (runner.Server)
+            using (var app = Activated())
             {
-                Since(screen);
-                runner.Run("tap \"Your MyDrive\"");
-                WaitFor(runner, screen, "miles driven");
-                var overview = Since(screen);
+                app.Since();
+                app.RunUntil("tap \"Your MyDrive\"", "miles driven");
+                var overview = app.Since();
                 // alice's three journeys: 12,874.8 + 40,233.6 + 5,632.7 metres; in MyDrive for 110 days.
                 Assert.Contains("\"37 miles driven\"", overview);
                 Assert.Contains("\"110 days completed\"", overview);
                 Assert.Contains("phone activity is turned off", overview);
 
-                runner.Run("tap \"Fix this\"");
-                Since(screen);
-                runner.Run("permission allow");
-                Assert.DoesNotContain("Fix this", Since(screen));
+                app.Run("tap \"Fix this\"");
+                app.Since();
+                app.Run("permission allow");
+                Assert.DoesNotContain("Fix this", app.Since());
 
-                runner.Run("tap Journeys 1");
-                var journeys = Since(screen);
+                app.Run("tap Journeys 1");
+                var journeys = app.Since();
                 Assert.Contains("\"8.0 miles\"", journeys);
                 Assert.Contains("\"25.0 miles\"", journeys);
                 Assert.Contains("\"3.5 miles\"", journeys);
 
-                runner.Run("tap Insights");
-                Assert.Contains("\"Leave your phone alone\"", Since(screen));
+                app.Run("tap Insights");
+                Assert.Contains("\"Leave your phone alone\"", app.Since());
             }
         }
 
         [Fact]
         public void DrivingDataThatCannotBeHadShowsTheErrorAndReturnsHome()
         {
-            var screen = new StringWriter();
-            var runner = Activated(screen, new StringWriter());
-            runner.Server.Dispose();
-            runner.Run("tap \"Your MyDrive\"");
-            for (var look = 0; look < 20 && !runner.Host.DialogsOf(runner.Host.TopActivity).Any(d => d.IsShowing && d.ButtonTexts.Contains("OK")); look++)
-                runner.Run("screen");
+            var app = Activated();
+            app.Runner.Server.Dispose();
+            app.Run("tap \"Your MyDrive\"");
+            for (var look = 0; look < 20 && !app.Runner.Host.DialogsOf(app.Runner.Host.TopActivity).Any(d => d.IsShowing && d.ButtonTexts.Contains("OK")); look++)
+                app.Run("screen");
 
-            runner.Run("dialog OK");
-            Assert.StartsWith("NavigationHubView", Top(runner));
+            app.Run("dialog OK");
+            Assert.StartsWith("NavigationHubView", app.Top);
         }
 
         [Fact]
         public void JourneyOpensOnTheMapAndATipPagesThroughItsDetails()
         {
-            var screen = new StringWriter();
-            var runner = Activated(screen, new StringWriter());
-            using (runner.Server)
+            using (var app = Activated())
             {
-                Since(screen);
-                runner.Run("tap \"Your MyDrive\"");
-                WaitFor(runner, screen, "miles driven");
-                runner.Run("tap \"How is my score calculated?\" 1");
-                Assert.Contains("page  \"How is my score calculated? Each journey gets a score", Since(screen));
-                runner.Run("back");
-                runner.Run("tap Journeys 1");
-                runner.Run("item my_drive_journeys_tab_recycler_view 0");
-                Assert.Equal("JourneyDetailView", Top(runner));
-                WaitFor(runner, screen, "line of 8 points");
-                Assert.DoesNotContain("[dialog]", Since(screen));
+                app.Since();
+                app.RunUntil("tap \"Your MyDrive\"", "miles driven");
+                app.Run("tap \"How is my score calculated?\" 1");
+                Assert.Contains("page  \"How is my score calculated? Each journey gets a score", app.Since());
+                app.Run("back", "tap Journeys 1", "item my_drive_journeys_tab_recycler_view 0");
+                Assert.Equal("JourneyDetailView", app.Top);
+                app.Until("line of 8 points");
+                Assert.DoesNotContain("[dialog]", app.Since());
 
-                runner.Run("back");
-                runner.Run("tap Insights");
-                runner.Run("tap \"Leave your phone alone\"");
-                Assert.Equal("MyDriveInsightDetailView", Top(runner));
-                Assert.Contains("Picking up your phone while driving", Since(screen));
-                runner.Run("tap Next");
-                Since(screen);
-                runner.Run("tap Next");
-                var last = Since(screen);
+                app.Run("back", "tap Insights", "tap \"Leave your phone alone\"");
+                Assert.Equal("MyDriveInsightDetailView", app.Top);
+                Assert.Contains("Picking up your phone while driving", app.Since());
+                app.Run("tap Next");
+                app.Since();
+                app.Run("tap Next");
+                var last = app.Since();
                 Assert.Contains("against the law", last);
                 Assert.DoesNotContain("Button  \"Next\"", last);
             }
@@ -251,50 +189,35 @@ namespace SolsaVia.Tests
         [Fact]
         public void SwitchingMyDriveOffInSettingsDeactivatesItOnTheServerAndLogsOut()
         {
-            var screen = new StringWriter();
-            var serverLog = new StringWriter();
-            var runner = Activated(screen, serverLog);
-            using (runner.Server)
+            using (var app = Activated())
             {
-                runner.Run("tap nav_hub_more");
-                runner.Run("tap MyDrive");
-                runner.Run("tap FAQs");
-                Assert.Contains("-> web view loads: https://mydrive.solsavia.example/faq", Since(screen));
-                runner.Run("back");
-                runner.Run("tap \"Turn off MyDrive\"");
-                runner.Run("tap \"Turn off MyDrive\" 1");
-                runner.Run("dialog No");
-                Assert.Equal("MyDriveDeactivateView", Top(runner));
-                runner.Run("tap \"Turn off MyDrive\" 1");
-                runner.Run("dialog Yes");
+                app.Run("tap nav_hub_more", "tap MyDrive", "tap FAQs");
+                Assert.Contains("-> web view loads: https://mydrive.solsavia.example/faq", app.Since());
+                app.Run("back", "tap \"Turn off MyDrive\"", "tap \"Turn off MyDrive\" 1", "dialog No");
+                Assert.Equal("MyDriveDeactivateView", app.Top);
+                app.Run("tap \"Turn off MyDrive\" 1", "dialog Yes");
 
-                Assert.Equal("AppLoggedOutView", Top(runner));
-                Assert.Contains("MyDrive deactivated for alice.morgan", serverLog.ToString());
+                Assert.Equal("AppLoggedOutView", app.Top);
+                Assert.Contains("MyDrive deactivated for alice.morgan", app.ServerLog);
                 // Onboarding starts again after the next sign-in.
-                runner.Run("tap logged_out_login_button");
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
-                Support.Waits.PastSignInPrompts(runner);
-                WaitFor(runner, screen, Card);
+                app.Run("tap logged_out_login_button", "type Password Solsa2026!", "tap \"Log in\"");
+                Waits.PastSignInPrompts(app.Runner);
+                app.Until(Card);
             }
         }
 
         [Fact]
         public void SwitchingOffWithoutTheServerShowsTheErrorAndStaysSignedIn()
         {
-            var screen = new StringWriter();
-            var runner = Activated(screen, new StringWriter());
-            runner.Run("tap nav_hub_more");
-            runner.Run("tap MyDrive");
-            runner.Run("tap \"Turn off MyDrive\"");
-            runner.Server.Dispose();
-            runner.Run("tap \"Turn off MyDrive\" 1");
-            runner.Run("dialog Yes");
-            for (var look = 0; look < 20 && !runner.Host.DialogsOf(runner.Host.TopActivity).Any(d => d.IsShowing && d.ButtonTexts.Contains("OK")); look++)
-                runner.Run("screen");
+            var app = Activated();
+            app.Run("tap nav_hub_more", "tap MyDrive", "tap \"Turn off MyDrive\"");
+            app.Runner.Server.Dispose();
+            app.Run("tap \"Turn off MyDrive\" 1", "dialog Yes");
+            for (var look = 0; look < 20 && !app.Runner.Host.DialogsOf(app.Runner.Host.TopActivity).Any(d => d.IsShowing && d.ButtonTexts.Contains("OK")); look++)
+                app.Run("screen");
 
-            runner.Run("dialog OK");
-            Assert.Equal("MyDriveDeactivateView", Top(runner));
+            app.Run("dialog OK");
+            Assert.Equal("MyDriveDeactivateView", app.Top);
         }
     }
 }

@@ -1,11 +1,8 @@
-using System;
-using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
-using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Services.Http;
 using Newtonsoft.Json.Linq;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -16,45 +13,19 @@ namespace SolsaVia.Tests
     public class PensionPaymentTests
     {
         /// <summary>Ben signed in, with every product loaded, on the manage tab of the pension whose
-        /// card reads card; Run gives each command's printed screen, ServerLog what the server did.</summary>
-        sealed class Ben : IDisposable
+        /// card reads card; the commands run on the login screen first.</summary>
+        static Session Ben(string card, params string[] onTheLoginScreen)
         {
-            readonly StringWriter _screen = new StringWriter();
-            readonly StringWriter _serverLog = new StringWriter();
-            readonly HostRunner _runner;
-
-            public Ben(string card, params string[] onTheLoginScreen)
-            {
-                _runner = HostRunner.Start(_screen, _serverLog);
-                foreach (var command in new[] { "tap BtnSkip", "tap logged_out_login_button" }.Concat(onTheLoginScreen).Concat(new[] { "type Username ben.okafor", "type Password Pension4Ben!", "tap \"Log in\"" }))
-                    _runner.Run(command);
-                _runner.Run("type \"Verification code\" " + Regex.Matches(_serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value);
-                _runner.Run("tap Submit");
-                Support.Waits.PastSignInPrompts(_runner);
-                Support.Waits.UntilProductsLoaded(_runner);
-                Run("tap \"" + card + "\"");
-                Run("tap Manage");
-            }
-
-            public string Run(params string[] commands)
-            {
-                _screen.GetStringBuilder().Clear();
-                foreach (var command in commands)
-                    _runner.Run(command);
-                return _screen.ToString().Substring(_screen.ToString().LastIndexOf("\n> ", StringComparison.Ordinal) + 1);
-            }
-
-            public string ServerLog => _serverLog.ToString();
-
-            public string Top => _runner.Host.TopActivity.GetType().Name;
-
-            public void Dispose() => _runner.Server.Dispose();
+            var ben = Session.SignedIn("ben.okafor", onTheLoginScreen);
+            Waits.UntilProductsLoaded(ben.Runner);
+            ben.Run("tap \"" + card + "\"", "tap Manage");
+            return ben;
         }
 
         [Fact]
         public void RetirementAgeChangedOnTheServerIsShownWhenTheJourneyCloses()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             Assert.Contains("\"65\"", ben.Run("tap \"Your retirement age\""));
             ben.Run("tap \"Change your retirement age\"", "type \"New retirement age\" 68", "tap \"Confirm new age\"");
             Assert.Equal("YourRetirementAgeMakeAChangeSuccessView", ben.Top);
@@ -67,7 +38,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void RetirementAgeThatIsNotAWholeNumberOrOutOfRangeIsRefusedUnderTheField()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Your retirement age\"", "tap \"Change your retirement age\"");
             Assert.Contains("\"Enter your new retirement age in whole years.\"", ben.Run("tap \"Confirm new age\""));
             var outOfRange = ben.Run("type \"New retirement age\" 80", "tap \"Confirm new age\"");
@@ -79,7 +50,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void BeneficiaryAddedAndAnotherEditedAreSubmittedAndShownAgain()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Your beneficiaries\"", "tap \"Manage your beneficiaries\"", "tap \"Add a beneficiary\"", "tap \"Relationship to you\"", "dialog Child");
             var manage = ben.Run("type \"First name\" Ada", "type \"Last name\" Okafor", "type \"Share of your pension (%)\" 30", "tap \"Save beneficiary\"");
             Assert.Contains("\"Child, 30%\"", manage);
@@ -96,7 +67,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void BeneficiaryFormsAndSharesAreCheckedBeforeAnythingIsSubmitted()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Your beneficiaries\"", "tap \"Manage your beneficiaries\"", "tap \"Add a beneficiary\"");
             var empty = ben.Run("type \"Date of birth (optional)\" 31/02/1990", "type \"Share of your pension (%)\" 101", "tap \"Save beneficiary\"");
             Assert.Contains("\"Enter their first name.\"", empty);
@@ -115,7 +86,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void PlanningScreensOpenTheForecasterMoreOnlineTheGuidanceBookingAndHelp()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"The future of your pension\"");
             Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/forecaster?sso=", ben.Run("tap \"Launch the retirement forecaster\""));
             Assert.Contains("\"More from your Unisure stakeholder pension\"", ben.Run("back", "back", "tap \"More from your pension\""));
@@ -130,7 +101,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void PaymentsOverviewOffersRegularPaymentsOnlineAndEachPensionsOneOffRoute()
         {
-            using (var ben = new Ben("Unisure stakeholder pension"))
+            using (var ben = Ben("Unisure stakeholder pension"))
             {
                 Assert.Contains("\"You can change how much you pay into your pension each month.\"", ben.Run("tap \"Make payments\""));
                 Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/payments/regular?sso=", ben.Run("tap \"Change my regular payments\""));
@@ -138,7 +109,7 @@ namespace SolsaVia.Tests
                 Assert.Contains("[dialog] \"Payments we can't accept\"", ben.Run("tap \"Payments we can't accept\""));
             }
 
-            using (var ben = new Ben("Diligenta personal pension"))
+            using (var ben = Ben("Diligenta personal pension"))
             {
                 ben.Run("tap \"Make payments\"", "tap \"One-off payments\"");
                 Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-DL-", ben.Run("tap \"Make a one-off payment\""));
@@ -146,19 +117,19 @@ namespace SolsaVia.Tests
         }
 
         /// <summary>Ben's Unisure one-off payment of £500 (employed, from savings) up to its check screen.</summary>
-        static void UnisurePaymentChecked(Ben ben)
+        static void UnisurePaymentChecked(Session ben)
         {
             ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"", "type \"Amount you want to pay (£)\" 500");
             UnisureDetailsChosen(ben);
         }
 
-        static void UnisureDetailsChosen(Ben ben) =>
+        static void UnisureDetailsChosen(Session ben) =>
             ben.Run("tap \"Your employment\"", "dialog Employed", "tap \"Where the money comes from\"", "dialog Savings", "tap Next", "tap Next");
 
         [Fact]
         public void UnisureCardPaymentReturnsThroughThePaymentLinkAndADeclinedOneCanBeTriedAgain()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             UnisurePaymentChecked(ben);
             Assert.Contains("\"£625.00\"", ben.Run("screen"));
             ben.Run("tap \"Pay by debit card\"");
@@ -174,7 +145,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void UnisureBankTransferGivesTheAccountAndReferenceAfterTheDetailsAreChecked()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"");
             Assert.Contains("\"Enter the amount in pounds and pence.\"", ben.Run("type \"Amount you want to pay (£)\" 12.345", "tap Next"));
             Assert.Contains("\"Enter an amount from £500.00 to £25,000.00.\"", ben.Run("type \"Amount you want to pay (£)\" 50", "tap Next"));
@@ -192,7 +163,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void UnisureOwnFundsSplitIsEditedToAHundredPercentBeforeThePaymentIsChecked()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             // Ben chose his own funds online meanwhile.
             var online = AppContainerProxy.Instance.GetInstance<IHttpServiceClient>().PutAsync<JObject>("api/pensions/PN-UN-410022/funds", new
             {
@@ -215,7 +186,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void InAppPaymentWithoutCardPaymentsGivesTheBankDetailsOfTheRequestTheServerRecorded()
         {
-            using var ben = new Ben("Unisure stakeholder pension", "menu \"Change Feature Toggles\"", "tap \"[x] UnisureCardPaymentEnabled\"", "dialog OK", "back");
+            using var ben = Ben("Unisure stakeholder pension", "menu \"Change Feature Toggles\"", "tap \"[x] UnisureCardPaymentEnabled\"", "dialog OK", "back");
             // Ben chose his own funds online meanwhile.
             Assert.Null(AppContainerProxy.Instance.GetInstance<IHttpServiceClient>().PutAsync<JObject>("api/pensions/PN-UN-410022/funds", new
             {
@@ -240,7 +211,7 @@ namespace SolsaVia.Tests
             Assert.Equal("PensionView", Top(ben, "tap Done"));
         }
 
-        static string Top(Ben ben, string command)
+        static string Top(Session ben, string command)
         {
             ben.Run(command);
             return ben.Top;

@@ -1,8 +1,6 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using AndroidHost;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -12,44 +10,18 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class PensionTests
     {
-        /// <summary>Ben signed in, on Home once the card named card is there; Run gives each
-        /// command's printed screen.</summary>
-        sealed class Ben : IDisposable
+        /// <summary>Ben signed in, on Home once the card named card is there.</summary>
+        static Session Ben(string card)
         {
-            readonly StringWriter _screen = new StringWriter();
-            readonly HostRunner _runner;
-
-            public Ben(string card)
-            {
-                var serverLog = new StringWriter();
-                _runner = HostRunner.Start(_screen, serverLog);
-                foreach (var command in new[] { "tap BtnSkip", "tap logged_out_login_button", "type Username ben.okafor", "type Password Pension4Ben!", "tap \"Log in\"" })
-                    _runner.Run(command);
-                var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
-                _runner.Run("type \"Verification code\" " + code);
-                _runner.Run("tap Submit");
-                Support.Waits.PastSignInPrompts(_runner);
-                for (var look = 0; look < 40 && !Run("screen").Contains("\"" + card + "\""); look++)
-                {
-                }
-            }
-
-            public string Run(string command)
-            {
-                _screen.GetStringBuilder().Clear();
-                _runner.Run(command);
-                return _screen.ToString();
-            }
-
-            public string Top => _runner.Host.TopActivity.GetType().Name;
-
-            public void Dispose() => _runner.Server.Dispose();
+            var ben = Session.SignedIn("ben.okafor");
+            ben.RunUntil("screen", "\"" + card + "\"");
+            return ben;
         }
 
         [Fact]
         public void PensionScreenShowsTheValueBothTabsAndTheEstimatesAtThreeGrowthRates()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             var details = ben.Run("tap \"Unisure stakeholder pension\"");
             Assert.Equal("PensionView", ben.Top);
             Assert.Contains("fundValue  TextView  \"£46,980.12\"", details);
@@ -70,10 +42,10 @@ namespace SolsaVia.Tests
         [Fact]
         public void SnapshotPagesThroughItsTenStepsWithTheReportsFigures()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Unisure stakeholder pension\"");
             var pages = new[] { ben.Run("tap \"Your pension snapshot\"") }
-                .Concat(new[] { "tap Start" }.Concat(Enumerable.Repeat("tap Next", 8)).Select(ben.Run)).ToList();
+                .Concat(new[] { "tap Start" }.Concat(Enumerable.Repeat("tap Next", 8)).Select(c => ben.Run(c))).ToList();
 
             var steps = new[] { "Introduction", "Overview", "Contributions", "Funds", "Investments", "RetirementAge", "RetirementFundPotential", "RetirementIncomePotential", "Advice", "ExploreMore" };
             Assert.Equal(steps.Select(s => "SnapshotView [Snapshot" + s + "View]"), pages.Select(p => Regex.Match(p, @"SnapshotView \[\w+\]").Value));
@@ -82,7 +54,7 @@ namespace SolsaVia.Tests
             Assert.Equal("PensionView", Back(ben, "tap \"See your pension details\""));
         }
 
-        static string Back(Ben ben, string command)
+        static string Back(Session ben, string command)
         {
             ben.Run(command);
             return ben.Top;
@@ -91,7 +63,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void HowFundsAreInvestedOpensEachFundAndTheChangeOnline()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Unisure stakeholder pension\"");
             ben.Run("tap \"How your funds are invested\"");
             var fund = ben.Run("tap \"Unisure Balanced Lifestyle\"");
@@ -103,7 +75,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void PaymentBreakdownShowsAllTimeAndTheLastTwelveMonths()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Unisure stakeholder pension\"");
             var allTime = ben.Run("tap \"Your payment breakdown\"");
             Assert.Contains("\"£24,080.00\"", allTime);
@@ -116,7 +88,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void PaymentBreakdownWithoutAllTimeFiguresAlertsAndReturnsToThePension()
         {
-            using var ben = new Ben("Diligenta personal pension");
+            using var ben = Ben("Diligenta personal pension");
             var details = ben.Run("tap \"Diligenta personal pension\"");
             // Diligenta is no snapshot provider and takes no regular payments.
             Assert.DoesNotContain("\"Your pension snapshot\"", details);
@@ -130,7 +102,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void TransferValueAddsTheBonusToTheFundValue()
         {
-            using var ben = new Ben("Unisure stakeholder pension");
+            using var ben = Ben("Unisure stakeholder pension");
             ben.Run("tap \"Unisure stakeholder pension\"");
             var value = ben.Run("tap \"Transfer value\"");
             Assert.Equal("TransferValueView", ben.Top);
@@ -141,7 +113,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void TransferInStartsOnlineOnlyForAPensionTakingPayments()
         {
-            using var ben = new Ben("Diligenta personal pension");
+            using var ben = Ben("Diligenta personal pension");
             ben.Run("tap \"Unisure stakeholder pension\"");
             ben.Run("tap Manage");
             ben.Run("tap \"Transfer a pension\"");
@@ -155,7 +127,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void InvestmentBondShowsItsValuesAndOpensThePolicyOnline()
         {
-            using var ben = new Ben("Investment bond");
+            using var ben = Ben("Investment bond");
             var bond = ben.Run("tap \"Investment bond\"");
             Assert.Contains("\"£35,420.18*\"", bond);
             Assert.Contains("\"£34,980.00\"", bond);
@@ -165,7 +137,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void IncomeDrawdownOpensItsOwnScreenWithItsFundValue()
         {
-            using var ben = new Ben("Income drawdown");
+            using var ben = Ben("Income drawdown");
             var drawdown = ben.Run("tap ID-850066");
             Assert.Contains("== IncomeDrawdownDetailView", drawdown);
             Assert.Contains("\"£152,300.00*\"", drawdown);
@@ -174,7 +146,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void GroupAccountsListTheirProducts()
         {
-            using var ben = new Ben("Norravo investment account");
+            using var ben = Ben("Norravo investment account");
             var workplace = ben.Run("tap \"Harbour Logistics workplace pension\"");
             Assert.Contains("\"£57,340.00*\"", workplace);
             Assert.Contains("\"Additional voluntary contributions\"", workplace);
@@ -188,7 +160,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void NonNativePensionShowsItsFundsAndItsProvidersLine()
         {
-            using var ben = new Ben("PeltaVia retirement plan");
+            using var ben = Ben("PeltaVia retirement plan");
             ben.Run("tap \"MyMoney personal pension\"");
             Assert.Equal("PensionProductDetailView", ben.Top);
             Assert.Contains("\"24,893.7652\"", ben.Run("tap \"MyMoney Managed Growth\""));

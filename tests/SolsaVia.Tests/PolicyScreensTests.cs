@@ -1,7 +1,4 @@
-using System.IO;
-using System.Linq;
-using System.Text.RegularExpressions;
-using AndroidHost;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -12,52 +9,23 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class PolicyScreensTests
     {
-        sealed class Session
-        {
-            public HostRunner Runner;
-            public StringWriter Screen = new StringWriter();
-            public StringWriter ServerLog = new StringWriter();
-
-            /// <summary>Runs the commands; the screen printed after the last one.</summary>
-            public string Run(params string[] commands)
-            {
-                foreach (var command in commands)
-                {
-                    Screen.GetStringBuilder().Clear();
-                    Runner.Run(command);
-                }
-                return Screen.ToString();
-            }
-
-            public string Top => Runner.Host.TopActivity.GetType().Name;
-
-            /// <summary>The last signed-in web journey URL the server gave out.</summary>
-            public string LastJourney => Regex.Matches(ServerLog.ToString(), @"web journey for \S+: (\S+)").Last().Groups[1].Value;
-        }
-
         /// <summary>Signs in from the first start and waits until the cards show every policy.</summary>
-        static Session SignIn(string username, string password)
+        static Session SignIn(string username)
         {
-            var session = new Session();
-            session.Runner = HostRunner.Start(session.Screen, session.ServerLog);
-            session.Run("tap BtnSkip", "tap logged_out_login_button", "type Username " + username, "type Password " + password, "tap \"Log in\"");
-            if (session.Top == "MfaVerifyLoginView")
-            {
-                var code = Regex.Matches(session.ServerLog.ToString(), @"one-time code (\d{6})").Last().Groups[1].Value;
-                session.Run("type \"Verification code\" " + code, "tap Submit");
-            }
-            Support.Waits.PastSignInPrompts(session.Runner);
-            Support.Waits.UntilProductsLoaded(session.Runner);
+            var session = Session.SignedIn(username);
+            Waits.UntilProductsLoaded(session.Runner);
             return session;
         }
 
-        static Session Alice() => SignIn("alice.morgan", "Solsa2026!");
+        static Session Alice() => SignIn("alice.morgan");
+
+        /// <summary>The last signed-in web journey URL the server gave out.</summary>
+        static string LastJourney(Session s) => s.Logged(@"web journey for \S+: (\S+)");
 
         [Fact]
         public void HomePolicyShowsItsCoversAndExcessesAndHandsChangesToTheSignedInSite()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 var detail = s.Run("tap HM-30018842");
                 Assert.Equal("HomeDetailView", s.Top);
@@ -71,16 +39,15 @@ namespace SolsaVia.Tests
                 Assert.Contains("\"£60,000.00\"", contents);
 
                 var web = s.Run("tap Change");
-                Assert.Contains("-> web view loads: " + s.LastJourney, web);
-                Assert.Contains("/web/MyPortfolio/Policy/S-HM-1B77E0/ViewDetails?sso=", s.LastJourney);
+                Assert.Contains("-> web view loads: " + LastJourney(s), web);
+                Assert.Contains("/web/MyPortfolio/Policy/S-HM-1B77E0/ViewDetails?sso=", LastJourney(s));
             }
         }
 
         [Fact]
         public void HomeClaimCallsTheClaimsLineShowsTheDataNoticeAndStartsTheOnlineClaim()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 s.Run("tap HM-30018842", "tap Claim");
                 Assert.Equal("HomeClaimView", s.Top);
@@ -90,16 +57,15 @@ namespace SolsaVia.Tests
                 Assert.Equal("HomeClaimDataDisclaimerView", s.Top);
 
                 var online = s.Run("back", "tap \"Start an online claim\"");
-                Assert.Contains("-> external intent: android.intent.action.VIEW " + s.LastJourney, online);
-                Assert.Contains("/web/MyPortfolio/Claims/Home?sso=", s.LastJourney);
+                Assert.Contains("-> external intent: android.intent.action.VIEW " + LastJourney(s), online);
+                Assert.Contains("/web/MyPortfolio/Claims/Home?sso=", LastJourney(s));
             }
         }
 
         [Fact]
         public void BellalinPlusHomeClaimCallsItsOwnClaimsLine()
         {
-            var s = SignIn("ben.okafor", "Pension4Ben!");
-            using (s.Runner.Server)
+            using (var s = SignIn("ben.okafor"))
             {
                 s.Run("tap HM-30077120", "tap Claim");
                 Assert.Equal("BellalinPlusHomeClaimsView", s.Top);
@@ -110,8 +76,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void TravelPolicyListsTheClaimsLinesAndDialsTheLegalHelpline()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 Assert.Contains("\"TR-55100932\"", s.Run("tap TR-55100932"));
                 var claims = s.Run("tap Claim");
@@ -125,8 +90,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void PrivateHealthPolicyShowsMembersAndLimitsAndHandsClaimsToTheSignedInSite()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 var detail = s.Run("tap PH-88200117");
                 Assert.Contains("\"M4402117\"", detail);
@@ -136,16 +100,15 @@ namespace SolsaVia.Tests
                 Assert.Contains("\"The most we will pay for outpatient treatment in a policy year.\"", s.Run("tap \"Outpatient limit\""));
                 s.Run("back");
                 var claim = s.Run("tap Claim");
-                Assert.Contains("-> web view loads: " + s.LastJourney, claim);
-                Assert.Contains("/Health/S-PH-7E10B2/Member/S-MEM-55A1/Claim?sso=", s.LastJourney);
+                Assert.Contains("-> web view loads: " + LastJourney(s), claim);
+                Assert.Contains("/Health/S-PH-7E10B2/Member/S-MEM-55A1/Claim?sso=", LastJourney(s));
             }
         }
 
         [Fact]
         public void ResponsePolicyShowsItsCoverAndItsClaimsScreenDialsTheGasEmergencyLine()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 var detail = s.Run("tap RS-77001234");
                 Assert.Contains("\"Boiler, heating and home emergency\"", detail);
@@ -158,8 +121,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void DocumentsOpenInTheViewerFutureOnesOnTheirOwnListAndTheRestOnline()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 var list = s.Run("tap MT-10004521", "tap Documents");
                 Assert.Contains("\"Future policy documents\"", list);
@@ -169,28 +131,27 @@ namespace SolsaVia.Tests
                 var pdf = s.Run("item recyclerView 5");
                 Assert.Equal("DocumentPdfViewerView", s.Top);
                 Assert.Contains("\"PDF document, 1 page\"", pdf);
-                Assert.Contains("GET /api/documents/DOC-MT-1002 -> 200", s.ServerLog.ToString());
+                Assert.Contains("GET /api/documents/DOC-MT-1002 -> 200", s.ServerLog);
 
                 Assert.Contains("\"Car insurance renewal invitation\"", s.Run("back", "item recyclerView 0"));
                 Assert.Contains("title: \"Renewal invitation\"", s.Run("item recyclerView 1"));
 
                 var online = s.Run("back", "back", "tap \"Click here\"");
-                Assert.Contains("-> web view loads: " + s.LastJourney, online);
-                Assert.Contains("/Policy/S-MT-9F3A21/ViewDocuments?sso=", s.LastJourney);
+                Assert.Contains("-> web view loads: " + LastJourney(s), online);
+                Assert.Contains("/Policy/S-MT-9F3A21/ViewDocuments?sso=", LastJourney(s));
             }
         }
 
         [Fact]
         public void PhotoIdUnlockRaisesTheCustomersLevelOnTheServerAndTheCardUnlocks()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap linkTextUserConsentTV");
                 Assert.Equal("PrivacyNoticeView", s.Top);
                 s.Run("back", "tap photoIDCheckButton", "tap \"Driving licence\"");
                 Assert.Equal("MfaActivationPromptDpaUnlockView", s.Top);
-                Assert.Contains("policy CI-40099310 unlocked (data-protection level 2 -> 3)", s.ServerLog.ToString());
+                Assert.Contains("policy CI-40099310 unlocked (data-protection level 2 -> 3)", s.ServerLog);
                 Assert.Contains("\"Enter your mobile number\"", s.Run("tap \"Set up two-step verification\""));
                 s.Run("back");
 
@@ -204,17 +165,16 @@ namespace SolsaVia.Tests
         [Fact]
         public void PhotoIdOfADocumentNotHeldIsRejectedAndThePolicyStaysLocked()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 var result = s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap Passport");
                 Assert.Equal("PhotoVerificationResultView", s.Top);
                 Assert.Contains("\"We couldn't confirm your identity\"", result);
-                Assert.Contains("(Passport) rejected", s.ServerLog.ToString());
+                Assert.Contains("(Passport) rejected", s.ServerLog);
 
                 var questions = s.Run("tap primaryActionButton");
-                Assert.Contains("-> external intent: android.intent.action.VIEW " + s.LastJourney, questions);
-                Assert.Contains("/Profile/UnlockPolicies?sso=", s.LastJourney);
+                Assert.Contains("-> external intent: android.intent.action.VIEW " + LastJourney(s), questions);
+                Assert.Contains("/Profile/UnlockPolicies?sso=", LastJourney(s));
                 s.Run("tap secondaryActionButton");
                 Assert.Equal("DpaUnlockOptionsView", s.Top);
                 Assert.Contains("This policy is locked", s.Run("back"));
@@ -224,14 +184,13 @@ namespace SolsaVia.Tests
         [Fact]
         public void EachPolicyScreensWebActionLandsOnItsSignedInPage()
         {
-            var s = Alice();
-            using (s.Runner.Server)
+            using (var s = Alice())
             {
                 void Lands(string command, string path)
                 {
                     var shown = s.Run(command);
-                    Assert.Contains("-> web view loads: " + s.LastJourney, shown);
-                    Assert.Contains(path + "?sso=", s.LastJourney);
+                    Assert.Contains("-> web view loads: " + LastJourney(s), shown);
+                    Assert.Contains(path + "?sso=", LastJourney(s));
                     s.Run("back");
                 }
 

@@ -1,11 +1,10 @@
-using System.IO;
-using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Repositories.Models;
 using Bellalin.Mobile.ViewModels.DisplayData.Messages;
 using Bellalin.Mobile.ViewModels.Navigation;
 using SolsaVia.Core.ViewModels.CommunicationCenter;
 using SolsaVia.Core.ViewModels.Support;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -16,39 +15,10 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class ProfileHelpContactTests
     {
-        sealed class Session
-        {
-            public readonly StringWriter Screen = new StringWriter();
-            public readonly StringWriter ServerLog = new StringWriter();
-            public HostRunner Runner;
-
-            /// <summary>What the last command printed.</summary>
-            public string Last => Screen.ToString().Substring(Screen.ToString().LastIndexOf("\n> ") + 1);
-
-            public string Top => Runner.Host.TopActivity.GetType().Name;
-
-            public string Run(params string[] commands)
-            {
-                foreach (var command in commands)
-                    Runner.Run(command);
-                return Last;
-            }
-        }
-
-        static Session SignIn(string username, string password)
-        {
-            var session = new Session();
-            session.Runner = HostRunner.Start(session.Screen, session.ServerLog);
-            session.Run("tap BtnSkip", "tap logged_out_login_button", "type Username " + username, "type Password " + password, "tap \"Log in\"");
-            Support.Waits.PastSignInPrompts(session.Runner);
-            return session;
-        }
-
         [Fact]
         public void ProfileTabShowsTheCustomerAndOffersTheAddressChangeTheServerAllows()
         {
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 var profile = alice.Run("tap nav_hub_profile");
                 Assert.Contains("profileNameField  TextView  \"Mrs Alice Morgan\"", profile);
@@ -59,8 +29,7 @@ namespace SolsaVia.Tests
             }
 
             // The server keeps dan's address change for its website.
-            var dan = SignIn("dan.kerr", "Family2026!");
-            using (dan.Runner.Server)
+            using (var dan = Session.SignedIn("dan.kerr"))
             {
                 dan.Run("tap nav_hub_profile");
                 Assert.Matches("-> web view loads: http://127.0.0.1:5180/web/MyProfile/EditAddress\\?sso=", dan.Run("tap profileAddressContainer"));
@@ -70,8 +39,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void AnAddressPickedFromThePostcodeSearchIsKeptByTheServerAndShownOnTheProfileTab()
         {
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 alice.Run("tap nav_hub_profile", "tap profileAddressContainer", "type Postcode m3 4jq");
                 var found = alice.Run("tap \"Find address\"");
@@ -80,7 +48,7 @@ namespace SolsaVia.Tests
                 Assert.Equal("ConfirmAddressView", alice.Top);
                 alice.Run("tap \"Update address\"");
                 Assert.Equal("UpdateAddressSuccessView", alice.Top);
-                Assert.Contains("address of alice.morgan changed to Flat 2, 27 Canal Wharf, M34JQ", alice.ServerLog.ToString());
+                Assert.Contains("address of alice.morgan changed to Flat 2, 27 Canal Wharf, M34JQ", alice.ServerLog);
 
                 Assert.Contains("profileAddressField  TextView  \"Flat 2, 27 Canal Wharf\\nCastlefield\\nManchester\\nGreater Manchester\\nM3 4JQ\"",
                     alice.Run("tap \"Back to profile\""));
@@ -90,8 +58,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void AddressSearchTellsAMissingOrMalformedPostcodeSendsAnUnknownOneToHelpAndTheServersRefusalToTheFailureScreen()
         {
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 alice.Run("tap nav_hub_profile", "tap profileAddressContainer");
                 Assert.Contains("\"Please enter a postcode.\"", alice.Run("tap \"Find address\""));
@@ -101,20 +68,19 @@ namespace SolsaVia.Tests
                 alice.Run("type Postcode B1 1AA", "tap \"Find address\"");
                 Assert.Equal("CantFindAddressView", alice.Top);
                 alice.Run("tap \"0345 030 6907\"", "dialog Call");
-                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306907", alice.Screen.ToString());
+                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306907", alice.Printed);
 
                 // Her current address: the server refuses the change.
                 alice.Run("back", "type Postcode LS6 2QT", "tap \"Find address\"", "tap \"14 Willow Crescent, Harrowby, Leeds, West Yorkshire, LS6 2QT\"", "tap \"Update address\"");
                 Assert.Equal("UpdateAddressFailureView", alice.Top);
-                Assert.Contains("PUT /api/customer/address -> 409", alice.ServerLog.ToString());
+                Assert.Contains("PUT /api/customer/address -> 409", alice.ServerLog);
             }
         }
 
         [Fact]
         public void PaperlessPreferencesAreSavedToTheServerAndShownAgain()
         {
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 var shown = alice.Run("tap nav_hub_profile", "tap Edit");
                 Assert.Contains("CheckBox  \"[x] Car insurance (MT-10004521)\"", shown);
@@ -123,10 +89,10 @@ namespace SolsaVia.Tests
 
                 // Nothing changed yet: nothing is sent.
                 alice.Run("tap Save");
-                Assert.DoesNotContain("PUT /api/customer/communication-preferences", alice.ServerLog.ToString());
+                Assert.DoesNotContain("PUT /api/customer/communication-preferences", alice.ServerLog);
 
                 alice.Run("tap \"Home insurance (HM-30018842)\"", "tap Save");
-                Assert.Contains("Motor=online, Home=online, Travel=online", alice.ServerLog.ToString());
+                Assert.Contains("Motor=online, Home=online, Travel=online", alice.ServerLog);
                 alice.Run("dialog OK");
                 Assert.Contains("CheckBox  \"[x] Home insurance (HM-30018842)\"", alice.Run("tap Edit"));
             }
@@ -135,8 +101,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void HelpTabOpensTheFaqsContactUsAndTheAccountHelplineCall()
         {
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 alice.Run("tap nav_hub_help", "tap \"App FAQs\"");
                 Assert.Contains("\"You can view your policies, find your documents, start a claim and contact us, all in one place.\"",
@@ -148,20 +113,19 @@ namespace SolsaVia.Tests
                 var navigator = AppContainerProxy.Instance.GetInstance<ISimpleNavigator>();
                 alice.Runner.Host.Execute(() => navigator.NavigateToModal<AppAccountHelpViewModel>());
                 alice.Run("tap ButtonContact", "dialog Call");
-                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306900", alice.Screen.ToString());
+                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306900", alice.Printed);
             }
         }
 
         [Fact]
         public void ContactUsOpensEachProductFamilysNumbersCallsEmailsAndComplaints()
         {
-            var dan = SignIn("dan.kerr", "Family2026!");
-            using (dan.Runner.Server)
+            using (var dan = Session.SignedIn("dan.kerr"))
             {
                 dan.Run("tap nav_hub_help", "tap \"Contact us\"");
                 Assert.Contains("\"Travel insurance\"", dan.Run("tap Travel"));
                 dan.Run("tap \"+44 345 030 6981\"", "dialog Call");
-                Assert.Contains("tel:+443450306981", dan.Last);
+                Assert.Contains("tel:+443450306981", dan.Shown);
                 dan.Run("back");
                 dan.Run("tap \"Home repair\"");
                 Assert.Equal("ResponseContactUsDetailView", dan.Top);
@@ -173,8 +137,7 @@ namespace SolsaVia.Tests
             }
 
             // A title without a family of its own gets the general enquiries lines.
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 alice.Run("tap nav_hub_help", "tap \"Contact us\"");
                 var car = alice.Run("tap \"Car insurance\"");
@@ -186,8 +149,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void BereavementPageFromAMessagesAppJourneyCallsAndOpensTheGuidance()
         {
-            var alice = SignIn("alice.morgan", "Solsa2026!");
-            using (alice.Runner.Server)
+            using (var alice = Session.SignedIn("alice.morgan"))
             {
                 var creator = (MessageActionAppJourneyCommandCreator)AppContainerProxy.Instance.Construct(typeof(MessageActionAppJourneyCommandCreator));
                 var command = creator.CreateCommand(new MessageAction
@@ -197,7 +159,7 @@ namespace SolsaVia.Tests
                 alice.Runner.Host.Execute(() => command.ExecuteAsync());
                 Assert.Contains("\"To tell us that a customer has died\"", alice.Run("screen"));
                 alice.Run("tap \"0345 030 6940\"", "dialog Call");
-                Assert.Contains("tel:03450306940", alice.Last);
+                Assert.Contains("tel:03450306940", alice.Shown);
                 Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/help/bereavement", alice.Run("tap \"Read our bereavement guidance\""));
             }
         }

@@ -1,7 +1,3 @@
-using System.IO;
-using System.Linq;
-using System.Text.RegularExpressions;
-using AndroidHost;
 using Bellalin.Mobile.Application.Support.Analytics.Session;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Models;
@@ -10,6 +6,7 @@ using Bellalin.Mobile.Models.Customer;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.Services.Authentication.Login;
 using Bellalin.Mobile.Services.Http;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -19,231 +16,161 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class SecurityTests
     {
-        readonly StringWriter _screen = new StringWriter();
-        readonly StringWriter _serverLog = new StringWriter();
-
         /// <summary>Starts the app and signs in from the welcome screen; a first sign-in then offers
         /// fingerprint login, answered with the given button; the home screen's data-protection
         /// notice is confirmed.</summary>
-        HostRunner SignIn(string username, string password, string fingerprint = "Not now")
+        static Session SignIn(string username, string password, string fingerprint = "Not now")
         {
-            var runner = HostRunner.Start(_screen, _serverLog);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            runner.Run("type Username " + username);
-            runner.Run("type Password " + password);
-            runner.Run("tap \"Log in\"");
-            if (ScreenShowing(runner, "fingerprint login\"", "Verification code").Contains("Verification code"))
-            {
-                runner.Run("type \"Verification code\" " + LastCode());
-                runner.Run("tap Submit");
-                ScreenShowing(runner, "fingerprint login\"");
-            }
-            runner.Run($"tap \"{fingerprint}\"");
-            runner.Run("dialog OK");
-            return runner;
+            var app = Session.AtLogin();
+            app.LogIn(username, password);
+            app.Until("fingerprint login\"");
+            app.Run($"tap \"{fingerprint}\"", "dialog OK");
+            return app;
         }
-
-        string LastCode() => Regex.Matches(_serverLog.ToString(), @"one-time code (\d{6})").Last().Groups[1].Value;
-
-        string Top(HostRunner runner) => runner.Host.TopActivity.GetType().Name;
-
-        string LastScreen() => _screen.ToString().Substring(_screen.ToString().LastIndexOf("\n== "));
 
         static T Get<T>() => AppContainerProxy.Instance.GetInstance<T>();
 
-        /// <summary>Looks again, as a user would, until the screen shows the text (or the other):
-        /// what the server's answer brings.</summary>
-        string ScreenShowing(HostRunner runner, string text, string orText = null)
+        static void LogOutAndOpenLogin(Session app)
         {
-            for (var look = 0; look < 60 && !LastScreen().Contains(text) && (orText == null || !LastScreen().Contains(orText)); look++)
-                runner.Run("screen");
-            return LastScreen();
-        }
-
-        void LogOutAndOpenLogin(HostRunner runner)
-        {
-            runner.Run("tap nav_hub_more");
-            runner.Run("tap \"Log out\"");
-            runner.Run("dialog Yes");
-            Assert.Equal("AppLoggedOutView", Top(runner));
-            runner.Run("tap logged_out_login_button");
+            app.Run("tap nav_hub_more", "tap \"Log out\"", "dialog Yes");
+            Assert.Equal("AppLoggedOutView", app.Top);
+            app.Run("tap logged_out_login_button");
         }
 
         [Fact]
         public void FirstSignInKeepsTheFingerprintChoiceAndTheNextSignInTakesAMatchingFinger()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login"))
             {
-                Assert.StartsWith("NavigationHubView", Top(runner));
+                Assert.StartsWith("NavigationHubView", app.Top);
                 Assert.Equal(BiometricsLoginPreference.Accepted, Get<IBasicRepository<UserDecisions>>().Get<UserDecisions>().Result.BiometricsLoginPreference);
 
-                LogOutAndOpenLogin(runner);
-                Assert.Contains("[dialog] \"Log in with biometrics\"", LastScreen());
-                runner.Run("fingerprint nomatch");
-                Assert.Contains("[dialog] \"Log in with biometrics\"", LastScreen());
-                runner.Run("fingerprint match");
-                ScreenShowing(runner, "Set up later");
+                LogOutAndOpenLogin(app);
+                Assert.Contains("[dialog] \"Log in with biometrics\"", app.Shown);
+                Assert.Contains("[dialog] \"Log in with biometrics\"", app.Run("fingerprint nomatch"));
+                app.RunUntil("fingerprint match", "Set up later");
 
-                Assert.Contains("POST /api/auth/refresh -> 200", _serverLog.ToString());
+                Assert.Contains("POST /api/auth/refresh -> 200", app.ServerLog);
                 Assert.True(Get<ISessionStore>().IsSignedIn);
-                Assert.Equal("MfaActivationPromptView", Top(runner));
+                Assert.Equal("MfaActivationPromptView", app.Top);
             }
         }
 
         [Fact]
         public void AFingerThatKeepsFailingLeavesThePasswordAndTurnsFingerprintLoginOff()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login"))
             {
-                LogOutAndOpenLogin(runner);
-                runner.Run("fingerprint nomatch");
-                runner.Run("dialog Use password");
-                Assert.Equal("LoginView", Top(runner));
+                LogOutAndOpenLogin(app);
+                app.Run("fingerprint nomatch", "dialog Use password");
+                Assert.Equal("LoginView", app.Top);
                 Assert.Equal(BiometricStatus.Enabled, Get<IOAuthLoginService>().GetBiometricStatus());
 
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
-                runner.Run("tap \"Set up later\"");
-                LogOutAndOpenLogin(runner);
+                app.Run("type Password Solsa2026!", "tap \"Log in\"", "tap \"Set up later\"");
+                LogOutAndOpenLogin(app);
                 for (var touch = 0; touch < 5; touch++)
-                    runner.Run("fingerprint nomatch");
-                Assert.Contains("Fingerprint login has been turned off", LastScreen());
-                runner.Run("dialog OK");
+                    app.Run("fingerprint nomatch");
+                Assert.Contains("Fingerprint login has been turned off", app.Shown);
+                app.Run("dialog OK");
 
                 Assert.Equal(BiometricStatus.SetToAva, Get<IOAuthLoginService>().GetBiometricStatus());
-                Assert.Equal("LoginView", Top(runner));
+                Assert.Equal("LoginView", app.Top);
             }
         }
 
         [Fact]
         public void TurningTwoStepVerificationOnChecksTheNumberAndTheCodeThenSetsItOnTheServer()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!"))
             {
-                runner.Run("tap nav_hub_more");
-                runner.Run("tap Security");
-                runner.Run("tap \"Two-step verification\"");
-                ScreenShowing(runner, "How it works");
-                runner.Run("tap \"[ ]\"");
-                Assert.Equal("MfaActivationSettingsStartView", Top(runner));
-                runner.Run("type \"Mobile number\" 0123");
-                runner.Run("tap Continue");
-                Assert.Contains("Please enter a valid UK mobile number.", LastScreen());
+                app.Run("tap nav_hub_more", "tap Security", "tap \"Two-step verification\"");
+                app.Until("How it works");
+                app.Run("tap \"[ ]\"");
+                Assert.Equal("MfaActivationSettingsStartView", app.Top);
+                Assert.Contains("Please enter a valid UK mobile number.", app.Run("type \"Mobile number\" 0123", "tap Continue"));
 
-                runner.Run("type \"Mobile number\" 07700 900456");
-                runner.Run("tap Continue");
-                ScreenShowing(runner, "Enter your verification code");
-                runner.Run("type \"Verification code\" 000000");
-                runner.Run("tap Submit");
-                Assert.Contains("This code is not right. You have 2 attempts left.", ScreenShowing(runner, "attempts left"));
-                runner.Run("type \"Verification code\" " + LastCode());
-                runner.Run("tap Submit");
-                Assert.Contains("Two-step verification is on", ScreenShowing(runner, "Done"));
-                runner.Run("tap Done");
+                app.Run("type \"Mobile number\" 07700 900456", "tap Continue");
+                app.Until("Enter your verification code");
+                app.Run("type \"Verification code\" 000000", "tap Submit");
+                Assert.Contains("This code is not right. You have 2 attempts left.", app.Until("attempts left"));
+                app.Run("type \"Verification code\" " + app.LastCode, "tap Submit");
+                Assert.Contains("Two-step verification is on", app.Until("Done"));
+                app.Run("tap Done");
 
-                Assert.Contains("two-step verification of alice.morgan is now Active on 07700900456", _serverLog.ToString());
-                Assert.Equal("MfaSettingsView", Top(runner));
-                Assert.Contains("Codes are sent to ********456", ScreenShowing(runner, "How it works"));
+                Assert.Contains("two-step verification of alice.morgan is now Active on 07700900456", app.ServerLog);
+                Assert.Equal("MfaSettingsView", app.Top);
+                Assert.Contains("Codes are sent to ********456", app.Until("How it works"));
             }
         }
 
         [Fact]
         public void SigningInAgainWithTwoStepVerificationOffOffersItAndSetUpLaterReachesTheHub()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!"))
             {
-                LogOutAndOpenLogin(runner);
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
-                Assert.Equal("MfaActivationPromptView", Top(runner));
-                runner.Run("tap Continue");
-                Assert.Equal("MfaActivationStartView", Top(runner));
-                runner.Run("back");
-                runner.Run("tap \"Set up later\"");
-                Assert.StartsWith("NavigationHubView", Top(runner));
+                LogOutAndOpenLogin(app);
+                app.Run("type Password Solsa2026!", "tap \"Log in\"");
+                Assert.Equal("MfaActivationPromptView", app.Top);
+                app.Run("tap Continue");
+                Assert.Equal("MfaActivationStartView", app.Top);
+                app.Run("back", "tap \"Set up later\"");
+                Assert.StartsWith("NavigationHubView", app.Top);
             }
         }
 
         [Fact]
         public void TwoStepSettingsOfferACallToChangeTheNumberAndTurnItOffWithACode()
         {
-            var runner = SignIn("ben.okafor", "Pension4Ben!");
-            using (runner.Server)
+            using (var app = SignIn("ben.okafor", "Pension4Ben!"))
             {
-                runner.Run("tap nav_hub_more");
-                runner.Run("tap Security");
-                runner.Run("tap \"Two-step verification\"");
-                Assert.Contains("Codes are sent to ********123", ScreenShowing(runner, "How it works"));
-                runner.Run("tap Change");
-                runner.Run("tap \"0345 030 6909\"");
-                Assert.Contains(runner.Host.ExternalIntents, i => i.DataString == "tel:03450306909");
-                runner.Run("back");
+                app.Run("tap nav_hub_more", "tap Security", "tap \"Two-step verification\"");
+                Assert.Contains("Codes are sent to ********123", app.Until("How it works"));
+                app.Run("tap Change", "tap \"0345 030 6909\"");
+                Assert.Contains(app.Runner.Host.ExternalIntents, i => i.DataString == "tel:03450306909");
+                app.Run("back");
 
-                ScreenShowing(runner, "How it works");
-                runner.Run("tap \"[x]\"");
-                runner.Run("tap Continue");
-                ScreenShowing(runner, "Enter your verification code");
-                runner.Run("type \"Verification code\" 12");
-                runner.Run("tap Submit");
-                Assert.Contains("Please enter a valid 6-digit code.", LastScreen());
-                runner.Run("type \"Verification code\" " + LastCode());
-                runner.Run("tap Submit");
-                Assert.Contains("Two-step verification has been turned off.", ScreenShowing(runner, "Done"));
-                runner.Run("tap Done");
+                app.Until("How it works");
+                app.Run("tap \"[x]\"", "tap Continue");
+                app.Until("Enter your verification code");
+                Assert.Contains("Please enter a valid 6-digit code.", app.Run("type \"Verification code\" 12", "tap Submit"));
+                app.Run("type \"Verification code\" " + app.LastCode, "tap Submit");
+                Assert.Contains("Two-step verification has been turned off.", app.Until("Done"));
+                app.Run("tap Done");
 
-                Assert.Contains("two-step verification of ben.okafor is now Skipped", _serverLog.ToString());
-                Assert.Contains("CheckBox  \"[ ]", ScreenShowing(runner, "How it works"));
+                Assert.Contains("two-step verification of ben.okafor is now Skipped", app.ServerLog);
+                Assert.Contains("CheckBox  \"[ ]", app.Until("How it works"));
             }
         }
 
         [Fact]
         public void SecuritySettingsKeepTheFingerprintSwitchAndOpenTheSignedInWebPages()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!"))
             {
-                runner.Run("tap nav_hub_more");
-                runner.Run("tap Security");
-                runner.Run("tap Fingerprint");
-                runner.Run("tap \"[ ]\"");
-                runner.Run("back");
-                runner.Run("tap Fingerprint");
-                Assert.Contains("CheckBox  \"[x]", LastScreen());
+                Assert.Contains("CheckBox  \"[x]", app.Run("tap nav_hub_more", "tap Security", "tap Fingerprint", "tap \"[ ]\"", "back", "tap Fingerprint"));
                 Assert.Equal(Get<ISessionStore>().RefreshToken, Get<IOAuthLoginService>().BiometricRefreshToken);
-                runner.Run("back");
+                app.Run("back");
 
-                runner.Run("tap \"Change username\"");
-                runner.Run("back");
-                runner.Run("tap \"Change password\"");
-                Assert.Matches("web view loads: http://127.0.0.1:5180/web/my-account/change-username\\?sso=", _screen.ToString());
-                Assert.Matches("web view loads: http://127.0.0.1:5180/web/my-account/change-password\\?sso=", _screen.ToString());
+                app.Run("tap \"Change username\"", "back", "tap \"Change password\"");
+                Assert.Matches("web view loads: http://127.0.0.1:5180/web/my-account/change-username\\?sso=", app.Printed);
+                Assert.Matches("web view loads: http://127.0.0.1:5180/web/my-account/change-password\\?sso=", app.Printed);
             }
         }
 
         [Fact]
         public void RemovingThisDeviceDeregistersItWipesTheAppAndReturnsToOnboarding()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login"))
             {
-                runner.Run("tap nav_hub_more");
-                runner.Run("tap Security");
-                runner.Run("tap \"Manage devices\"");
-                Assert.Contains("\"This device\"", ScreenShowing(runner, "Remove this device"));
-                Assert.Contains("\"Alice's tablet\"", LastScreen());
-                runner.Run("tap \"Remove this device\"");
-                runner.Run("dialog Cancel");
-                Assert.Equal("DeviceManagementView", Top(runner));
-                runner.Run("tap \"Remove this device\"");
-                runner.Run("dialog OK");
+                app.Run("tap nav_hub_more", "tap Security", "tap \"Manage devices\"");
+                Assert.Contains("\"This device\"", app.Until("Remove this device"));
+                Assert.Contains("\"Alice's tablet\"", app.Shown);
+                app.Run("tap \"Remove this device\"", "dialog Cancel");
+                Assert.Equal("DeviceManagementView", app.Top);
+                app.Run("tap \"Remove this device\"", "dialog OK");
 
-                Assert.Matches("DELETE /api/devices/\\w+ -> 204", _serverLog.ToString());
-                Assert.Equal("AppCarouselView", Top(runner));
+                Assert.Matches("DELETE /api/devices/\\w+ -> 204", app.ServerLog);
+                Assert.Equal("AppCarouselView", app.Top);
                 Assert.Null(Get<IOAuthLoginService>().BiometricRefreshToken);
                 Assert.False(Get<IBasicRepository<Customer>>().DoesExist<Customer>().Result);
             }
@@ -252,19 +179,16 @@ namespace SolsaVia.Tests
         [Fact]
         public void LogoutShowsTheLoggedOutScreenClearsTheSessionAndSigningInAgainWorks()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!"))
             {
-                LogOutAndOpenLogin(runner);
-                Assert.Contains("POST /api/auth/signout -> 204", _serverLog.ToString());
+                LogOutAndOpenLogin(app);
+                Assert.Contains("POST /api/auth/signout -> 204", app.ServerLog);
                 Assert.False(Get<ISessionStore>().IsSignedIn);
                 Assert.False(Get<IBasicRepository<Customer>>().DoesExist<Customer>().Result);
                 Assert.False(Get<ISessionDataStore>().Get().ContainsKey("userMDM"));
 
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
-                runner.Run("tap \"Set up later\"");
-                Assert.StartsWith("NavigationHubView", Top(runner));
+                app.Run("type Password Solsa2026!", "tap \"Log in\"", "tap \"Set up later\"");
+                Assert.StartsWith("NavigationHubView", app.Top);
                 Assert.True(Get<IBasicRepository<Customer>>().DoesExist<Customer>().Result);
             }
         }
@@ -272,17 +196,14 @@ namespace SolsaVia.Tests
         [Fact]
         public void InactivityOnTheDevicesClockLogsOutToLoginWithTheMessageAndEachScreenRestartsIt()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!"))
             {
-                runner.Run("wait 9m");
-                runner.Run("tap nav_hub_more");
-                runner.Run("wait 9m");
-                Assert.StartsWith("NavigationHubView", Top(runner));
-                runner.Run("wait 2m");
+                app.Run("wait 9m", "tap nav_hub_more", "wait 9m");
+                Assert.StartsWith("NavigationHubView", app.Top);
+                app.Run("wait 2m");
 
-                Assert.Equal("LoginView", Top(runner));
-                Assert.Contains("logged out because you were inactive", LastScreen());
+                Assert.Equal("LoginView", app.Top);
+                Assert.Contains("logged out because you were inactive", app.Shown);
                 Assert.False(Get<ISessionStore>().IsSignedIn);
             }
         }
@@ -290,60 +211,38 @@ namespace SolsaVia.Tests
         [Fact]
         public void DeletingTheAccountNeedsItsPasswordAndThenNeitherThePasswordNorTheFingerprintSignsIn()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan", "Solsa2026!", "Turn on fingerprint login"))
             {
-                runner.Run("tap nav_hub_more");
-                runner.Run("tap \"Delete account\"");
-                runner.Run("tap \"Delete my account\"");
-                runner.Run("tap \"Delete account\"");
-                Assert.Contains("Please enter your password.", LastScreen());
-                runner.Run("type Password wrong-one");
-                runner.Run("tap \"Delete account\"");
-                Assert.Contains("The password is not right.", ScreenShowing(runner, "not right"));
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Delete account\"");
-                ScreenShowing(runner, "has been deleted");
-                Assert.Equal("DeleteAccountSuccessView", Top(runner));
-                Assert.Contains("online account alice.morgan deleted", _serverLog.ToString());
+                Assert.Contains("Please enter your password.", app.Run("tap nav_hub_more", "tap \"Delete account\"", "tap \"Delete my account\"", "tap \"Delete account\""));
+                app.Run("type Password wrong-one", "tap \"Delete account\"");
+                Assert.Contains("The password is not right.", app.Until("not right"));
+                app.Run("type Password Solsa2026!", "tap \"Delete account\"");
+                app.Until("has been deleted");
+                Assert.Equal("DeleteAccountSuccessView", app.Top);
+                Assert.Contains("online account alice.morgan deleted", app.ServerLog);
 
-                runner.Run("tap Done");
-                runner.Run("back");
-                LogOutAndOpenLogin(runner);
-                runner.Run("fingerprint match");
-                Assert.Contains("Your biometric settings have changed", ScreenShowing(runner, "biometric settings"));
+                app.Run("tap Done", "back");
+                LogOutAndOpenLogin(app);
+                app.Run("fingerprint match");
+                Assert.Contains("Your biometric settings have changed", app.Until("biometric settings"));
                 Assert.Equal(BiometricStatus.SetToAva, Get<IOAuthLoginService>().GetBiometricStatus());
-                runner.Run("dialog OK");
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
-                Assert.Contains("Your username or password is incorrect", ScreenShowing(runner, "incorrect"));
+                app.Run("dialog OK", "type Password Solsa2026!", "tap \"Log in\"");
+                Assert.Contains("Your username or password is incorrect", app.Until("incorrect"));
             }
         }
 
         [Fact]
         public void DeveloperModeSwitchesAFeatureToggleFromTheLoginToolbarAndOpensTheMoreMenu()
         {
-            var runner = HostRunner.Start(_screen, _serverLog);
-            using (runner.Server)
+            using (var app = new Session())
             {
-                runner.Run("tap BtnSkip");
-                runner.Run("tap logged_out_login_button");
-                runner.Run("menu \"Change Feature Toggles\"");
-                runner.Run("tap \"[x] DeleteAccountEnabled\"");
-                Assert.Contains("DeleteAccountEnabled is now off", LastScreen());
-                runner.Run("dialog OK");
-                runner.Run("back");
-                runner.Run("type Username alice.morgan");
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
-                Support.Waits.PastSignInPrompts(runner);
-                runner.Run("dialog OK");
-                runner.Run("tap nav_hub_more");
-                Assert.DoesNotContain("\"Delete account\"", LastScreen());
+                Assert.Contains("DeleteAccountEnabled is now off", app.Run("tap BtnSkip", "tap logged_out_login_button", "menu \"Change Feature Toggles\"", "tap \"[x] DeleteAccountEnabled\""));
+                app.Run("dialog OK", "back", "type Username alice.morgan", "type Password Solsa2026!", "tap \"Log in\"");
+                Waits.PastSignInPrompts(app.Runner);
+                Assert.DoesNotContain("\"Delete account\"", app.Run("dialog OK", "tap nav_hub_more"));
 
-                runner.Run("tap \"Developer mode\"");
-                Assert.Contains("title: \"Dev Mode\"", LastScreen());
-                Assert.Contains("Button  \"MyDrive\"", LastScreen());
+                Assert.Contains("title: \"Dev Mode\"", app.Run("tap \"Developer mode\""));
+                Assert.Contains("Button  \"MyDrive\"", app.Shown);
             }
         }
     }

@@ -1,12 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
-using AndroidHost;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Models.Customer;
 using Bellalin.Mobile.Repositories;
 using Newtonsoft.Json.Linq;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -16,14 +15,6 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class SignInTests
     {
-        static HostRunner StartAtLogin(StringWriter screen, StringWriter serverLog)
-        {
-            var runner = HostRunner.Start(screen, serverLog);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            return runner;
-        }
-
         static JObject CustomerOnServer(string username)
         {
             var text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", "customers", username + ".json"));
@@ -33,17 +24,13 @@ namespace SolsaVia.Tests
         [Fact]
         public void SignInFetchesTheCustomerAndHomeListsTheirPoliciesAsTheServerHoldsThem()
         {
-            var screen = new StringWriter();
-            var runner = StartAtLogin(screen, new StringWriter());
-            using (runner.Server)
+            using (var app = Session.AtLogin())
             {
-                runner.Run("type Username alice.morgan");
-                runner.Run("type Password Solsa2026!");
-                runner.Run("tap \"Log in\"");
+                app.Run("type Username alice.morgan", "type Password Solsa2026!", "tap \"Log in\"");
                 // A first sign-in offers fingerprint login (job 17): not now.
-                Support.Waits.PastSignInPrompts(runner);
+                Waits.PastSignInPrompts(app.Runner);
 
-                Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
+                Assert.StartsWith("NavigationHubView", app.Top);
                 var onServer = CustomerOnServer("alice.morgan");
                 var customer = AppContainerProxy.Instance.GetInstance<IBasicRepository<Customer>>().Get<Customer>().Result;
                 Assert.Equal(((JArray)onServer["Products"]).Count, customer.Products.Count);
@@ -53,9 +40,9 @@ namespace SolsaVia.Tests
                 // A policy above the customer's data-protection level shows as locked, without its number.
                 var numbers = onServer["Products"].Where(p => (int)p["DpaLevel"] <= (int)onServer["CustomerDpaLevel"]).Select(p => (string)p["PolicyNumber"]).ToList();
                 var locked = onServer["Products"].Where(p => (int)p["DpaLevel"] > (int)onServer["CustomerDpaLevel"]).Select(p => (string)p["PolicyNumber"]).ToList();
-                string Home() => screen.ToString().Substring(screen.ToString().LastIndexOf("home_recyclerview"));
+                string Home() => app.Printed.Substring(app.Printed.LastIndexOf("home_recyclerview"));
                 for (var look = 0; look < 40 && !expected.Concat(numbers).All(Home().Contains); look++)
-                    runner.Run("screen");
+                    app.Run("screen");
                 Assert.True(expected.Concat(numbers).All(Home().Contains), Home());
                 Assert.All(locked, number => Assert.DoesNotContain(number, Home()));
             }
@@ -64,44 +51,31 @@ namespace SolsaVia.Tests
         [Fact]
         public void WrongPasswordShowsTheErrorAndStaysOnLogin()
         {
-            var screen = new StringWriter();
-            var runner = StartAtLogin(screen, new StringWriter());
-            using (runner.Server)
+            using (var app = Session.AtLogin())
             {
-                runner.Run("type Username alice.morgan");
-                runner.Run("type Password not-her-password");
-                runner.Run("tap \"Log in\"");
+                app.Run("type Username alice.morgan", "type Password not-her-password", "tap \"Log in\"");
 
-                Assert.Equal("LoginView", runner.Host.TopActivity.GetType().Name);
-                Assert.Contains(runner.Host.DialogsOf(runner.Host.TopActivity), d => d.IsShowing && d.MessageText.Contains("username or password is incorrect"));
+                Assert.Equal("LoginView", app.Top);
+                Assert.Contains(app.Runner.Host.DialogsOf(app.Runner.Host.TopActivity), d => d.IsShowing && d.MessageText.Contains("username or password is incorrect"));
             }
         }
 
         [Fact]
         public void TwoStepVerificationShowsAWrongCodeUnderTheFieldAndTakesTheCodeFromTheServersLog()
         {
-            var screen = new StringWriter();
-            var serverLog = new StringWriter();
-            var runner = StartAtLogin(screen, serverLog);
-            using (runner.Server)
+            using (var app = Session.AtLogin())
             {
-                runner.Run("type Username ben.okafor");
-                runner.Run("type Password Pension4Ben!");
-                runner.Run("tap \"Log in\"");
-                Assert.Equal("MfaVerifyLoginView", runner.Host.TopActivity.GetType().Name);
+                app.Run("type Username ben.okafor", "type Password Pension4Ben!", "tap \"Log in\"");
+                Assert.Equal("MfaVerifyLoginView", app.Top);
 
-                runner.Run("type \"Verification code\" 000000");
-                screen.GetStringBuilder().Clear();
-                runner.Run("tap Submit");
-                Assert.Equal("MfaVerifyLoginView", runner.Host.TopActivity.GetType().Name);
-                Assert.Matches("TextView  \"This code is not right. You have \\d attempts left.\"", screen.ToString());
+                app.Run("type \"Verification code\" 000000", "tap Submit");
+                Assert.Equal("MfaVerifyLoginView", app.Top);
+                Assert.Matches("TextView  \"This code is not right. You have \\d attempts left.\"", app.Shown);
 
-                var code = Regex.Matches(serverLog.ToString(), @"one-time code (\d{6}) for ben\.okafor").Last().Groups[1].Value;
-                runner.Run("type \"Verification code\" " + code);
-                runner.Run("tap Submit");
-                Support.Waits.PastSignInPrompts(runner);
+                app.Run("type \"Verification code\" " + app.Logged(@"one-time code (\d{6}) for ben\.okafor"), "tap Submit");
+                Waits.PastSignInPrompts(app.Runner);
 
-                Assert.StartsWith("NavigationHubView", runner.Host.TopActivity.GetType().Name);
+                Assert.StartsWith("NavigationHubView", app.Top);
             }
         }
     }

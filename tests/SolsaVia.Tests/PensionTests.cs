@@ -64,9 +64,7 @@ namespace SolsaVia.Tests
         public void HowFundsAreInvestedOpensEachFundAndTheChangeOnline()
         {
             using var ben = Ben("Unisure stakeholder pension");
-            ben.Run("tap \"Unisure stakeholder pension\"");
-            ben.Run("tap \"How your funds are invested\"");
-            var fund = ben.Run("tap \"Unisure Balanced Lifestyle\"");
+            var fund = ben.Run("tap \"Unisure stakeholder pension\"", "tap \"How your funds are invested\"", "tap \"Unisure Balanced Lifestyle\"");
             Assert.Contains("\"35,212.2021\"", fund);
             Assert.Contains("\"100%\"", fund);
             Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/mymoney/S-PN-UN-2C44/investments?sso=", ben.Run("tap \"Change your investments\""));
@@ -76,8 +74,7 @@ namespace SolsaVia.Tests
         public void PaymentBreakdownShowsAllTimeAndTheLastTwelveMonths()
         {
             using var ben = Ben("Unisure stakeholder pension");
-            ben.Run("tap \"Unisure stakeholder pension\"");
-            var allTime = ben.Run("tap \"Your payment breakdown\"");
+            var allTime = ben.Run("tap \"Unisure stakeholder pension\"", "tap \"Your payment breakdown\"");
             Assert.Contains("\"£24,080.00\"", allTime);
             Assert.Contains("\"£6,020.00\"", allTime);
             var year = ben.Run("tap \"Past 12 months\"");
@@ -103,8 +100,7 @@ namespace SolsaVia.Tests
         public void TransferValueAddsTheBonusToTheFundValue()
         {
             using var ben = Ben("Unisure stakeholder pension");
-            ben.Run("tap \"Unisure stakeholder pension\"");
-            var value = ben.Run("tap \"Transfer value\"");
+            var value = ben.Run("tap \"Unisure stakeholder pension\"", "tap \"Transfer value\"");
             Assert.Equal("TransferValueView", ben.Top);
             Assert.Contains("\"+£461.00\"", value);
             Assert.Contains("\"£46,100.00\"", value);
@@ -114,13 +110,10 @@ namespace SolsaVia.Tests
         public void TransferInStartsOnlineOnlyForAPensionTakingPayments()
         {
             using var ben = Ben("Diligenta personal pension");
-            ben.Run("tap \"Unisure stakeholder pension\"");
-            ben.Run("tap Manage");
-            ben.Run("tap \"Transfer a pension\"");
+            ben.Run("tap \"Unisure stakeholder pension\"", "tap Manage", "tap \"Transfer a pension\"");
             Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-UN-2C44/transfer?sso=", ben.Run("tap \"Start a transfer online\""));
 
-            foreach (var command in new[] { "back", "back", "back", "tap \"Diligenta personal pension\"", "tap Manage", "tap \"Transfer a pension\"" })
-                ben.Run(command);
+            ben.Run("back", "back", "back", "tap \"Diligenta personal pension\"", "tap Manage", "tap \"Transfer a pension\"");
             Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/pensions/S-PN-DL-7E02/more%23transfer-a-pension?sso=", ben.Run("tap \"Start a transfer online\""));
         }
 
@@ -151,8 +144,7 @@ namespace SolsaVia.Tests
             Assert.Contains("\"£57,340.00*\"", workplace);
             Assert.Contains("\"Additional voluntary contributions\"", workplace);
 
-            ben.Run("back");
-            var norravo = ben.Run("tap \"Norravo investment account\"");
+            var norravo = ben.Run("back", "tap \"Norravo investment account\"");
             Assert.Contains("title: \"Norravo account\"", norravo);
             Assert.Contains("\"Stocks and shares ISA\"", norravo);
         }
@@ -165,8 +157,7 @@ namespace SolsaVia.Tests
             Assert.Equal("PensionProductDetailView", ben.Top);
             Assert.Contains("\"24,893.7652\"", ben.Run("tap \"MyMoney Managed Growth\""));
 
-            ben.Run("back");
-            ben.Run("back");
+            ben.Run("back", "back");
             Assert.Contains("buttonContactCall  MaterialButton  \"0345 030 6921\"", ben.Run("tap \"PeltaVia retirement plan\""));
         }
     }

@@ -1,7 +1,6 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
-using AndroidHost;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -11,80 +10,69 @@ namespace SolsaVia.Tests
     [Collection(AppCollection.Name)]
     public class DashboardCardActionsTests
     {
-        readonly StringWriter _screen = new StringWriter();
-        readonly StringWriter _serverLog = new StringWriter();
-
-        HostRunner SignIn(string username, string password)
-        {
-            var runner = HostRunner.Start(_screen, _serverLog);
-            Support.Waits.SignIn(runner, _serverLog, username, password);
-            return runner;
-        }
-
-        /// <summary>What the last command printed.</summary>
-        string Screen() => _screen.ToString().Substring(_screen.ToString().LastIndexOf("\n> ", StringComparison.Ordinal) + 1);
-
         /// <summary>Taps the card's own button of that text (the buttons of the cards above it come first).</summary>
-        void TapAction(HostRunner runner, string card, string button)
+        static void TapAction(Session app, string card, string button)
         {
-            runner.Run("screen");
-            var above = Screen().Substring(0, Screen().IndexOf("\"" + card + "\"", StringComparison.Ordinal));
-            runner.Run($"tap \"{button}\" {Regex.Matches(above, "Button  \"" + button + "\"").Count}");
+            var shown = app.Run("screen");
+            var above = shown.Substring(0, shown.IndexOf("\"" + card + "\"", StringComparison.Ordinal));
+            app.Run($"tap \"{button}\" {Regex.Matches(above, "Button  \"" + button + "\"").Count}");
         }
 
-        static string Top(HostRunner runner) => runner.Host.TopActivity.GetType().Name;
+        static Session SignIn(string username)
+        {
+            var app = Session.SignedIn(username);
+            Waits.UntilProductsLoaded(app.Runner);
+            return app;
+        }
 
         [Fact]
         public void CardsOfferContactUsRenewalCallAndManageOnlineWhereThePolicyCallsForThem()
         {
-            var runner = SignIn("alice.morgan", "Solsa2026!");
-            using (runner.Server)
+            using (var app = SignIn("alice.morgan"))
             {
-                TapAction(runner, "Breakdown cover", "Contact us");
-                Assert.Equal("BreakdownContactUsDetailView", Top(runner));
-                runner.Run("back");
-                TapAction(runner, "Car insurance", "Renew");
-                Assert.Equal("ReviewPolicyRenewalView", Top(runner));
-                runner.Run("back");
-                TapAction(runner, "Car insurance", "View renewal");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Overview?sso=", Screen());
-                runner.Run("back");
-                TapAction(runner, "Life insurance", "Call us");
-                runner.Run("dialog Call");
-                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306935", Screen());
-                TapAction(runner, "Breakdown cover", "Manage online");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-BD-2E41B7/ViewDetails?sso=", Screen());
-                runner.Run("back");
+                TapAction(app, "Breakdown cover", "Contact us");
+                Assert.Equal("BreakdownContactUsDetailView", app.Top);
+                app.Run("back");
+                TapAction(app, "Car insurance", "Renew");
+                Assert.Equal("ReviewPolicyRenewalView", app.Top);
+                app.Run("back");
+                TapAction(app, "Car insurance", "View renewal");
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Overview?sso=", app.Shown);
+                app.Run("back");
+                TapAction(app, "Life insurance", "Call us");
+                app.Run("dialog Call");
+                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306935", app.Shown);
+                TapAction(app, "Breakdown cover", "Manage online");
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/MyPortfolio/Policy/S-BD-2E41B7/ViewDetails?sso=", app.Shown);
+                app.Run("back");
                 // The home policy's renewal is months away: no renewal action on its card.
-                runner.Run("screen");
-                Assert.Matches("\"HM-30018842\"\\s+-  Button  \"Call us\"", Screen());
+                app.Run("screen");
+                Assert.Matches("\"HM-30018842\"\\s+-  Button  \"Call us\"", app.Shown);
             }
         }
 
         [Fact]
         public void APlatformAccountWhoseRetrievalFailsOffersToCallOrManageItOnline()
         {
-            var runner = SignIn("dan.kerr", "Family2026!");
-            using (runner.Server)
+            using (var app = SignIn("dan.kerr"))
             {
-                Assert.Contains("GET /api/platform-accounts -> 503", _serverLog.ToString());
-                TapAction(runner, "MyMoney account", "Manage online");
-                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/mymoney/S-MM-A-55508/details?sso=", Screen());
+                Assert.Contains("GET /api/platform-accounts -> 503", app.ServerLog);
+                TapAction(app, "MyMoney account", "Manage online");
+                Assert.Contains("-> web view loads: http://127.0.0.1:5180/web/mymoney/S-MM-A-55508/details?sso=", app.Shown);
             }
         }
 
         [Fact]
         public void PeltaViaProductsContactUsShowsItsSupportLineFromTheServer()
         {
-            var runner = SignIn("ben.okafor", "Pension4Ben!");
-            using (runner.Server)
+            using (var app = SignIn("ben.okafor"))
             {
-                TapAction(runner, "Pelta Via pension", "Contact us");
-                for (var look = 0; look < 40 && !Screen().Contains("9am to 5pm"); look++)
-                    runner.Run("screen");
-                Assert.Equal("PeltaViaContactUsDetailView", Top(runner));
-                Assert.Contains("button_peltavia_contact_us_call  MaterialButton  \"0345 030 6920\"", Screen());
-                Assert.Contains("\"9am to 5pm\"", Screen());
+                TapAction(app, "Pelta Via pension", "Contact us");
+                for (var look = 0; look < 40 && !app.Shown.Contains("9am to 5pm"); look++)
+                    app.Run("screen");
+                Assert.Equal("PeltaViaContactUsDetailView", app.Top);
+                Assert.Contains("button_peltavia_contact_us_call  MaterialButton  \"0345 030 6920\"", app.Shown);
+                Assert.Contains("\"9am to 5pm\"", app.Shown);
             }
         }
     }

@@ -1,6 +1,5 @@
 using System.Text.RegularExpressions;
 using Xunit;
-using Ben = SolsaVia.Tests.PensionPaymentTests.Ben;
 
 namespace SolsaVia.Tests
 {
@@ -12,7 +11,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void SubAccountsOnTheMyMoneyCardOpenTheSippsPensionScreenAndTheIsasWebPage()
         {
-            using var ben = new Ben("MyMoney SIPP");
+            using var ben = PensionPaymentTests.Ben("MyMoney SIPP");
             Assert.Equal("PensionView", ben.Top);
             Assert.Contains("fundValue  TextView  \"£19,850.00\"", ben.Run("screen"));
             var home = ben.Run("back");
@@ -25,7 +24,7 @@ namespace SolsaVia.Tests
         [Fact]
         public void MyMoneyPaymentRefusesAnAmountOutOfRangeAndASplitNotAHundredThenRecordsTheSplitEntered()
         {
-            using var ben = new Ben("MyMoney SIPP");
+            using var ben = PensionPaymentTests.Ben("MyMoney SIPP");
             ben.Run("tap \"Make payments\"", "tap \"One-off payments\"", "tap \"Make a one-off payment\"");
             Assert.Contains("\"Enter an amount from £100.00 to £50,000.00.\"", ben.Run("type \"Amount you want to pay (£)\" 60000", "tap Next"));
             Assert.Equal("SinglePaymentInAppDetailMyMoneyView", ben.Top);

@@ -1,6 +1,4 @@
-using System;
-using System.IO;
-using AndroidHost;
+using SolsaVia.Tests.Support;
 using Xunit;
 
 namespace SolsaVia.Tests
@@ -13,76 +11,55 @@ namespace SolsaVia.Tests
     {
         const string StorePage = "-> external intent: android.intent.action.VIEW market://details?id=co.uk.solsavia";
 
-        readonly StringWriter _screen = new StringWriter();
-
         /// <summary>A first start and sign-in, the data protection statement read.</summary>
-        HostRunner FirstSignIn(params string[] before)
+        static Session FirstSignIn(params string[] before)
         {
-            var runner = HostRunner.Start(_screen, new StringWriter());
-            foreach (var command in before)
-                runner.Run(command);
-            runner.Run("tap BtnSkip");
-            runner.Run("tap logged_out_login_button");
-            runner.Run("type Username alice.morgan");
-            runner.Run("type Password Solsa2026!");
-            runner.Run("tap \"Log in\"");
-            Support.Waits.PastSignInPrompts(runner);
-            runner.Run("dialog OK");
-            return runner;
+            var app = new Session(before);
+            app.Run("tap BtnSkip", "tap logged_out_login_button");
+            app.SignIn("alice.morgan").Run("dialog OK");
+            return app;
         }
 
         /// <summary>Closes and reopens the app and signs in again; the screen printed since.</summary>
-        string RestartAndSignIn(HostRunner runner)
+        static string RestartAndSignIn(Session app)
         {
-            _screen.GetStringBuilder().Clear();
-            runner.Run("restart");
-            runner.Run("type Password Solsa2026!");
-            runner.Run("tap \"Log in\"");
-            Support.Waits.PastSignInPrompts(runner);
-            runner.Run("screen");
-            return Shown();
-        }
-
-        /// <summary>The screen printed after the last command.</summary>
-        string Shown()
-        {
-            var text = _screen.ToString();
-            return text.Substring(text.LastIndexOf("\n> ", StringComparison.Ordinal) + 1);
+            app.Since();
+            app.Run("restart", "type Password Solsa2026!", "tap \"Log in\"");
+            Waits.PastSignInPrompts(app.Runner);
+            app.Run("screen");
+            return app.Since();
         }
 
         [Fact]
         public void ReviewPromptComesAfterTheConfiguredLaunchesAndRatingOpensTheStorePageOnce()
         {
-            var runner = FirstSignIn();
-            using (runner.Server)
+            using (var app = FirstSignIn())
             {
-                Assert.DoesNotContain("Enjoying the app?", RestartAndSignIn(runner));
-                var third = RestartAndSignIn(runner);
+                Assert.DoesNotContain("Enjoying the app?", RestartAndSignIn(app));
+                var third = RestartAndSignIn(app);
                 Assert.DoesNotContain("Enjoying the app?", third);
                 Assert.DoesNotContain("UpdateOverlayView", third);
 
-                Assert.Contains("Enjoying the app?", RestartAndSignIn(runner));
-                runner.Run("dialog Rate the app");
-                Assert.Contains(StorePage, Shown());
+                Assert.Contains("Enjoying the app?", RestartAndSignIn(app));
+                Assert.Contains(StorePage, app.Run("dialog Rate the app"));
 
-                Assert.DoesNotContain("Enjoying the app?", RestartAndSignIn(runner));
+                Assert.DoesNotContain("Enjoying the app?", RestartAndSignIn(app));
             }
         }
 
         [Fact]
         public void UpdatePromptComesWhenTheStoreOffersANewerVersionAndUpdateOpensTheStorePage()
         {
-            var runner = FirstSignIn("store version 2");
-            using (runner.Server)
+            using (var app = FirstSignIn("store version 2"))
             {
-                Assert.DoesNotContain("UpdateOverlayView", RestartAndSignIn(runner));
+                Assert.DoesNotContain("UpdateOverlayView", RestartAndSignIn(app));
 
-                var third = RestartAndSignIn(runner);
+                var third = RestartAndSignIn(app);
                 Assert.Contains("UpdateOverlayView", third);
                 Assert.Contains("LabelUpdateOverlayHeader  TextView  \"Update available\"", third);
-                runner.Run("tap Update");
-                Assert.Contains(StorePage, Shown());
-                Assert.DoesNotContain("UpdateOverlayView", Shown());
+                var updated = app.Run("tap Update");
+                Assert.Contains(StorePage, updated);
+                Assert.DoesNotContain("UpdateOverlayView", updated);
             }
         }
     }

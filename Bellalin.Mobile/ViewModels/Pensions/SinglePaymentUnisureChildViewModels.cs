@@ -24,87 +24,86 @@ using Bellalin.Mobile.ViewModels.Resources.Pension;
 namespace Bellalin.Mobile.ViewModels.Pensions
 {
     /// <summary>
-    /// What the screens of a Unisure one-off payment share: the payment session, amounts in pounds
-    /// and the funds the payment goes to.
+    /// The payment's details as both payment routes ask for them: the amount (within the pension's
+    /// smallest and largest one-off payment), the customer's employment and where the money comes
+    /// from. Complete details go into the payment session, tax relief added to an eligible payment.
     /// </summary>
-    public abstract class SinglePaymentChildViewModel : ElementSectionsChildViewModel
-    {
-        protected static readonly CultureInfo Uk = new CultureInfo("en-GB");
-
-        protected SinglePaymentChildViewModel(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository)
-        {
-            SessionRepository = sessionRepository;
-        }
-
-        protected ISynchronousBasicRepository<SinglePaymentSession> SessionRepository { get; }
-
-        protected SinglePaymentSession Session => SessionRepository.Get<SinglePaymentSession>();
-
-        protected static string Pounds(decimal amount) => amount.ToString("C", Uk);
-
-        protected IEnumerable<ElementViewModel> FundRows() =>
-            Session.FundAllocations.Where(f => f.SuggestedAllocation > 0).Select(f => (ElementViewModel)new ElementTitleValueWithActionViewModel(f.Name, f.SuggestedAllocation + "%", null, null));
-
-        protected static ElementActionViewModel NeedHelp(IAsyncCommand<string> needHelpCommand) =>
-            needHelpCommand == null ? null : new ElementActionViewModel(needHelpCommand, CallToActionStyleType.Link, PensionPaymentStrings.NeedHelp) { DataContext = "NeedHelp" };
-
-        protected static ElementActionViewModel Continue(IAsyncCommand<string> command, string text) =>
-            new ElementActionViewModel(command, CallToActionStyleType.Primary, text) { DataContext = "Continue" };
-    }
-
-    /// <summary>
-    /// The payment's details: the amount (within the pension's smallest and largest one-off
-    /// payment), the customer's employment and where the money comes from; the tax relief the
-    /// insurer claims is added to the amount.
-    /// </summary>
-    public class SinglePaymentInAppDetailUnisureChildViewModel : SinglePaymentChildViewModel, ISinglePaymentInAppDetailUnisureChildViewModel, ISinglePaymentDetailsMyMoneyChildViewModel
+    public class SinglePaymentDetails
     {
         public const decimal TaxReliefRate = 0.25m;
+        public static readonly CultureInfo Uk = new CultureInfo("en-GB");
 
-        private readonly IPensionService _pensionService;
+        private readonly ISynchronousBasicRepository<SinglePaymentSession> _sessionRepository;
         private readonly ISimplePopupPresenter _popupPresenter;
-        private ElementTextInputViewModel _amount;
-        private ElementPickerWithTextAndIconViewModel _employment;
-        private ElementPickerWithTextAndIconViewModel _fundSource;
-        private ValidationCriteria _criteria;
-        private IAsyncCommand<string> _continueCommand;
+        private readonly ValidationCriteria _criteria;
 
-        public SinglePaymentInAppDetailUnisureChildViewModel(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository, IPensionService pensionService, ISimplePopupPresenter popupPresenter)
-            : base(sessionRepository)
+        public SinglePaymentDetails(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository, ISimplePopupPresenter popupPresenter, ValidationCriteria criteria)
         {
-            _pensionService = pensionService;
+            _sessionRepository = sessionRepository;
             _popupPresenter = popupPresenter;
+            _criteria = criteria;
+            var session = sessionRepository.Get<SinglePaymentSession>();
+            Amount = new ElementTextInputViewModel(PensionPaymentStrings.Amount, session.PaymentAmount > 0 ? session.PaymentAmount.ToString(Uk) : null, RangeText()) { DataContext = "Amount" };
+            TaxReliefAdded = session.IsEligibleForTaxRelief ? new ElementTextViewModel(PensionPaymentStrings.TaxReliefAdded, ElementTextStyle.Body) : null;
+            Employment = Picker(PensionPaymentStrings.EmploymentStatus, PensionPaymentStrings.EmploymentStatuses, SinglePaymentDetailsEventType.EmploymentStatus, session.EmploymentStatus);
+            FundSource = Picker(PensionPaymentStrings.FundSource, PensionPaymentStrings.FundSources, SinglePaymentDetailsEventType.FundSource, session.FundSource);
         }
 
-        public event EventHandler<SinglePaymentDetailsEventType> OnUserEvent;
+        /// <summary>A picker opened: which one.</summary>
+        public event Action<SinglePaymentDetailsEventType> PickerOpened;
 
-        public void SetUp(IAsyncCommand<string> continueCommand, IAsyncCommand<string> needHelpCommand)
+        public ElementTextInputViewModel Amount { get; }
+        public ElementTextViewModel TaxReliefAdded { get; }
+        public ElementPickerWithTextAndIconViewModel Employment { get; }
+        public ElementPickerWithTextAndIconViewModel FundSource { get; }
+
+        public static string Pounds(decimal amount) => amount.ToString("C", Uk);
+
+        /// <summary>The details in the payment session when they are complete (true); else what is wrong is shown.</summary>
+        public bool Store()
         {
-            _continueCommand = continueCommand;
-            _criteria = Session.ValidationCriteria ?? _pensionService.GetValidationCriteria(Session.PensionProduct.PolicyNumber).GetAwaiter().GetResult().ResultData?.ValidationCriteria;
-            _amount = new ElementTextInputViewModel(PensionPaymentStrings.Amount, Session.PaymentAmount > 0 ? Session.PaymentAmount.ToString(Uk) : null,
-                _criteria == null ? null : string.Format(PensionPaymentStrings.AmountRangeFormat, Pounds(_criteria.MinimumAmount), Pounds(_criteria.MaximumAmount))) { DataContext = "Amount" };
-            _employment = Picker(PensionPaymentStrings.EmploymentStatus, PensionPaymentStrings.EmploymentStatuses, SinglePaymentDetailsEventType.EmploymentStatus, Session.EmploymentStatus);
-            _fundSource = Picker(PensionPaymentStrings.FundSource, PensionPaymentStrings.FundSources, SinglePaymentDetailsEventType.FundSource, Session.FundSource);
-            ElementSections = new List<ElementSectionViewModel>
+            Amount.ErrorText = null;
+            if (!decimal.TryParse(Amount.Text?.Trim().TrimStart('£'), NumberStyles.Number, Uk, out var amount) || amount <= 0 || decimal.Round(amount, 2) != amount)
             {
-                CreateSection("Details",
-                    new ElementTextViewModel(PensionPaymentStrings.DetailsHeader, ElementTextStyle.Heading1),
-                    _amount,
-                    Session.IsEligibleForTaxRelief ? new ElementTextViewModel(PensionPaymentStrings.TaxReliefAdded, ElementTextStyle.Body) : null,
-                    _employment,
-                    _fundSource,
-                    Continue(new NonMvvmCrossAsyncCommand<string>(Next), PensionPaymentStrings.Next),
-                    NeedHelp(needHelpCommand))
-            };
+                Amount.ErrorText = PensionPaymentStrings.AmountRequired;
+                return false;
+            }
+
+            if (_criteria != null && (amount < _criteria.MinimumAmount || amount > _criteria.MaximumAmount))
+            {
+                Amount.ErrorText = RangeText();
+                return false;
+            }
+
+            if (Employment.SelectedText == null || FundSource.SelectedText == null)
+            {
+                _popupPresenter.ShowAlert(new AlertViewModel
+                {
+                    Title = PensionPaymentStrings.DetailsMissingTitle,
+                    Message = PensionPaymentStrings.DetailsMissingMessage,
+                    NeutralAction = Tuple.Create(PensionPaymentStrings.Ok, (IAsyncCommand)null)
+                });
+                return false;
+            }
+
+            var session = _sessionRepository.Get<SinglePaymentSession>();
+            session.PaymentAmount = amount;
+            session.TaxReliefAmount = session.IsEligibleForTaxRelief ? decimal.Round(amount * TaxReliefRate, 2) : 0m;
+            session.EmploymentStatus = Employment.SelectedText;
+            session.FundSource = FundSource.SelectedText;
+            _sessionRepository.Update(session);
+            return true;
         }
+
+        private string RangeText() =>
+            _criteria == null ? null : string.Format(PensionPaymentStrings.AmountRangeFormat, Pounds(_criteria.MinimumAmount), Pounds(_criteria.MaximumAmount));
 
         private ElementPickerWithTextAndIconViewModel Picker(string title, string options, SinglePaymentDetailsEventType eventType, string selected)
         {
             ElementPickerWithTextAndIconViewModel picker = null;
             picker = new ElementPickerWithTextAndIconViewModel(title, PensionPaymentStrings.Choose, new NonMvvmCrossAsyncCommand(() =>
             {
-                OnUserEvent?.Invoke(this, eventType);
+                PickerOpened?.Invoke(eventType);
                 _popupPresenter.ShowSheet(new SheetViewModel
                 {
                     SheetOptions = options.Split('|').Select(option => new SheetOptionViewModel
@@ -121,40 +120,72 @@ namespace Bellalin.Mobile.ViewModels.Pensions
             }), selectedText: selected) { DataContext = title };
             return picker;
         }
+    }
 
-        private Task Next(string _)
+    /// <summary>
+    /// What the screens of a Unisure one-off payment share: the payment session, amounts in pounds
+    /// and the funds the payment goes to.
+    /// </summary>
+    public abstract class SinglePaymentChildViewModel : ElementSectionsChildViewModel
+    {
+        protected SinglePaymentChildViewModel(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository)
         {
-            _amount.ErrorText = null;
-            if (!decimal.TryParse(_amount.Text?.Trim().TrimStart('£'), NumberStyles.Number, Uk, out var amount) || amount <= 0 || decimal.Round(amount, 2) != amount)
-            {
-                _amount.ErrorText = PensionPaymentStrings.AmountRequired;
-                return Task.CompletedTask;
-            }
+            SessionRepository = sessionRepository;
+        }
 
-            if (_criteria != null && (amount < _criteria.MinimumAmount || amount > _criteria.MaximumAmount))
-            {
-                _amount.ErrorText = string.Format(PensionPaymentStrings.AmountRangeFormat, Pounds(_criteria.MinimumAmount), Pounds(_criteria.MaximumAmount));
-                return Task.CompletedTask;
-            }
+        protected ISynchronousBasicRepository<SinglePaymentSession> SessionRepository { get; }
 
-            if (_employment.SelectedText == null || _fundSource.SelectedText == null)
-            {
-                _popupPresenter.ShowAlert(new AlertViewModel
-                {
-                    Title = PensionPaymentStrings.DetailsMissingTitle,
-                    Message = PensionPaymentStrings.DetailsMissingMessage,
-                    NeutralAction = Tuple.Create(PensionPaymentStrings.Ok, (IAsyncCommand)null)
-                });
-                return Task.CompletedTask;
-            }
+        protected SinglePaymentSession Session => SessionRepository.Get<SinglePaymentSession>();
 
-            var session = Session;
-            session.PaymentAmount = amount;
-            session.TaxReliefAmount = session.IsEligibleForTaxRelief ? decimal.Round(amount * TaxReliefRate, 2) : 0m;
-            session.EmploymentStatus = _employment.SelectedText;
-            session.FundSource = _fundSource.SelectedText;
-            SessionRepository.Update(session);
-            return _continueCommand.ExecuteAsync(null);
+        protected static string Pounds(decimal amount) => SinglePaymentDetails.Pounds(amount);
+
+        protected IEnumerable<ElementViewModel> FundRows() =>
+            Session.FundAllocations.Where(f => f.SuggestedAllocation > 0).Select(f => (ElementViewModel)new ElementTitleValueWithActionViewModel(f.Name, f.SuggestedAllocation + "%", null, null));
+
+        protected static ElementActionViewModel NeedHelp(IAsyncCommand<string> needHelpCommand) =>
+            needHelpCommand == null ? null : new ElementActionViewModel(needHelpCommand, CallToActionStyleType.Link, PensionPaymentStrings.NeedHelp) { DataContext = "NeedHelp" };
+
+        protected static ElementActionViewModel Continue(IAsyncCommand<string> command, string text) =>
+            new ElementActionViewModel(command, CallToActionStyleType.Primary, text) { DataContext = "Continue" };
+    }
+
+    /// <summary>
+    /// The payment's details (SinglePaymentDetails); the tax relief the insurer claims is added to
+    /// the amount.
+    /// </summary>
+    public class SinglePaymentInAppDetailUnisureChildViewModel : SinglePaymentChildViewModel, ISinglePaymentInAppDetailUnisureChildViewModel, ISinglePaymentDetailsMyMoneyChildViewModel
+    {
+        private readonly IPensionService _pensionService;
+        private readonly ISimplePopupPresenter _popupPresenter;
+        private SinglePaymentDetails _details;
+        private IAsyncCommand<string> _continueCommand;
+
+        public SinglePaymentInAppDetailUnisureChildViewModel(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository, IPensionService pensionService, ISimplePopupPresenter popupPresenter)
+            : base(sessionRepository)
+        {
+            _pensionService = pensionService;
+            _popupPresenter = popupPresenter;
+        }
+
+        public event EventHandler<SinglePaymentDetailsEventType> OnUserEvent;
+
+        public void SetUp(IAsyncCommand<string> continueCommand, IAsyncCommand<string> needHelpCommand)
+        {
+            _continueCommand = continueCommand;
+            _details = new SinglePaymentDetails(SessionRepository, _popupPresenter,
+                Session.ValidationCriteria ?? _pensionService.GetValidationCriteria(Session.PensionProduct.PolicyNumber).GetAwaiter().GetResult().ResultData?.ValidationCriteria);
+            _details.PickerOpened += eventType => OnUserEvent?.Invoke(this, eventType);
+            ElementSections = new List<ElementSectionViewModel>
+            {
+                CreateSection("Details",
+                    new ElementTextViewModel(PensionPaymentStrings.DetailsHeader, ElementTextStyle.Heading1),
+                    _details.Amount,
+                    _details.TaxReliefAdded,
+                    _details.Employment,
+                    _details.FundSource,
+                    Continue(new NonMvvmCrossAsyncCommand<string>(_ => _details.Store() ? _continueCommand.ExecuteAsync(null) : Task.CompletedTask), PensionPaymentStrings.Next),
+                    NeedHelp(needHelpCommand))
+            };
         }
     }
 

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Async.Command;
@@ -8,24 +6,22 @@ using Bellalin.Mobile.Models.Pension;
 using Bellalin.Mobile.Presentation.Details.ViewModels;
 using Bellalin.Mobile.Presentation.Elements;
 using Bellalin.Mobile.Presentation.Popup;
-using Bellalin.Mobile.Presentation.Popup.ViewModels;
 using Bellalin.Mobile.Repositories;
 using Bellalin.Mobile.Services.Pension;
 using Bellalin.Mobile.ViewModels.Mvx;
 using Bellalin.Mobile.ViewModels.Operations.Pension;
+using Bellalin.Mobile.ViewModels.Pensions;
 using Bellalin.Mobile.ViewModels.Resources.Pension;
 using MvvmCross.ViewModels;
 
 namespace SolsaVia.Core.ViewModels.Pensions.Operations
 {
     /// <summary>
-    /// What the screens of a one-off payment by bank transfer share: the payment session and
-    /// amounts in pounds.
+    /// What the screens of a one-off payment by bank transfer share: the payment session, amounts
+    /// in pounds and the heading (no image on this route).
     /// </summary>
     public abstract class SinglePaymentInAppSessionOperation
     {
-        protected static readonly CultureInfo Uk = new CultureInfo("en-GB");
-
         protected SinglePaymentInAppSessionOperation(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository)
         {
             SessionRepository = sessionRepository;
@@ -35,7 +31,10 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
 
         protected SinglePaymentSession Session => SessionRepository.Get<SinglePaymentSession>();
 
-        protected static string Pounds(decimal amount) => amount.ToString("C", Uk);
+        public ElementImageViewModel HeaderImageViewModel { get; }
+        public ElementTextViewModel HeaderViewModel { get; protected set; }
+
+        protected static string Pounds(decimal amount) => SinglePaymentDetails.Pounds(amount);
 
         protected static ElementActionViewModel Primary(IAsyncCommand<string> command, string text) =>
             command == null ? null : new ElementActionViewModel(command, CallToActionStyleType.Primary, text);
@@ -48,15 +47,14 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
     }
 
     /// <summary>
-    /// The payment's details: the amount (within the pension's smallest and largest one-off
-    /// payment), the customer's employment and where the money comes from. They go into the
-    /// payment session before the journey moves on; tax relief is added to an eligible payment.
+    /// The payment's details (SinglePaymentDetails): they go into the payment session before the
+    /// journey moves on.
     /// </summary>
     public class SinglePaymentInAppDetailOperation : SinglePaymentInAppSessionOperation, ISinglePaymentInAppDetailOperation
     {
         private readonly IPensionService _pensionService;
         private readonly ISimplePopupPresenter _popupPresenter;
-        private ValidationCriteria _criteria;
+        private SinglePaymentDetails _details;
         private SinglePaymentInAppDetailOperationModel _model;
 
         public SinglePaymentInAppDetailOperation(ISynchronousBasicRepository<SinglePaymentSession> sessionRepository, IPensionService pensionService, ISimplePopupPresenter popupPresenter)
@@ -67,25 +65,24 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         }
 
         public IBaseViewModel ContainingViewModel { get; set; }
-        public ElementImageViewModel HeaderImageViewModel { get; private set; }
         public ElementTextViewModel TitleTextViewModel { get; private set; }
-        public ElementLinksViewModel DescriptionLinkViewModel { get; private set; }
-        public ElementLinksViewModel CompanyPaymentLinkViewModel { get; private set; }
-        public ElementPickerWithTextAndIconViewModel EmploymentStatusViewModel { get; private set; }
-        public ElementPickerWithTextAndIconViewModel ResidentialStatusViewModel { get; private set; }
-        public ElementDividerViewModel DividerViewModel { get; private set; }
-        public ElementPickerWithTextAndIconViewModel FundSourceViewModel { get; private set; }
-        public ElementTextViewModel FundSourceOtherHeaderViewModel { get; private set; }
-        public ElementTextInputViewModel FundSourceOtherInputViewModel { get; private set; }
-        public ElementTextViewModel PaymentHeaderViewModel { get; private set; }
-        public ElementLinksViewModel UnemploymentCopyViewModel { get; private set; }
-        public ElementTextInputViewModel PaymentInputViewModel { get; private set; }
-        public ElementTextViewModel FraudLimitCopyViewModel { get; private set; }
-        public ElementTextViewModel OccupationHeaderViewModel { get; private set; }
-        public ElementTextInputViewModel OccupationInputViewModel { get; private set; }
-        public ElementTextViewModel SalaryHeaderViewModel { get; private set; }
-        public ElementTextInputViewModel SalaryInputViewModel { get; private set; }
-        public ElementContextualInfoViewModel TaxReliefInfoViewModel { get; private set; }
+        public ElementLinksViewModel DescriptionLinkViewModel { get; }
+        public ElementLinksViewModel CompanyPaymentLinkViewModel { get; }
+        public ElementPickerWithTextAndIconViewModel EmploymentStatusViewModel => _details?.Employment;
+        public ElementPickerWithTextAndIconViewModel ResidentialStatusViewModel { get; }
+        public ElementDividerViewModel DividerViewModel { get; }
+        public ElementPickerWithTextAndIconViewModel FundSourceViewModel => _details?.FundSource;
+        public ElementTextViewModel FundSourceOtherHeaderViewModel { get; }
+        public ElementTextInputViewModel FundSourceOtherInputViewModel { get; }
+        public ElementTextViewModel PaymentHeaderViewModel => _details?.TaxReliefAdded;
+        public ElementLinksViewModel UnemploymentCopyViewModel { get; }
+        public ElementTextInputViewModel PaymentInputViewModel => _details?.Amount;
+        public ElementTextViewModel FraudLimitCopyViewModel { get; }
+        public ElementTextViewModel OccupationHeaderViewModel { get; }
+        public ElementTextInputViewModel OccupationInputViewModel { get; }
+        public ElementTextViewModel SalaryHeaderViewModel { get; }
+        public ElementTextInputViewModel SalaryInputViewModel { get; }
+        public ElementContextualInfoViewModel TaxReliefInfoViewModel { get; }
         public ElementActionViewModel NextActionViewModel { get; private set; }
         public ElementActionViewModel NeedHelpActionViewModel { get; private set; }
 
@@ -93,12 +90,9 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
             _model = model;
             var session = Session;
-            _criteria = session.ValidationCriteria ?? (await _pensionService.GetValidationCriteria(session.PensionProduct.PolicyNumber)).ResultData?.ValidationCriteria;
+            _details = new SinglePaymentDetails(SessionRepository, _popupPresenter,
+                session.ValidationCriteria ?? (await _pensionService.GetValidationCriteria(session.PensionProduct.PolicyNumber)).ResultData?.ValidationCriteria);
             TitleTextViewModel = new ElementTextViewModel(PensionPaymentStrings.DetailsHeader, ElementTextStyle.Heading1);
-            PaymentInputViewModel = new ElementTextInputViewModel(PensionPaymentStrings.Amount, session.PaymentAmount > 0 ? session.PaymentAmount.ToString(Uk) : null, RangeText());
-            PaymentHeaderViewModel = session.IsEligibleForTaxRelief ? new ElementTextViewModel(PensionPaymentStrings.TaxReliefAdded, ElementTextStyle.Body) : null;
-            EmploymentStatusViewModel = Picker(PensionPaymentStrings.EmploymentStatus, PensionPaymentStrings.EmploymentStatuses, model.EmploymentStatusCommand, session.EmploymentStatus);
-            FundSourceViewModel = Picker(PensionPaymentStrings.FundSource, PensionPaymentStrings.FundSources, model.SourceOfFundsCommand, session.FundSource);
             NextActionViewModel = Primary(new NonMvvmCrossAsyncCommand<string>(Next), PensionPaymentStrings.Next);
             NeedHelpActionViewModel = NeedHelp(model.NeedHelpCommand);
             foreach (var name in new[] { nameof(TitleTextViewModel), nameof(PaymentHeaderViewModel), nameof(PaymentInputViewModel), nameof(EmploymentStatusViewModel), nameof(FundSourceViewModel), nameof(NextActionViewModel), nameof(NeedHelpActionViewModel) })
@@ -107,65 +101,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
             }
         }
 
-        private string RangeText() =>
-            _criteria == null ? null : string.Format(PensionPaymentStrings.AmountRangeFormat, Pounds(_criteria.MinimumAmount), Pounds(_criteria.MaximumAmount));
-
-        private ElementPickerWithTextAndIconViewModel Picker(string title, string options, IAsyncCommand informationCommand, string selected)
-        {
-            ElementPickerWithTextAndIconViewModel picker = null;
-            picker = new ElementPickerWithTextAndIconViewModel(title, PensionPaymentStrings.Choose, new NonMvvmCrossAsyncCommand(() =>
-            {
-                _popupPresenter.ShowSheet(new SheetViewModel
-                {
-                    SheetOptions = options.Split('|').Select(option => new SheetOptionViewModel
-                    {
-                        OptionType = SheetOptionType.Neutral,
-                        OptionAction = Tuple.Create(option, (IAsyncCommand)new NonMvvmCrossAsyncCommand(() =>
-                        {
-                            picker.SelectedText = option;
-                            return Task.CompletedTask;
-                        }))
-                    }).ToList()
-                });
-                return Task.CompletedTask;
-            }), selectedText: selected);
-            return picker;
-        }
-
-        private Task Next(string text)
-        {
-            PaymentInputViewModel.ErrorText = null;
-            if (!decimal.TryParse(PaymentInputViewModel.Text?.Trim().TrimStart('£'), NumberStyles.Number, Uk, out var amount) || amount <= 0 || decimal.Round(amount, 2) != amount)
-            {
-                PaymentInputViewModel.ErrorText = PensionPaymentStrings.AmountRequired;
-                return Task.CompletedTask;
-            }
-
-            if (_criteria != null && (amount < _criteria.MinimumAmount || amount > _criteria.MaximumAmount))
-            {
-                PaymentInputViewModel.ErrorText = RangeText();
-                return Task.CompletedTask;
-            }
-
-            if (EmploymentStatusViewModel.SelectedText == null || FundSourceViewModel.SelectedText == null)
-            {
-                _popupPresenter.ShowAlert(new AlertViewModel
-                {
-                    Title = PensionPaymentStrings.DetailsMissingTitle,
-                    Message = PensionPaymentStrings.DetailsMissingMessage,
-                    NeutralAction = Tuple.Create(PensionPaymentStrings.Ok, (IAsyncCommand)null)
-                });
-                return Task.CompletedTask;
-            }
-
-            var session = Session;
-            session.PaymentAmount = amount;
-            session.TaxReliefAmount = session.IsEligibleForTaxRelief ? decimal.Round(amount * Bellalin.Mobile.ViewModels.Pensions.SinglePaymentInAppDetailUnisureChildViewModel.TaxReliefRate, 2) : 0m;
-            session.EmploymentStatus = EmploymentStatusViewModel.SelectedText;
-            session.FundSource = FundSourceViewModel.SelectedText;
-            SessionRepository.Update(session);
-            return _model.NextCommand.ExecuteAsync(text);
-        }
+        private Task Next(string text) => _details.Store() ? _model.NextCommand.ExecuteAsync(text) : Task.CompletedTask;
     }
 
     /// <summary>
@@ -179,14 +115,12 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
         }
 
-        public ElementImageViewModel HeaderImageViewModel { get; private set; }
-        public ElementTextViewModel HeaderViewModel { get; private set; }
         public ElementTextViewModel AllocationPreferenceViewModel { get; private set; }
-        public ElementPrioritizedTitleValueViewModel FundAllocationViewModel { get; private set; }
+        public ElementPrioritizedTitleValueViewModel FundAllocationViewModel { get; }
         public ElementTextViewModel AllocationInformationViewModel { get; private set; }
         public IList<ElementExpandableViewModel> FundAllocationElements { get; private set; }
         public ElementLinksViewModel ChangeApproachViewModel { get; private set; }
-        public ElementTextViewModel DisclaimerViewModel { get; private set; }
+        public ElementTextViewModel DisclaimerViewModel { get; }
         public ElementActionViewModel NextActionViewModel { get; private set; }
         public ElementActionViewModel NeedHelpActionViewModel { get; private set; }
 
@@ -251,24 +185,22 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
         }
 
-        public ElementImageViewModel HeaderImageViewModel { get; private set; }
-        public ElementTextViewModel HeaderViewModel { get; private set; }
-        public ElementTextViewModel ThankYouMessageViewModel { get; private set; }
+        public ElementTextViewModel ThankYouMessageViewModel { get; }
         public ElementTextViewModel SubHeaderViewModel { get; private set; }
-        public ElementTextWithLeadingImageViewModel StepOneViewModel { get; private set; }
-        public ElementTextWithLeadingImageViewModel StepTwoViewModel { get; private set; }
-        public ElementDividerViewModel TopDividerViewModel { get; private set; }
+        public ElementTextWithLeadingImageViewModel StepOneViewModel { get; }
+        public ElementTextWithLeadingImageViewModel StepTwoViewModel { get; }
+        public ElementDividerViewModel TopDividerViewModel { get; }
         public ElementTitleValueWithActionViewModel PaymentAmountViewModel { get; private set; }
-        public ElementDividerViewModel InnerDividerOneViewModel { get; private set; }
+        public ElementDividerViewModel InnerDividerOneViewModel { get; }
         public ElementTitleValueWithActionViewModel AccountNameViewModel { get; private set; }
-        public ElementDividerViewModel InnerDividerTwoViewModel { get; private set; }
+        public ElementDividerViewModel InnerDividerTwoViewModel { get; }
         public ElementTitleValueWithActionViewModel PaymentReferenceViewModel { get; private set; }
-        public ElementDividerViewModel InnerDividerThreeViewModel { get; private set; }
+        public ElementDividerViewModel InnerDividerThreeViewModel { get; }
         public ElementTitleValueWithActionViewModel AccountNumberViewModel { get; private set; }
-        public ElementDividerViewModel InnerDividerFourViewModel { get; private set; }
+        public ElementDividerViewModel InnerDividerFourViewModel { get; }
         public ElementTitleValueWithActionViewModel SortCodeViewModel { get; private set; }
-        public ElementDividerViewModel BottomDividerViewModel { get; private set; }
-        public ElementTextViewModel DisclaimerViewModel { get; private set; }
+        public ElementDividerViewModel BottomDividerViewModel { get; }
+        public ElementTextViewModel DisclaimerViewModel { get; }
         public ElementActionViewModel DoneButtonViewModel { get; private set; }
         public ElementActionViewModel NeedHelpButtonViewModel { get; private set; }
 
@@ -299,12 +231,10 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
         }
 
-        public ElementImageViewModel HeaderImageViewModel { get; private set; }
-        public ElementTextViewModel HeaderViewModel { get; private set; }
         public ElementTextViewModel ThankYouMessageViewModel { get; private set; }
-        public ElementTextViewModel EmailConfirmationViewModel { get; private set; }
+        public ElementTextViewModel EmailConfirmationViewModel { get; }
         public ElementTextViewModel PaymentTimeDisclaimerViewModel { get; private set; }
-        public ElementLinksViewModel MakePaymentLinkViewModel { get; private set; }
+        public ElementLinksViewModel MakePaymentLinkViewModel { get; }
         public ElementActionViewModel DoneActionViewModel { get; private set; }
         public IList<ElementViewModel> PaymentDetailsElements { get; private set; }
 

@@ -18,7 +18,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
 {
     /// <summary>
     /// What the screens of a one-off payment by bank transfer share: the payment session, amounts
-    /// in pounds and the heading (no image on this route).
+    /// in pounds, the heading and thanks (no image or disclaimer on this route).
     /// </summary>
     public abstract class SinglePaymentInAppSessionOperation
     {
@@ -33,6 +33,8 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
 
         public ElementImageViewModel HeaderImageViewModel { get; }
         public ElementTextViewModel HeaderViewModel { get; protected set; }
+        public ElementTextViewModel ThankYouMessageViewModel { get; protected set; }
+        public ElementTextViewModel DisclaimerViewModel { get; }
 
         protected static string Pounds(decimal amount) => SinglePaymentDetails.Pounds(amount);
 
@@ -120,7 +122,6 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         public ElementTextViewModel AllocationInformationViewModel { get; private set; }
         public IList<ElementExpandableViewModel> FundAllocationElements { get; private set; }
         public ElementLinksViewModel ChangeApproachViewModel { get; private set; }
-        public ElementTextViewModel DisclaimerViewModel { get; }
         public ElementActionViewModel NextActionViewModel { get; private set; }
         public ElementActionViewModel NeedHelpActionViewModel { get; private set; }
 
@@ -185,7 +186,6 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
         }
 
-        public ElementTextViewModel ThankYouMessageViewModel { get; }
         public ElementTextViewModel SubHeaderViewModel { get; private set; }
         public ElementTextWithLeadingImageViewModel StepOneViewModel { get; }
         public ElementTextWithLeadingImageViewModel StepTwoViewModel { get; }
@@ -200,7 +200,6 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         public ElementDividerViewModel InnerDividerFourViewModel { get; }
         public ElementTitleValueWithActionViewModel SortCodeViewModel { get; private set; }
         public ElementDividerViewModel BottomDividerViewModel { get; }
-        public ElementTextViewModel DisclaimerViewModel { get; }
         public ElementActionViewModel DoneButtonViewModel { get; private set; }
         public ElementActionViewModel NeedHelpButtonViewModel { get; private set; }
 
@@ -231,7 +230,6 @@ namespace SolsaVia.Core.ViewModels.Pensions.Operations
         {
         }
 
-        public ElementTextViewModel ThankYouMessageViewModel { get; private set; }
         public ElementTextViewModel EmailConfirmationViewModel { get; }
         public ElementTextViewModel PaymentTimeDisclaimerViewModel { get; private set; }
         public ElementLinksViewModel MakePaymentLinkViewModel { get; }

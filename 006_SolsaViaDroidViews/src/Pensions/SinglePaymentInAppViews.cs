@@ -61,24 +61,20 @@ namespace SolsaVia.Droid.Views.Pensions
         }
     }
 
-    /// <summary>
-    /// A payment screen whose content is its view model's child view model, shown by the layout's
-    /// child view once the view model is set up.
-    /// </summary>
+    /// <summary>A payment screen showing its view model's child view model in the layout's child view.</summary>
     public abstract class SinglePaymentInAppChildView<TViewModel, TChildView, TChildViewModel> : SinglePaymentInAppView<TViewModel>
         where TViewModel : BaseSolsaViaViewModel where TChildView : ElementChildView<TChildViewModel> where TChildViewModel : class
     {
         private readonly int _layout;
         private readonly Func<TViewModel, IAsyncCommand> _exitCommand;
-        private readonly Action<TViewModel> _setUp;
-        private readonly Func<TViewModel, TChildViewModel> _childViewModel;
+        private readonly Func<TViewModel, TChildViewModel> _setUp;
 
-        protected SinglePaymentInAppChildView(int layout, Func<TViewModel, IAsyncCommand> exitCommand, Action<TViewModel> setUp, Func<TViewModel, TChildViewModel> childViewModel)
+        /// <summary>setUp sets the view model up and gives its child view model.</summary>
+        protected SinglePaymentInAppChildView(int layout, Func<TViewModel, IAsyncCommand> exitCommand, Func<TViewModel, TChildViewModel> setUp)
         {
             _layout = layout;
             _exitCommand = exitCommand;
             _setUp = setUp;
-            _childViewModel = childViewModel;
         }
 
         protected override IAsyncCommand ExitCommand => _exitCommand(ViewModel);
@@ -87,8 +83,7 @@ namespace SolsaVia.Droid.Views.Pensions
         {
             base.OnCreate(bundle);
             SetContent(_layout, SinglePaymentInAppCommonStrings.PageTitle);
-            _setUp(ViewModel);
-            FindViewById<TChildView>(Resource.Id.childView).SetUp(_childViewModel(ViewModel), BindingBuilder);
+            FindViewById<TChildView>(Resource.Id.childView).SetUp(_setUp(ViewModel), BindingBuilder);
         }
     }
 
@@ -98,7 +93,7 @@ namespace SolsaVia.Droid.Views.Pensions
         : SinglePaymentInAppChildView<SinglePaymentInAppFundAllocationUnisureChooseYourOwnViewModel, SinglePaymentFundAllocationUnisureChooseYourOwnChildView, ISinglePaymentFundAllocationUnisureChooseYourOwnChildViewModel>
     {
         public SinglePaymentInAppFundAllocationUnisureChooseYourOwnView()
-            : base(Resource.Layout.single_payment_in_app_fund_allocation_unisure_choose_your_own_view, viewModel => viewModel.ExitCommand, viewModel => viewModel.SetUp(), viewModel => viewModel.ChildViewModel)
+            : base(Resource.Layout.single_payment_in_app_fund_allocation_unisure_choose_your_own_view, viewModel => viewModel.ExitCommand, viewModel => { viewModel.SetUp(); return viewModel.ChildViewModel; })
         {
         }
     }
@@ -109,7 +104,7 @@ namespace SolsaVia.Droid.Views.Pensions
         : SinglePaymentInAppChildView<SinglePaymentInAppFundAllocationUnisureManagedViewModel, SinglePaymentFundAllocationUnisureManagedChildView, ISinglePaymentFundAllocationUnisureManagedChildViewModel>
     {
         public SinglePaymentInAppFundAllocationUnisureManagedView()
-            : base(Resource.Layout.single_payment_in_app_fund_allocation_unisure_managed_view, viewModel => viewModel.ExitCommand, viewModel => viewModel.SetUp(), viewModel => viewModel.ChildViewModel)
+            : base(Resource.Layout.single_payment_in_app_fund_allocation_unisure_managed_view, viewModel => viewModel.ExitCommand, viewModel => { viewModel.SetUp(); return viewModel.ChildViewModel; })
         {
         }
     }

@@ -17,24 +17,18 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// Documents whose effective date is still to come (e.g. a renewal invitation) are future
     /// documents, the others current.
     /// </summary>
-    public class DocumentsRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
+    public class DocumentsRetrievalBackgroundBehavior : CustomerSyncBackgroundBehavior
     {
-        private readonly ICustomerService _customerService;
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IEventBusPublisher _eventBusPublisher;
-
         public DocumentsRetrievalBackgroundBehavior(ICustomerService customerService,
                                                     IBasicRepository<CustomerModel> customerRepository,
                                                     IEventBusPublisher eventBusPublisher)
+            : base(customerService, customerRepository, eventBusPublisher)
         {
-            _customerService = customerService;
-            _customerRepository = customerRepository;
-            _eventBusPublisher = eventBusPublisher;
         }
 
         protected override async Task Sync()
         {
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             var products = customer?.Products?.Where(p => p != null && !p.IsDpaLocked(customer.CustomerDpaLevel)).ToList();
             if (products == null)
             {
@@ -43,16 +37,16 @@ namespace Bellalin.Mobile.Behaviors.Background
 
             foreach (var product in products)
             {
-                var answer = await _customerService.GetDocuments(product.PolicyNumber);
+                var answer = await CustomerService.GetDocuments(product.PolicyNumber);
                 if (answer.Error != null || answer.ResultData == null)
                 {
-                    _eventBusPublisher.PublishEvent(new DocumentsRetrievalErrorEvent());
+                    EventBusPublisher.PublishEvent(new DocumentsRetrievalErrorEvent());
                     continue;
                 }
 
                 var now = DateTime.UtcNow;
                 var documents = answer.ResultData.Where(d => d != null).ToList();
-                _eventBusPublisher.PublishEvent(new DocumentsRetrievalSuccessEvent
+                EventBusPublisher.PublishEvent(new DocumentsRetrievalSuccessEvent
                 {
                     CurrentDocuments = documents.Where(d => !IsFuture(d, now)).ToList(),
                     FutureDocuments = documents.Where(d => IsFuture(d, now)).ToList()

@@ -16,24 +16,18 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// before its success event goes out; the account's products join the customer's products
     /// in full (in place of the ones stored for that account before).
     /// </summary>
-    public class GroupAccountSyncBackgroundBehavior : TriggeredBackgroundBehavior
+    public class GroupAccountSyncBackgroundBehavior : CustomerSyncBackgroundBehavior
     {
-        private readonly ICustomerService _customerService;
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IEventBusPublisher _eventBusPublisher;
-
         public GroupAccountSyncBackgroundBehavior(ICustomerService customerService,
                                                   IBasicRepository<CustomerModel> customerRepository,
                                                   IEventBusPublisher eventBusPublisher)
+            : base(customerService, customerRepository, eventBusPublisher)
         {
-            _customerService = customerService;
-            _customerRepository = customerRepository;
-            _eventBusPublisher = eventBusPublisher;
         }
 
         protected override async Task Sync()
         {
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             var accounts = (customer.GroupAccounts ?? new List<GroupAccount>())
                 .Concat(customer.NorravoGroupAccounts ?? new List<NorravoGroupAccount>())
                 .Where(a => a != null)
@@ -44,14 +38,14 @@ namespace Bellalin.Mobile.Behaviors.Background
                 GroupAccount account;
                 if (summary is NorravoGroupAccount)
                 {
-                    var answer = await _customerService.GetGroupAccount<NorravoGroupAccount>(summary.AccountNumber);
+                    var answer = await CustomerService.GetGroupAccount<NorravoGroupAccount>(summary.AccountNumber);
                     account = answer.Error == null ? answer.ResultData : null;
                     if (account != null)
                         await Store(customer => Replace(customer.NorravoGroupAccounts, summary, (NorravoGroupAccount)account), account);
                 }
                 else
                 {
-                    var answer = await _customerService.GetGroupAccount<GroupAccount>(summary.AccountNumber);
+                    var answer = await CustomerService.GetGroupAccount<GroupAccount>(summary.AccountNumber);
                     account = answer.Error == null ? answer.ResultData : null;
                     if (account != null)
                         await Store(customer => Replace(customer.GroupAccounts, summary, account), account);
@@ -59,19 +53,19 @@ namespace Bellalin.Mobile.Behaviors.Background
 
                 if (account == null)
                 {
-                    _eventBusPublisher.PublishEvent(new GroupAccountRetrievalFailedEvent { GroupAccountNumber = summary.AccountNumber });
+                    EventBusPublisher.PublishEvent(new GroupAccountRetrievalFailedEvent { GroupAccountNumber = summary.AccountNumber });
                     continue;
                 }
 
-                _eventBusPublisher.PublishEvent(new GroupAccountRetrievalSuccessEvent { GroupAccount = account });
+                EventBusPublisher.PublishEvent(new GroupAccountRetrievalSuccessEvent { GroupAccount = account });
             }
 
-            _eventBusPublisher.PublishEvent(new GroupAccountsRetrievalCompletedEvent());
+            EventBusPublisher.PublishEvent(new GroupAccountsRetrievalCompletedEvent());
         }
 
         private async Task Store(System.Action<CustomerModel> change, GroupAccount account)
         {
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             change(customer);
             if (customer.Products != null)
             {
@@ -85,7 +79,7 @@ namespace Bellalin.Mobile.Behaviors.Background
                 }
             }
 
-            await _customerRepository.Update(customer);
+            await CustomerRepository.Update(customer);
         }
 
         private static void Replace<T>(IList<T> list, GroupAccount summary, T details) where T : GroupAccount

@@ -15,54 +15,48 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// locked): it is reported aborted. The stored customer gets each full product before its
     /// success event goes out, so Home rebuilds the card from it.
     /// </summary>
-    public class ProductsSyncBackgroundBehavior : TriggeredBackgroundBehavior
+    public class ProductsSyncBackgroundBehavior : CustomerSyncBackgroundBehavior
     {
-        private readonly ICustomerService _customerService;
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IEventBusPublisher _eventBusPublisher;
-
         public ProductsSyncBackgroundBehavior(ICustomerService customerService,
                                               IBasicRepository<CustomerModel> customerRepository,
                                               IEventBusPublisher eventBusPublisher)
+            : base(customerService, customerRepository, eventBusPublisher)
         {
-            _customerService = customerService;
-            _customerRepository = customerRepository;
-            _eventBusPublisher = eventBusPublisher;
         }
 
         protected override async Task Sync()
         {
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             var summaries = customer.Products?.Where(p => p != null).ToList() ?? Enumerable.Empty<Product>().ToList();
 
             foreach (var summary in summaries)
             {
                 if (summary.IsDpaLocked(customer.CustomerDpaLevel))
                 {
-                    _eventBusPublisher.PublishEvent(new ProductRetrievalAbortedEvent { SecurePolicyNumber = summary.SecurePolicyNumber });
+                    EventBusPublisher.PublishEvent(new ProductRetrievalAbortedEvent { SecurePolicyNumber = summary.SecurePolicyNumber });
                     continue;
                 }
 
-                var answer = await _customerService.GetProduct(summary.PolicyNumber);
+                var answer = await CustomerService.GetProduct(summary.PolicyNumber);
                 if (answer.Error != null || answer.ResultData == null)
                 {
-                    _eventBusPublisher.PublishEvent(new ProductRetrievalFailedEvent());
-                    _eventBusPublisher.PublishEvent(new ProductRetrievalAbortedEvent { SecurePolicyNumber = summary.SecurePolicyNumber });
+                    EventBusPublisher.PublishEvent(new ProductRetrievalFailedEvent());
+                    EventBusPublisher.PublishEvent(new ProductRetrievalAbortedEvent { SecurePolicyNumber = summary.SecurePolicyNumber });
                     continue;
                 }
 
                 var product = answer.ResultData;
                 product.IsLoadingCompleted = true;
                 await ReplaceStoredProduct(summary, product);
-                _eventBusPublisher.PublishEvent(new ProductRetrievalSuccessEvent { Product = product });
+                EventBusPublisher.PublishEvent(new ProductRetrievalSuccessEvent { Product = product });
             }
 
-            _eventBusPublisher.PublishEvent(new ProductsRetrievalCompletedEvent());
+            EventBusPublisher.PublishEvent(new ProductsRetrievalCompletedEvent());
         }
 
         private async Task ReplaceStoredProduct(Product summary, Product product)
         {
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             var index = customer.Products.IndexOf(summary);
             if (index < 0)
             {
@@ -76,7 +70,7 @@ namespace Bellalin.Mobile.Behaviors.Background
             }
 
             customer.Products[index] = product;
-            await _customerRepository.Update(customer);
+            await CustomerRepository.Update(customer);
         }
     }
 }

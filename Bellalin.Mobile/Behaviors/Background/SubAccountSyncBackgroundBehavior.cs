@@ -14,24 +14,18 @@ namespace Bellalin.Mobile.Behaviors.Background
     /// the stored accounts with the same number, and PlatformAccountRetrievalSuccessEvent /
     /// PlatformAccountRetrievalFailedEvent tells Home to redraw them.
     /// </summary>
-    public class SubAccountSyncBackgroundBehavior : TriggeredBackgroundBehavior
+    public class SubAccountSyncBackgroundBehavior : CustomerSyncBackgroundBehavior
     {
-        private readonly ICustomerService _customerService;
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IEventBusPublisher _eventBusPublisher;
-
         public SubAccountSyncBackgroundBehavior(ICustomerService customerService,
                                                 IBasicRepository<CustomerModel> customerRepository,
                                                 IEventBusPublisher eventBusPublisher)
+            : base(customerService, customerRepository, eventBusPublisher)
         {
-            _customerService = customerService;
-            _customerRepository = customerRepository;
-            _eventBusPublisher = eventBusPublisher;
         }
 
         protected override async Task Sync()
         {
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             var storedAccounts = customer?.PlatformAccounts?.MyMoneyAccounts?.Where(a => a != null).ToList();
             if (storedAccounts == null || storedAccounts.Count == 0)
             {
@@ -39,14 +33,14 @@ namespace Bellalin.Mobile.Behaviors.Background
                 return;
             }
 
-            var answer = await _customerService.GetPlatformAccounts();
+            var answer = await CustomerService.GetPlatformAccounts();
             if (answer.Error != null || answer.ResultData == null)
             {
-                _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
+                EventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
                 return;
             }
 
-            customer = await _customerRepository.Get<CustomerModel>();
+            customer = await GetCustomer();
             var fetchedAccounts = answer.ResultData.MyMoneyAccounts?.Where(a => a != null).ToList();
             foreach (var stored in customer.PlatformAccounts?.MyMoneyAccounts?.Where(a => a != null) ?? Enumerable.Empty<Models.PlatformAccount.Account>())
             {
@@ -57,8 +51,8 @@ namespace Bellalin.Mobile.Behaviors.Background
                 }
             }
 
-            await _customerRepository.Update(customer);
-            _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
+            await CustomerRepository.Update(customer);
+            EventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
         }
     }
 }

@@ -12,34 +12,28 @@ namespace Bellalin.Mobile.Behaviors.PlatformAccounts
     /// Retrieves the customer's platform (MyMoney) accounts and publishes PlatformAccountRetrievalSuccessEvent / PlatformAccountRetrievalFailedEvent.
     /// The accounts (with their sub-accounts) replace those on the stored customer first.
     /// </summary>
-    public class PlatformAccountRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
+    public class PlatformAccountRetrievalBackgroundBehavior : CustomerSyncBackgroundBehavior
     {
-        private readonly ICustomerService _customerService;
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IEventBusPublisher _eventBusPublisher;
-
         public PlatformAccountRetrievalBackgroundBehavior(ICustomerService customerService,
                                                           IBasicRepository<CustomerModel> customerRepository,
                                                           IEventBusPublisher eventBusPublisher)
+            : base(customerService, customerRepository, eventBusPublisher)
         {
-            _customerService = customerService;
-            _customerRepository = customerRepository;
-            _eventBusPublisher = eventBusPublisher;
         }
 
         protected override async Task Sync()
         {
-            var answer = await _customerService.GetPlatformAccounts();
+            var answer = await CustomerService.GetPlatformAccounts();
             if (answer.Error != null || answer.ResultData == null)
             {
-                _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
+                EventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
                 return;
             }
 
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var customer = await GetCustomer();
             customer.PlatformAccounts = answer.ResultData;
-            await _customerRepository.Update(customer);
-            _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
+            await CustomerRepository.Update(customer);
+            EventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
         }
     }
 }

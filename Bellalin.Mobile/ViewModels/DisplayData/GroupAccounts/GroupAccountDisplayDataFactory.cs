@@ -7,7 +7,8 @@ using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
 namespace Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts
 {
     /// <summary>
-    /// Cards of the stored customer's group accounts (Norravo ones have their own factory).
+    /// Cards of the stored customer's group accounts (Norravo ones have their own factory, which
+    /// picks its own accounts and card type).
     /// </summary>
     public class GroupAccountDisplayDataFactory : IGroupAccountDisplayDataFactory
     {
@@ -32,16 +33,21 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts
             return account == null ? null : GetCard(account);
         }
 
+        protected virtual DisplayDataType CardType => DisplayDataType.AMPGroupAccount;
+
+        protected virtual IEnumerable<GroupAccount> GetAccounts(CustomerModel customer) =>
+            customer.GroupAccounts?.Cast<GroupAccount>().Where(a => !(a is NorravoGroupAccount));
+
         private IEnumerable<GroupAccount> GetAccounts()
         {
             // Blocks like the app's ProductDisplayDataFactory: called off the main thread.
             var customer = _customerRepository.Get<CustomerModel>().GetAwaiter().GetResult();
-            return customer?.GroupAccounts?.Cast<GroupAccount>().Where(a => !(a is NorravoGroupAccount)) ?? Enumerable.Empty<GroupAccount>();
+            return (customer == null ? null : GetAccounts(customer)) ?? Enumerable.Empty<GroupAccount>();
         }
 
         private CardDisplayData GetCard(GroupAccount account)
         {
-            var commandCreator = _commandCreatorFactory.GetDisplayDataCommandCreator(DisplayDataType.AMPGroupAccount);
+            var commandCreator = _commandCreatorFactory.GetDisplayDataCommandCreator(CardType);
             return GroupAccountCardMapper.GetDisplayData(account, commandCreator);
         }
     }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.Repositories;
 using CustomerModel = Bellalin.Mobile.Models.Customer.Customer;
@@ -9,40 +8,16 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts
     /// <summary>
     /// Cards of the stored customer's Norravo group accounts.
     /// </summary>
-    public class NorravoGroupAccountDisplayDataFactory : INorravoGroupAccountDisplayDataFactory
+    public class NorravoGroupAccountDisplayDataFactory : GroupAccountDisplayDataFactory, INorravoGroupAccountDisplayDataFactory
     {
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IDisplayDataCommandCreatorFactory _commandCreatorFactory;
-
         public NorravoGroupAccountDisplayDataFactory(IBasicRepository<CustomerModel> customerRepository,
             IDisplayDataCommandCreatorFactory commandCreatorFactory)
+            : base(customerRepository, commandCreatorFactory)
         {
-            _customerRepository = customerRepository;
-            _commandCreatorFactory = commandCreatorFactory;
         }
 
-        public IList<CardDisplayData> GetDisplayData()
-        {
-            return GetAccounts().Select(GetCard).ToList();
-        }
+        protected override DisplayDataType CardType => DisplayDataType.AMPNorravoGroupAccount;
 
-        public CardDisplayData GetDisplayData(string tag)
-        {
-            var account = GetAccounts().FirstOrDefault(a => a.SecureAccountNumber == tag || a.AccountNumber == tag);
-            return account == null ? null : GetCard(account);
-        }
-
-        private IEnumerable<GroupAccount> GetAccounts()
-        {
-            // Blocks like the app's ProductDisplayDataFactory: called off the main thread.
-            var customer = _customerRepository.Get<CustomerModel>().GetAwaiter().GetResult();
-            return customer?.NorravoGroupAccounts?.Cast<GroupAccount>() ?? Enumerable.Empty<GroupAccount>();
-        }
-
-        private CardDisplayData GetCard(GroupAccount account)
-        {
-            var commandCreator = _commandCreatorFactory.GetDisplayDataCommandCreator(DisplayDataType.AMPNorravoGroupAccount);
-            return GroupAccountCardMapper.GetDisplayData(account, commandCreator);
-        }
+        protected override IEnumerable<GroupAccount> GetAccounts(CustomerModel customer) => customer.NorravoGroupAccounts;
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Reactive.Disposables;
 using Bellalin.Mobile.Application.Support.Analytics.Session;
-using Bellalin.Mobile.Application.Support.Bus;
 using Bellalin.Mobile.Models.Events;
 
 namespace Bellalin.Mobile.Application.Support.Analytics.Context
@@ -11,36 +9,22 @@ namespace Bellalin.Mobile.Application.Support.Analytics.Context
     /// How many policies the signed-in customer holds and of which product types (distinct,
     /// sorted, comma-separated), from each customer retrieval until logout.
     /// </summary>
-    public class PolicyInfoAnalyticsContextProvider : IAnalyticsContextProvider
+    public class PolicyInfoAnalyticsContextProvider : EventAnalyticsContextProvider<CustomerRetrievalSuccessEvent>
     {
         private const string ProductTypeSeparator = ",";
 
-        private readonly ISessionDataStore _sessionDataStore;
-
         public PolicyInfoAnalyticsContextProvider(ISessionDataStore sessionDataStore)
+            : base(sessionDataStore, TagResources.ContextKeys.PolicyCountKey, TagResources.ContextKeys.ProductTypesKey)
         {
-            _sessionDataStore = sessionDataStore ?? throw new ArgumentNullException(nameof(sessionDataStore));
         }
 
-        public IDisposable AttachToBus(IEventBus eventBus)
-        {
-            if (eventBus == null)
-            {
-                throw new ArgumentNullException(nameof(eventBus));
-            }
-
-            return new CompositeDisposable(
-                eventBus.Connect<CustomerRetrievalSuccessEvent>(OnCustomerRetrieved),
-                eventBus.Connect<LogoutSuccessEvent>(OnLogout));
-        }
-
-        private void OnCustomerRetrieved(CustomerRetrievalSuccessEvent customerRetrievalSuccessEvent)
+        protected override void OnEvent(CustomerRetrievalSuccessEvent customerRetrievalSuccessEvent)
         {
             var products = customerRetrievalSuccessEvent?.Customer?.Products;
 
             if (products == null)
             {
-                RemovePolicyInfo();
+                RemoveData();
                 return;
             }
 
@@ -50,16 +34,8 @@ namespace Bellalin.Mobile.Application.Support.Analytics.Context
                 .Distinct(StringComparer.Ordinal)
                 .OrderBy(productType => productType, StringComparer.Ordinal);
 
-            _sessionDataStore.AddData(TagResources.ContextKeys.PolicyCountKey, products.Count);
-            _sessionDataStore.AddData(TagResources.ContextKeys.ProductTypesKey, string.Join(ProductTypeSeparator, productTypes));
-        }
-
-        private void OnLogout(LogoutSuccessEvent logoutSuccessEvent) => RemovePolicyInfo();
-
-        private void RemovePolicyInfo()
-        {
-            _sessionDataStore.RemoveData(TagResources.ContextKeys.PolicyCountKey);
-            _sessionDataStore.RemoveData(TagResources.ContextKeys.ProductTypesKey);
+            SessionDataStore.AddData(TagResources.ContextKeys.PolicyCountKey, products.Count);
+            SessionDataStore.AddData(TagResources.ContextKeys.ProductTypesKey, string.Join(ProductTypeSeparator, productTypes));
         }
     }
 }

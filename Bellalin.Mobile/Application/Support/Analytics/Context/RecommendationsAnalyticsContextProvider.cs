@@ -1,8 +1,5 @@
-using System;
 using System.Linq;
-using System.Reactive.Disposables;
 using Bellalin.Mobile.Application.Support.Analytics.Session;
-using Bellalin.Mobile.Application.Support.Bus;
 using Bellalin.Mobile.Models.Events;
 
 namespace Bellalin.Mobile.Application.Support.Analytics.Context
@@ -11,48 +8,29 @@ namespace Bellalin.Mobile.Application.Support.Analytics.Context
     /// The creative ids of the tailored offers (recommendations) last synced for the customer,
     /// comma-separated, until logout. A failed sync keeps the ids of the last good one.
     /// </summary>
-    public class RecommendationsAnalyticsContextProvider : IAnalyticsContextProvider
+    public class RecommendationsAnalyticsContextProvider : EventAnalyticsContextProvider<TailoredOfferSyncSuccessEvent>
     {
         private const string RecommendationIdSeparator = ",";
 
-        private readonly ISessionDataStore _sessionDataStore;
-
         public RecommendationsAnalyticsContextProvider(ISessionDataStore sessionDataStore)
+            : base(sessionDataStore, TagResources.ContextKeys.RecommendationIdsKey)
         {
-            _sessionDataStore = sessionDataStore ?? throw new ArgumentNullException(nameof(sessionDataStore));
         }
 
-        public IDisposable AttachToBus(IEventBus eventBus)
+        protected override void OnEvent(TailoredOfferSyncSuccessEvent tailoredOfferSyncSuccessEvent)
         {
-            if (eventBus == null)
-            {
-                throw new ArgumentNullException(nameof(eventBus));
-            }
-
-            return new CompositeDisposable(
-                eventBus.Connect<TailoredOfferSyncSuccessEvent>(OnTailoredOffersSynced),
-                eventBus.Connect<LogoutSuccessEvent>(OnLogout));
-        }
-
-        private void OnTailoredOffersSynced(TailoredOfferSyncSuccessEvent tailoredOfferSyncSuccessEvent)
-        {
-            var recommendations = tailoredOfferSyncSuccessEvent?.Recommendations;
-
-            var creativeIds = recommendations?
+            var creativeIds = tailoredOfferSyncSuccessEvent?.Recommendations?
                 .Where(recommendation => recommendation != null && !string.IsNullOrEmpty(recommendation.CreativeId))
                 .Select(recommendation => recommendation.CreativeId)
                 .ToList();
 
             if (creativeIds == null || creativeIds.Count == 0)
             {
-                _sessionDataStore.RemoveData(TagResources.ContextKeys.RecommendationIdsKey);
+                RemoveData();
                 return;
             }
 
-            _sessionDataStore.AddData(TagResources.ContextKeys.RecommendationIdsKey, string.Join(RecommendationIdSeparator, creativeIds));
+            SessionDataStore.AddData(TagResources.ContextKeys.RecommendationIdsKey, string.Join(RecommendationIdSeparator, creativeIds));
         }
-
-        private void OnLogout(LogoutSuccessEvent logoutSuccessEvent) =>
-            _sessionDataStore.RemoveData(TagResources.ContextKeys.RecommendationIdsKey);
     }
 }

@@ -1,8 +1,5 @@
-// Stand-in of android.app.Fragment, DialogFragment, FragmentManager and FragmentTransaction (host
-// stand-in, plain): the platform fragments, on the shared fragment machinery (FragmentCore.cs).
+// Stand-in of android.app.Fragment, DialogFragment and FragmentManager (host stand-in, plain): the platform fragments, on the shared fragment machinery (FragmentCore.cs).
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using Android.OS;
 using Android.Runtime;
 
@@ -20,70 +17,29 @@ namespace Android.App
         }
 
         public Activity Activity => HostActivity;
-
-        public FragmentManager FragmentManager => Manager == null ? null : new FragmentManager(Manager);
-
-        public FragmentManager ChildFragmentManager => new FragmentManager(Children);
-
-        public Fragment ParentFragment => null;
     }
 
     [Register("android/app/DialogFragment", DoNotGenerateAcw = true)]
-    public class DialogFragment : Fragment, IDialogFragmentHost
+    public class DialogFragment : Fragment
     {
-        readonly DialogFragmentLogic logic;
-
         public DialogFragment()
         {
-            logic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
+            DialogLogic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
         }
 
-        protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-            logic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
-        }
-
-        public Dialog Dialog => logic.Dialog;
+        public Dialog Dialog => DialogLogic.Dialog;
 
         public bool Cancelable
         {
-            get => logic.Cancelable;
-            set
-            {
-                logic.Cancelable = value;
-                logic.Dialog?.SetCancelable(value);
-            }
-        }
-
-        public bool ShowsDialog
-        {
-            get => logic.ShowsDialog;
-            set => logic.ShowsDialog = value;
+            get => DialogLogic.Cancelable;
+            set => DialogLogic.SetCancelable(value);
         }
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
 
-        public virtual void Show(FragmentManager manager, string tag) => logic.Show(manager.Core, tag, false);
+        public virtual void Show(FragmentManager manager, string tag) => DialogLogic.Show(manager.Core, tag, false);
 
-        public virtual int Show(FragmentTransaction transaction, string tag)
-        {
-            transaction.Add(this, tag);
-            return transaction.Commit();
-        }
-
-        public void ShowNow(FragmentManager manager, string tag) => logic.Show(manager.Core, tag, true);
-
-        public virtual void Dismiss() => logic.Dismiss(false);
-
-        public virtual void DismissAllowingStateLoss() => logic.Dismiss(true);
-
-        internal override void AfterViewCreated() => logic.ViewCreated();
-
-        internal override void AfterStart() => logic.Started();
-
-        internal override void BeforeStopDone() => logic.Stopped();
-
-        internal override void BeforeViewDestroyed() => logic.ViewDestroyed();
+        public virtual void DismissAllowingStateLoss() => DialogLogic.Dismiss(true);
     }
 
     [Register("android/app/FragmentManager", DoNotGenerateAcw = true)]
@@ -105,62 +61,11 @@ namespace Android.App
 
         internal bool PopBackStackImmediate() => Core.PopBackStack(null, false);
 
-        public FragmentTransaction BeginTransaction() => new FragmentTransaction(Core.Begin());
-
         public bool ExecutePendingTransactions() => Core.ExecutePending();
-
-        public Fragment FindFragmentById(int id) => Core.FindById(id) as Fragment;
 
         public Fragment FindFragmentByTag(string tag) => Core.FindByTag(tag) as Fragment;
 
         /// <summary>Xamarin's typed lookup.</summary>
-        public T FindFragmentById<T>(int id) where T : Fragment => FindFragmentById(id) as T;
-
-        /// <summary>Xamarin's typed lookup.</summary>
         public T FindFragmentByTag<T>(string tag) where T : Fragment => FindFragmentByTag(tag) as T;
-
-        public IList<Fragment> Fragments => Core.Fragments.OfType<Fragment>().ToList();
-
-        public int BackStackEntryCount => Core.BackStackEntryCount;
-
-        public void PopBackStack() => new Handler(Looper.MainLooper).Post(() => Core.PopBackStack(null, false));
-
-        public bool PopBackStackImmediate(string name, int flags) => Core.PopBackStack(name, (flags & 1) != 0);
-
-        public bool IsDestroyed => Core.Activity?.IsDestroyed ?? true;
-
-        public override bool Equals(object obj) => obj is FragmentManager other && other.Core == Core;
-
-        public override int GetHashCode() => Core.GetHashCode();
-    }
-
-    [Register("android/app/FragmentTransaction", DoNotGenerateAcw = true)]
-    public class FragmentTransaction : Java.Lang.Object
-    {
-        readonly FragmentManagerCore.Record record;
-
-        internal FragmentTransaction(FragmentManagerCore.Record record)
-        {
-            this.record = record;
-        }
-
-        public FragmentTransaction Add(Fragment fragment, string tag) { record.Add(0, fragment, tag); return this; }
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) { record.Add(containerViewId, fragment, null); return this; }
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { record.Add(containerViewId, fragment, tag); return this; }
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) { record.Replace(containerViewId, fragment, null); return this; }
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) { record.Replace(containerViewId, fragment, tag); return this; }
-        public FragmentTransaction Remove(Fragment fragment) { record.Remove(fragment); return this; }
-        public FragmentTransaction Hide(Fragment fragment) { record.Hide(fragment); return this; }
-        public FragmentTransaction Show(Fragment fragment) { record.Show(fragment); return this; }
-        public FragmentTransaction Detach(Fragment fragment) { record.Detach(fragment); return this; }
-        public FragmentTransaction Attach(Fragment fragment) { record.Attach(fragment); return this; }
-        public FragmentTransaction AddToBackStack(string name) { record.AddToBackStack = true; record.Name = name; return this; }
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public int Commit() => record.Commit();
-        public int CommitAllowingStateLoss() => record.Commit();
-        public void CommitNow() => record.CommitNow();
-        public void CommitNowAllowingStateLoss() => record.CommitNow();
     }
 }

@@ -30,6 +30,8 @@ namespace Android.App
         internal bool HiddenFlag;
         internal bool DetachedFlag;
         internal bool InLayout;
+        /// <summary>A dialog fragment's dialog (its view goes to the dialog, not a container); null for other fragments.</summary>
+        internal DialogFragmentLogic DialogLogic;
         /// <summary>Called once when the view is next created (what a FragmentLifecycleCallbacks'
         /// onFragmentViewCreated does for ViewPager2's adapter).</summary>
         internal Action<View> ViewCreatedOnce;
@@ -199,7 +201,7 @@ namespace Android.App
                     case ViewCreated:
                         OnStart();
                         State = Started;
-                        AfterStart();
+                        DialogLogic?.Started();
                         ChildCore?.Move(Started);
                         break;
                     case Started:
@@ -221,13 +223,13 @@ namespace Android.App
                     case Started:
                         ChildCore?.Move(ViewCreated);
                         OnStop();
-                        BeforeStopDone();
+                        DialogLogic?.Stopped();
                         State = ViewCreated;
                         break;
                     case ViewCreated:
                         ChildCore?.Move(Created);
                         OnDestroyView();
-                        BeforeViewDestroyed();
+                        DialogLogic?.ViewDestroyed();
                         if (view != null && ContainerView != null)
                             ContainerView.RemoveView(view);
                         view = null;
@@ -249,7 +251,7 @@ namespace Android.App
         {
             var inflater = LayoutInflater.From(Manager.Activity);
             ContainerView = ContainerId == 0 ? null : Manager.FindContainer(ContainerId);
-            if (ContainerId != 0 && ContainerView == null && !(this is IDialogFragmentHost))
+            if (ContainerId != 0 && ContainerView == null && DialogLogic == null)
                 throw new ArgumentException($"No view found for id 0x{ContainerId:x} ({Android.Util.ResourceLookup.NameOfId(ContainerId)}) for fragment {GetType().Name}");
             view = OnCreateView(inflater, ContainerView, savedState);
             if (view != null)
@@ -264,7 +266,7 @@ namespace Android.App
                 ViewCreatedOnce?.Invoke(view);
                 ViewCreatedOnce = null;
             }
-            AfterViewCreated();
+            DialogLogic?.ViewCreated();
             OnActivityCreated(savedState);
             OnViewStateRestored(savedState);
         }
@@ -285,28 +287,7 @@ namespace Android.App
             savedState = outState;
         }
 
-        internal virtual void AfterViewCreated()
-        {
-        }
-
-        internal virtual void AfterStart()
-        {
-        }
-
-        internal virtual void BeforeStopDone()
-        {
-        }
-
-        internal virtual void BeforeViewDestroyed()
-        {
-        }
-
         public override string ToString() => GetType().Name + "{" + (TagValue ?? string.Empty) + (ContainerId != 0 ? " id=0x" + ContainerId.ToString("x") : string.Empty) + "}";
-    }
-
-    /// <summary>Marks dialog fragments (their view goes to their dialog, not a container).</summary>
-    internal interface IDialogFragmentHost
-    {
     }
 
     /// <summary>What a dialog fragment does, for both fragment kinds.</summary>
@@ -325,6 +306,12 @@ namespace Android.App
         public bool ShowsDialog = true;
         public bool Cancelable = true;
         public bool Dismissed;
+
+        public void SetCancelable(bool cancelable)
+        {
+            Cancelable = cancelable;
+            Dialog?.SetCancelable(cancelable);
+        }
 
         public void ViewCreated()
         {

@@ -37,43 +37,37 @@ namespace AndroidX.Fragment.App
     }
 
     [Register("androidx/fragment/app/DialogFragment", DoNotGenerateAcw = true)]
-    public class DialogFragment : Fragment, IDialogFragmentHost
+    public class DialogFragment : Fragment
     {
-        readonly DialogFragmentLogic logic;
-
         public DialogFragment()
         {
-            logic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
+            DialogLogic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
         }
 
         protected DialogFragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
-            logic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
+            DialogLogic = new DialogFragmentLogic(this, b => OnCreateDialog(b));
         }
 
-        public Dialog Dialog => logic.Dialog;
+        public Dialog Dialog => DialogLogic.Dialog;
 
         public bool Cancelable
         {
-            get => logic.Cancelable;
-            set
-            {
-                logic.Cancelable = value;
-                logic.Dialog?.SetCancelable(value);
-            }
+            get => DialogLogic.Cancelable;
+            set => DialogLogic.SetCancelable(value);
         }
 
         public bool ShowsDialog
         {
-            get => logic.ShowsDialog;
-            set => logic.ShowsDialog = value;
+            get => DialogLogic.ShowsDialog;
+            set => DialogLogic.ShowsDialog = value;
         }
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext());
 
         public Dialog RequireDialog() => Dialog ?? throw new InvalidOperationException("DialogFragment " + this + " does not have a Dialog.");
 
-        public virtual void Show(FragmentManager manager, string tag) => logic.Show(manager.Core, tag, false);
+        public virtual void Show(FragmentManager manager, string tag) => DialogLogic.Show(manager.Core, tag, false);
 
         public virtual int Show(FragmentTransaction transaction, string tag)
         {
@@ -81,19 +75,11 @@ namespace AndroidX.Fragment.App
             return transaction.Commit();
         }
 
-        public void ShowNow(FragmentManager manager, string tag) => logic.Show(manager.Core, tag, true);
+        public void ShowNow(FragmentManager manager, string tag) => DialogLogic.Show(manager.Core, tag, true);
 
-        public virtual void Dismiss() => logic.Dismiss(false);
+        public virtual void Dismiss() => DialogLogic.Dismiss(false);
 
-        public virtual void DismissAllowingStateLoss() => logic.Dismiss(true);
-
-        internal override void AfterViewCreated() => logic.ViewCreated();
-
-        internal override void AfterStart() => logic.Started();
-
-        internal override void BeforeStopDone() => logic.Stopped();
-
-        internal override void BeforeViewDestroyed() => logic.ViewDestroyed();
+        public virtual void DismissAllowingStateLoss() => DialogLogic.Dismiss(true);
     }
 
     [Register("androidx/fragment/app/FragmentManager", DoNotGenerateAcw = true)]

@@ -32,76 +32,24 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
             _state = new MvxFragmentState(this, () => ViewModelType, () => Context);
         }
 
-        public IMvxBindingContext BindingContext
-        {
-            get => _state.BindingContext;
-            set => _state.BindingContext = value;
-        }
+        public IMvxBindingContext BindingContext { get => _state.BindingContext; set => _state.BindingContext = value; }
 
-        public object DataContext
-        {
-            get => _state.BindingContext.DataContext;
-            set => _state.BindingContext.DataContext = value;
-        }
+        public object DataContext { get => _state.BindingContext.DataContext; set => _state.BindingContext.DataContext = value; }
 
-        public IMvxViewModel ViewModel
-        {
-            get => _state.ViewModel;
-            set
-            {
-                if (_state.SetViewModel(value))
-                    OnViewModelSet();
-            }
-        }
+        public IMvxViewModel ViewModel { get => _state.ViewModel; set { if (_state.SetViewModel(value)) OnViewModelSet(); } }
 
         /// <summary>The view model type this fragment shows, when it is fixed (the generic version's TViewModel).</summary>
         protected virtual Type ViewModelType => null;
 
         protected virtual void OnViewModelSet() { }
 
-        public override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            MvxFragmentTracker.Created(this);
-            ViewModel?.ViewCreated();
-        }
-
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
-        {
-            _state.Inflater = inflater;
-            return base.OnCreateView(inflater, container, savedInstanceState);
-        }
-
-        public override void OnStart()
-        {
-            base.OnStart();
-            ViewModel?.ViewAppearing();
-        }
-
-        public override void OnResume()
-        {
-            base.OnResume();
-            ViewModel?.ViewAppeared();
-        }
-
-        public override void OnPause()
-        {
-            base.OnPause();
-            ViewModel?.ViewDisappearing();
-        }
-
-        public override void OnStop()
-        {
-            base.OnStop();
-            ViewModel?.ViewDisappeared();
-        }
-
-        public override void OnDestroy()
-        {
-            base.OnDestroy();
-            MvxFragmentTracker.Destroyed(this);
-            ViewModel?.ViewDestroy(true);
-        }
+        public override void OnCreate(Bundle savedInstanceState) { base.OnCreate(savedInstanceState); _state.Created(); }
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) { _state.Inflater = inflater; return base.OnCreateView(inflater, container, savedInstanceState); }
+        public override void OnStart() { base.OnStart(); ViewModel?.ViewAppearing(); }
+        public override void OnResume() { base.OnResume(); ViewModel?.ViewAppeared(); }
+        public override void OnPause() { base.OnPause(); ViewModel?.ViewDisappearing(); }
+        public override void OnStop() { base.OnStop(); ViewModel?.ViewDisappeared(); }
+        public override void OnDestroy() { base.OnDestroy(); _state.Destroyed(); }
     }
 
     public class MvxFragment<TViewModel> : MvxFragment, IMvxView<TViewModel>
@@ -126,75 +74,24 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
             _state = new MvxFragmentState(this, () => ViewModelType, () => Context);
         }
 
-        public IMvxBindingContext BindingContext
-        {
-            get => _state.BindingContext;
-            set => _state.BindingContext = value;
-        }
+        public IMvxBindingContext BindingContext { get => _state.BindingContext; set => _state.BindingContext = value; }
 
-        public object DataContext
-        {
-            get => _state.BindingContext.DataContext;
-            set => _state.BindingContext.DataContext = value;
-        }
+        public object DataContext { get => _state.BindingContext.DataContext; set => _state.BindingContext.DataContext = value; }
 
-        public IMvxViewModel ViewModel
-        {
-            get => _state.ViewModel;
-            set
-            {
-                if (_state.SetViewModel(value))
-                    OnViewModelSet();
-            }
-        }
+        public IMvxViewModel ViewModel { get => _state.ViewModel; set { if (_state.SetViewModel(value)) OnViewModelSet(); } }
 
+        /// <summary>The view model type this fragment shows, when it is fixed (the generic version's TViewModel).</summary>
         protected virtual Type ViewModelType => null;
 
         protected virtual void OnViewModelSet() { }
 
-        public override void OnCreate(Bundle savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-            MvxFragmentTracker.Created(this);
-            ViewModel?.ViewCreated();
-        }
-
-        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
-        {
-            _state.Inflater = inflater;
-            return base.OnCreateView(inflater, container, savedInstanceState);
-        }
-
-        public override void OnStart()
-        {
-            base.OnStart();
-            ViewModel?.ViewAppearing();
-        }
-
-        public override void OnResume()
-        {
-            base.OnResume();
-            ViewModel?.ViewAppeared();
-        }
-
-        public override void OnPause()
-        {
-            base.OnPause();
-            ViewModel?.ViewDisappearing();
-        }
-
-        public override void OnStop()
-        {
-            base.OnStop();
-            ViewModel?.ViewDisappeared();
-        }
-
-        public override void OnDestroy()
-        {
-            base.OnDestroy();
-            MvxFragmentTracker.Destroyed(this);
-            ViewModel?.ViewDestroy(true);
-        }
+        public override void OnCreate(Bundle savedInstanceState) { base.OnCreate(savedInstanceState); _state.Created(); }
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) { _state.Inflater = inflater; return base.OnCreateView(inflater, container, savedInstanceState); }
+        public override void OnStart() { base.OnStart(); ViewModel?.ViewAppearing(); }
+        public override void OnResume() { base.OnResume(); ViewModel?.ViewAppeared(); }
+        public override void OnPause() { base.OnPause(); ViewModel?.ViewDisappearing(); }
+        public override void OnStop() { base.OnStop(); ViewModel?.ViewDisappeared(); }
+        public override void OnDestroy() { base.OnDestroy(); _state.Destroyed(); }
     }
 
     public class MvxDialogFragment<TViewModel> : MvxDialogFragment, IMvxView<TViewModel>
@@ -212,11 +109,11 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
     /// <summary>The view model and binding context both fragment bases keep.</summary>
     sealed class MvxFragmentState
     {
-        readonly object _owner;
+        readonly IMvxFragmentView _owner;
         readonly Func<Type> _viewModelType;
         IMvxBindingContext _bindingContext;
 
-        public MvxFragmentState(object owner, Func<Type> viewModelType, Func<global::Android.Content.Context> context)
+        public MvxFragmentState(IMvxFragmentView owner, Func<Type> viewModelType, Func<global::Android.Content.Context> context)
         {
             _owner = owner;
             _viewModelType = viewModelType;
@@ -231,6 +128,18 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
         {
             get => _bindingContext;
             set => _bindingContext = value ?? throw new ArgumentNullException(nameof(value));
+        }
+
+        public void Created()
+        {
+            MvxFragmentTracker.Created(_owner);
+            ViewModel?.ViewCreated();
+        }
+
+        public void Destroyed()
+        {
+            MvxFragmentTracker.Destroyed(_owner);
+            ViewModel?.ViewDestroy(true);
         }
 
         /// <summary>Returns whether the view model changed.</summary>

@@ -228,89 +228,15 @@ namespace Android.Widget
         {
         }
 
-        public event EventHandler<ItemClickEventArgs> ItemClick;
-
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
-
-        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-
         public int SelectedItemPosition { get; protected set; } = -1;
 
         public void SetSelection(int position)
         {
             SelectedItemPosition = position;
-            ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, ViewOfPosition(position), position, position));
         }
 
-        /// <summary>The item's view (a child of this view) for a position, or null.</summary>
-        protected internal virtual View ViewOfPosition(int position) => GetChildAt(position);
-
-        /// <summary>A tap on the item at the position: calls the ItemClick handlers; false when
-        /// there are none.</summary>
-        public virtual bool PerformItemClick(View view, int position, long id)
-        {
-            if (ItemClick == null)
-                return false;
-            ItemClick(this, new ItemClickEventArgs(this, view, position, id));
-            return true;
-        }
-
-        public bool PerformItemLongClick(View view, int position, long id)
-        {
-            var args = new ItemLongClickEventArgs(true, this, view, position, id);
-            ItemLongClick?.Invoke(this, args);
-            return ItemLongClick != null && args.Handled;
-        }
-
-        public class ItemClickEventArgs : EventArgs
-        {
-            public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
-
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
-        }
-
-        public class ItemLongClickEventArgs : EventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id)
-            {
-                Handled = handled;
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
-
-            public bool Handled { get; set; }
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
-        }
-
-        public class ItemSelectedEventArgs : EventArgs
-        {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id)
-            {
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
-
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
-        }
+        /// <summary>A tap on the item at the position: false, as no item click listener is set.</summary>
+        public virtual bool PerformItemClick(View view, int position, long id) => false;
     }
 
     public abstract class AdapterView<T> : AdapterView where T : class, IAdapter
@@ -427,8 +353,6 @@ namespace Android.Widget
                 AddView(footer);
         }
 
-        protected internal override View ViewOfPosition(int position) => GetChildAt(position + headers.Count);
-
         /// <summary>The item's position in the adapter (headers not counted), -1 when not an item.</summary>
         public int GetPositionForView(View view)
         {
@@ -483,11 +407,6 @@ namespace Android.Widget
 
         void OnExpandableDataSetChanged(object sender, EventArgs e) => Rebuild();
 
-        public event EventHandler<GroupClickEventArgs> GroupClick;
-        public event EventHandler<ChildClickEventArgs> ChildClick;
-        public event EventHandler<GroupExpandEventArgs> GroupExpand;
-        public event EventHandler<GroupCollapseEventArgs> GroupCollapse;
-
         public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
 
         public bool ExpandGroup(int groupPosition) => ExpandGroup(groupPosition, false);
@@ -497,7 +416,6 @@ namespace Android.Widget
             if (!expanded.Add(groupPosition))
                 return false;
             expandableAdapter?.OnGroupExpanded(groupPosition);
-            GroupExpand?.Invoke(this, new GroupExpandEventArgs(groupPosition));
             Rebuild();
             return true;
         }
@@ -507,7 +425,6 @@ namespace Android.Widget
             if (!expanded.Remove(groupPosition))
                 return false;
             expandableAdapter?.OnGroupCollapsed(groupPosition);
-            GroupCollapse?.Invoke(this, new GroupCollapseEventArgs(groupPosition));
             Rebuild();
             return true;
         }
@@ -538,90 +455,19 @@ namespace Android.Widget
         }
 
         /// <summary>A tap on the row at the flat position (a child of this view): a group row
-        /// runs GroupClick (or toggles the group), a child row runs ChildClick.</summary>
+        /// toggles the group; a child row is not handled (no child click listener is set).</summary>
         public override bool PerformItemClick(View view, int position, long id)
         {
             if (expandableAdapter == null || position < 0 || position >= rows.Count)
                 return base.PerformItemClick(view, position, id);
             var (group, child) = rows[position];
-            if (child < 0)
-            {
-                if (GroupClick != null)
-                {
-                    var args = new GroupClickEventArgs(this, view, group, expandableAdapter.GetGroupId(group));
-                    GroupClick(this, args);
-                    if (args.Handled)
-                        return true;
-                }
-                if (IsGroupExpanded(group))
-                    CollapseGroup(group);
-                else
-                    ExpandGroup(group);
-                return true;
-            }
-            if (ChildClick == null)
+            if (child >= 0)
                 return false;
-            var childArgs = new ChildClickEventArgs(this, view, group, child, expandableAdapter.GetChildId(group, child));
-            ChildClick(this, childArgs);
-            return childArgs.Handled;
-        }
-
-        public class GroupClickEventArgs : EventArgs
-        {
-            public GroupClickEventArgs(ExpandableListView parent, View clickedView, int groupPosition, long id)
-            {
-                Parent = parent;
-                ClickedView = clickedView;
-                GroupPosition = groupPosition;
-                Id = id;
-                Handled = true;
-            }
-
-            public bool Handled { get; set; }
-            public ExpandableListView Parent { get; }
-            public View ClickedView { get; }
-            public int GroupPosition { get; }
-            public long Id { get; }
-        }
-
-        public class ChildClickEventArgs : EventArgs
-        {
-            public ChildClickEventArgs(ExpandableListView parent, View clickedView, int groupPosition, int childPosition, long id)
-            {
-                Parent = parent;
-                ClickedView = clickedView;
-                GroupPosition = groupPosition;
-                ChildPosition = childPosition;
-                Id = id;
-                Handled = true;
-            }
-
-            public bool Handled { get; set; }
-            public ExpandableListView Parent { get; }
-            public View ClickedView { get; }
-            public int GroupPosition { get; }
-            public int ChildPosition { get; }
-            public long Id { get; }
-        }
-
-        public class GroupExpandEventArgs : EventArgs
-        {
-            public GroupExpandEventArgs(int groupPosition)
-            {
-                GroupPosition = groupPosition;
-            }
-
-            public int GroupPosition { get; }
-        }
-
-        public class GroupCollapseEventArgs : EventArgs
-        {
-            public GroupCollapseEventArgs(int groupPosition)
-            {
-                GroupPosition = groupPosition;
-            }
-
-            public int GroupPosition { get; }
+            if (IsGroupExpanded(group))
+                CollapseGroup(group);
+            else
+                ExpandGroup(group);
+            return true;
         }
     }
 }

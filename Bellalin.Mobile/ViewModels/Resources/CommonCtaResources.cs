@@ -1,18 +1,18 @@
 namespace Bellalin.Mobile.ViewModels.Resources
 {
     /// <summary>
-    /// The framework's texts for ICommonCtaResources, from the CommonCtaResourcesStrings string table.
+    /// The framework's texts for ICommonCtaResources, from the CommonStrings string table.
     /// </summary>
     public class CommonCtaResources : ICommonCtaResources
     {
-        public string Ok => CommonCtaResourcesStrings.Ok;
+        public string Ok => CommonStrings.Ok;
 
-        public string Cancel => CommonCtaResourcesStrings.Cancel;
+        public string Cancel => CommonStrings.Cancel;
 
-        public string Yes => CommonCtaResourcesStrings.Yes;
+        public string Yes => CommonStrings.Yes;
 
-        public string No => CommonCtaResourcesStrings.No;
+        public string No => CommonStrings.No;
 
-        public string Dismiss => CommonCtaResourcesStrings.Dismiss;
+        public string Dismiss => CommonStrings.Dismiss;
     }
 }

@@ -141,6 +141,24 @@ namespace Bellalin.Mobile.ViewModels.Resources {
             }
         }
         
+        public static string Previous {
+            get {
+                return ResourceManager.GetString("Previous", resourceCulture);
+            }
+        }
+        
+        public static string Retry {
+            get {
+                return ResourceManager.GetString("Retry", resourceCulture);
+            }
+        }
+        
+        public static string Dismiss {
+            get {
+                return ResourceManager.GetString("Dismiss", resourceCulture);
+            }
+        }
+        
         public static string NotNow {
             get {
                 return ResourceManager.GetString("NotNow", resourceCulture);

@@ -4,6 +4,7 @@ using Android.Views;
 using Android.Widget;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Claim;
+using SolsaVia.Droid.Views.Claim;
 
 namespace SolsaVia.Droid.Views.Products.Claim
 {
@@ -12,16 +13,12 @@ namespace SolsaVia.Droid.Views.Products.Claim
     /// (the motor claims layout without its claim-online button).
     /// </summary>
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, Theme = "@style/Theme.Primary")]
-    public class BellalinPlusMotorClaimsView : BaseSolsaViaView<BellalinPlusMotorClaimsViewModel>
+    public class BellalinPlusMotorClaimsView : ClaimsView<BellalinPlusMotorClaimsViewModel>
     {
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-
-            SetContentView(Resource.Layout.view_motor_claims);
-            SetSupportActionBar(FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.app_bar));
-            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
-            SupportActionBar.Title = ViewTitleStrings.BellalinPlusMotorClaimsTitle;
+            SetUpScreen(Resource.Layout.view_motor_claims, Resource.Id.app_bar, ViewTitleStrings.BellalinPlusMotorClaimsTitle);
 
             BindingBuilder.Using<Button, BellalinPlusMotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_call)).To(vm => vm.CallCommand).Apply();
             BindingBuilder.Using<Button, BellalinPlusMotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_glass_claim)).To(vm => vm.GlassOnlyClaimsCommand).Apply();

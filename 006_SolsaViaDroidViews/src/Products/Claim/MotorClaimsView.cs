@@ -3,6 +3,7 @@ using Android.OS;
 using Android.Widget;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Claim;
+using SolsaVia.Droid.Views.Claim;
 
 namespace SolsaVia.Droid.Views.Products.Claim
 {
@@ -11,16 +12,12 @@ namespace SolsaVia.Droid.Views.Products.Claim
     /// claim online.
     /// </summary>
     [Activity(ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, Theme = "@style/Theme.Primary")]
-    public class MotorClaimsView : BaseSolsaViaView<MotorClaimsViewModel>
+    public class MotorClaimsView : ClaimsView<MotorClaimsViewModel>
     {
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-
-            SetContentView(Resource.Layout.view_motor_claims);
-            SetSupportActionBar(FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.app_bar));
-            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
-            SupportActionBar.Title = ViewTitleStrings.MotorClaimsTitle;
+            SetUpScreen(Resource.Layout.view_motor_claims, Resource.Id.app_bar, ViewTitleStrings.MotorClaimsTitle);
 
             BindingBuilder.Using<Button, MotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_call)).To(vm => vm.CallCommand).Apply();
             BindingBuilder.Using<Button, MotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_glass_claim)).To(vm => vm.GlassOnlyClaimsCommand).Apply();

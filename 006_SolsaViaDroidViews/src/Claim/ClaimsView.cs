@@ -1,0 +1,40 @@
+using Android.Widget;
+using Bellalin.Mobile.Application.Support.Async.Command;
+using Google.Android.Material.Button;
+using SolsaVia.Core.StringResources;
+using SolsaVia.Core.ViewModels;
+
+namespace SolsaVia.Droid.Views.Claim
+{
+    /// <summary>
+    /// Base of the screens that tell how to claim: the layout under a toolbar with the title and an
+    /// Up button, and the claims line buttons of the call layout, each running its call command.
+    /// </summary>
+    public abstract class ClaimsView<TViewModel> : BaseSolsaViaView<TViewModel> where TViewModel : BaseSolsaViaViewModel
+    {
+        protected void SetUpScreen(int layoutId, int toolbarId, string title)
+        {
+            SetContentView(layoutId);
+            SetSupportActionBar(FindViewById<AndroidX.AppCompat.Widget.Toolbar>(toolbarId));
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.Title = title;
+        }
+
+        /// <summary>The call layout with the claims header, the opening times and the claims line button.</summary>
+        protected void SetUpClaimsCall(string title, string description, string callButtonText, System.Func<IAsyncCommand> callCommand)
+        {
+            SetUpScreen(Resource.Layout.view_claims_call, Resource.Id.toolbar, title);
+            FindViewById<TextView>(Resource.Id.claims_call_header).Text = SupportStrings.Claims;
+            FindViewById<TextView>(Resource.Id.claims_call_description).Text = description;
+            SetUpCallButton(Resource.Id.claims_call_button, callButtonText, callCommand);
+        }
+
+        protected MaterialButton SetUpCallButton(int buttonId, string text, System.Func<IAsyncCommand> command)
+        {
+            var button = FindViewById<MaterialButton>(buttonId);
+            button.Text = text;
+            button.Click += (sender, e) => command().ExecuteAsync();
+            return button;
+        }
+    }
+}

@@ -14,6 +14,8 @@ namespace SolsaVia.Droid.Views.Account
     {
         protected override int LayoutId => Resource.Layout.NoPoliciesView;
 
+        protected override string ContactUsText => ViewModel.ContactUsText;
+
         /// <summary>
         /// Binding follows base.OnCreate because Controls.ButtonContactUs is only set during it.
         /// </summary>

@@ -18,8 +18,8 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Authentication
 
     /// <summary>
     /// Told to a signed-in customer who holds no policy the app can show: the message, a hint to
-    /// call, and the contact button (the subclass binds its command). The button reads the view
-    /// model's ContactUsText when it has one (e.g. "Call us on ..."), else a plain "Contact us".
+    /// call, and the contact button (the subclass binds its command), with the subclass's
+    /// ContactUsText, else a plain "Contact us".
     /// </summary>
     public abstract class NoPoliciesView<TViewModel> : BaseView<TViewModel>
         where TViewModel : BaseViewModel
@@ -30,6 +30,9 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Authentication
 
         protected abstract void AssignControls(NoPoliciesViewControls controlsModel);
 
+        /// <summary>The contact button's text: the view model's own (e.g. "Call us on ...") where it has one.</summary>
+        protected virtual string ContactUsText => AuthenticationViewStrings.NoPoliciesContactUs;
+
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
@@ -38,23 +41,11 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Authentication
             Controls = new NoPoliciesViewControls();
             AssignControls(Controls);
 
-            if (Controls.Toolbar != null)
-            {
-                SetSupportActionBar(Controls.Toolbar);
-                if (SupportActionBar != null)
-                    SupportActionBar.Title = AuthenticationViewStrings.NoPoliciesTitle;
-            }
-
-            if (Controls.LabelNoPolicies != null)
-                Controls.LabelNoPolicies.Text = AuthenticationViewStrings.NoPoliciesMessage;
-            if (Controls.LabelGiveUsACall != null)
-                Controls.LabelGiveUsACall.Text = AuthenticationViewStrings.NoPoliciesGiveUsACall;
-            if (Controls.ButtonContactUs != null)
-            {
-                var contactUs = ViewModel?.GetType().GetProperty("ContactUsText")?.GetValue(ViewModel) as string;
-                Controls.ButtonContactUs.Text = string.IsNullOrEmpty(contactUs) ? AuthenticationViewStrings.NoPoliciesContactUs : contactUs;
-            }
+            SetSupportActionBar(Controls.Toolbar);
+            SupportActionBar.Title = AuthenticationViewStrings.NoPoliciesTitle;
+            Controls.LabelNoPolicies.Text = AuthenticationViewStrings.NoPoliciesMessage;
+            Controls.LabelGiveUsACall.Text = AuthenticationViewStrings.NoPoliciesGiveUsACall;
+            Controls.ButtonContactUs.Text = ContactUsText;
         }
-
     }
 }

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
+using Bellalin.Mobile.Presentation.Carousel;
 
 namespace SolsaVia.Core.Models
 {
@@ -9,7 +10,7 @@ namespace SolsaVia.Core.Models
     /// </summary>
     [ExcludeFromCodeCoverage]
     [DataContract]
-    public class ProspectOffer
+    public class ProspectOffer : IProductOffer
     {
         [DataMember(Name = "imageUrl", IsRequired = true)]
         public string ImageUrl { get; set; }

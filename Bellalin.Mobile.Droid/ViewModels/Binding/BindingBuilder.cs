@@ -139,7 +139,7 @@ namespace Bellalin.Mobile.ViewModels.Binding
             private IDisposable FindCustomBuilder()
             {
                 var container = AppContainerProxy.Instance;
-                if (container == null || !(typeof(TSource).IsClass))
+                if (!typeof(TSource).IsClass)
                     return null;
                 for (var type = _control.GetType(); type != null && type != typeof(object); type = type.BaseType)
                 {

@@ -61,14 +61,9 @@ namespace Bellalin.Mobile.Behaviors.Background
 
         private BackgroundBehaviorTriggerConfiguration LoadTriggerConfiguration()
         {
-            var container = AppContainerProxy.Instance;
-            if (container != null
-                && container.TryGetInstance(out BackgroundBehaviorTriggerConfiguration configuration, TriggerConfigurationName))
-            {
-                return configuration;
-            }
-
-            return null;
+            return AppContainerProxy.Instance.TryGetInstance(out BackgroundBehaviorTriggerConfiguration configuration, TriggerConfigurationName)
+                ? configuration
+                : null;
         }
 
         private Task OnCustomerRetrieved(CustomerRetrievalSuccessEvent customerRetrievalSuccessEvent)

@@ -1,41 +1,40 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.Components.UriInvocation;
 using Bellalin.Mobile.Presentation.Droid.Extensions;
+using Bellalin.Mobile.Presentation.Carousel;
 using Bellalin.Mobile.Presentation.Elements;
 
 namespace Bellalin.Mobile.Presentation.Droid.Carousel
 {
     /// <summary>
     /// The featured product offers of the signed-out screen, one card each in a side-scrolling
-    /// list: image, headline, summary and an action button. The offers are the app's own model
-    /// objects; the card reads their ImageUrl, Headline, Summary, ActionText, ActionUrl and
-    /// ActionTag properties. The action opens ActionUrl outside the app, unless a handler of
+    /// list: image, headline, summary and an action button. The action opens the offer's
+    /// ActionUrl outside the app, unless a handler of
     /// OfferActionClicked is set, which then gets the offer instead.
     /// </summary>
     public class SingleProductOfferViewAdapter : BaseHorizontalListResizingRecyclerViewAdapter
     {
-        private IList<object> _data = new List<object>();
+        private IList<IProductOffer> _data = new List<IProductOffer>();
 
-        public SingleProductOfferViewAdapter(int parentWidth, IEnumerable<object> offers) : base(parentWidth)
+        public SingleProductOfferViewAdapter(int parentWidth, IEnumerable<IProductOffer> offers) : base(parentWidth)
         {
-            _data = offers?.Where(o => o != null).ToList() ?? new List<object>();
+            _data = offers?.Where(o => o != null).ToList() ?? new List<IProductOffer>();
         }
 
-        public event EventHandler<object> OfferActionClicked;
+        public event EventHandler<IProductOffer> OfferActionClicked;
 
-        public IEnumerable<object> Data
+        public IEnumerable<IProductOffer> Data
         {
             get => _data;
             set
             {
-                _data = value?.Where(o => o != null).ToList() ?? new List<object>();
+                _data = value?.Where(o => o != null).ToList() ?? new List<IProductOffer>();
                 NotifyDataSetChanged();
             }
         }
@@ -54,42 +53,30 @@ namespace Bellalin.Mobile.Presentation.Droid.Carousel
             ((OfferViewHolder)holder).Bind(_data[position]);
         }
 
-        internal void RunAction(object offer)
+        internal void RunAction(IProductOffer offer)
         {
-            if (offer == null)
-            {
-                return;
-            }
-
             if (OfferActionClicked != null)
             {
                 OfferActionClicked(this, offer);
                 return;
             }
 
-            var url = ReadText(offer, "ActionUrl");
+            var url = offer.ActionUrl;
             if (string.IsNullOrWhiteSpace(url) || !Uri.TryCreate(url, UriKind.Absolute, out var uri))
             {
                 return;
             }
 
-            var container = AppContainerProxy.Instance;
-            if (container != null && container.TryGetInstance<IUriComponent>(out var uriComponent))
+            if (AppContainerProxy.Instance.TryGetInstance<IUriComponent>(out var uriComponent))
             {
                 uriComponent.InvokeUriExternally(uri);
             }
         }
 
-        internal static string ReadText(object item, string propertyName)
-        {
-            var property = item?.GetType().GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance);
-            return property?.GetValue(item)?.ToString();
-        }
-
         private sealed class OfferViewHolder : RecyclerView.ViewHolder
         {
             private readonly SingleProductOfferViewAdapter _adapter;
-            private object _offer;
+            private IProductOffer _offer;
 
             public OfferViewHolder(Android.Content.Context context, SingleProductOfferViewAdapter adapter)
                 : base(new LinearLayout(context) { Orientation = Orientation.Vertical })
@@ -115,16 +102,16 @@ namespace Bellalin.Mobile.Presentation.Droid.Carousel
 
             public Button Action { get; }
 
-            public void Bind(object offer)
+            public void Bind(IProductOffer offer)
             {
                 _offer = offer;
-                var imageUrl = ReadText(offer, "ImageUrl");
+                var imageUrl = offer.ImageUrl;
                 Image.LoadImageData(string.IsNullOrEmpty(imageUrl) ? null : new ImageData(ImageSource.RemoteUrl, imageUrl), ItemView.Context, true);
-                Headline.Text = ReadText(offer, "Headline");
-                Summary.Text = ReadText(offer, "Summary");
-                Action.Text = ReadText(offer, "ActionText");
+                Headline.Text = offer.Headline;
+                Summary.Text = offer.Summary;
+                Action.Text = offer.ActionText;
                 Action.Visibility = string.IsNullOrEmpty(Action.Text) ? ViewStates.Gone : ViewStates.Visible;
-                Action.ContentDescription = ReadText(offer, "ActionTag");
+                Action.ContentDescription = offer.ActionTag;
             }
         }
     }

@@ -136,8 +136,7 @@ namespace Bellalin.Mobile.Application.Support.Async.Command
             if (string.IsNullOrEmpty(analyticsTag))
                 return;
 
-            var container = AppContainerProxy.Instance;
-            if (container != null && container.TryGetInstance(out IAnalyticsTracker analyticsTracker))
+            if (AppContainerProxy.Instance.TryGetInstance(out IAnalyticsTracker analyticsTracker))
             {
                 analyticsTracker.ReportUserAction(analyticsTag);
             }

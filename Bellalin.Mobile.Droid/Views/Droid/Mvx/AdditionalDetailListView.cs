@@ -40,11 +40,8 @@ namespace Bellalin.Mobile.Views.Droid.Mvx
             Controls = new AdditionalDetailListViewControls();
             AssignControls(Controls);
 
-            if (Controls.Toolbar != null)
-            {
-                SetSupportActionBar(Controls.Toolbar);
-                SupportActionBar?.SetDisplayHomeAsUpEnabled(true);
-            }
+            SetSupportActionBar(Controls.Toolbar);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
 
             if (ViewModel != null)
             {
@@ -73,17 +70,11 @@ namespace Bellalin.Mobile.Views.Droid.Mvx
 
         protected virtual void ShowDetails()
         {
-            if (Controls == null || ViewModel == null)
+            if (ViewModel == null)
                 return;
 
-            if (SupportActionBar != null)
-                SupportActionBar.Title = ViewModel.Title;
-            else
-                Title = ViewModel.Title;
-
+            SupportActionBar.Title = ViewModel.Title;
             var content = Controls.ScrollContent;
-            if (content == null)
-                return;
             content.RemoveAllViews();
             foreach (var item in (ViewModel.TitleDetailsList ?? Enumerable.Empty<TitleDetailViewModel>()).Where(i => i != null).ToList())
             {

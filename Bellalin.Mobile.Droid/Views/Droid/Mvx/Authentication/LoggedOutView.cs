@@ -35,18 +35,10 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Authentication
             Controls = new LoggedOutViewControls();
             AssignControls(Controls);
 
-            if (Controls.Toolbar != null)
-            {
-                SetSupportActionBar(Controls.Toolbar);
-                if (SupportActionBar != null)
-                    SupportActionBar.Title = AuthenticationViewStrings.LoggedOutTitle;
-            }
-
-            if (Controls.LoggedOutMessageTextView != null)
-                Controls.LoggedOutMessageTextView.Text = AuthenticationViewStrings.LoggedOutMessage;
-            if (Controls.LoginButton != null)
-                Controls.LoginButton.Text = AuthenticationViewStrings.LoggedOutLogin;
+            SetSupportActionBar(Controls.Toolbar);
+            SupportActionBar.Title = AuthenticationViewStrings.LoggedOutTitle;
+            Controls.LoggedOutMessageTextView.Text = AuthenticationViewStrings.LoggedOutMessage;
+            Controls.LoginButton.Text = AuthenticationViewStrings.LoggedOutLogin;
         }
-
     }
 }

@@ -40,7 +40,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Carousel
 
         public virtual ToolbarStyle ToolbarStyle => null;
 
-        public virtual Bellalin.Mobile.Presentation.Droid.Toolbar.Toolbar Toolbar => Controls?.Toolbar;
+        public virtual Bellalin.Mobile.Presentation.Droid.Toolbar.Toolbar Toolbar => Controls.Toolbar;
 
         public CarouselViewControls Controls { get; private set; }
 
@@ -54,22 +54,14 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Carousel
             Controls = new CarouselViewControls();
             AssignControls(Controls);
 
-            var toolbar = Toolbar;
-            if (toolbar != null)
-            {
-                if (ToolbarStyle != null)
-                    toolbar.ApplyStyle(ToolbarStyle);
-                SetSupportActionBar(toolbar);
-                if (SupportActionBar != null)
-                    SupportActionBar.Title = ToolbarStyle == null || ToolbarStyle.ShowTitle ? Title : null;
-            }
+            if (ToolbarStyle != null)
+                Toolbar.ApplyStyle(ToolbarStyle);
+            SetSupportActionBar(Toolbar);
+            SupportActionBar.Title = ToolbarStyle == null || ToolbarStyle.ShowTitle ? Title : null;
 
-            if (Controls.ViewPager != null)
-            {
-                _adapter = new CarouselPagerAdapter(this, Controls.ItemViewControls ?? new CarouselItemViewControlsModel());
-                Controls.ViewPager.Adapter = _adapter;
-                Controls.ViewPager.PageSelected += OnPageSelected;
-            }
+            _adapter = new CarouselPagerAdapter(this, Controls.ItemViewControls);
+            Controls.ViewPager.Adapter = _adapter;
+            Controls.ViewPager.PageSelected += OnPageSelected;
 
             if (ViewModel != null)
             {
@@ -87,8 +79,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Carousel
                 _subscribed.PropertyChanged -= OnViewModelPropertyChanged;
                 _subscribed = null;
             }
-            if (Controls?.ViewPager != null)
-                Controls.ViewPager.PageSelected -= OnPageSelected;
+            Controls.ViewPager.PageSelected -= OnPageSelected;
             base.OnDestroy();
         }
 
@@ -96,33 +87,26 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Carousel
         protected virtual void Refresh()
         {
             var items = CarouselItems ?? new List<CarouselItem>();
-            _adapter?.SetItems(items);
+            _adapter.SetItems(items);
 
             var index = items.Count == 0 ? 0 : System.Math.Max(0, System.Math.Min(CarouselIndex, items.Count - 1));
-            var pager = Controls?.ViewPager;
-            if (pager != null && pager.CurrentItem != index && items.Count > 0)
+            var pager = Controls.ViewPager;
+            if (pager.CurrentItem != index && items.Count > 0)
             {
                 _settingPage = true;
                 try { pager.SetCurrentItem(index, true); }
                 finally { _settingPage = false; }
             }
 
-            Controls?.PageIndicator?.SetPages(items.Count, index);
-
-            if (Toolbar != null)
-                Toolbar.Visibility = DisplayToolbar ? ViewStates.Visible : ViewStates.Gone;
-
-            var skip = Controls?.ButtonSkip;
-            if (skip != null)
-            {
-                skip.Visibility = SkipButtonVisible ? ViewStates.Visible : ViewStates.Gone;
-                skip.Text = SkipButtonText;
-            }
+            Controls.PageIndicator.SetPages(items.Count, index);
+            Toolbar.Visibility = DisplayToolbar ? ViewStates.Visible : ViewStates.Gone;
+            Controls.ButtonSkip.Visibility = SkipButtonVisible ? ViewStates.Visible : ViewStates.Gone;
+            Controls.ButtonSkip.Text = SkipButtonText;
         }
 
         private void OnPageSelected(object sender, ViewPager.PageSelectedEventArgs e)
         {
-            Controls?.PageIndicator?.SetCurrentPage(e.Position);
+            Controls.PageIndicator.SetCurrentPage(e.Position);
             if (!_settingPage && CarouselIndex != e.Position)
                 CarouselIndex = e.Position;
         }

@@ -51,8 +51,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Help
             Controls = new AccountHelpViewControls();
             AssignControls(Controls);
 
-            if (Controls.ImageButtonClose != null)
-                Controls.ImageButtonClose.Click += (sender, e) => OnBackPressed();
+            Controls.ImageButtonClose.Click += (sender, e) => OnBackPressed();
         }
     }
 }

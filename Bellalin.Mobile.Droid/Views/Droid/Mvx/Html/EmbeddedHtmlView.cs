@@ -43,17 +43,10 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Html
             Controls = new EmbeddedHtmlViewControls();
             AssignControls(Controls);
 
-            if (Controls.Toolbar != null)
-            {
-                SetSupportActionBar(Controls.Toolbar);
-                SupportActionBar?.SetDisplayHomeAsUpEnabled(true);
-            }
-
-            if (Controls.WebView != null)
-            {
-                Controls.WebView.Settings.JavaScriptEnabled = true;
-                Controls.WebView.SetWebViewClient(new UrlHandlingWebViewClient(url => HandleUrlFunc?.Invoke(url) ?? false));
-            }
+            SetSupportActionBar(Controls.Toolbar);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            Controls.WebView.Settings.JavaScriptEnabled = true;
+            Controls.WebView.SetWebViewClient(new UrlHandlingWebViewClient(url => HandleUrlFunc?.Invoke(url) ?? false));
 
             if (ViewModel != null)
             {
@@ -76,8 +69,8 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Html
 
         public override void OnBackPressed()
         {
-            var webView = Controls?.WebView;
-            if (webView != null && webView.Url != null && webView.Url != "about:blank" && webView.CanGoBack())
+            var webView = Controls.WebView;
+            if (webView.Url != null && webView.Url != "about:blank" && webView.CanGoBack())
             {
                 webView.GoBack();
                 return;
@@ -88,14 +81,10 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Html
         /// <summary>Shows the view model's current title and page (the page only when it changed).</summary>
         protected virtual void ShowContent()
         {
-            var title = ViewModelTitle;
-            if (SupportActionBar != null)
-                SupportActionBar.Title = title;
-            else
-                Title = title;
+            SupportActionBar.Title = ViewModelTitle;
 
             var html = HtmlContent;
-            if (Controls?.WebView != null && !string.IsNullOrEmpty(html) && html != _shownHtml)
+            if (!string.IsNullOrEmpty(html) && html != _shownHtml)
             {
                 _shownHtml = html;
                 Controls.WebView.LoadDataWithBaseURL(null, html, MimeType, Encoding, null);

@@ -147,20 +147,9 @@ namespace Bellalin.Mobile.Views.Droid.Mvx
             UiThread.Run(() =>
             {
                 var sections = _provider?.ElementSections;
-                var section = sections?.FirstOrDefault(s => Equals(s.SectionKey, sectionKey) || Equals(s.SectionKey?.ToString(), sectionKey?.ToString()));
-                var collection = section?.ElementCollections?.FirstOrDefault(c => c.Context == collectionContext);
-                if (collection == null)
-                    return;
-                var elements = collection.Elements?.ToList() ?? new List<ElementViewModel>();
-                var index = elements.FindIndex(e => e.GetType() == element.GetType() && (e.DataContext == null || e.DataContext == element.DataContext));
-                if (index >= 0)
-                    elements[index] = element;
-                else
-                    elements.Add(element);
-                collection.Elements = elements;
-                var sectionIndex = sections.IndexOf(section);
-                if (sectionIndex >= 0 && sectionIndex < _sectionViews.Count)
-                    _sectionViews[sectionIndex].SetUp(section, ElementViewFactory);
+                var index = ElementUpdate.Apply(sections, sectionKey, collectionContext, element);
+                if (index >= 0 && index < _sectionViews.Count)
+                    _sectionViews[index].SetUp(sections[index], ElementViewFactory);
             });
         }
 

@@ -74,8 +74,6 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Dynamic
         /// <summary>Section i of the view model in holder i (a holder without a section is emptied).</summary>
         protected virtual void ShowSections()
         {
-            if (Controls == null)
-                return;
             var sections = ViewModel?.ElementSections;
             var factory = ElementViewFactory;
             for (var index = 0; index < Controls.ElementsHolders.Length; index++)
@@ -91,20 +89,9 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Dynamic
             UiThread.Run(() =>
             {
                 var sections = ViewModel?.ElementSections;
-                var section = sections?.FirstOrDefault(s => Equals(s.SectionKey, sectionKey) || Equals(s.SectionKey?.ToString(), sectionKey?.ToString()));
-                var collection = section?.ElementCollections?.FirstOrDefault(c => c.Context == collectionContext);
-                if (collection == null)
-                    return;
-                var elements = collection.Elements?.ToList() ?? new List<ElementViewModel>();
-                var index = elements.FindIndex(e => e.GetType() == element.GetType() && (e.DataContext == null || e.DataContext == element.DataContext));
-                if (index >= 0)
-                    elements[index] = element;
-                else
-                    elements.Add(element);
-                collection.Elements = elements;
-                var holderIndex = sections.IndexOf(section);
-                if (Controls != null && holderIndex >= 0 && holderIndex < Controls.ElementsHolders.Length)
-                    Controls.ElementsHolders[holderIndex]?.SetUp(section, ElementViewFactory);
+                var index = ElementUpdate.Apply(sections, sectionKey, collectionContext, element);
+                if (index >= 0 && index < Controls.ElementsHolders.Length)
+                    Controls.ElementsHolders[index]?.SetUp(sections[index], ElementViewFactory);
             });
         }
 
@@ -180,11 +167,8 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Dynamic
             root.AddView(scroll);
             base.SetContentView(root);
             SetSupportActionBar(toolbar);
-            if (SupportActionBar != null)
-            {
-                SupportActionBar.SetDisplayHomeAsUpEnabled(true);
-                SupportActionBar.Title = ToolbarTitle;
-            }
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.Title = ToolbarTitle;
         }
 
         private const int ToolbarId = 0x7E100001;

@@ -83,7 +83,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Pdf
             SetContentView(root);
 
             SetSupportActionBar(Toolbar);
-            SupportActionBar?.SetDisplayHomeAsUpEnabled(true);
+            SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             ShowDocument();
         }
 
@@ -97,8 +97,7 @@ namespace Bellalin.Mobile.Views.Droid.Mvx.Pdf
         {
             if (_labelDocumentName == null)
                 return;
-            if (SupportActionBar != null)
-                SupportActionBar.Title = _documentName;
+            SupportActionBar.Title = _documentName;
             _labelDocumentName.Text = _documentName;
             if (_documentData == null)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Input;
 using Android.Content;
 using Android.Views;
@@ -11,6 +10,10 @@ using Bellalin.Mobile.Presentation.Droid.Extensions;
 using Bellalin.Mobile.Presentation.Droid.Lists;
 using Bellalin.Mobile.Presentation.Models;
 using Bellalin.Mobile.ViewModels.DisplayData;
+using Bellalin.Mobile.ViewModels.DisplayData.CommunicationCenter;
+using Bellalin.Mobile.ViewModels.DisplayData.Documents;
+using Bellalin.Mobile.ViewModels.DisplayData.GroupAccounts;
+using Bellalin.Mobile.ViewModels.DisplayData.NewBusinessQuotes;
 
 namespace Bellalin.Mobile.Presentation.Droid.Cards.ViewHolders
 {
@@ -241,13 +244,11 @@ namespace Bellalin.Mobile.Presentation.Droid.Cards.ViewHolders
     }
 
     /// <summary>
-    /// Any other kind of item: its public text properties commonly shown (Title, Header,
-    /// Subtitle, Message, Text, Body, Description), each on its own line.
+    /// Any other kind of item: its title (or header) in bold, then its text (or body), each on its
+    /// own line when it has one.
     /// </summary>
     public class DisplayDataGenericViewHolder : DisplayDataViewHolder<BaseDisplayData>
     {
-        private static readonly string[] TextProperties = { "Title", "Header", "Subtitle", "Message", "Text", "Body", "Description" };
-
         public DisplayDataGenericViewHolder(Context context) : base(context)
         {
         }
@@ -255,21 +256,23 @@ namespace Bellalin.Mobile.Presentation.Droid.Cards.ViewHolders
         protected override void Show(BaseDisplayData displayData)
         {
             Layout.RemoveAllViews();
-            foreach (var name in TextProperties)
+            var (title, text) = displayData switch
             {
-                var property = displayData.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-                if (property?.PropertyType != typeof(string))
-                {
-                    continue;
-                }
-
-                var value = (string)property.GetValue(displayData);
-                if (!string.IsNullOrEmpty(value))
-                {
-                    var text = AddText(name == "Title" || name == "Header" ? FontStyle.Bold : FontStyle.Normal);
-                    text.Text = value;
-                }
-            }
+                CommunicationCenterMessageDisplayData message => (message.Header, message.Body),
+                CommunicationCenterFooterDisplayData footer => (footer.Title, null),
+                DocumentItemDisplayData document => (document.Title, null),
+                FutureDocumentsDisplayData futureDocuments => (futureDocuments.Title, null),
+                PreviousYearDocumentItemDisplayData previousYearDocument => (previousYearDocument.Title, null),
+                ViewAllDocumentsDisplayData viewAllDocuments => (viewAllDocuments.Title, null),
+                GroupAccountFooterDisplayData groupAccountFooter => (null, groupAccountFooter.Text),
+                NewBusinessQuoteSummaryHeaderDisplayData quoteHeader => (quoteHeader.Header, null),
+                NewBusinessQuoteTitleValueDisplayData quoteRow => (quoteRow.Title, null),
+                _ => ((string)null, (string)null)
+            };
+            if (!string.IsNullOrEmpty(title))
+                AddText(FontStyle.Bold).Text = title;
+            if (!string.IsNullOrEmpty(text))
+                AddText().Text = text;
         }
     }
 }

@@ -1,6 +1,4 @@
-using System;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
@@ -18,35 +16,26 @@ namespace Bellalin.Mobile.Presentation.Droid.Details
     /// </summary>
     public class DetailsView : LinearLayout
     {
-        private DetailsCollapsingHeaderView _header;
-        private DetailsCallToActionView _callToAction;
-        private RecyclerView _list;
-
-        public DetailsView(Context context) : base(context)
-        {
-            Initialise();
-        }
+        private readonly DetailsCollapsingHeaderView _header;
+        private readonly DetailsCallToActionView _callToAction;
+        private readonly RecyclerView _list;
 
         public DetailsView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            Initialise();
-        }
-
-        public DetailsView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
+            Orientation = Orientation.Vertical;
+            _header = new DetailsCollapsingHeaderView(context);
+            _callToAction = new DetailsCallToActionView(context);
+            _list = new RecyclerView(context);
+            _list.SetLayoutManager(new LinearLayoutManager(context));
+            AddView(_header);
+            AddView(_callToAction);
+            AddView(_list);
         }
 
         public DetailsViewModel ViewModel { get; private set; }
 
-        public DetailsCollapsingHeaderView HeaderView => _header;
-
-        public DetailsCallToActionView CallToActionView => _callToAction;
-
-        public RecyclerView ListView => _list;
-
         public void Initialize(DetailsViewModel viewModel)
         {
-            Initialise();
             ViewModel = viewModel;
 
             if (viewModel == null)
@@ -69,23 +58,6 @@ namespace Bellalin.Mobile.Presentation.Droid.Details
             }
 
             _list.SetAdapter(new DetailsAdapter(Context, viewModel.StatusViewModel, viewModel.InformationViewModel));
-        }
-
-        private void Initialise()
-        {
-            if (_list != null)
-            {
-                return;
-            }
-
-            Orientation = Orientation.Vertical;
-            _header = new DetailsCollapsingHeaderView(Context);
-            _callToAction = new DetailsCallToActionView(Context);
-            _list = new RecyclerView(Context);
-            _list.SetLayoutManager(new LinearLayoutManager(Context));
-            AddView(_header);
-            AddView(_callToAction);
-            AddView(_list);
         }
     }
 }

@@ -1,6 +1,4 @@
-using System;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
@@ -16,37 +14,35 @@ namespace Bellalin.Mobile.Presentation.Droid.Details.Header
     /// </summary>
     public class DetailsCollapsingHeaderView : LinearLayout
     {
-        private ImageView _image;
-        private TextView _title;
-        private LinearLayout _status;
-        private ImageView _statusImage;
-        private TextView _statusText;
+        private readonly ImageView _image;
+        private readonly TextView _title;
+        private readonly LinearLayout _status;
+        private readonly ImageView _statusImage;
+        private readonly TextView _statusText;
 
-        public DetailsCollapsingHeaderView(Context context) : base(context)
+        public DetailsCollapsingHeaderView(Context context) : this(context, null)
         {
-            Initialise();
         }
 
         public DetailsCollapsingHeaderView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            Initialise();
-        }
-
-        public DetailsCollapsingHeaderView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
+            Orientation = Orientation.Vertical;
+            _image = new ImageView(context);
+            _title = new TextView(context);
+            _status = new LinearLayout(context) { Orientation = Orientation.Horizontal };
+            _statusImage = new ImageView(context);
+            _statusText = new TextView(context);
+            _status.AddView(_statusImage);
+            _status.AddView(_statusText);
+            AddView(_image);
+            AddView(_title);
+            AddView(_status);
         }
 
         public DetailsHeaderViewModel ViewModel { get; private set; }
 
-        public TextView TitleView => _title;
-
-        public TextView StatusTextView => _statusText;
-
-        public ImageView ImageView => _image;
-
         public void SetUp(DetailsHeaderViewModel viewModel)
         {
-            Initialise();
             ViewModel = viewModel;
 
             if (viewModel == null)
@@ -78,26 +74,6 @@ namespace Bellalin.Mobile.Presentation.Droid.Details.Header
             {
                 imageView.Visibility = ViewStates.Gone;
             }
-        }
-
-        private void Initialise()
-        {
-            if (_title != null)
-            {
-                return;
-            }
-
-            Orientation = Orientation.Vertical;
-            _image = new ImageView(Context);
-            _title = new TextView(Context);
-            _status = new LinearLayout(Context) { Orientation = Orientation.Horizontal };
-            _statusImage = new ImageView(Context);
-            _statusText = new TextView(Context);
-            _status.AddView(_statusImage);
-            _status.AddView(_statusText);
-            AddView(_image);
-            AddView(_title);
-            AddView(_status);
         }
     }
 }

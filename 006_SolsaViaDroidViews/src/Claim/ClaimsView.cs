@@ -1,3 +1,6 @@
+using System;
+using System.Linq.Expressions;
+using System.Windows.Input;
 using Android.Widget;
 using Bellalin.Mobile.Application.Support.Async.Command;
 using Google.Android.Material.Button;
@@ -8,7 +11,7 @@ namespace SolsaVia.Droid.Views.Claim
 {
     /// <summary>
     /// Base of the screens that tell how to claim: the layout under a toolbar with the title and an
-    /// Up button, and the claims line buttons of the call layout, each running its call command.
+    /// Up button, and the claims line buttons, each running its command.
     /// </summary>
     public abstract class ClaimsView<TViewModel> : BaseSolsaViaView<TViewModel> where TViewModel : BaseSolsaViaViewModel
     {
@@ -21,7 +24,7 @@ namespace SolsaVia.Droid.Views.Claim
         }
 
         /// <summary>The call layout with the claims header, the opening times and the claims line button.</summary>
-        protected void SetUpClaimsCall(string title, string description, string callButtonText, System.Func<IAsyncCommand> callCommand)
+        protected void SetUpClaimsCall(string title, string description, string callButtonText, Func<IAsyncCommand> callCommand)
         {
             SetUpScreen(Resource.Layout.view_claims_call, Resource.Id.toolbar, title);
             FindViewById<TextView>(Resource.Id.claims_call_header).Text = SupportStrings.Claims;
@@ -29,7 +32,18 @@ namespace SolsaVia.Droid.Views.Claim
             SetUpCallButton(Resource.Id.claims_call_button, callButtonText, callCommand);
         }
 
-        protected MaterialButton SetUpCallButton(int buttonId, string text, System.Func<IAsyncCommand> command)
+        /// <summary>The motor claims layout, its claims line and glass-only claim buttons bound to the view model's commands.</summary>
+        protected void SetUpMotorClaims(string title, Expression<Func<TViewModel, ICommand>> callCommand, Expression<Func<TViewModel, ICommand>> glassOnlyClaimsCommand)
+        {
+            SetUpScreen(Resource.Layout.view_motor_claims, Resource.Id.app_bar, title);
+            BindCommand(Resource.Id.button_call, callCommand);
+            BindCommand(Resource.Id.button_glass_claim, glassOnlyClaimsCommand);
+        }
+
+        protected void BindCommand(int buttonId, Expression<Func<TViewModel, ICommand>> command) =>
+            BindingBuilder.Using<Button, TViewModel>().Bind(FindViewById<Button>(buttonId)).To(command).Apply();
+
+        protected MaterialButton SetUpCallButton(int buttonId, string text, Func<IAsyncCommand> command)
         {
             var button = FindViewById<MaterialButton>(buttonId);
             button.Text = text;

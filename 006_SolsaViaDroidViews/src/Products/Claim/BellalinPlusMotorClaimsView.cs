@@ -18,10 +18,7 @@ namespace SolsaVia.Droid.Views.Products.Claim
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetUpScreen(Resource.Layout.view_motor_claims, Resource.Id.app_bar, ViewTitleStrings.BellalinPlusMotorClaimsTitle);
-
-            BindingBuilder.Using<Button, BellalinPlusMotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_call)).To(vm => vm.CallCommand).Apply();
-            BindingBuilder.Using<Button, BellalinPlusMotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_glass_claim)).To(vm => vm.GlassOnlyClaimsCommand).Apply();
+            SetUpMotorClaims(ViewTitleStrings.BellalinPlusMotorClaimsTitle, vm => vm.CallCommand, vm => vm.GlassOnlyClaimsCommand);
             FindViewById<Button>(Resource.Id.button_claim_online).Visibility = ViewStates.Gone;
         }
     }

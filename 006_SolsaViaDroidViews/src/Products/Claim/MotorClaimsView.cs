@@ -1,6 +1,5 @@
 using Android.App;
 using Android.OS;
-using Android.Widget;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels.Claim;
 using SolsaVia.Droid.Views.Claim;
@@ -17,11 +16,8 @@ namespace SolsaVia.Droid.Views.Products.Claim
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetUpScreen(Resource.Layout.view_motor_claims, Resource.Id.app_bar, ViewTitleStrings.MotorClaimsTitle);
-
-            BindingBuilder.Using<Button, MotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_call)).To(vm => vm.CallCommand).Apply();
-            BindingBuilder.Using<Button, MotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_glass_claim)).To(vm => vm.GlassOnlyClaimsCommand).Apply();
-            BindingBuilder.Using<Button, MotorClaimsViewModel>().Bind(FindViewById<Button>(Resource.Id.button_claim_online)).To(vm => vm.OtherClaimsCommand).Apply();
+            SetUpMotorClaims(ViewTitleStrings.MotorClaimsTitle, vm => vm.CallCommand, vm => vm.GlassOnlyClaimsCommand);
+            BindCommand(Resource.Id.button_claim_online, vm => vm.OtherClaimsCommand);
         }
     }
 }

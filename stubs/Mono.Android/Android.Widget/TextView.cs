@@ -184,12 +184,6 @@ namespace Android.Widget
             }
         }
 
-        public event EventHandler<TextChangedEventArgs> BeforeTextChanged
-        {
-            add => Dispatcher.Before += value;
-            remove => Dispatcher.Before -= value;
-        }
-
         public event EventHandler<TextChangedEventArgs> TextChanged
         {
             add => Dispatcher.Changed += value;
@@ -206,7 +200,6 @@ namespace Android.Widget
         sealed class TextWatcherDispatcher : Java.Lang.Object, ITextWatcher
         {
             readonly TextView sender;
-            public EventHandler<TextChangedEventArgs> Before;
             public EventHandler<TextChangedEventArgs> Changed;
             public EventHandler<AfterTextChangedEventArgs> After;
 
@@ -215,8 +208,9 @@ namespace Android.Widget
                 this.sender = sender;
             }
 
-            public void BeforeTextChanged(ICharSequence s, int start, int count, int after) =>
-                Before?.Invoke(sender, new TextChangedEventArgs(s, start, count, after));
+            public void BeforeTextChanged(ICharSequence s, int start, int count, int after)
+            {
+            }
 
             public void OnTextChanged(ICharSequence s, int start, int before, int count) =>
                 Changed?.Invoke(sender, new TextChangedEventArgs(s, start, before, count));

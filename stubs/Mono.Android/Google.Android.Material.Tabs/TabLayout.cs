@@ -138,36 +138,20 @@ namespace Google.Android.Material.Tabs
 
         public void ClearOnTabSelectedListeners() => listeners.Clear();
 
-        TabEvents Events
+        /// <summary>The listener that raises TabSelected, added with the first handler.</summary>
+        TabEvents Events => listeners.OfType<TabEvents>().FirstOrDefault() ?? AddEvents();
+
+        TabEvents AddEvents()
         {
-            get
-            {
-                var events = listeners.OfType<TabEvents>().FirstOrDefault();
-                if (events == null)
-                {
-                    events = new TabEvents(this);
-                    listeners.Add(events);
-                }
-                return events;
-            }
+            var events = new TabEvents(this);
+            listeners.Add(events);
+            return events;
         }
 
         public event EventHandler<TabSelectedEventArgs> TabSelected
         {
             add => Events.Selected += value;
             remove => Events.Selected -= value;
-        }
-
-        public event EventHandler<TabUnselectedEventArgs> TabUnselected
-        {
-            add => Events.Unselected += value;
-            remove => Events.Unselected -= value;
-        }
-
-        public event EventHandler<TabReselectedEventArgs> TabReselected
-        {
-            add => Events.Reselected += value;
-            remove => Events.Reselected -= value;
         }
 
         public void SetSelectedTabIndicatorColor(int color)
@@ -198,33 +182,10 @@ namespace Google.Android.Material.Tabs
             public Tab Tab { get; }
         }
 
-        public class TabUnselectedEventArgs : EventArgs
-        {
-            public TabUnselectedEventArgs(Tab tab)
-            {
-                Tab = tab;
-            }
-
-            public Tab Tab { get; }
-        }
-
-        public class TabReselectedEventArgs : EventArgs
-        {
-            public TabReselectedEventArgs(Tab tab)
-            {
-                Tab = tab;
-            }
-
-            public Tab Tab { get; }
-        }
-
-        [Register("mono/com/google/android/material/tabs/TabLayout_OnTabSelectedListenerImplementor")]
         sealed class TabEvents : Java.Lang.Object, IOnTabSelectedListener
         {
             readonly TabLayout sender;
             public EventHandler<TabSelectedEventArgs> Selected;
-            public EventHandler<TabUnselectedEventArgs> Unselected;
-            public EventHandler<TabReselectedEventArgs> Reselected;
 
             public TabEvents(TabLayout sender)
             {
@@ -233,9 +194,13 @@ namespace Google.Android.Material.Tabs
 
             public void OnTabSelected(Tab tab) => Selected?.Invoke(sender, new TabSelectedEventArgs(tab));
 
-            public void OnTabUnselected(Tab tab) => Unselected?.Invoke(sender, new TabUnselectedEventArgs(tab));
+            public void OnTabUnselected(Tab tab)
+            {
+            }
 
-            public void OnTabReselected(Tab tab) => Reselected?.Invoke(sender, new TabReselectedEventArgs(tab));
+            public void OnTabReselected(Tab tab)
+            {
+            }
         }
 
         [Register("com/google/android/material/tabs/TabLayout$Tab", DoNotGenerateAcw = true)]

@@ -86,11 +86,6 @@ namespace Android.Widget
             {
             }
 
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams p) : base(p)
             {
                 if (p is LayoutParams linear)
@@ -154,11 +149,6 @@ namespace Android.Widget
             {
             }
 
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height)
-            {
-                Gravity = gravity;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams p) : base(p)
             {
                 if (p is LayoutParams frame)
@@ -171,32 +161,6 @@ namespace Android.Widget
 
             public GravityFlags Gravity { get; set; } = (GravityFlags)(-1);
         }
-    }
-
-    public enum LayoutRules
-    {
-        LeftOf = 0,
-        RightOf = 1,
-        Above = 2,
-        Below = 3,
-        AlignBaseline = 4,
-        AlignLeft = 5,
-        AlignTop = 6,
-        AlignRight = 7,
-        AlignBottom = 8,
-        AlignParentLeft = 9,
-        AlignParentTop = 10,
-        AlignParentRight = 11,
-        AlignParentBottom = 12,
-        CenterInParent = 13,
-        CenterHorizontal = 14,
-        CenterVertical = 15,
-        StartOf = 16,
-        EndOf = 17,
-        AlignStart = 18,
-        AlignEnd = 19,
-        AlignParentStart = 20,
-        AlignParentEnd = 21,
     }
 
     [Register("android/widget/RelativeLayout", DoNotGenerateAcw = true)]
@@ -230,29 +194,17 @@ namespace Android.Widget
         [Register("android/widget/RelativeLayout$LayoutParams", DoNotGenerateAcw = true)]
         public new class LayoutParams : MarginLayoutParams
         {
-            readonly int[] rules = new int[22];
-
             public LayoutParams(int width, int height) : base(width, height)
             {
             }
 
             public LayoutParams(ViewGroup.LayoutParams p) : base(p)
             {
-                if (p is LayoutParams relative)
-                    Array.Copy(relative.rules, rules, rules.Length);
             }
 
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
             {
             }
-
-            public void AddRule(LayoutRules verb) => rules[(int)verb] = -1;
-
-            public void AddRule(LayoutRules verb, int subject) => rules[(int)verb] = subject;
-
-            public void RemoveRule(LayoutRules verb) => rules[(int)verb] = 0;
-
-            public int[] GetRules() => (int[])rules.Clone();
         }
     }
 

@@ -181,31 +181,6 @@ namespace Android.Widget
         public GravityFlags Gravity { get; set; }
 
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-
-        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
-
-        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() =>
-            new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
-
-        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
-
-        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
-
-        [Register("android/widget/RelativeLayout$LayoutParams", DoNotGenerateAcw = true)]
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public LayoutParams(ViewGroup.LayoutParams p) : base(p)
-            {
-            }
-
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
-            {
-            }
-        }
     }
 
     [Register("android/widget/ScrollView", DoNotGenerateAcw = true)]

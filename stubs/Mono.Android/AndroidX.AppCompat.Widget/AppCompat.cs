@@ -100,33 +100,6 @@ namespace AndroidX.AppCompat.Widget
         public IMenu Menu => menu ?? (menu = new HostMenu(Context));
 
         public void InflateMenu(int resId) => new MenuInflater(Context).Inflate(resId, Menu);
-
-        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
-
-        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() =>
-            new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
-
-        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
-
-        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
-
-        [Register("androidx/appcompat/widget/Toolbar$LayoutParams", DoNotGenerateAcw = true)]
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
-            {
-            }
-
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
-            {
-            }
-
-            public GravityFlags Gravity { get; set; }
-        }
     }
 
     [Register("androidx/appcompat/widget/AppCompatButton", DoNotGenerateAcw = true)]

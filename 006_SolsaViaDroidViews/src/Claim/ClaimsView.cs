@@ -3,15 +3,14 @@ using System.Linq.Expressions;
 using System.Windows.Input;
 using Android.Widget;
 using Bellalin.Mobile.Application.Support.Async.Command;
-using Google.Android.Material.Button;
 using SolsaVia.Core.StringResources;
 using SolsaVia.Core.ViewModels;
 
 namespace SolsaVia.Droid.Views.Claim
 {
     /// <summary>
-    /// Base of the screens that tell how to claim: the layout under a toolbar with the title and an
-    /// Up button, and the claims line buttons, each running its command.
+    /// Base of the screens that tell how to claim, under a toolbar with the title and an Up button:
+    /// the call layout (claims lines, each button running its call command) or the motor one.
     /// </summary>
     public abstract class ClaimsView<TViewModel> : BaseSolsaViaView<TViewModel> where TViewModel : BaseSolsaViaViewModel
     {
@@ -23,7 +22,6 @@ namespace SolsaVia.Droid.Views.Claim
             SupportActionBar.Title = title;
         }
 
-        /// <summary>The call layout with the claims header, the opening times and the claims line button.</summary>
         protected void SetUpClaimsCall(string title, string description, string callButtonText, Func<IAsyncCommand> callCommand)
         {
             SetUpScreen(Resource.Layout.view_claims_call, Resource.Id.toolbar, title);
@@ -32,7 +30,6 @@ namespace SolsaVia.Droid.Views.Claim
             SetUpCallButton(Resource.Id.claims_call_button, callButtonText, callCommand);
         }
 
-        /// <summary>The motor claims layout, its claims line and glass-only claim buttons bound to the view model's commands.</summary>
         protected void SetUpMotorClaims(string title, Expression<Func<TViewModel, ICommand>> callCommand, Expression<Func<TViewModel, ICommand>> glassOnlyClaimsCommand)
         {
             SetUpScreen(Resource.Layout.view_motor_claims, Resource.Id.app_bar, title);
@@ -43,9 +40,9 @@ namespace SolsaVia.Droid.Views.Claim
         protected void BindCommand(int buttonId, Expression<Func<TViewModel, ICommand>> command) =>
             BindingBuilder.Using<Button, TViewModel>().Bind(FindViewById<Button>(buttonId)).To(command).Apply();
 
-        protected MaterialButton SetUpCallButton(int buttonId, string text, Func<IAsyncCommand> command)
+        protected Button SetUpCallButton(int buttonId, string text, Func<IAsyncCommand> command)
         {
-            var button = FindViewById<MaterialButton>(buttonId);
+            var button = FindViewById<Button>(buttonId);
             button.Text = text;
             button.Click += (sender, e) => command().ExecuteAsync();
             return button;

@@ -258,15 +258,15 @@ namespace Bellalin.Mobile.Presentation.Droid.Cards.ViewHolders
             Layout.RemoveAllViews();
             var (title, text) = displayData switch
             {
-                CommunicationCenterMessageDisplayData message => (message.Header, message.Body),
-                CommunicationCenterFooterDisplayData footer => (footer.Title, null),
-                DocumentItemDisplayData document => (document.Title, null),
-                FutureDocumentsDisplayData futureDocuments => (futureDocuments.Title, null),
-                PreviousYearDocumentItemDisplayData previousYearDocument => (previousYearDocument.Title, null),
-                ViewAllDocumentsDisplayData viewAllDocuments => (viewAllDocuments.Title, null),
-                GroupAccountFooterDisplayData groupAccountFooter => (null, groupAccountFooter.Text),
-                NewBusinessQuoteSummaryHeaderDisplayData quoteHeader => (quoteHeader.Header, null),
-                NewBusinessQuoteTitleValueDisplayData quoteRow => (quoteRow.Title, null),
+                CommunicationCenterMessageDisplayData d => (d.Header, d.Body),
+                CommunicationCenterFooterDisplayData d => (d.Title, null),
+                DocumentItemDisplayData d => (d.Title, null),
+                FutureDocumentsDisplayData d => (d.Title, null),
+                PreviousYearDocumentItemDisplayData d => (d.Title, null),
+                ViewAllDocumentsDisplayData d => (d.Title, null),
+                GroupAccountFooterDisplayData d => (null, d.Text),
+                NewBusinessQuoteSummaryHeaderDisplayData d => (d.Header, null),
+                NewBusinessQuoteTitleValueDisplayData d => (d.Title, null),
                 _ => ((string)null, (string)null)
             };
             if (!string.IsNullOrEmpty(title))

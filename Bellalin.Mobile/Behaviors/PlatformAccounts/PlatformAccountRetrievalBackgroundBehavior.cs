@@ -13,25 +13,19 @@ namespace Bellalin.Mobile.Behaviors.PlatformAccounts
     /// The accounts (with their sub-accounts) replace those on the stored customer first; on a
     /// failure the stored accounts keep no sub-accounts.
     /// </summary>
-    public class PlatformAccountRetrievalBackgroundBehavior : TriggeredBackgroundBehavior
+    public class PlatformAccountRetrievalBackgroundBehavior : CustomerSyncBackgroundBehavior
     {
-        private readonly ICustomerService _customerService;
-        private readonly IBasicRepository<CustomerModel> _customerRepository;
-        private readonly IEventBusPublisher _eventBusPublisher;
-
         public PlatformAccountRetrievalBackgroundBehavior(ICustomerService customerService,
                                                           IBasicRepository<CustomerModel> customerRepository,
                                                           IEventBusPublisher eventBusPublisher)
+            : base(customerService, customerRepository, eventBusPublisher)
         {
-            _customerService = customerService;
-            _customerRepository = customerRepository;
-            _eventBusPublisher = eventBusPublisher;
         }
 
         protected override async Task Sync()
         {
-            var answer = await _customerService.GetPlatformAccounts();
-            var customer = await _customerRepository.Get<CustomerModel>();
+            var answer = await CustomerService.GetPlatformAccounts();
+            var customer = await GetCustomer();
             if (answer.Error != null || answer.ResultData == null)
             {
                 // The stored sub-accounts are not shown as current: each account's card offers to
@@ -41,14 +35,14 @@ namespace Bellalin.Mobile.Behaviors.PlatformAccounts
                     account.SubAccounts.Clear();
                 }
 
-                await _customerRepository.Update(customer);
-                _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
+                await CustomerRepository.Update(customer);
+                EventBusPublisher.PublishEvent(new PlatformAccountRetrievalFailedEvent());
                 return;
             }
 
             customer.PlatformAccounts = answer.ResultData;
-            await _customerRepository.Update(customer);
-            _eventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
+            await CustomerRepository.Update(customer);
+            EventBusPublisher.PublishEvent(new PlatformAccountRetrievalSuccessEvent());
         }
     }
 }

@@ -86,11 +86,6 @@ namespace Android.Widget
             {
             }
 
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams p) : base(p)
             {
                 if (p is LayoutParams linear)
@@ -154,11 +149,6 @@ namespace Android.Widget
             {
             }
 
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height)
-            {
-                Gravity = gravity;
-            }
-
             public LayoutParams(ViewGroup.LayoutParams p) : base(p)
             {
                 if (p is LayoutParams frame)
@@ -173,32 +163,6 @@ namespace Android.Widget
         }
     }
 
-    public enum LayoutRules
-    {
-        LeftOf = 0,
-        RightOf = 1,
-        Above = 2,
-        Below = 3,
-        AlignBaseline = 4,
-        AlignLeft = 5,
-        AlignTop = 6,
-        AlignRight = 7,
-        AlignBottom = 8,
-        AlignParentLeft = 9,
-        AlignParentTop = 10,
-        AlignParentRight = 11,
-        AlignParentBottom = 12,
-        CenterInParent = 13,
-        CenterHorizontal = 14,
-        CenterVertical = 15,
-        StartOf = 16,
-        EndOf = 17,
-        AlignStart = 18,
-        AlignEnd = 19,
-        AlignParentStart = 20,
-        AlignParentEnd = 21,
-    }
-
     [Register("android/widget/RelativeLayout", DoNotGenerateAcw = true)]
     public class RelativeLayout : ViewGroup
     {
@@ -210,58 +174,13 @@ namespace Android.Widget
         {
         }
 
-        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0)
-        {
-        }
-
-        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
-        {
-        }
-
-        protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr, 0)
         {
         }
 
         public GravityFlags Gravity { get; set; }
 
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-
-        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
-
-        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() =>
-            new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
-
-        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
-
-        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
-
-        [Register("android/widget/RelativeLayout$LayoutParams", DoNotGenerateAcw = true)]
-        public new class LayoutParams : MarginLayoutParams
-        {
-            readonly int[] rules = new int[22];
-
-            public LayoutParams(int width, int height) : base(width, height)
-            {
-            }
-
-            public LayoutParams(ViewGroup.LayoutParams p) : base(p)
-            {
-                if (p is LayoutParams relative)
-                    Array.Copy(relative.rules, rules, rules.Length);
-            }
-
-            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
-            {
-            }
-
-            public void AddRule(LayoutRules verb) => rules[(int)verb] = -1;
-
-            public void AddRule(LayoutRules verb, int subject) => rules[(int)verb] = subject;
-
-            public void RemoveRule(LayoutRules verb) => rules[(int)verb] = 0;
-
-            public int[] GetRules() => (int[])rules.Clone();
-        }
     }
 
     [Register("android/widget/ScrollView", DoNotGenerateAcw = true)]
@@ -271,19 +190,7 @@ namespace Android.Widget
         {
         }
 
-        public ScrollView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
-        {
-        }
-
-        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0)
-        {
-        }
-
-        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
-        {
-        }
-
-        protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
 

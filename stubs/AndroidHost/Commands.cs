@@ -225,6 +225,10 @@ namespace AndroidHost
                     || v is CompoundButton box && (ScreenPrinter.TextOf(v) == idName || (box.Checked ? "[x]" : "[ ]") == idName)).ToList();
             if (index >= matches.Count)
                 throw new ArgumentException(matches.Count == 0 ? $"no visible view {idName}" : $"only {matches.Count} views {idName}");
+            // A shown dialog takes the touch: a view behind it is not reached.
+            var dialog = _host.DialogsOf(_host.TopActivity).LastOrDefault(d => d.IsShowing);
+            if (dialog != null && (dialog.ContentView == null || !Visible(dialog.ContentView).Contains(matches[index])))
+                throw new InvalidOperationException($"the dialog is in the way of {idName}");
             return matches[index];
         }
 

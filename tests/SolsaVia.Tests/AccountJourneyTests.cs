@@ -141,9 +141,8 @@ namespace SolsaVia.Tests
                 Assert.Equal("PrivacyNoticeView", app.Top);
                 Assert.Contains("page  \"Privacy notice We use the details", app.Shown);
 
-                app.Run("back", "back", "type Username alice.morgan", "type Password Solsa2026!", "tap \"Log in\"");
-                Waits.PastSignInPrompts(app.Runner);
-                app.Run("tap nav_hub_more", "tap \"Terms of use\"");
+                app.Run("back", "back");
+                app.SignIn("alice.morgan").Run("tap nav_hub_more", "tap \"Terms of use\"");
                 Assert.Equal("TermsOfUseView", app.Top);
                 Assert.Contains("-> web view loads: https://www.insurer.example/legal/privacy-policy.html", app.Run("tap website"));
             }

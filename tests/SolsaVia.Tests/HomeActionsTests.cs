@@ -55,11 +55,13 @@ namespace SolsaVia.Tests
         public void HomeShowsTheDataProtectionStatementOnceThenNotAgain()
         {
             // Biometrics already declined, as the biometrics step after the first login records.
-            var app = SignIn(() => AppContainerProxy.Instance.GetInstance<IBasicRepository<UserDecisions>>()
-                .Update(new UserDecisions { BiometricsLoginPreference = BiometricsLoginPreference.Declined }).Wait());
-            using (app)
+            using (var app = Session.AtLogin())
             {
-                app.RunUntil("screen", "[dialog]");
+                AppContainerProxy.Instance.GetInstance<IBasicRepository<UserDecisions>>()
+                    .Update(new UserDecisions { BiometricsLoginPreference = BiometricsLoginPreference.Declined }).Wait();
+                app.LogIn("alice.morgan", "Solsa2026!");
+                Waits.PastSignInPrompts(app.Runner);
+                app.RunUntil("screen", "[dialog] \"Your data\"");
                 app.Run("dialog OK");
                 var activity = AppContainerProxy.Instance.GetInstance<IBasicRepository<UserActivity>>().Get<UserActivity>().Result;
                 Assert.True(activity.GeneralDataProtectionRegulationShown);

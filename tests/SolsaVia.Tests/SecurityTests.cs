@@ -221,7 +221,9 @@ namespace SolsaVia.Tests
                 Assert.Equal("DeleteAccountSuccessView", app.Top);
                 Assert.Contains("online account alice.morgan deleted", app.ServerLog);
 
-                app.Run("tap Done", "back");
+                // Home may introduce MyDrive on the way back: a user closes it first.
+                if (app.Run("tap Done", "back").Contains("view_my_drive_introduction_button_not_now"))
+                    app.Run("tap view_my_drive_introduction_button_not_now");
                 LogOutAndOpenLogin(app);
                 app.Run("fingerprint match");
                 Assert.Contains("Your biometric settings have changed", app.Until("biometric settings"));

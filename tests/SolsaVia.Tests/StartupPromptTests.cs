@@ -11,12 +11,12 @@ namespace SolsaVia.Tests
     {
         const string StorePage = "-> external intent: android.intent.action.VIEW market://details?id=co.uk.solsavia";
 
-        /// <summary>A first start and sign-in, the data protection statement read.</summary>
+        /// <summary>A first start and sign-in (the data protection statement read).</summary>
         static Session FirstSignIn(params string[] before)
         {
             var app = new Session(before);
             app.Run("tap BtnSkip", "tap logged_out_login_button");
-            app.SignIn("alice.morgan").Run("dialog OK");
+            app.SignIn("alice.morgan");
             return app;
         }
 

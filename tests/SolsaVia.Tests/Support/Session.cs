@@ -96,11 +96,15 @@ namespace SolsaVia.Tests.Support
             return Top == "MfaVerifyLoginView" ? Run("type \"Verification code\" " + LastCode, "tap Submit") : Shown;
         }
 
-        /// <summary>On the login form: logs a seeded customer in and declines the prompts that follow.</summary>
+        /// <summary>On the login form: logs a seeded customer in, declines the prompts that follow and
+        /// reads the data protection notice.</summary>
         public Session SignIn(string username)
         {
             LogIn(username, Passwords[username]);
             Waits.PastSignInPrompts(Runner);
+            // Home's data protection notice (after a first sign-in) is in the way until it is read.
+            if (Shown.Contains("[dialog] \"Your data\""))
+                Run("dialog OK");
             return this;
         }
 

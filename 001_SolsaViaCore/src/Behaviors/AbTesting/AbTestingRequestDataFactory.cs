@@ -20,8 +20,8 @@ namespace SolsaVia.Core.Behaviors.AbTesting
         private readonly AbTestingConfiguration _abTestingConfiguration;
 
         /// <summary>
-        /// The prefix is only used to check the platform is supported; the location comes from
-        /// configuration unchanged.
+        /// The prefix marks the platform as supported and is prepended to the configured
+        /// location.
         /// </summary>
         private readonly IDictionary<Platform, string> _platformPrefixes =
             new Dictionary<Platform, string>
@@ -62,7 +62,7 @@ namespace SolsaVia.Core.Behaviors.AbTesting
         private AbTestingRequestData GetLogin2SvActivationRequestData()
         {
             return new AbTestingRequestData(AbTestingGroupType.Login2SvActivation,
-                _abTestingConfiguration.Login2SVActivation,
+                GetAbLocation(_platformPrefixes[_deviceInfo.Platform], _abTestingConfiguration.Login2SVActivation),
                 new Dictionary<string, object> { { AbTestingStrings.KeyLogin2SvActivation, AbTestingStrings.ValueLogin2SvActivation } });
         }
 

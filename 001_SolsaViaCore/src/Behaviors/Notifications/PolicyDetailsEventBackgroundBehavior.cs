@@ -164,7 +164,12 @@ namespace SolsaVia.Core.Behaviors.Notifications
 
         private async Task HandleNotificationClicked(PushNotificationClickedEvent pushNotificationClickedEvent)
         {
-            // Metadata is used without a null check here.
+            // A push without metadata carries no policy to open.
+            if (pushNotificationClickedEvent.Metadata == null)
+            {
+                return;
+            }
+
             pushNotificationClickedEvent.Metadata.TryGetValue("deep_link_uri", out var policyUri);
             var policyNumber = UriPolicyNumberExtractor.ExtractPolicyNumber(policyUri);
 

@@ -37,7 +37,7 @@ namespace SolsaVia.Core.Commands
         /// </summary>
         private async Task PerformDeepLinkNavigation(string policyNumber)
         {
-            Customer customer = _customerRepository.Get<Customer>().Result;
+            Customer customer = await _customerRepository.Get<Customer>();
             // Nothing opens when no customer is stored or when TrySingle finds no product for the
             // number. The number is compared with ==, which is an ordinal, case-sensitive string
             // match.

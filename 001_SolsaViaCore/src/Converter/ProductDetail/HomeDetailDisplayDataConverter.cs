@@ -47,10 +47,9 @@ namespace SolsaVia.Core.Converter.ProductDetail
 
         public void AddAccidentalDamageCover(IList<KeyValuePair<string, string>> displayData, HomeCover cover)
         {
-            // The match uses Contains, so a longer description holding either text is picked, but
-            // a row is added only when the description equals one exactly. Only the first match is
-            // looked at, and a null Description on an earlier add-on throws.
-            var addon = cover.CoverAddOn?.FirstOrDefault(a => a.Description.Contains(ApiStrings.AccidentalDamageLimited) || a.Description.Contains(ApiStrings.AccidentalDamageExtra));
+            // The match is exact, so a row is added only when the description equals one of the
+            // two texts. Only the first match is looked at.
+            var addon = cover.CoverAddOn?.FirstOrDefault(a => a.Description == ApiStrings.AccidentalDamageLimited || a.Description == ApiStrings.AccidentalDamageExtra);
 
             if (addon != null)
             {

@@ -82,7 +82,7 @@ namespace SolsaVia.Core.Converter.ProductDetail
         {
             // Role text is compared exactly and case-sensitively; a vehicle id that does not parse
             // becomes -1.
-            var search = roles.FirstOrDefault(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, MainDriverSearchString));
+            var search = roles?.FirstOrDefault(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, MainDriverSearchString));
             if (search == null)
             {
                 // An empty string, not null, means no main driver was found.
@@ -98,7 +98,7 @@ namespace SolsaVia.Core.Converter.ProductDetail
             IList<DriverRole> roles)
         {
             var list = new List<string>();
-            var search = roles.Where(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, AdditionalDriverString)).ToList();
+            var search = roles?.Where(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, AdditionalDriverString)).ToList() ?? new List<DriverRole>();
             foreach (var additionalDriver in search)
             {
                 var name = GetDriverName(additionalDriver.DriverId, drivers);
@@ -115,7 +115,7 @@ namespace SolsaVia.Core.Converter.ProductDetail
         {
             // Driver ids are parsed the same way as vehicle ids, so an unparseable id becomes -1,
             // the same value an unparseable vehicle id gets.
-            var driver = drivers.FirstOrDefault(d => ToInt(d.Id) == driverId && IsValidName(d.Name));
+            var driver = drivers?.FirstOrDefault(d => ToInt(d.Id) == driverId && IsValidName(d.Name));
             return driver == null ? string.Empty : GetFormattedName(driver.Name);
         }
 

@@ -35,7 +35,10 @@ namespace SolsaVia.Core.Repositories.Migrations
                 // the two steps keeps the username in at least one place.
                 appUser.Username = user.Username;
                 appUser.DeviceId = await _userService.GetUserDeviceId();
-                await _appUserRepository.Update(appUser);
+                if (!await _appUserRepository.Update(appUser))
+                {
+                    return;
+                }
                 user.Username = null;
                 await _userService.UpdateUser(user);
             }

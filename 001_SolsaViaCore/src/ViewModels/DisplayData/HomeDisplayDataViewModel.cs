@@ -20,6 +20,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Reactive.Disposables;
+	using System.Threading;
 	using System.Threading.Tasks;
 
 	/// <summary>
@@ -35,6 +36,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 		/// order and no two updates change the collection at once.
 		/// </summary>
 		private readonly ISelfExecutingQueueAsync _actionQueue = new SelfExecutingQueueAsync();
+		private readonly SemaphoreSlim _collectionUpdateLock = new SemaphoreSlim(1, 1);
 
 		/// <summary>
 		/// Workplace (platform account) updates use a separate synchronous queue, so they are
@@ -136,6 +138,19 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 			_tailoredOfferSyncErrorEventSubscription = null;
 		}
 
+		private async Task RunCollectionUpdate(Func<Task> update)
+		{
+			await _collectionUpdateLock.WaitAsync();
+			try
+			{
+				await update();
+			}
+			finally
+			{
+				_collectionUpdateLock.Release();
+			}
+		}
+
 		private async Task OnPensionSnapshotListCompiledEvent(PensionSnapshotListCompiledEvent pensionSnapshotListCompiledEvent)
 		{
 			// With the toggle off, the event is ignored completely: nothing is reported to
@@ -149,23 +164,23 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 						{ SnapshotTags.SnapshotOfferedContextDataKey, pensionSnapshotListCompiledEvent.NumberOfSnapshotsOffered }
 					});
 
-				// The coordinator call runs here, before Queue receives the resulting task. The
-				// queue orders the awaiting of these tasks, not their start.
-				await _actionQueue.Queue(
-					_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, pensionSnapshotListCompiledEvent));
+				// The coordinator call starts only after earlier collection updates have finished,
+				// so no two updates change the collection at once.
+				await _actionQueue.Queue(RunCollectionUpdate(() =>
+					_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, pensionSnapshotListCompiledEvent)));
 			}
 		}
 
 		private async Task OnProductRetrievalSuccessEvent(ProductRetrievalSuccessEvent productRetrievalSuccessEvent)
 		{
-			await _actionQueue.Queue(
-				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, productRetrievalSuccessEvent));
+			await _actionQueue.Queue(RunCollectionUpdate(() =>
+				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, productRetrievalSuccessEvent)));
 		}
 
 		private async Task OnProductRetrievalAbortedEvent(ProductRetrievalAbortedEvent productRetrievalAbortedEvent)
 		{
-			await _actionQueue.Queue(
-				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, productRetrievalAbortedEvent));
+			await _actionQueue.Queue(RunCollectionUpdate(() =>
+				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, productRetrievalAbortedEvent)));
 		}
 
 		private async Task OnGroupAccountRetrievalSuccessEvent(GroupAccountRetrievalSuccessEvent groupAccountRetrievalSuccessEvent)
@@ -226,8 +241,8 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 
 		private async Task OnCustomerMessagesRetrievalSuccessEvent(CustomerMessagesRetrievalSuccessEvent customerMessagesRetrievalSuccessEvent)
 		{
-			await _actionQueue.Queue(
-				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, customerMessagesRetrievalSuccessEvent));
+			await _actionQueue.Queue(RunCollectionUpdate(() =>
+				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, customerMessagesRetrievalSuccessEvent)));
 		}
 
 		private async Task OnTailoredOfferSyncSuccessEvent(TailoredOfferSyncSuccessEvent syncSuccessEvent)
@@ -281,8 +296,8 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 
 		private async Task OnPhotoVerificationStatusChangedEvent(PhotoVerificationStatusChangedEvent photoVerificationStatusChangedEvent)
 		{
-			await _actionQueue.Queue(
-				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, photoVerificationStatusChangedEvent));
+			await _actionQueue.Queue(RunCollectionUpdate(() =>
+				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, photoVerificationStatusChangedEvent)));
 		}
 
 		private void UpdateNorravoGroupAccountDisplayData(NorravoGroupAccount norravoGroupAccount, IList<DisplayDataSection> displayDataSections, DisplayDataSection productsSection)

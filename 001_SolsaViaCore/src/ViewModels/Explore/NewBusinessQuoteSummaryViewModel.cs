@@ -69,6 +69,10 @@ namespace SolsaVia.Core.ViewModels.Explore
 
             // The fetch is awaited before mapping; DisplayData stays unset until it returns.
             var newBusinessQuote = await _newBusinessQuotesRetrievalBehavior.GetQuote(navigationData.QuoteReference);
+            if (newBusinessQuote?.ResultData == null)
+            {
+                return;
+            }
 
             // Setting DisplayData goes through SetProperty so bound views refresh once the mapped
             // list is ready.

@@ -444,7 +444,7 @@ namespace SolsaVia.Core.ViewModels
 
 		async Task HandleShowRequiredStartupEvent(ShowRequiredStartupEvent showRequiredStartupEvent)
 		{
-			await GetRequiredStartupTask();
+			await (await GetRequiredStartupTask() ?? Task.CompletedTask);
 		}
 
 		void HandleAppUriInvokedReceivedEvent(AppUriInvokedEvent appUriInvokedEvent)

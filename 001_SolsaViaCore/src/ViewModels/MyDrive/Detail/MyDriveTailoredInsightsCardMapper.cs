@@ -86,9 +86,13 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
             }
 
             var insightType = SelectInsightTypeToDisplay(latestScores);
-            // First throws if the content has no insight of the selected type, since only
+            // Returns no card if the content has no insight of the selected type, since only
             // non-emptiness is checked beforehand.
-            var firstInsight = insightsResult.ResultData.Insights.First(x => x.Type == insightType);
+            var firstInsight = insightsResult.ResultData.Insights.FirstOrDefault(x => x.Type == insightType);
+            if (firstInsight == null)
+            {
+                return null;
+            }
 
             return new ElementLargeActionViewModel(
                 firstInsight.Title,
@@ -127,8 +131,8 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
         }
 
         /// <summary>
-        /// Picks the lowest-scoring area and always stores it with this week's number and year, so
-        /// next week can skip it when there is a tie again.
+        /// Picks the lowest-scoring area and stores it with this week's number and year, so later
+        /// loads this week keep it and next week can skip it when there is a tie again.
         /// </summary>
         private InsightType SelectInsightTypeToDisplay(IEnumerable<LatestScore> weeklyDeltas)
         {
@@ -146,8 +150,17 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
                 var jsonStr = _keyValueStore.GetString(InsightVisibilityRecordKey, defaultStr);
                 var visibilityRecord = InsightVisibilityRecordTransforms.FromJsonString(jsonStr);
 
-                // The record only counts if it was written in the previous calendar week; older
-                // records leave skippedInsight as Unknown.
+                // A record written this week keeps its choice while that area is still tied lowest.
+                var currentWeek = GetThisWeekInfo();
+                if (visibilityRecord.Week == currentWeek.Item1
+                    && visibilityRecord.Year == currentWeek.Item2
+                    && minScores.Any(x => x.ScoreType == visibilityRecord.InsightType))
+                {
+                    return visibilityRecord.InsightType;
+                }
+
+                // Otherwise the record only counts if it was written in the previous calendar week;
+                // older records leave skippedInsight as Unknown.
                 if (visibilityRecord.Week == lastWeek.Item1
                     && visibilityRecord.Year == lastWeek.Item2)
                 {
@@ -160,8 +173,7 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
             var insightToDisplay = minScores.First(x => x.ScoreType != skippedInsight).ScoreType;
             var thisWeek = GetThisWeekInfo();
             var newRecord = InsightVisibilityRecordTransforms.AsJsonString(insightToDisplay, thisWeek.Item1, thisWeek.Item2);
-            // This write happens on every call, so loading the card twice in one week keeps the
-            // same choice only while last week's record is unchanged.
+            // This write happens on every call that does not reuse this week's stored choice.
             _keyValueStore.PutString(InsightVisibilityRecordKey, newRecord);
 
             return insightToDisplay;

@@ -20,7 +20,7 @@ namespace SolsaVia.Core.ViewModels.MyDrive.JourneyDetail
         /// Parsed with an exact pattern so the day and month order does not depend on the device
         /// culture.
         /// </summary>
-        private readonly DateTime _journeyStartDate = DateTime.ParseExact("31/12/2022 22:22", "dd/MM/yyyy HH:mm", default);
+        private readonly DateTime _journeyStartDate = DateTime.ParseExact("31/12/2022 22:22", "dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture);
 
         /// <summary>
         /// 2 h 55 min, so EndDate is 01:17 on 1 January 2023, after midnight.

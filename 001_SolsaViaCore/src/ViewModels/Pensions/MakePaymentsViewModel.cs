@@ -122,9 +122,8 @@ namespace SolsaVia.Core.ViewModels.Pensions
             var customer = await _customerRepository.Get<Customer>();
             var product = customer.GetProduct(_makePaymentsNavigationData.PolicyNumber);
 
-            // If the product is not a pension or has no fund value, RefreshUi is never called. The
-            // progress popup then stays open and _loading stays true, so only the empty sections
-            // are shown.
+            // If the product is not a pension or has no fund value, RefreshUi is called with no
+            // result, which is treated as a load failure.
             if (product is PensionProduct pensionProduct && pensionProduct.FundValue.HasValue)
             {
                 _pensionProduct = pensionProduct;
@@ -136,6 +135,13 @@ namespace SolsaVia.Core.ViewModels.Pensions
                     RefreshUi(componentsResult);
                 });
             }
+            else
+            {
+                MainThreadComponent.RunOnMainThread(() =>
+                {
+                    RefreshUi(null);
+                });
+            }
         }
 
         private void RefreshUi(Bellalin.Mobile.Services.ServiceResult<Bellalin.Mobile.Services.Pension.Model.PensionComponentsResult> componentsResult)
@@ -145,7 +151,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
             _loading = false;
             // Every part of the result must be present and successful. Any missing part counts as
             // a load failure.
-            if (componentsResult.Error == null && componentsResult.ResultData != null && componentsResult.ResultData.Status == PensionResponseStatus.Success && componentsResult.ResultData.PensionComponent != null)
+            if (componentsResult != null && componentsResult.Error == null && componentsResult.ResultData != null && componentsResult.ResultData.Status == PensionResponseStatus.Success && componentsResult.ResultData.PensionComponent != null)
             {
                 ElementSections = CreateElements();
             }

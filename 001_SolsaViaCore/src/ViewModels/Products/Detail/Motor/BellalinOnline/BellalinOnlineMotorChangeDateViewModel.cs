@@ -177,7 +177,10 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.BellalinOnline
 
 			if (_selectedDate == null)
 			{
-				ChangeDateInputViewModel.ErrorText = BellalinOnlineMotorDetailStrings.ChangeDateValidationText;
+				if (ChangeDateInputViewModel != null)
+				{
+					ChangeDateInputViewModel.ErrorText = BellalinOnlineMotorDetailStrings.ChangeDateValidationText;
+				}
 				return;
 			}
 

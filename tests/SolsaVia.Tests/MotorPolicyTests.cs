@@ -124,7 +124,7 @@ namespace SolsaVia.Tests
                 app.Run("dialog Cancel", "type input_enter_registration AB12 CDE", "tap button_next", "tap \"Not the right vehicle?\"");
                 Assert.Equal("NotTheRightVehicleView", app.Top);
                 Assert.Contains("\"The value you entered is less than £35,000. Please choose one of the options above instead.\"", app.Run("back", "tap buttonNext", "tap checkedOptionFive", "type inputValueOfVehicle 20000", "tap buttonNext"));
-                app.Run("dialog Retry", "type inputValueOfVehicle 40000", "tap buttonNext", "tap check_view_vehicle_modified_confirm");
+                app.Run("dialog Retry", "type inputValueOfVehicle £40,000", "tap buttonNext", "tap check_view_vehicle_modified_confirm");
                 Assert.Equal("ModifiedVehicleView", app.Top);
                 Assert.Contains("policy number MT-10004521", app.Shown);
                 Assert.DoesNotContain("vehicle replacement quote", app.ServerLog);

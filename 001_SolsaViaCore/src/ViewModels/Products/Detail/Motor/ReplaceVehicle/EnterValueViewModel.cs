@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using Bellalin.Mobile.Application.Support.Analytics;
 using Bellalin.Mobile.Application.Support.Async.Command;
@@ -143,7 +144,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.ReplaceVehicle
             {
                 valueString = ValueEntered;
 
-                if (ValueEntered.IsNullOrWhitespace() || int.Parse(ValueEntered) < MaximumValue)
+                if (ValueEntered.IsNullOrWhitespace() || !decimal.TryParse(ValueEntered, NumberStyles.Any, CultureInfo.CurrentCulture, out var enteredValue) || enteredValue < MaximumValue)
                 {
                     validNavigation = false;
                     ShowInputValueTooLowAlert();

@@ -189,9 +189,15 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.ReplaceVehicle
                 // after a retry, find their token cancelled and return early.
                 _tokenSource?.Cancel();
                 _tokenSource = new CancellationTokenSource();
+                var tokenSource = _tokenSource;
                 try
                 {
-                    var result = await _replaceVehicleBehavior.LookupVehicle(RegistrationNumber, _tokenSource.Token);
+                    var result = await _replaceVehicleBehavior.LookupVehicle(RegistrationNumber, tokenSource.Token);
+                    if (tokenSource.IsCancellationRequested)
+                    {
+                        return;
+                    }
+
                     // A result with null data is treated as failure and its Error is used.
                     if (result.ResultData != null)
                     {
@@ -205,7 +211,12 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.ReplaceVehicle
                 catch (Exception)
                 {
                     // Any exception, including cancellation, is reported as UnknownError;
-                    // ProcessError then stays silent if the token was cancelled.
+                    // nothing is shown if this request's token was cancelled.
+                    if (tokenSource.IsCancellationRequested)
+                    {
+                        return;
+                    }
+
                     ProcessError(new UnknownError());
                 }
             }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.ViewModels.Navigation;
 using SolsaVia.Core.ViewModels.Support;
@@ -31,6 +32,19 @@ namespace SolsaVia.Tests
                 dan.Run("tap nav_hub_profile");
                 Assert.Matches("-> web view loads: http://127.0.0.1:5180/web/MyProfile/EditAddress\\?sso=", dan.Run("tap profileAddressContainer"));
             }
+        }
+
+        [Fact]
+        public void ProfileTabWithoutTheServerStillShowsTheCustomerAndClosesItsLoadingMessage()
+        {
+            var alice = Session.SignedIn("alice.morgan");
+            alice.Runner.Server.Dispose();
+            alice.Run("tap nav_hub_profile");
+            for (var look = 0; look < 20 && alice.Runner.Host.DialogsOf(alice.Runner.Host.TopActivity).Any(d => d.IsShowing); look++)
+                alice.Run("screen");
+
+            Assert.DoesNotContain("[dialog]", alice.Shown);
+            Assert.Contains("profileNameField  TextView  \"Mrs Alice Morgan\"", alice.Shown);
         }
 
         [Fact]

@@ -130,33 +130,43 @@ namespace SolsaVia.Core.ViewModels.Profile
                 _cancellationTokenSourceProvider.GetCancellationTokenSource(
                     _serverConfiguration.Api.DefaultTimeoutSeconds))
             {
-                // If this call throws, including on cancellation when the timeout passes, the
-                // dismiss below is skipped and the popup stays visible.
-                Channel channel = await _profileChangeBehavior.GetAddressChangeChannelAsync(cancellationTokenSource.Token);
-                switch (channel)
+                // If this call throws, including on cancellation when the timeout passes, no edit
+                // route is offered and the popup is still dismissed.
+                try
                 {
-                    case Channel.App:
-                        // Even when the server allows in-app edits, the feature toggle can send
-                        // the user to the web route.
-                        if (_appConfiguration.FeatureToggles.EditAddressEnabled)
-                        {
-                            EditAddressCommand = _profileCommandCreator.CreateEditAddressCommand();
-                        }
-                        else
-                        {
+                    Channel channel = await _profileChangeBehavior.GetAddressChangeChannelAsync(cancellationTokenSource.Token);
+                    switch (channel)
+                    {
+                        case Channel.App:
+                            // Even when the server allows in-app edits, the feature toggle can send
+                            // the user to the web route.
+                            if (_appConfiguration.FeatureToggles.EditAddressEnabled)
+                            {
+                                EditAddressCommand = _profileCommandCreator.CreateEditAddressCommand();
+                            }
+                            else
+                            {
+                                EditAddressCommand = _profileCommandCreator.CreateEditAddressViaWebCommand();
+                            }
+                            break;
+                        case Channel.Web:
                             EditAddressCommand = _profileCommandCreator.CreateEditAddressViaWebCommand();
-                        }
-                        break;
-                    case Channel.Web:
-                        EditAddressCommand = _profileCommandCreator.CreateEditAddressViaWebCommand();
-                        break;
-                    // Any other channel offers no edit route, which hides the control through
-                    // CanEditAddress.
-                    default:
-                        EditAddressCommand = null;
-                        break;
+                            break;
+                        // Any other channel offers no edit route, which hides the control through
+                        // CanEditAddress.
+                        default:
+                            EditAddressCommand = null;
+                            break;
+                    }
                 }
-                await _simplePopupPresenter.DismissProgressAsync();
+                catch (Exception)
+                {
+                    EditAddressCommand = null;
+                }
+                finally
+                {
+                    await _simplePopupPresenter.DismissProgressAsync();
+                }
             }
         }
     }

@@ -64,7 +64,10 @@ namespace SolsaVia.Droid.Views.Account
         /// </summary>
         protected override void OnDestroy()
         {
-            _buttonLogout.Click -= ButtonLogout_OnClick;
+            if (_buttonLogout != null)
+            {
+                _buttonLogout.Click -= ButtonLogout_OnClick;
+            }
 
             base.OnDestroy();
         }

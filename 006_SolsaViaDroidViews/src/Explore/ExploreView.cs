@@ -47,6 +47,7 @@ namespace SolsaVia.Droid.Views.Explore
         private ProgressBar _progressBar;
         private NewBusinessOfferViewPager _viewPagerProductCatalog;
         private NestedScrollView _containerUnavailableMessage;
+        private LinearSnapHelper _snapHelperSavedQuote;
 
         public ToolbarConfiguration ToolbarConfig => new ToolbarConfiguration(ToolbarTheme.Primary, ViewModel.Title);
 
@@ -138,7 +139,9 @@ namespace SolsaVia.Droid.Views.Explore
             {
                 _labelSavedQuoteHeaderTitle.Text = ViewModel.SavedQuoteHeaderTitle;
                 // Snapping makes the horizontal list settle on one quote tile after a swipe.
-                new LinearSnapHelper().AttachToRecyclerView(_recyclerViewSavedQuote);
+                if (_snapHelperSavedQuote == null)
+                    _snapHelperSavedQuote = new LinearSnapHelper();
+                _snapHelperSavedQuote.AttachToRecyclerView(_recyclerViewSavedQuote);
                 _recyclerViewSavedQuote.HasFixedSize = true;
                 _recyclerViewSavedQuote.SetLayoutManager(new LinearLayoutManager(Context, LinearLayoutManager.Horizontal, false));
                 _recyclerViewSavedQuote.AddItemDecoration(new SavedQuoteItemDecoration(Resources.GetDimensionPixelSize(Resource.Dimension.elements_large_action_margin_big)));

@@ -77,6 +77,7 @@ namespace SolsaVia.Droid.Views.Explore
         private void UpdateDisplayData(IList<Bellalin.Mobile.ViewModels.DisplayData.BaseDisplayData> displayData)
         {
             _adapter.SetUp(displayData);
+            _adapter.NotifyDataSetChanged();
         }
     }
 }

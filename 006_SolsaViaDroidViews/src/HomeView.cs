@@ -40,9 +40,9 @@ namespace SolsaVia.Droid.Views
                 _homeDisplayDataViewModel = value;
                 if (_homeDisplayDataViewModel != null)
                 {
-                    // Unlike Update, this only replaces the data and does not call
-                    // NotifyDataSetChanged.
+                    // Like Update, this replaces the data and calls NotifyDataSetChanged.
                     _adapter.UpdateData(_homeDisplayDataViewModel.DisplayDataSectionCollection.Sections);
+                    _adapter.NotifyDataSetChanged();
                 }
             }
         }

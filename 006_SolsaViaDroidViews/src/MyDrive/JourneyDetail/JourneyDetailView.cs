@@ -98,11 +98,18 @@ namespace SolsaVia.Droid.Views.MyDrive.JourneyDetail
                 .InvokeColor((int) Color.Black);
 
             var boundsBuilder = new LatLngBounds.Builder();
+            var hasPoints = false;
 
             foreach (var coordinate in coordinates)
             {
                 polylineOptions.Add(coordinate);
                 boundsBuilder.Include(coordinate);
+                hasPoints = true;
+            }
+
+            if (!hasPoints)
+            {
+                return;
             }
 
             // The bounds come from every route point, so the animated camera frames the whole

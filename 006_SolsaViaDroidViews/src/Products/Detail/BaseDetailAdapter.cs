@@ -273,7 +273,7 @@ namespace SolsaVia.Droid.Views.Products.Detail
 
         private void ConfigureViewDetailsButton(ICallToActionViewModel callToActionViewModel)
         {
-            _viewDetailsCommand = callToActionViewModel.ViewDetailsClickedCommand;
+            _viewDetailsCommand = callToActionViewModel?.ViewDetailsClickedCommand;
             if (_viewDetailsCommand != null)
             {
                 // Removing the handler first stops a recycled holder from firing the same handler
@@ -292,7 +292,7 @@ namespace SolsaVia.Droid.Views.Products.Detail
 
         private void ConfigureViewDocumentsButton(ICallToActionViewModel callToActionViewModel)
         {
-            _viewDocumentsCommand = callToActionViewModel.ViewDocumentsClickedCommand;
+            _viewDocumentsCommand = callToActionViewModel?.ViewDocumentsClickedCommand;
             if (_viewDocumentsCommand != null)
             {
                 _buttonViewDocuments.Click -= DoViewDocuments;
@@ -309,7 +309,7 @@ namespace SolsaVia.Droid.Views.Products.Detail
 
         private void ConfigureNeedHelpNowSection(ICallToActionViewModel callToActionViewModel)
         {
-            // Unlike the two buttons above, this section allows a null view model and treats it as
+            // Like the two buttons above, this section allows a null view model and treats it as
             // having no help commands.
             _dialNumberCommand = callToActionViewModel?.PhoneNumberData?.PhoneNumberClickedCommand;
             _makeClaimCommand = callToActionViewModel?.MakeAClaimClickedCommand;

@@ -100,7 +100,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.GroupAccounts
 
         /// <summary>
         /// Only valid for an index already present; the entry is re-tagged so a card that has
-        /// finished loading becomes a product row.
+        /// finished loading has its elements flattened.
         /// </summary>
         public void UpdateDataAtIndex(int index, CardDisplayData entry)
         {
@@ -110,16 +110,16 @@ namespace SolsaVia.Droid.Views.Products.Detail.GroupAccounts
 
         private Tuple<ViewType, BaseDisplayData> GetTypedDisplayDataEntry(BaseDisplayData displayData)
         {
-            // An entry becomes a product row only if it is not a header or footer, is a
-            // CardDisplayData and is not loading. Otherwise type is the lookup's value, or the
+            // An entry becomes a product row only if it is not a header or footer and is a
+            // CardDisplayData. Otherwise type is the lookup's value, or the
             // enum default, Header, when the lookup has no entry.
-            var viewType = !ViewTypeLookup.TryGetValue(displayData.GetType(), out var type) && displayData is CardDisplayData entry && !entry.IsLoading
+            var viewType = !ViewTypeLookup.TryGetValue(displayData.GetType(), out var type) && displayData is CardDisplayData
                 ? ViewType.Product
                 : type;
 
-            // Product cards have their element list flattened in place, which changes the
-            // CardDisplayData the caller passed in.
-            if (viewType == ViewType.Product)
+            // Product cards that are not loading have their element list flattened in place, which
+            // changes the CardDisplayData the caller passed in.
+            if (viewType == ViewType.Product && !((CardDisplayData)displayData).IsLoading)
             {
                 var flattenElements = FlattenElements(((CardDisplayData)displayData).Elements);
                 ((CardDisplayData)displayData).Elements = flattenElements;

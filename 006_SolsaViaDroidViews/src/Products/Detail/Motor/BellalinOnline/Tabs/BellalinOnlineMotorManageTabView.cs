@@ -22,9 +22,9 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline.Tabs
         {
             base.OnCreateView(inflater, container, savedInstanceState);
 
-            // The layout is inflated using the container as root. The returned view is what this
-            // method returns.
-            View v = inflater.Inflate(Resource.Layout.fragment_bellalin_online_motor_manage_tab_view, container);
+            // The layout is inflated with the container supplying layout parameters, without attaching
+            // to it. The returned view is what this method returns.
+            View v = inflater.Inflate(Resource.Layout.fragment_bellalin_online_motor_manage_tab_view, container, false);
             _recyclerViewCards = v.FindViewById<RecyclerView>(Resource.Id.cards_list_view);
 
             _adapter = new ElementBasedAdapter(Context, new ElementViewHolderFactory());

@@ -18,6 +18,9 @@ namespace SolsaVia.Droid.Components.LoadingDialog
 		{
 			var fragmentManager = GetFragmentManager();
 
+			// Flushes pending transactions first so a just-shown or just-dismissed fragment is seen by tag.
+			fragmentManager.ExecutePendingTransactions();
+
 			// Reuses an existing fragment, so a second call only updates the text.
 			var dialog = GetDialogFragment() ?? new LoadingDialogFragment();
 			dialog.Text = message;

@@ -42,7 +42,7 @@ namespace SolsaVia.Droid.Views.Support
 
             SetContentView(Resource.Layout.DeleteAccountView);
 
-            var toolbar = FindViewById<Toolbar>(Resource.Id.Toolbar);
+            var toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.Toolbar);
             SetSupportActionBar(toolbar);
             if (SupportActionBar != null)
             {

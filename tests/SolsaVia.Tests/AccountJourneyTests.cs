@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 8, 11 to 16, 25 and 26: registering and getting back into an account on the
+    /// <summary>Registering and getting back into an account on the
     /// host runner against the backend stand-in, as a user does from a first start.</summary>
     [Collection(AppCollection.Name)]
     public class AccountJourneyTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Job 1: App.Initialize as the Android Setup runs it, with the real container.</summary>
+    /// <summary>App.Initialize as the Android Setup runs it, with the real container.</summary>
     [Collection(AppCollection.Name)]
     public class AppStartTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 87 and 88: the BDD shortcuts seed and clear the local store through the
+    /// <summary>The BDD shortcuts seed and clear the local store through the
     /// started app's container and its SQLite-backed repositories.</summary>
     [Collection(AppCollection.Name)]
     public class BddShortcutTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 27, 40, 52 and 58: the actions a dashboard card offers besides its tap, run on the
+    /// <summary>The actions a dashboard card offers besides its tap, run on the
     /// host runner from a first start (and those of a MyMoney account whose retrieval failed).</summary>
     [Collection(AppCollection.Name)]
     public class DashboardCardActionsTests

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 89 and 90: the Draretix bindings' calls across JNI. Each test plays the
+    /// <summary>The Draretix bindings' calls across JNI. Each test plays the
     /// Java side of the SDK (which is not here) with classes defined on the Java side.</summary>
     public class DraretixBindingTests
     {

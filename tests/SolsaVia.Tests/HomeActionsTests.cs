@@ -14,7 +14,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 27-34, 78, 82, 84 and 85: the dashboard's cards and prompts, Explore, offers,
+    /// <summary>The dashboard's cards and prompts, Explore, offers,
     /// messages and the background syncs, run on the host runner as alice.morgan from a first start.</summary>
     [Collection(AppCollection.Name)]
     public class HomeActionsTests

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 1, 2 and 4: the app starts on the host runner as on a device — the
+    /// <summary>The app starts on the host runner as on a device — the
     /// Application, the launcher splash screen, Setup, App, AppStart — and a first run ends on the
     /// onboarding carousel.</summary>
     [Collection(AppCollection.Name)]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 42 to 45, 52 and 80: alice's and ben's motor policies on the host runner, from
+    /// <summary>Alice's and ben's motor policies on the host runner, from
     /// the start as a user goes: policy details and vehicles, claims, replacing the car, the
     /// Bellalin Online policy, the renewal review and a policy push.</summary>
     [Collection(AppCollection.Name)]

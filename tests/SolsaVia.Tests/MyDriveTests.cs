@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 73-77: MyDrive on alice's online motor policy on the host runner, from the home
+    /// <summary>MyDrive on alice's online motor policy on the host runner, from the home
     /// card through activation (the system's permission dialogs answered by `permission`), the
     /// dashboard with the server's journeys and tips, journey and tip details, to switching it off.</summary>
     [Collection(AppCollection.Name)]

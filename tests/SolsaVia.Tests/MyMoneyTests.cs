@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 57 and 69: ben.okafor's MyMoney account, its sub-accounts and the MyMoney
+    /// <summary>Ben's MyMoney account, its sub-accounts and the MyMoney
     /// one-off payment, on the host runner from the start to what the server records.</summary>
     [Collection(AppCollection.Name)]
     public class MyMoneyTests

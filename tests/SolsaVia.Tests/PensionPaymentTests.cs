@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 66–72: ben.okafor's pension payments, retirement age, beneficiaries and
+    /// <summary>Ben's pension payments, retirement age, beneficiaries and
     /// planning screens on the host runner, from the start to what the server records.</summary>
     [Collection(AppCollection.Name)]
     public class PensionPaymentTests

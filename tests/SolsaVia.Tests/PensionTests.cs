@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 55, 57, 59–65: ben.okafor's pensions, investments and group accounts on the host
+    /// <summary>Ben's pensions, investments and group accounts on the host
     /// runner, from the start (sign-in with two-step verification) to the figures the server holds.</summary>
     [Collection(AppCollection.Name)]
     public class PensionTests

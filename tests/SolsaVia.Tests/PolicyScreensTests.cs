@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 46-50, 53, 54 and 58: alice's (and ben's Bellalin Plus) policy screens, their
+    /// <summary>Alice's (and ben's Bellalin Plus) policy screens, their
     /// claims, documents, the unlock of the locked policy and the signed-in web hand-offs, run on the
     /// host runner from the start as a user does.</summary>
     [Collection(AppCollection.Name)]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 35–39 and 41: the Profile tab, the address change, paperless preferences, the
+    /// <summary>The Profile tab, the address change, paperless preferences, the
     /// Help tab, contact us by product family and the bereavement page, on the host runner from a
     /// first start against the backend stand-in.</summary>
     [Collection(AppCollection.Name)]

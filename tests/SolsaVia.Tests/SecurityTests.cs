@@ -11,7 +11,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 9 (fingerprint), 17-24, 83 and 86: signed-in security, logout, account deletion
+    /// <summary>Signed-in security, logout, account deletion
     /// and developer mode on the host runner, from the program's start.</summary>
     [Collection(AppCollection.Name)]
     public class SecurityTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 9, 10 and 84: signing in on the host runner against the backend stand-in, as a
+    /// <summary>Signing in on the host runner against the backend stand-in, as a
     /// user does from a first start (carousel, welcome screen, login form).</summary>
     [Collection(AppCollection.Name)]
     public class SignInTests
@@ -27,7 +27,7 @@ namespace SolsaVia.Tests
             using (var app = Session.AtLogin())
             {
                 app.Run("type Username alice.morgan", "type Password Solsa2026!", "tap \"Log in\"");
-                // A first sign-in offers fingerprint login (job 17): not now.
+                // A first sign-in offers fingerprint login: not now.
                 Waits.PastSignInPrompts(app.Runner);
 
                 Assert.StartsWith("NavigationHubView", app.Top);

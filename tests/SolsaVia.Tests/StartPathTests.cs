@@ -11,7 +11,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 2, 3, 4, 5, 7, 79 and 81: the ways the app starts on the host runner — the
+    /// <summary>The ways the app starts on the host runner — the
     /// onboarding carousel, a returning user after `restart`, tapped and silent pushes, app links.</summary>
     [Collection(AppCollection.Name)]
     public class StartPathTests

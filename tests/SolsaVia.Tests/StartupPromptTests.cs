@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Job 28: the start-up prompts on Home after the configured launches (app-config.json:
+    /// <summary>The start-up prompts on Home after the configured launches (app-config.json:
     /// three crash-free launches and account syncs for the review, three launches with an update
     /// pending for the update), as alice.morgan signs in again after each restart.</summary>
     [Collection(AppCollection.Name)]

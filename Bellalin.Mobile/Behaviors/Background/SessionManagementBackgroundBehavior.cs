@@ -10,7 +10,7 @@ using Bellalin.Mobile.Models.Events;
 namespace Bellalin.Mobile.Behaviors.Background
 {
     /// <summary>
-    /// Logs the user out after a period without activity (job 23). The signed-in session starts
+    /// Logs the user out after a period without activity. The signed-in session starts
     /// when the customer is retrieved after login; every view the user opens counts as activity
     /// and restarts the countdown; logging out stops it. When the countdown runs out the session
     /// ends through ILogoutBehavior.Logout(false), which returns the app to the login screen with

@@ -11,7 +11,7 @@ using Bellalin.Mobile.Models.Events;
 namespace Bellalin.Mobile.Behaviors.Background
 {
     /// <summary>
-    /// Base of the customer-data syncs (job 84). A sync runs when the customer has been retrieved
+    /// Base of the customer-data syncs. A sync runs when the customer has been retrieved
     /// after login (CustomerRetrievalSuccessEvent) and, if the behaviour's trigger configuration
     /// names view models, again when one of those views is created, but never twice within the
     /// configured minimum interval. Logging out forgets the last run, so the next login always

@@ -1,7 +1,7 @@
 namespace Bellalin.Mobile.Presentation.Elements
 {
     /// <summary>
-    /// One registered device in the device management list (job 21): its name, whether it is this
+    /// One registered device in the device management list: its name, whether it is this
     /// device, and when it was last used.
     /// </summary>
     public class ElementDeviceViewModel : ElementViewModel

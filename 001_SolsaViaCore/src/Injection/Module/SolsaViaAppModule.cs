@@ -365,7 +365,7 @@ namespace SolsaVia.Core.Injection.Module
             container.RegisterType<ICantFindAddressSupportDetailsProvider, CantFindAddressSupportDetailsProvider>();
             container.RegisterType<IMyDriveTailoredInsightsCardMapper, MyDriveTailoredInsightsCardMapper>();
 
-            // The offer pages' rows (jobs 31-33).
+            // The offer pages' rows.
             container.RegisterType<Bellalin.Mobile.ViewModels.DisplayData.Offers.Buffer.IOfferBufferDisplayDataMapper, OfferBufferDisplayDataMapper>();
         }
     }

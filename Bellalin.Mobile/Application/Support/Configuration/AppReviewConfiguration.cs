@@ -1,7 +1,7 @@
 namespace Bellalin.Mobile.Application.Support.Configuration
 {
     /// <summary>
-    /// When the app asks for a store review (section "AppReviewConfiguration"); read by the post-login prompts (job 28).
+    /// When the app asks for a store review (section "AppReviewConfiguration"); read by the post-login prompts.
     /// </summary>
     public class AppReviewConfiguration
     {

@@ -1,7 +1,7 @@
 namespace Bellalin.Mobile.Application.Support.Configuration
 {
     /// <summary>
-    /// Card payments (job 68): the live or test payment environment, and the app link the payment
+    /// Card payments: the live or test payment environment, and the app link the payment
     /// page returns to.
     /// </summary>
     public class CardPaymentConfiguration

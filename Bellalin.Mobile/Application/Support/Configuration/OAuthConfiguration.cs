@@ -1,7 +1,7 @@
 namespace Bellalin.Mobile.Application.Support.Configuration
 {
     /// <summary>
-    /// The app's OAuth client at the insurer's sign-in server (section "OAuthConfiguration"); its settings are read by the sign-in service (job 9).
+    /// The app's OAuth client at the insurer's sign-in server (section "OAuthConfiguration"); its settings are read by the sign-in service.
     /// </summary>
     public class OAuthConfiguration
     {

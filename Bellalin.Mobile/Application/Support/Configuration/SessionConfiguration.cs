@@ -1,7 +1,7 @@
 namespace Bellalin.Mobile.Application.Support.Configuration
 {
     /// <summary>
-    /// A signed-in session ends after this long without user activity (job 23).
+    /// A signed-in session ends after this long without user activity.
     /// </summary>
     public class SessionConfiguration
     {

@@ -1,7 +1,7 @@
 namespace Bellalin.Mobile.Application.Support.Configuration
 {
     /// <summary>
-    /// The signed-in hand-off to the insurer's web site (section "SsoConfiguration"); read by the web journeys (job 58).
+    /// The signed-in hand-off to the insurer's web site (section "SsoConfiguration"); read by the web journeys.
     /// </summary>
     public class SsoConfiguration
     {

@@ -35,7 +35,7 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.LazyRegisterInstance<IPensionSnapshotBehavior, PensionSnapshotBehavior>();
             container.LazyRegisterInstance<IPensionDetailsDataBehavior, PensionDetailsDataBehavior>();
 
-            // Start-up prompts and web journeys (jobs 27, 28).
+            // Start-up prompts and web journeys.
             container.LazyRegisterInstance<IBasicRepository<AppUpdateState>, BasicSerializingRepository<AppUpdateState>>();
             container.LazyRegisterInstance<IAppUpdateBehavior, AppUpdateBehavior>();
             container.LazyRegisterInstance<IAppReviewBehavior, AppReviewBehavior>();
@@ -67,16 +67,16 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             container.RegisterType<IDisplaySectionFactory, TailoredOffersSectionFactory>(nameof(TailoredOffersSectionFactory));
             container.RegisterType<IDisplaySectionFactory, PropositionSectionFactory>(nameof(PropositionSectionFactory));
 
-            // The message centre (job 34).
+            // The message centre.
             container.RegisterType<CommunicationCenter.ICommunicationCenterRetrievalBehavior, CommunicationCenter.CommunicationCenterBehavior>();
             container.RegisterType<CommunicationCenter.ICommunicationCenterFeedbackBehavior, CommunicationCenter.CommunicationCenterBehavior>();
             container.RegisterType<ViewModels.DisplayData.CommunicationCenter.ICommunicationCenterMessageDisplayDataMapper, ViewModels.DisplayData.CommunicationCenter.CommunicationCenterMessageDisplayDataMapper>();
             container.RegisterType<ViewModels.DisplayData.CommunicationCenter.ICommunicationCenterFooterDisplayDataMapper, ViewModels.DisplayData.CommunicationCenter.CommunicationCenterFooterDisplayDataMapper>();
 
-            // The commands of cards shown with minimum data, by class name as the app's factory asks (job 27).
+            // The commands of cards shown with minimum data, by class name as the app's factory asks.
             container.RegisterType<IDisplayDataCommandCreator, MinimumDataDisplayCommandCreator>(nameof(MinimumDataDisplayCommandCreator));
 
-            // Explore's offers and the quote journeys (jobs 29-33).
+            // Explore's offers and the quote journeys.
             container.LazyRegisterInstance<NewBusiness.INewBusinessOffersBehavior, NewBusiness.NewBusinessOffersBehavior>();
             container.RegisterType<ViewModels.DisplayData.Offers.NewBusiness.INewBusinessOfferCreator, ViewModels.DisplayData.Offers.NewBusiness.NewBusinessOfferCreator>();
             container.RegisterType<Quote.IQuoteWebJourneyBehavior, Quote.QuoteWebJourneyBehavior>();
@@ -85,13 +85,13 @@ namespace Bellalin.Mobile.Behaviors.Injection.Module
             DeveloperMode.IfActive(() =>
                 container.LazyRegisterInstance<IConfigurationChangeBehavior, ConfigurationChangeBehavior<DeveloperModeConfigChanges>>());
 
-            // MyDrive (jobs 73-77): activation, driving data, journeys and tips from the server.
+            // MyDrive: activation, driving data, journeys and tips from the server.
             container.LazyRegisterInstance<MyDrive.Activation.IMyDriveActivationBehavior, MyDrive.Activation.MyDriveActivationBehavior>();
             container.RegisterType<MyDrive.Data.IMyDriveDataBehavior, MyDrive.Data.MyDriveDataBehavior>();
             container.RegisterType<MyDrive.Journeys.IMyDriveJourneyBehavior, MyDrive.Journeys.MyDriveJourneyBehavior>();
             container.RegisterType<MyDrive.IMyDriveInsightsContentBehavior, MyDrive.MyDriveInsightsContentBehavior>();
 
-            // The feature toggles' developer screen reads the toggles' properties (job 86).
+            // The feature toggles' developer screen reads the toggles' properties.
             container.LazyRegisterInstance<ITypeInspector, TypeInspector>();
         }
     }

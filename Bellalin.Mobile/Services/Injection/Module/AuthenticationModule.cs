@@ -34,7 +34,7 @@ namespace Bellalin.Mobile.Services.Injection.Module
 
             container.RegisterType<IBackgroundBehavior, OAuthSessionBackgroundBehavior>(nameof(OAuthSessionBackgroundBehavior));
 
-            // Signed-in security (jobs 17-21): the settings screens' alerts and operations.
+            // Signed-in security: the settings screens' alerts and operations.
             container.RegisterType<IMfaAlerts, MfaAlerts>();
             container.RegisterType<IElementSectionViewModelOperation<SetupBiometricsOperationModel>, SetupBiometricsOperation>(
                 SetupBiometricsOperation.RegistrationName);

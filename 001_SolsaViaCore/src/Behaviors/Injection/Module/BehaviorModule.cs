@@ -70,7 +70,7 @@ namespace SolsaVia.Core.Behaviors.Injection.Module
             container.RegisterType<IPensionSnapshotProviderWhitelist, PensionSnapshotProviderWhitelist>();
             container.RegisterType<IMyDrivePermissionInstructionsBehavior, MyDrivePermissionInstructionsBehavior>();
 
-            // The prompts that come with signing in (the login's handler asks for them, jobs 17, 18).
+            // The prompts that come with signing in (the login's handler asks for them).
             container.LazyRegisterInstance<IStartUpBehavior>(() => container.GetInstance<IAppStartUpBehavior>());
         }
 

@@ -6,7 +6,7 @@ using Bellalin.Mobile.Behaviors.Customer;
 namespace Bellalin.Mobile.Services.Customer.Injection.Module
 {
     /// <summary>
-    /// The customer's data on the insurer's servers (job 84): the service clients and the
+    /// The customer's data on the insurer's servers: the service clients and the
     /// retrieval of the customer after login.
     /// </summary>
     public class CustomerServicesModule : IModule

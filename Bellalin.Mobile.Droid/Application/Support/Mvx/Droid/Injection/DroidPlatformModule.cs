@@ -88,7 +88,7 @@ namespace Bellalin.Mobile.Application.Support.Mvx.Droid.Injection
             container.LazyRegisterInstance<Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.IMyDrivePrerequisiteBehavior,
                 Bellalin.Mobile.Behaviors.MyDrive.Prerequisites.Droid.DroidMyDrivePrerequisiteBehavior>();
 
-            // The inactivity countdown's clock (job 23).
+            // The inactivity countdown's clock.
             container.LazyRegisterInstance<System.TimeProvider, DroidTimeProvider>();
         }
     }

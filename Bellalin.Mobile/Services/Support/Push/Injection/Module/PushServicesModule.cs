@@ -6,7 +6,7 @@ using Bellalin.Mobile.Models.Events.Notifications;
 namespace Bellalin.Mobile.Services.Support.Push.Injection.Module
 {
     /// <summary>
-    /// What handles typed pushes (job 81): the selfie-unlock push's processor.
+    /// What handles typed pushes: the selfie-unlock push's processor.
     /// </summary>
     public class PushServicesModule : IModule
     {

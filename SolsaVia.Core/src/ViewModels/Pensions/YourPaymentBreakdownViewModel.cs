@@ -165,7 +165,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
             // Charts get all data at the time of the view model creation. If we want the chart to run the animation they
             // need to be instantiated every time the user switch the tab. Otherwise, if instance already exists the chart
             // instance will contain old data.
-            var tab1ViewModel = _tabViewModelFactory.CreateYourPaymentBreakdownTabViewModel(
+            var lastTwelveMonthsTabViewModel = _tabViewModelFactory.CreateYourPaymentBreakdownTabViewModel(
                 _paymentBreakdownOperation.LastTwelveMonths,
                 _paymentBreakdownOperation.PensionProduct,
                 _paymentBreakdownOperation.LastTwelveMonthsHeading, 
@@ -174,7 +174,7 @@ namespace SolsaVia.Core.ViewModels.Pensions
                 _twelveMonthsColors,
                 _webNavigator);
 
-            var tab2ViewModel = _tabViewModelFactory.CreateYourPaymentBreakdownTabViewModel(
+            var allTimeTabViewModel = _tabViewModelFactory.CreateYourPaymentBreakdownTabViewModel(
                 _paymentBreakdownOperation.AllTime,
                 _paymentBreakdownOperation.PensionProduct, 
                 _paymentBreakdownOperation.AllTimeHeading,
@@ -183,18 +183,17 @@ namespace SolsaVia.Core.ViewModels.Pensions
                 _allTimeColors,
                 _webNavigator);
 
-            // "All time" is the first tab and is selected by the index 0, even though tab1 holds
-            // the twelve-month data.
+            // "All time" is the first tab and is selected by the index 0.
             return new ElementTabsViewModel(
                 new List<ElementTabViewModel>
                 {
                     new ElementTabViewModel(
                         PensionStrings.YourPaymentBreakdownTabAllTime,
-                        tab2ViewModel,
+                        allTimeTabViewModel,
                         GetType()),
                     new ElementTabViewModel(
                         PensionStrings.YourPaymentBreakdownTabPast12Months,
-                        tab1ViewModel,
+                        lastTwelveMonthsTabViewModel,
                         GetType())
                 },
                 0,

@@ -30,7 +30,7 @@ namespace SolsaVia.Core.ViewModels.Support
             ChildViewModel = childViewModel;
             // The handler is subscribed in the constructor and never removed, so events are
             // reported for as long as the child view model raises them.
-            ChildViewModel.OnUserEvent += OnOnUserEvent;
+            ChildViewModel.OnUserEvent += OnChildViewModelUserEvent;
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace SolsaVia.Core.ViewModels.Support
 	        ChildViewModel.SetUp(_appConfiguration.BellalinBaseUrl, _serverConfiguration.ContentBaseUrl);
         }
 
-        private void OnOnUserEvent(object sender, DeceasedCustomerEventType deceasedCustomerEvent)
+        private void OnChildViewModelUserEvent(object sender, DeceasedCustomerEventType deceasedCustomerEvent)
         {
             switch (deceasedCustomerEvent)
             {

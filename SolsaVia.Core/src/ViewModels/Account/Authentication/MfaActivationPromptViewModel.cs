@@ -51,7 +51,7 @@ namespace SolsaVia.Core.ViewModels.Account.Authentication
 
         protected override IList<ElementSectionViewModel> CreateElements()
         {
-            MfaActivationPromptOperationModel mfaActivationPromptOperationModelv = new MfaActivationPromptOperationModel()
+            MfaActivationPromptOperationModel mfaActivationPromptOperationModel = new MfaActivationPromptOperationModel()
             {
                 EnableMfaCommand = new NonMvvmCrossAsyncCommand<string>(HandleEnableMfaCommand),
                 SkipCommand = new NonMvvmCrossAsyncCommand<string>(HandleSkipCommand)
@@ -59,7 +59,7 @@ namespace SolsaVia.Core.ViewModels.Account.Authentication
 
             // The resolver key must match the name the operation was registered under; the
             // operation builds the sections and wires the two commands into them.
-            return _mfaActivationPromptOperationResolver.Resolve("MfaActivationPromptOperation").CreateElementSections(mfaActivationPromptOperationModelv);
+            return _mfaActivationPromptOperationResolver.Resolve("MfaActivationPromptOperation").CreateElementSections(mfaActivationPromptOperationModel);
         }
 
         private Task HandleEnableMfaCommand(string param)

@@ -134,11 +134,11 @@ namespace SolsaVia.Core.ViewModels.MyDrive.Detail
         /// Picks the lowest-scoring area and stores it with this week's number and year, so later
         /// loads this week keep it and next week can skip it when there is a tie again.
         /// </summary>
-        private InsightType SelectInsightTypeToDisplay(IEnumerable<LatestScore> weeklyDeltas)
+        private InsightType SelectInsightTypeToDisplay(IEnumerable<LatestScore> latestScores)
         {
             var skippedInsight = InsightType.Unknown;
-            var minScore = weeklyDeltas.Min(x => x.Score);
-            var minScores = weeklyDeltas.Where(x => x.Score == minScore);
+            var minScore = latestScores.Min(x => x.Score);
+            var minScores = latestScores.Where(x => x.Score == minScore);
 
             // With a single lowest score, nothing is skipped and the stored record is ignored.
             if (minScores.Count() > 1)

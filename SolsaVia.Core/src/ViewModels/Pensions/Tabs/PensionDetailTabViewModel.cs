@@ -69,10 +69,10 @@ namespace SolsaVia.Core.ViewModels.Pensions.Tabs
         /// </summary>
         public override void ViewIsInitializing()
         {
-            var c = _customerRepository.Get<Customer>().GetAwaiter().GetResult();
+            var customer = _customerRepository.Get<Customer>().GetAwaiter().GetResult();
             // With no customer, the document lookup is skipped and the documents entry stays
             // hidden.
-            if (c != null)
+            if (customer != null)
             {
                 var policyDocuments = _documentBehavior.GetPolicyDocuments(_pensionProduct.SecurePolicyNumber).GetAwaiter().GetResult();
                 // The flag is set only on a successful lookup that returns at least one current

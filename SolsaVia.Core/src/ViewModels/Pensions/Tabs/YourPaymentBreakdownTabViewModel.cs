@@ -27,7 +27,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Tabs
     /// </summary>
     public class YourPaymentBreakdownTabViewModel : BaseSolsaViaElementBasedViewModel, IYourPaymentBreakdownTabViewModel
     {
-        private readonly IWebDeepLinkJourneyBehavior _webWebDeepLinkJourneyBehavior;
+        private readonly IWebDeepLinkJourneyBehavior _webDeepLinkJourneyBehavior;
         private readonly IAnalyticsTracker _analyticsTracker;
         private readonly IWebNavigator _webNavigator;
         private readonly IElementSectionViewModelOperation<YourPaymentBreakdownTabOperationModel> _yourPaymentBreakdownTabOperation;
@@ -52,7 +52,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Tabs
             string[] hexColors,
             IWebNavigator webNavigator)
         {
-            _webWebDeepLinkJourneyBehavior = webDeepLinkJourneyBehavior;
+            _webDeepLinkJourneyBehavior = webDeepLinkJourneyBehavior;
             _analyticsTracker = analyticsTracker;
             _yourPaymentBreakdownTabOperation = yourPaymentBreakdownTabOperation;
             _pensionComponent = pensionComponent;
@@ -135,7 +135,7 @@ namespace SolsaVia.Core.ViewModels.Pensions.Tabs
         private async Task GetCustomersSecurePolicyAndOpenUrlInternally(string path)
         {
             var relativeUrl = string.Format(path, _pensionProduct.SecurePolicyNumber);
-            var webJourney = await _webWebDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(relativeUrl);
+            var webJourney = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(relativeUrl);
 
             // Opens nothing unless the journey status says to open and a URI came back, so other
             // statuses end silently.
@@ -179,14 +179,14 @@ namespace SolsaVia.Core.ViewModels.Pensions.Tabs
             {
                 _analyticsTracker.ReportUserAction(actionTag);
 
-                var binderData = new MakePaymentsNavigationData
+                var navigationData = new MakePaymentsNavigationData
                 {
                     PolicyNumber = _pensionProduct.PolicyNumber,
                     SecurePolicyNumber = _pensionProduct.SecurePolicyNumber,
                     IsSinglePayment = true
                 };
 
-                SimpleNavigator.NavigateTo<T>(binderData.EncodeIntoDictionary());
+                SimpleNavigator.NavigateTo<T>(navigationData.EncodeIntoDictionary());
 
                 return Task.CompletedTask;
             };

@@ -27,7 +27,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
         private const string NewLine = "\n";
 
         private readonly IBuildingsCoverDisplayDataConverter _buildingsDataCoverConverter;
-        private readonly IContentsCoverDisplayDataConverter _contentsConverDataConverter;
+        private readonly IContentsCoverDisplayDataConverter _contentsCoverDataConverter;
         private readonly IHomeExcessDisplayDataConverter _excessDisplayDataConverter;
         private readonly IAddressDetailsInformationSectionHeaderViewModelCreator _addressSectionCreator;
         private readonly IWebDeepLinkJourneyBehavior _webDeepLinkJourneyBehavior;
@@ -46,7 +46,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
             IAnalyticsTracker analyticsTracker) : base(bellalinPlusDisplayDataConverter, policyValidityStateCalculator)
         {
             _buildingsDataCoverConverter = buildingsCoverDataConverter;
-            _contentsConverDataConverter = contentsCoverDataConverter;
+            _contentsCoverDataConverter = contentsCoverDataConverter;
             _excessDisplayDataConverter = excessDisplayDataConverter;
             _addressSectionCreator = addressSectionCreator;
             _webDeepLinkJourneyBehavior = webDeepLinkJourneyBehavior;
@@ -122,9 +122,9 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
         {
             Throw.IfNull(product, nameof(product));
 
-            var contentsKeyValuePairs = _contentsConverDataConverter.ConvertContentsCoverSection(product);
-            var contentsAtHomeKeyValuePairs = _contentsConverDataConverter.ConvertContentsCoverAtHomeSection(product);
-            var contentsInAndAwayFromHomeValuePairs = _contentsConverDataConverter.ConvertContentsCoverInAndAwayFromHomeSection(product);
+            var contentsKeyValuePairs = _contentsCoverDataConverter.ConvertContentsCoverSection(product);
+            var contentsAtHomeKeyValuePairs = _contentsCoverDataConverter.ConvertContentsCoverAtHomeSection(product);
+            var contentsInAndAwayFromHomeValuePairs = _contentsCoverDataConverter.ConvertContentsCoverInAndAwayFromHomeSection(product);
             var excessesKeyValuePairs = _excessDisplayDataConverter.ConvertContentsExcesses(product);
 
             var contentsViewModel = new DetailsInformationViewModel();
@@ -260,13 +260,13 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
             // The secure policy number, not the display policy number, is placed into the
             // auto-renewal path.
             string path = string.Format(ProductPaths.AutoRenewalPathFormat, homeProduct.SecurePolicyNumber);
-            var webJorneyResult = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(path);
+            var webJourneyResult = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(path);
             // Any status other than success ends the command silently without opening a page.
-            if (webJorneyResult.WebDeepLinkJourneyStatus == WebDeepLinkJourneyStatus.Success)
+            if (webJourneyResult.WebDeepLinkJourneyStatus == WebDeepLinkJourneyStatus.Success)
             {
                 // The authenticated URI is opened inside the app rather than in an external
                 // browser.
-                _webNavigator.OpenUrlInternally(webJorneyResult.Uri.AbsoluteUri);
+                _webNavigator.OpenUrlInternally(webJourneyResult.Uri.AbsoluteUri);
             }
         }
 

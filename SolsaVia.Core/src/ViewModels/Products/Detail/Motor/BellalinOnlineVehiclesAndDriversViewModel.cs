@@ -104,15 +104,15 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor
         /// </summary>
         private string CreateAdditionalDriversList(System.Collections.Generic.IList<BellalinOnlineDriver> drivers)
         {
-            var drivesString = drivers.Aggregate(string.Empty, (current, additionalDriver) => current + $"{additionalDriver.FirstName} {additionalDriver.LastName}, ");
+            var driversString = drivers.Aggregate(string.Empty, (current, additionalDriver) => current + $"{additionalDriver.FirstName} {additionalDriver.LastName}, ");
 
             // Removes the separator added after the last name.
-            if (drivesString.EndsWith(", "))
+            if (driversString.EndsWith(", "))
             {
-                drivesString = drivesString.Remove(drivesString.Length - 2, 2);
+                driversString = driversString.Remove(driversString.Length - 2, 2);
             }
 
-            return drivesString;
+            return driversString;
         }
 
         private async Task OnMakeAChangeTapped(string _)

@@ -175,14 +175,14 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Travel
         private bool IsPolicyInRenewalWindow(TravelProduct travelProduct)
         {
             var policyState = _policyStateCalculator.GetState(travelProduct);
-            var remainderIsValid = policyState switch
+            var isInRenewalWindow = policyState switch
             {
                 PolicyValidityState.ExpiredWithinRenewalWindow => true,
                 PolicyValidityState.ExpiringSoon => true,
                 PolicyValidityState.ExpiringToday => true,
                 _ => false
             };
-            return remainderIsValid;
+            return isInRenewalWindow;
         }
 
         /// <summary>

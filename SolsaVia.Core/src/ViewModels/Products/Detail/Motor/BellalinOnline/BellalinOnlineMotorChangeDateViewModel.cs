@@ -163,12 +163,12 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Motor.BellalinOnline
 
 		public ElementDateInputViewModel ChangeDateInputViewModel;
 
-		private void OnChangeDateInputAction(string arg1, string arg2)
+		private void OnChangeDateInputAction(string dataContext, string dateText)
 		{
 			ChangeDateInputViewModel.ErrorText = null;
 			// The second argument is the picker text in the short date format; ParseExact throws
 			// if the text is in any other format.
-			_selectedDate = DateTime.ParseExact(arg2, DateTimeValueConverterStrings.ShortDateFormatString, CultureInfo.InvariantCulture);
+			_selectedDate = DateTime.ParseExact(dateText, DateTimeValueConverterStrings.ShortDateFormatString, CultureInfo.InvariantCulture);
 		}
 
 		private async Task ContinueCommand(string _)

@@ -76,7 +76,7 @@ namespace SolsaVia.Core.Analytics
             // Lookup based on display name of the product.
             else if (string.Equals(product.ProductType, "LifeProtection", StringComparison.InvariantCultureIgnoreCase))
             {
-                operation = GetLifeProtectionCallToActionOneOperationTagByDisplayName(product.DisplayName);
+                operation = GetLifeProtectionTagByDisplayName(product.DisplayName);
             }
             else if (IsFLProductType(product))
             {
@@ -107,7 +107,7 @@ namespace SolsaVia.Core.Analytics
                 && (displayName.Contains("Critical illness") || displayName.Contains("Life insurance") || displayName.Contains("Income protection"));
         }
 
-        private string GetLifeProtectionCallToActionOneOperationTagByDisplayName(string displayName)
+        private string GetLifeProtectionTagByDisplayName(string displayName)
         {
             string operation = null;
 

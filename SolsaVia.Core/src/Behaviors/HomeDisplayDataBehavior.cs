@@ -54,18 +54,18 @@ namespace SolsaVia.Core.Behaviors
 		/// </summary>
 		public DisplayDataSection GetPropositionSectionDisplayData()
 		{
-			DisplayDataSection propositionDisplayData = null;
+			DisplayDataSection propositionSection = null;
 
 			var propositionsDisplayData = _propositionDisplayDataFactory.GetDisplayData();
 
 			if (propositionsDisplayData.IsNotNullOrEmpty())
 			{
 				// Tier 150 sets this section's priority among the other home page sections.
-				propositionDisplayData = new DisplayDataSection(DisplayDataSectionType.PopularProducts,
+				propositionSection = new DisplayDataSection(DisplayDataSectionType.PopularProducts,
 					propositionsDisplayData, new DisplayDataPriority { Tier = 150 });
 			}
 
-			return propositionDisplayData;
+			return propositionSection;
 		}
 	}
 }

@@ -73,7 +73,7 @@ namespace SolsaVia.Core.Commands
         /// </summary>
         private IAsyncCommand CreateCallCommand(string phoneNumber)
         {
-            Task SDKCall()
+            Task DialNumber()
             {
                 _confirmationDialer.Dial(new ConfirmationDialerCallModel
                 {
@@ -82,7 +82,7 @@ namespace SolsaVia.Core.Commands
                 return Task.CompletedTask;
             }
 
-            return new NonMvvmCrossAsyncCommand(SDKCall, AsyncCommandExecution.SingleInstance);
+            return new NonMvvmCrossAsyncCommand(DialNumber, AsyncCommandExecution.SingleInstance);
         }
     }
 }

@@ -65,10 +65,10 @@ namespace SolsaVia.Core.Commands
 
         private async Task PerformNorravoMessagesDeepLink()
         {
-            Uri norravoDashboardJourneyUri = await _norravoWebJourneyBehavior.GenerateNorravoMessagesJourney();
-            if (norravoDashboardJourneyUri != null)
+            Uri norravoMessagesJourneyUri = await _norravoWebJourneyBehavior.GenerateNorravoMessagesJourney();
+            if (norravoMessagesJourneyUri != null)
             {
-                _webNavigator.OpenUrlInternally(norravoDashboardJourneyUri.AbsoluteUri);
+                _webNavigator.OpenUrlInternally(norravoMessagesJourneyUri.AbsoluteUri);
             }
         }
 

@@ -74,12 +74,12 @@ namespace SolsaVia.Core.Converter
                     return registration;
 
                 case 2:
-                    var twoAdditionalVehiclesString = ProductCardStrings.MotorAdditionalVehiclesFormatOneAdditional;
-                    return string.Format(twoAdditionalVehiclesString, registration);
+                    var oneAdditionalVehicleFormat = ProductCardStrings.MotorAdditionalVehiclesFormatOneAdditional;
+                    return string.Format(oneAdditionalVehicleFormat, registration);
 
                 default:
-                    var multipleAdditionalVehiclesString = ProductCardStrings.MotorAdditionalVehiclesFormatMultiAdditional;
-                    return string.Format(multipleAdditionalVehiclesString, registration, vehicles.Count - 1);
+                    var multipleAdditionalVehiclesFormat = ProductCardStrings.MotorAdditionalVehiclesFormatMultiAdditional;
+                    return string.Format(multipleAdditionalVehiclesFormat, registration, vehicles.Count - 1);
             }
         }
 

@@ -89,7 +89,7 @@ namespace SolsaVia.Core.Mappers
         private static string GetTotalAnnualPremiumString(decimal totalAnnualPremiumValue, string paymentFrequency)
         {
             // Compares using the current culture, ignoring case, so "yearly" also matches.
-            var ignoreCaseInvariantCompare = StringComparer.CurrentCultureIgnoreCase;
+            var ignoreCaseComparer = StringComparer.CurrentCultureIgnoreCase;
             var totalAnnualPremium = string.Empty;
             var frequencyMapper = new FrequencyNameMapper();
             var totalAnnualPremiumValueString = string.Format(BellalinOnlineMotorDetailStrings.TotalAnnualPremiumValue,
@@ -102,7 +102,7 @@ namespace SolsaVia.Core.Mappers
                     BellalinOnlineMotorDetailStrings.TotalAnnualPremiumMonthlyFormat, totalAnnualPremiumValueString,
                     frequencyMapper.GetFrequencyName(Frequency.Monthly));
             }
-            else if (ignoreCaseInvariantCompare.Compare(paymentFrequency, "Yearly") == 0)
+            else if (ignoreCaseComparer.Compare(paymentFrequency, "Yearly") == 0)
             {
                 totalAnnualPremium = string.Format(BellalinOnlineMotorDetailStrings.TotalAnnualPremiumFormat, totalAnnualPremiumValueString,
                     frequencyMapper.GetFrequencyName(Frequency.Yearly));

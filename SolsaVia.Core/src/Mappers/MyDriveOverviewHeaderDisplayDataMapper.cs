@@ -40,13 +40,13 @@ namespace SolsaVia.Core.Mappers
                 customer.Products.OfType<BellalinOnlineMotorProduct>()
                     .FirstOrDefault();
 
-            var firstPartString = string.Empty;
+            var mileageCutoffText = string.Empty;
 
             // Shows the cutoff date line only when the first motor product has a mileage cutoff;
             // with no motor product, the line stays empty.
             if (policy?.MyDriveProduct.MyDriveMileageCutoff != null)
             {
-                firstPartString = string.Format(MyDriveStrings.MileageCutOffCompleteBefore,
+                mileageCutoffText = string.Format(MyDriveStrings.MileageCutOffCompleteBefore,
                     policy.MyDriveProduct.MyDriveMileageCutoff.Value.ToString(DateTimeValueConverterStrings.LongDate));
             }
 
@@ -55,25 +55,25 @@ namespace SolsaVia.Core.Mappers
             // Progress values are fractions of the configured milestones, for example 250 miles
             // against a milestone of 1000 gives 0.25. They are not clamped, so passing a milestone
             // yields values above 1.
-            var milesProgressPercentage = (float) journeyAssessment.DrivingAssessment.Distance/ _myDriveConfig.MilestoneMiles;
+            var milesProgress = (float) journeyAssessment.DrivingAssessment.Distance/ _myDriveConfig.MilestoneMiles;
             var daysProgress = (float) journeyAssessment.TotalDaysCompleted/_myDriveConfig.MilestoneDays;
 
             // Plural suffixes use the truncated whole number, so 1.4 miles reads as "mile".
             var milesPluralText = GetPluralText((int) journeyAssessment.DrivingAssessment.Distance);
             var daysPluralText = GetPluralText((int) journeyAssessment.TotalDaysCompleted);
 
-            var timelineProgressTwo = new ElementTimelineViewModel(
+            var milesTimeline = new ElementTimelineViewModel(
                 string.Format(MyDriveDashboardStrings.TopTimelineProgressTextFormat, journeyAssessment.DrivingAssessment.Distance, milesPluralText),
-                string.Format(MyDriveDashboardStrings.TopTimelineGoalTextFormat, _myDriveConfig.MilestoneMiles), milesProgressPercentage);
+                string.Format(MyDriveDashboardStrings.TopTimelineGoalTextFormat, _myDriveConfig.MilestoneMiles), milesProgress);
 
-            var timelineProgressThree = new ElementTimelineViewModel(
+            var daysTimeline = new ElementTimelineViewModel(
                  string.Format(MyDriveDashboardStrings.BottomTimelineProgressTextFormat, journeyAssessment.TotalDaysCompleted, daysPluralText),
                  string.Format(MyDriveDashboardStrings.BottomTimelineGoalTextFormat, _myDriveConfig.MilestoneDays), daysProgress);
 
             var motorDriverHeaderInfo = new MyDriveOverviewProgressDisplayData(
                     MyDriveDashboardStrings.ProgressTitleText,
-                    firstPartString,
-                    timelineProgressTwo, timelineProgressThree);
+                    mileageCutoffText,
+                    milesTimeline, daysTimeline);
 
             // Once the programme is no longer still eligible, the timelines are replaced by one
             // completion message. An unlisted state leaves that message empty.

@@ -137,14 +137,14 @@ namespace SolsaVia.Core.Behaviors.AbTesting
         }
 
         private AbTestingRequestData GetRequestData(AbTestingGroupType testingGroup,
-                                                    string platform)
+                                                    string platformPrefix)
         {
             AbTestingRequestData requestData = null;
             switch (testingGroup)
             {
                 case AbTestingGroupType.DashboardFullStop:
                     requestData = new AbTestingRequestData(AbTestingGroupType.DashboardFullStop,
-                        GetAbLocation(platform, DashboardTags.DashboardPageTag),
+                        GetAbLocation(platformPrefix, DashboardTags.DashboardPageTag),
                         new Dictionary<string, object> {{AbTestingStrings.KeyDashboard, AbTestingStrings.ValueGreetingFullStop}});
                     break;
 
@@ -156,11 +156,11 @@ namespace SolsaVia.Core.Behaviors.AbTesting
             return requestData;
         }
 
-        private string GetAbLocation(string platform,
+        private string GetAbLocation(string platformPrefix,
                                      string location)
         {
-            // Example: platform "and." with tag "dashboard|home" gives "and.dashboard.home".
-            return $"{platform}{location}".Replace(CharSiteCatTagSeparator, CharAbLocationSeparator);
+            // Example: prefix "and." with tag "dashboard|home" gives "and.dashboard.home".
+            return $"{platformPrefix}{location}".Replace(CharSiteCatTagSeparator, CharAbLocationSeparator);
         }
     }
 }

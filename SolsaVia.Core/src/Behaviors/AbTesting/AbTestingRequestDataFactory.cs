@@ -66,10 +66,10 @@ namespace SolsaVia.Core.Behaviors.AbTesting
                 new Dictionary<string, object> { { AbTestingStrings.KeyLogin2SvActivation, AbTestingStrings.ValueLogin2SvActivation } });
         }
 
-        private string GetAbLocation(string platform,
+        private string GetAbLocation(string platformPrefix,
             string location)
         {
-            return $"{platform}{location}".Replace(CharSiteCatTagSeparator, CharAbLocationSeparator);
+            return $"{platformPrefix}{location}".Replace(CharSiteCatTagSeparator, CharAbLocationSeparator);
         }
     }
 }

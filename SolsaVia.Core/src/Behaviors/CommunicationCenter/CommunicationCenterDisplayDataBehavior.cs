@@ -41,15 +41,15 @@ namespace SolsaVia.Core.Behaviors.CommunicationCenter
             // treat an empty result as an empty inbox.
             if (nonHighPriorityMessages.IsNotNullOrEmpty())
             {
-                var prioritizedMessages = nonHighPriorityMessages
+                var messageDisplayData = nonHighPriorityMessages
                     .OrderByDescending(m => m.Created)
                     .Select(message => GetMessageDisplayData(message))
                     .ToList();
                 // Safe only inside this branch, where the list has at least one entry; the view
                 // uses the flag to style the final message row.
-                prioritizedMessages.Last().IsLastItem = true;
+                messageDisplayData.Last().IsLastItem = true;
 
-                displayData.AddRange(prioritizedMessages);
+                displayData.AddRange(messageDisplayData);
                 displayData.Add(_footerDisplayDataMapper.GetDisplayData());
             }
 

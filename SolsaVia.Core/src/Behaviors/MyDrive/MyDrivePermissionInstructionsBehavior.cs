@@ -29,7 +29,7 @@ namespace SolsaVia.Core.Behaviors.MyDrive
         /// True on Android 12 and later, since any major version above 11 counts; every iOS version
         /// gives false here.
         /// </summary>
-        private bool IsAndroid12 => _deviceInfo.Platform == Platform.Android && _deviceInfo.OsMajorVersion > 11;
+        private bool IsAndroid12OrLater => _deviceInfo.Platform == Platform.Android && _deviceInfo.OsMajorVersion > 11;
 
         /// <summary>
         /// Always returns the three settings steps; on Android 12 and later a fourth step for
@@ -37,8 +37,8 @@ namespace SolsaVia.Core.Behaviors.MyDrive
         /// </summary>
         public IList<ElementViewModel> GetLocationAlwaysPermissionInstructionsElements()
         {
-            var list = GetTouchElements();
-            if (IsAndroid12)
+            var list = GetLocationSettingsElements();
+            if (IsAndroid12OrLater)
             {
                 list.Add(GetPreciseLocationElement());
             }
@@ -96,10 +96,9 @@ namespace SolsaVia.Core.Behaviors.MyDrive
         }
 
         /// <summary>
-        /// Despite the name, this list is used for Android as well; the order is the order the
-        /// steps are shown.
+        /// Used on both platforms; the order is the order the steps are shown.
         /// </summary>
-        private IList<ElementViewModel> GetTouchElements()
+        private IList<ElementViewModel> GetLocationSettingsElements()
         {
             var elements = new List<ElementViewModel>
             {

@@ -112,7 +112,7 @@ namespace SolsaVia.Core.Behaviors.ProductHolding
             // Starts with every product and removes only the unrecognized types, so the count
             // covers mapped types plus Protection and LifeProtection even when their display name
             // matched no tag.
-            var unhandledProductTypes = new List<Product>(customerProductList);
+            var handledProducts = new List<Product>(customerProductList);
 
             foreach (var product in customerProductList)
             {
@@ -130,7 +130,7 @@ namespace SolsaVia.Core.Behaviors.ProductHolding
                             productName = GetAlpsLifeProtectionProductTag(product.DisplayName.ToLower());
                             break;
                         default:
-                            unhandledProductTypes.Remove(product);
+                            handledProducts.Remove(product);
                             productName = null;
                             break;
                     }
@@ -145,7 +145,7 @@ namespace SolsaVia.Core.Behaviors.ProductHolding
             var productHoldingTags = new Dictionary<string, object>
             {
                 {ProductNameKey, productNames.ToString()},
-                {NumberOfPoliciesKey, unhandledProductTypes.Count}
+                {NumberOfPoliciesKey, handledProducts.Count}
             };
 
             // An empty dictionary tells the caller there is nothing to report, so no event is

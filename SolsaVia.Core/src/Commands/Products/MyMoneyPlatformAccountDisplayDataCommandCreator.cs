@@ -5,10 +5,10 @@ using Bellalin.Mobile.Models.Products;
 using Bellalin.Mobile.ViewModels.DisplayData;
 using Bellalin.Mobile.ViewModels.DisplayData.Products;
 using Bellalin.Mobile.ViewModels.Navigation;
+using Bellalin.Mobile.ViewModels.Resources.Pension;
 using SolsaVia.Core.StringResources;
 using System;
 using System.Threading.Tasks;
-using RPC = Bellalin.Mobile.ViewModels.Resources.Pension.PensionPaths;
 
 namespace SolsaVia.Core.Commands.Products
 {
@@ -64,7 +64,7 @@ namespace SolsaVia.Core.Commands.Products
             _analyticsTracker.ReportUserAction(StringResources.Analytics.DisplayDataTags.MyMoneyPlatformSubAccountApiErrorTag);
 
             // The identifier fills the path format; a null identifier formats as an empty value.
-            var path = string.Format(RPC.MyMoneyDetailsPathFormat, identifier);
+            var path = string.Format(PensionPaths.MyMoneyDetailsPathFormat, identifier);
             var webJourneyResult = await _webDeepLinkJourneyBehavior.GetAuthenticatedWebJourney(path);
 
             // Without success and a Uri nothing opens and nothing is shown.

@@ -14,7 +14,6 @@ using SolsaVia.Core.ViewModels.Pensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using RPC = Bellalin.Mobile.ViewModels.Resources.Pension.PensionPaths;
 using Throw = Bellalin.Mobile.Application.Support.Error.Exception.Throw;
 
 namespace SolsaVia.Core.Commands.Products
@@ -75,7 +74,7 @@ namespace SolsaVia.Core.Commands.Products
         private IAsyncCommand CreateWebNavigationCommand(SubAccount subAccount)
         {
             var format = PensionProductGroupNames.Contains(subAccount.ProductGroup)
-                ? RPC.MyMoneyPensionPathFormat : RPC.MyMoneyDetailsPathFormat;
+                ? PensionPaths.MyMoneyPensionPathFormat : PensionPaths.MyMoneyDetailsPathFormat;
 
             var redirectUrl = string.Format(format, subAccount.SecureAccountNumber);
 

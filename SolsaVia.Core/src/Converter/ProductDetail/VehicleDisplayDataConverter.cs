@@ -82,14 +82,14 @@ namespace SolsaVia.Core.Converter.ProductDetail
         {
             // Role text is compared exactly and case-sensitively; a vehicle id that does not parse
             // becomes -1.
-            var search = roles?.FirstOrDefault(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, MainDriverSearchString));
-            if (search == null)
+            var mainDriverRole = roles?.FirstOrDefault(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, MainDriverSearchString));
+            if (mainDriverRole == null)
             {
                 // An empty string, not null, means no main driver was found.
                 return string.Empty;
             }
 
-            return GetDriverName(search.DriverId, drivers);
+            return GetDriverName(mainDriverRole.DriverId, drivers);
         }
 
         private List<string> GetAdditionalDrivers(
@@ -98,8 +98,8 @@ namespace SolsaVia.Core.Converter.ProductDetail
             IList<DriverRole> roles)
         {
             var list = new List<string>();
-            var search = roles?.Where(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, AdditionalDriverString)).ToList() ?? new List<DriverRole>();
-            foreach (var additionalDriver in search)
+            var additionalDriverRoles = roles?.Where(r => r.VehicleId == ToInt(vehicle.VehicleId) && string.Equals(r.Role, AdditionalDriverString)).ToList() ?? new List<DriverRole>();
+            foreach (var additionalDriver in additionalDriverRoles)
             {
                 var name = GetDriverName(additionalDriver.DriverId, drivers);
                 // Drivers with no usable name are left out rather than shown blank.

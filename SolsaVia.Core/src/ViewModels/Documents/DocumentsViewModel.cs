@@ -204,7 +204,7 @@ namespace SolsaVia.Core.ViewModels.Documents
                     : DocumentsStrings.CurrentDocuments,
                 Message = DocumentsStrings.DocumentRetrievalError,
                 PositiveAction = Tuple.Create(ProductDisplayDataStrings.ButtonGoOnline, command),
-                NegativeAction = Tuple.Create((string) Core.StringResources.CommonStrings.Cancel, (IAsyncCommand) null)
+                NegativeAction = Tuple.Create(Core.StringResources.CommonStrings.Cancel, (IAsyncCommand) null)
             });
         }
 

@@ -75,7 +75,7 @@ namespace SolsaVia.Core.ViewModels.Account.Authentication
 
             return resolver.CreateElementSections(new DpaUnlockOperationModel
             {
-                ContinueAction = (IAsyncCommand<string>)nextViewModelOperationAction,
+                ContinueAction = nextViewModelOperationAction,
                 UnlockPolicyQuestionsAction = unlockPolicyActionCommand
             });
         }

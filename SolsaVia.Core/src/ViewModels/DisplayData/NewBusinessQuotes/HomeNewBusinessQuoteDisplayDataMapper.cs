@@ -39,8 +39,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData.NewBusinessQuotes
             Throw.IfNotExpectedClassType(quote, nameof(quote), typeof(HomeNewBusinessQuote), out HomeNewBusinessQuote homeNewBusinessQuote);
 
             var onwardJourneyCommand = _homeNewBusinessQuoteCommandCreator.GetPurchaseOnwardJourneyCommand(homeNewBusinessQuote);
-            var displayData = PopulateDisplayDataElements(homeNewBusinessQuote, principalPolicyHolder, onwardJourneyCommand);
-            return displayData;
+            return PopulateDisplayDataElements(homeNewBusinessQuote, principalPolicyHolder, onwardJourneyCommand);
         }
 
         private IList<BaseDisplayData> PopulateDisplayDataElements(HomeNewBusinessQuote homeNewBusinessQuote, PrincipalPolicyHolder principalPolicyHolder, IAsyncCommand onwardJourneyCommand)

@@ -116,9 +116,8 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
                     new NonMvvmCrossAsyncCommand(ClaimTapped))
             };
 
-            // Cast to Product to read ProductType. The same type check picks the help screen title
-            // in HelpTapped.
-            if (((Product) _product).ProductType == PrivateMedicalInsuranceProductType)
+            // The same type check picks the help screen title in HelpTapped.
+            if (_product.ProductType == PrivateMedicalInsuranceProductType)
                 callToActions.TryAddRange(new List<BaseDetailsCallToActionItemViewModel>
                 {
                     CreateCallToActionItemViewModel(ProductDetailStrings.Documents, ViewDocumentsActionIcon,
@@ -154,7 +153,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Health
             AnalyticsTracker.ReportUserAction(ProtectionDetailTags.PrivateHealthInsuranceHelpActionTag);
             var navigationData = new ContactUsDetailNavigationData
             {
-                Title = ((Product) _product).ProductType == PrivateMedicalInsuranceProductType ?
+                Title = _product.ProductType == PrivateMedicalInsuranceProductType ?
                     ProductStrings.PrivateHealth : ProductStrings.CorporatePrivateMedical
             };
             SimpleNavigator.NavigateTo<ContactUsDetailViewModel>(navigationData.EncodeIntoDictionary());

@@ -75,11 +75,10 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
 
             // The status section can be null when the data state is ApiError or the product is the
             // premium variant.
-            var details = new DetailsViewModel(header,
-                                               CreateCallToActionViewModel(callToActions),
-                                               GetStatusViewModel(product, displayData, statusCommand),
-                                               GetInformationViewModel(product, displayData, clickableItems, simplePopupPresenter));
-            return details;
+            return new DetailsViewModel(header,
+                                        CreateCallToActionViewModel(callToActions),
+                                        GetStatusViewModel(product, displayData, statusCommand),
+                                        GetInformationViewModel(product, displayData, clickableItems, simplePopupPresenter));
         }
 
         public DetailsViewModel CreateBuildings(HomeProduct product, IList<BaseDetailsCallToActionItemViewModel> callToActions)
@@ -91,8 +90,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
 
             // The buildings screen has no status section. Only the header, actions and buildings
             // information are shown.
-            var details = new DetailsViewModel(header, CreateCallToActionViewModel(callToActions), null, GetBuildingsInformationViewModel(product));
-            return details;
+            return new DetailsViewModel(header, CreateCallToActionViewModel(callToActions), null, GetBuildingsInformationViewModel(product));
         }
         public DetailsViewModel CreateContents(HomeProduct product, IList<BaseDetailsCallToActionItemViewModel> callToActions)
         {
@@ -103,8 +101,7 @@ namespace SolsaVia.Core.ViewModels.Products.Detail.Home
 
             // The contents screen follows the same layout as the buildings screen, with no status
             // section.
-            var details = new DetailsViewModel(header, CreateCallToActionViewModel(callToActions), null, GetContentsInformationViewModel(product));
-            return details;
+            return new DetailsViewModel(header, CreateCallToActionViewModel(callToActions), null, GetContentsInformationViewModel(product));
         }
 
         private DetailsHeaderViewModel CreateHomeProductHeaderViewModel(string title, HomeProduct product)

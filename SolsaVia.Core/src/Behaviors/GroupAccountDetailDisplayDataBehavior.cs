@@ -82,13 +82,11 @@ namespace SolsaVia.Core.Behaviors
 			var productsToDisplay = GetProductsToDisplay(customer, accountNumber);
 			// Each product gets its own mapper from the factory, so product types can render
 			// differently.
-			var productsToDisplayList = productsToDisplay?.Select(p =>
+			return productsToDisplay?.Select(p =>
 			{
 				var displayDataMapper = _displayDataMapperFactory.GetProductDisplayDataMapper(p);
 				return (BaseDisplayData)displayDataMapper.GetDisplayData(p);
 			}).ToList();
-
-			return productsToDisplayList;
 		}
 
 		/// <summary>
@@ -114,9 +112,7 @@ namespace SolsaVia.Core.Behaviors
 			// Falls back to every product on the account when no in-progress product exists or the
 			// account is not Norravo. Example: Pending and Active products give only the Pending
 			// one, while Active products alone are all shown.
-			var productsToDisplayFinal = activeTransferProducts != null && activeTransferProducts.Any() ? activeTransferProducts : productsToDisplay;
-
-			return productsToDisplayFinal;
+			return activeTransferProducts != null && activeTransferProducts.Any() ? activeTransferProducts : productsToDisplay;
 		}
 	}
 }

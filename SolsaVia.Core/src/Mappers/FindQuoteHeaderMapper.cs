@@ -19,15 +19,13 @@ namespace SolsaVia.Core.Mappers
         {
             // The null slot is left empty on purpose; the margins are large on three sides and
             // medium on the fourth.
-            var elementLargeActionViewModel = new ElementLargeActionViewModel (
+            return new ElementLargeActionViewModel (
                 ProductStrings.AlreadyHaveQuote,
                 ProductStrings.RetrieveHere,
                 null,
                 _findQuoteHeaderCommandCreator.CreateCommand (),
                 new ElementMargins (ElementMargin.Large, ElementMargin.Large, ElementMargin.Large, ElementMargin.Medium)
                 );
-
-            return elementLargeActionViewModel;
         }
 
         #region Fields

@@ -52,14 +52,12 @@ namespace SolsaVia.Core.Mappers
                 ElementLargeActionWithImageStyle.Promotion
             );
 
-            var displayData = new CardDisplayData
+            return new CardDisplayData
             {
                 Elements = new List<ElementViewModel> {elementViewModel},
                 Tag = DashboardTag,
 Tier = new DisplayDataPriority {Tier = 825}
             };
-
-            return displayData;
         }
 
         private async Task StartMyDriveJourney()

@@ -101,9 +101,7 @@ namespace SolsaVia.Core.Mappers
             // and the finished case.
             var elementContextualNotificationViewModel = await _myDrivePrerequisiteNotificationElementMapper.GetElement(listener);
 
-            var myDriveOverviewHeaderDisplayData = new MyDriveOverviewHeaderDisplayData(motorDriverHeaderInfo, elementContextualNotificationViewModel);
-
-            return myDriveOverviewHeaderDisplayData;
+            return new MyDriveOverviewHeaderDisplayData(motorDriverHeaderInfo, elementContextualNotificationViewModel);
         }
 
         private static string GetPluralText(int number)

@@ -100,13 +100,12 @@ namespace SolsaVia.Core.Behaviors.MyDrive
         /// </summary>
         private IList<ElementViewModel> GetLocationSettingsElements()
         {
-            var elements = new List<ElementViewModel>
+            return new List<ElementViewModel>
             {
                 GetGoToSettingsElement(),
                 GetTapLocationElement(),
                 GetChooseAlwaysElement()
             };
-            return elements;
         }
 
         private ElementImageTextViewModel GetGoToSettingsElement()
@@ -143,8 +142,7 @@ namespace SolsaVia.Core.Behaviors.MyDrive
             // resources on each platform.
             var imageData = new ImageData(ImageSource.ResourceName, resourceName);
 
-            var elementViewModel = new ElementImageTextViewModel(imageData, text, ElementTextStyle.SubtitleBold, boldText, null, LeadingImageSize.Large);
-            return elementViewModel;
+            return new ElementImageTextViewModel(imageData, text, ElementTextStyle.SubtitleBold, boldText, null, LeadingImageSize.Large);
         }
     }
 }

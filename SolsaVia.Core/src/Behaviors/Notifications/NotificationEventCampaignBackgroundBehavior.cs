@@ -117,10 +117,9 @@ namespace SolsaVia.Core.Behaviors.Notifications
                 return;
             }
 
-            var data = metadata;
             // The full push metadata becomes the notification data, so a later tap carries the
             // same keys.
-            SendLocalNotification(_appInfo.AppName, message, data);
+            SendLocalNotification(_appInfo.AppName, message, metadata);
             _notificationPushTracker.TrackNotificationReceived(metadata);
         }
 

@@ -48,9 +48,7 @@ namespace SolsaVia.Core.Behaviors.Web
         {
             Throw.IfNull(product, nameof(product));
 
-            string viewPolicyDetailsRedirectUrl = CreatePolicyDetailsRedirectUrl(product);
-
-            return await GenerateWebJourneyUri(viewPolicyDetailsRedirectUrl);
+            return await GenerateWebJourneyUri(CreatePolicyDetailsRedirectUrl(product));
         }
 
         public async Task<Uri> GenerateMotorPolicyClaimJourney()
@@ -112,11 +110,9 @@ namespace SolsaVia.Core.Behaviors.Web
 
             // Only HomeRepair uses the response documents format. Travel shares the standard
             // format but with the "Documents" segment.
-            string redirectUrl = productType == "HomeRepair" ?
-                                 string.Format(StringResources.PortalDeepLinkPaths.ResponseDocumentsPathFormat, clientPath, product.SecurePolicyNumber) :
-                                 string.Format(StringResources.PortalDeepLinkPaths.DocumentsPathFormat, clientPath, product.SecurePolicyNumber);
-
-            return redirectUrl;
+            return productType == "HomeRepair" ?
+                   string.Format(StringResources.PortalDeepLinkPaths.ResponseDocumentsPathFormat, clientPath, product.SecurePolicyNumber) :
+                   string.Format(StringResources.PortalDeepLinkPaths.DocumentsPathFormat, clientPath, product.SecurePolicyNumber);
         }
 
         /// <summary>

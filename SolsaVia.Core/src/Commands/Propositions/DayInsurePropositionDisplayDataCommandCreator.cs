@@ -25,7 +25,7 @@ namespace SolsaVia.Core.Commands.Propositions
         {
             // The analytics event and the navigation run synchronously. The returned completed
             // task only satisfies the async command signature.
-            var onwardJourney = new NonMvvmCrossAsyncCommand(() =>
+            return new NonMvvmCrossAsyncCommand(() =>
             {
                 _analyticsTracker.ReportUserAction(StringResources.Analytics.PropositionTags.DayInsureCardTapped);
                 // This opens the in-app buffer screen rather than a web journey, so no URL or
@@ -33,8 +33,6 @@ namespace SolsaVia.Core.Commands.Propositions
                 _simpleNavigator.NavigateTo<DayInsureBufferViewModel>();
                 return Task.CompletedTask;
             });
-
-            return onwardJourney;
 
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Bellalin.Mobile.Application.Support.Analytics;
 using Bellalin.Mobile.Application.Support.Analytics.Session;
 using SolsaVia.Core.StringResources.Analytics;
@@ -41,7 +40,7 @@ namespace SolsaVia.Core.Support.Analytics
         /// </summary>
         private string GetStoredCampaignCode()
         {
-            ((IDictionary<string, object>)_sessionDataStore.Get()).TryGetValue(CampaignCodeKey, out var campaignCodeObject);
+            _sessionDataStore.Get().TryGetValue(CampaignCodeKey, out var campaignCodeObject);
             return (string)campaignCodeObject;
         }
     }

@@ -14,11 +14,11 @@ namespace SolsaVia.Droid.Views.Pensions
     {
         public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-        protected override int LayoutId => 2131558478;
+        protected override int LayoutId => Resource.Layout.book_guidance_call_view;
 
         protected override void AssignControls(ElementBasedViewControls controlsModel)
         {
-            var topBar = (Toolbar)FindViewById(2131363337);
+            var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarBookGuidanceCall);
             SetSupportActionBar(topBar);
             if (SupportActionBar != null)
             {
@@ -27,8 +27,8 @@ namespace SolsaVia.Droid.Views.Pensions
             }
 
             // Two sections: slot 0 for the first element group and slot 1 for the second.
-            controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-            controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+            controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+            controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace SolsaVia.Droid.Views.Pensions
 	[Activity(ScreenOrientation = ScreenOrientation.Portrait, Theme = "@style/Theme.Secondary")]
 	public class FutureOfYourPensionView : BaseSolsaViaElementBasedView<FutureOfYourPensionViewModel>
 	{
-		protected override int LayoutId => 2131558723;
+		protected override int LayoutId => Resource.Layout.future_of_your_pension_view;
 
 		/// <summary>
 		/// The toolbar is set up here because element-based views call AssignControls during
@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions
 		/// </summary>
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var topBar = (Toolbar)FindViewById(2131363385);
+			var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarPensionFuture);
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -30,8 +30,8 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// Two holders: elements for section 0 and section 1 of the view model go into these
 			// views respectively.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
 		}
 
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);

@@ -18,9 +18,9 @@ namespace SolsaVia.Droid.Views.Pensions
 		{
 			base.OnCreate(bundle);
 
-			SetContentView(2131558730);
+			SetContentView(Resource.Layout.help_pension_view);
 
-			var toolbar = FindViewById(2131363357) as Toolbar;
+			var toolbar = FindViewById(Resource.Id.ToolbarHelpPension) as Toolbar;
 			SetSupportActionBar(toolbar);
 
 			if (SupportActionBar != null)
@@ -31,7 +31,7 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// The child view is looked up before the asynchronous SetUp starts, so the
 			// continuation only uses this field and never calls FindViewById off the UI thread.
-			_childView = FindViewById<HelpPolicyChildView>(2131362045);
+			_childView = FindViewById<HelpPolicyChildView>(Resource.Id.ChildView);
 
 			ViewModel.SetUp().ContinueWith(_ => { LoadChildProperties(); });
 		}

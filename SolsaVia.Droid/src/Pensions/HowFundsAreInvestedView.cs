@@ -21,11 +21,11 @@ namespace SolsaVia.Droid.Views.Pensions
 		/// </summary>
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131558737;
+		protected override int LayoutId => Resource.Layout.how_funds_are_invested_view;
 
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var topBar = (Toolbar)FindViewById(2131363384);
+			var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarPensionFundsInvested);
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -35,11 +35,11 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// The chart view must be assigned before the binding below is registered, because the
 			// bound action may fire straight away and would use a null field.
-			_pieChartView = (PieChartView)FindViewById(2131363158);
+			_pieChartView = (PieChartView)FindViewById(Resource.Id.PieChartView);
 			// Holder index 0 is the first element group and index 1 the second; the view model
 			// places elements by these indices, so the order must match its sections.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
 
 			var chartBindingDescription = new PropertyToActionBindingDescription<HowFundsAreInvestedViewModel, ChartViewModel>
 			{

@@ -18,14 +18,14 @@ namespace SolsaVia.Droid.Views.Pensions
 		/// </summary>
 		public override bool OnCreateOptionsMenu(IMenu menu)
 		{
-			MenuInflater.Inflate(2131623937, menu);
+			MenuInflater.Inflate(Resource.Menu.close_menu, menu);
 
 			return true;
 		}
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == 2131363085)
+			if (item.ItemId == Resource.Id.MenuIconClose)
 			{
 				// Exit belongs to the child view model here, unlike the retirement age screens,
 				// where it sits on the parent.
@@ -40,9 +40,9 @@ namespace SolsaVia.Droid.Views.Pensions
 		{
 			base.OnCreate(bundle);
 
-			SetContentView(2131558754);
+			SetContentView(Resource.Layout.manage_beneficiaries_view);
 
-			var topBar = FindViewById(2131363331) as Toolbar;
+			var topBar = FindViewById(Resource.Id.Toolbar) as Toolbar;
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -54,7 +54,7 @@ namespace SolsaVia.Droid.Views.Pensions
 			// SupportActionBar were null.
 			Title = ViewTitleStrings.ManageBeneficiariesTitle;
 
-			var childView = FindViewById(2131362045) as ManageBeneficiariesChildView;
+			var childView = FindViewById(Resource.Id.ChildView) as ManageBeneficiariesChildView;
 
 			// The child needs BindingBuilder as well as Binder, unlike the retirement age child
 			// views.

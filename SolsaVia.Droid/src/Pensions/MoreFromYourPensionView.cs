@@ -14,11 +14,11 @@ namespace SolsaVia.Droid.Views.Pensions
 	{
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131558785;
+		protected override int LayoutId => Resource.Layout.more_from_your_pension_view;
 
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var topBar = (Toolbar)FindViewById(2131363368);
+			var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarMoreFromYourPension);
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -28,8 +28,8 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// Slot order must match the view model's section order: 0 is the first group, 1 the
 			// second.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
 		}
 	}
 }

@@ -16,14 +16,14 @@ namespace SolsaVia.Droid.Views.Pensions
 
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131558972;
+		protected override int LayoutId => Resource.Layout.pension_detail_element_tab_content_view;
 
 		protected override void AssignControls(View rootView, ElementBasedViewControls controlsModel)
 		{
 			// Lookups go through rootView because a fragment has no content view of its own when
 			// AssignControls runs.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)rootView.FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)rootView.FindViewById(2131362226);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)rootView.FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)rootView.FindViewById(Resource.Id.ElementsHolderTwo);
 		}
 	}
 }

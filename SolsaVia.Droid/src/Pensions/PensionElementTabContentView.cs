@@ -18,12 +18,12 @@ namespace SolsaVia.Droid.Views.Pensions
 
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131558974;
+		protected override int LayoutId => Resource.Layout.pension_element_tab_content_view;
 
 		protected override void AssignControls(View rootView, ElementBasedViewControls controlsModel)
 		{
 			// Only slot 0 exists here, so the view model should supply one section.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)rootView.FindViewById(2131362224);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)rootView.FindViewById(Resource.Id.ElementsHolderOne);
 		}
 	}
 }

@@ -14,11 +14,11 @@ namespace SolsaVia.Droid.Views.Pensions
 	{
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131559146;
+		protected override int LayoutId => Resource.Layout.transfer_value_view;
 
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var topBar = (Toolbar)FindViewById(2131363391);
+			var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarPensionTransferValue);
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -28,8 +28,8 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// Slots 0 and 1 must line up with the sections the view model produces; a missing slot
 			// leaves that section unrendered.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
 		}
 	}
 }

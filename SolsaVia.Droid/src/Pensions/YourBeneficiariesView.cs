@@ -14,11 +14,11 @@ namespace SolsaVia.Droid.Views.Pensions
 	{
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131559168;
+		protected override int LayoutId => Resource.Layout.your_beneficiaries_view;
 
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var topBar = (Toolbar)FindViewById(2131363381);
+			var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarPensionBeneficiaries);
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -28,11 +28,11 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// Five holders are filled in an order that does not follow the id order; the slot
 			// index, not the layout position, decides which section lands where.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
-			controlsModel.ElementsHolders[2] = (ElementCollectionView)FindViewById(2131362225);
-			controlsModel.ElementsHolders[3] = (ElementCollectionView)FindViewById(2131362223);
-			controlsModel.ElementsHolders[4] = (ElementCollectionView)FindViewById(2131362222);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
+			controlsModel.ElementsHolders[2] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderThree);
+			controlsModel.ElementsHolders[3] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderFour);
+			controlsModel.ElementsHolders[4] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderFive);
 		}
 	}
 }

@@ -14,11 +14,11 @@ namespace SolsaVia.Droid.Views.Pensions
 	{
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131558738;
+		protected override int LayoutId => Resource.Layout.how_you_got_here_view;
 
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var toolbar = (Toolbar)FindViewById(2131363387);
+			var toolbar = (Toolbar)FindViewById(Resource.Id.ToolbarPensionPaymentBreakdown);
 			SetSupportActionBar(toolbar);
 			if (SupportActionBar != null)
 			{
@@ -28,7 +28,7 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// Only one holder is filled, so this view model should supply a single section of
 			// elements.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
 		}
 	}
 }

@@ -20,13 +20,13 @@ namespace SolsaVia.Droid.Views.Pensions
 		/// </summary>
 		public override bool OnCreateOptionsMenu(IMenu menu)
 		{
-			MenuInflater.Inflate(2131623936, menu);
+			MenuInflater.Inflate(Resource.Menu.close, menu);
 			return base.OnCreateOptionsMenu(menu);
 		}
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == 2131363082)
+			if (item.ItemId == Resource.Id.MenuClose)
 			{
 				ViewModel.ExitCommand?.ExecuteAsync().ConfigureAwait(false);
 				return true;
@@ -45,9 +45,9 @@ namespace SolsaVia.Droid.Views.Pensions
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
-			SetContentView(2131559171);
+			SetContentView(Resource.Layout.your_retirement_age_make_a_change_success_view);
 
-			var toolbar = FindViewById(2131363338) as Toolbar;
+			var toolbar = FindViewById(Resource.Id.ToolbarChangeYourRetirementAgeSuccess) as Toolbar;
 
 			SetSupportActionBar(toolbar);
 			SupportActionBar.Title = ViewTitleStrings.YourRetirementAgeMakeAChangeTitle;
@@ -56,7 +56,7 @@ namespace SolsaVia.Droid.Views.Pensions
 			// the child reads it; it is not awaited here.
 			ViewModel.SetUp();
 
-			var contentView = FindViewById(2131362046) as YourRetirementAgeMakeAChangeSuccessChildView;
+			var contentView = FindViewById(Resource.Id.ChildViewChangeYourRetirementAgeSuccess) as YourRetirementAgeMakeAChangeSuccessChildView;
 			contentView.SetUp(ViewModel.ChildViewModel, Binder);
 		}
 	}

@@ -15,13 +15,13 @@ namespace SolsaVia.Droid.Views.Pensions
 	{
 		public override bool OnCreateOptionsMenu(IMenu menu)
 		{
-			MenuInflater.Inflate(2131623936, menu);
+			MenuInflater.Inflate(Resource.Menu.close, menu);
 			return base.OnCreateOptionsMenu(menu);
 		}
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == 2131363082)
+			if (item.ItemId == Resource.Id.MenuClose)
 			{
 				ViewModel.ExitCommand?.ExecuteAsync().ConfigureAwait(false);
 				return true;
@@ -33,9 +33,9 @@ namespace SolsaVia.Droid.Views.Pensions
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
-			SetContentView(2131559172);
+			SetContentView(Resource.Layout.your_retirement_age_make_a_change_view);
 
-			var toolbar = FindViewById(2131363423) as Toolbar;
+			var toolbar = FindViewById(Resource.Id.ToolbarYourRetirementAgeMakeAChange) as Toolbar;
 
 			SetSupportActionBar(toolbar);
 			SupportActionBar.Title = ViewTitleStrings.YourRetirementAgeMakeAChangeTitle;
@@ -51,7 +51,7 @@ namespace SolsaVia.Droid.Views.Pensions
 			// UI thread.
 			RunOnUiThread(() =>
 			{
-				var changeModelChildView = FindViewById(2131362045) as YourRetirementAgeMakeAChangeChildView;
+				var changeModelChildView = FindViewById(Resource.Id.ChildView) as YourRetirementAgeMakeAChangeChildView;
 				changeModelChildView.SetUp(ViewModel.ChildViewModel, Binder);
 			});
 		}

@@ -14,11 +14,11 @@ namespace SolsaVia.Droid.Views.Pensions
 	{
 		public override IDroidElementViewFactory ElementViewFactory { get; } = new ElementDetailsViewFactory(true);
 
-		protected override int LayoutId => 2131559173;
+		protected override int LayoutId => Resource.Layout.your_retirement_age_view;
 
 		protected override void AssignControls(ElementBasedViewControls controlsModel)
 		{
-			var topBar = (Toolbar)FindViewById(2131363388);
+			var topBar = (Toolbar)FindViewById(Resource.Id.ToolbarPensionRetirementAge);
 			SetSupportActionBar(topBar);
 			if (SupportActionBar != null)
 			{
@@ -28,8 +28,8 @@ namespace SolsaVia.Droid.Views.Pensions
 
 			// Slots 0 and 1 take the first and second element sections of the view model, in that
 			// order.
-			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(2131362224);
-			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(2131362226);
+			controlsModel.ElementsHolders[0] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderOne);
+			controlsModel.ElementsHolders[1] = (ElementCollectionView)FindViewById(Resource.Id.ElementsHolderTwo);
 		}
 	}
 }

@@ -15,9 +15,9 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 
-			var view = inflater.Inflate(2131559097, container, false);
+			var view = inflater.Inflate(Resource.Layout.snapshot_contributions_view, container, false);
 
-			var contentView = view.FindViewById(2131362045) as SnapshotContributionsChildView;
+			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotContributionsChildView;
 			// The host activity is passed so the child can reach activity-level services that a
 			// fragment context alone does not give.
 			contentView.SetUp(ViewModel.ChildViewModel, Binder, (global::Android.App.Activity)Activity);

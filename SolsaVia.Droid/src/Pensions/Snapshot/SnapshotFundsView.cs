@@ -15,9 +15,9 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 
-			var view = inflater.Inflate(2131559101, container, false);
+			var view = inflater.Inflate(Resource.Layout.snapshot_funds_view, container, false);
 
-			var contentView = view.FindViewById(2131362045) as SnapshotFundsChildView;
+			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotFundsChildView;
 			// Activity is passed without the cast the other snapshot fragments use, so this
 			// child's SetUp takes whatever type Activity has.
 			contentView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, Activity);

@@ -15,9 +15,9 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 
-			var view = inflater.Inflate(2131559103, container, false);
+			var view = inflater.Inflate(Resource.Layout.snapshot_introduction_view, container, false);
 
-			var contentView = view.FindViewById(2131362045) as SnapshotIntroductionChildView;
+			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotIntroductionChildView;
 			// The child is bound before SetUp runs, so its bindings are in place when SetUp
 			// changes the view model.
 			contentView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, (global::Android.App.Activity)Activity);

@@ -15,9 +15,9 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 
-			var view = inflater.Inflate(2131559105, container, false);
+			var view = inflater.Inflate(Resource.Layout.snapshot_investments_view, container, false);
 
-			var contentView = view.FindViewById(2131362045) as SnapshotInvestmentsChildView;
+			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotInvestmentsChildView;
 			// The child is bound before SetUp so changes made during setup reach the already-bound
 			// views.
 			contentView.SetUp(ViewModel.ChildViewModel, Binder, (global::Android.App.Activity)Activity);

@@ -17,9 +17,9 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 
 			// Inflated with attachToRoot false because the fragment host attaches the returned
 			// view itself.
-			var view = inflater.Inflate(2131559107, container, false);
+			var view = inflater.Inflate(Resource.Layout.snapshot_overview_view, container, false);
 
-			var contentView = view.FindViewById(2131362045) as SnapshotOverviewChildView;
+			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotOverviewChildView;
 			contentView.SetUp(ViewModel.ChildViewModel, Binder, (Activity)Activity);
 
 			// SetUp comes after binding, so values it sets reach the already-bound child view.

@@ -25,9 +25,9 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 		{
 			base.OnCreate(bundle);
 
-			SetContentView(2131559114);
+			SetContentView(Resource.Layout.snapshot_view);
 
-			_childView = FindViewById(2131362045) as SnapshotChildView;
+			_childView = FindViewById(Resource.Id.ChildView) as SnapshotChildView;
 			// The fragment factory must be resolved before SetUp on the child, which receives this
 			// view as the fragment adapter and may ask for pages straight away.
 			_fragmentFactory = AppContainerProxy.Instance.GetInstance<IMvxFragmentFactory>();
@@ -38,14 +38,14 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 
 		public override bool OnCreateOptionsMenu(IMenu menu)
 		{
-			MenuInflater.Inflate(2131623938, menu);
+			MenuInflater.Inflate(Resource.Menu.close_white, menu);
 
 			return true;
 		}
 
 		public override bool OnOptionsItemSelected(IMenuItem item)
 		{
-			if (item.ItemId == 2131363083)
+			if (item.ItemId == Resource.Id.MenuCloseWhite)
 			{
 				// Close runs a synchronous action on the child view model, not an async command.
 				ViewModel.ChildViewModel.CloseAction.Execute(null);

@@ -45,9 +45,7 @@ namespace SolsaVia.Droid.Views.Account.Authentication
             // The font is set before Initialize, so the link text is drawn with it.
             embeddedLinkTextView.SetFont(FontStyle.RegularBoldUnderline);
 
-            // The last argument is a fixed resource id passed as a literal number; it only stays
-            // valid while the generated resource table keeps it.
-            embeddedLinkTextView.Initialize(ViewModel.ConsentMoreInfo, ViewModel.UnlockConsentDetailPrivacy, ViewModel.OpenPrivacyCommand, 2131099810);
+            embeddedLinkTextView.Initialize(ViewModel.ConsentMoreInfo, ViewModel.UnlockConsentDetailPrivacy, ViewModel.OpenPrivacyCommand, Resource.Color.TextValueLinkColor);
 
             var photoIDCheckButton = FindViewById<MaterialButton>(Resource.Id.photoIDCheckButton);
 

@@ -122,9 +122,9 @@ namespace SolsaVia.Droid
 
         private void LoadDroidSpecificConfig(IConfigurationLoader configLoader)
         {
-            configLoader.LoadConfiguration<FirebaseConfiguration>(AppConfigFilename, Platform.Android, ConfigurationLocation.Local);
-            configLoader.LoadConfiguration<DiagnosticsConfiguration>(AppConfigFilename, Platform.Android, ConfigurationLocation.Local);
-            configLoader.LoadConfiguration<AbTestingConfiguration>(AppConfigFilename, Platform.Android, ConfigurationLocation.Local);
+            configLoader.LoadConfiguration<FirebaseConfiguration>(AppConfigFilename, Platform.Android, ConfigLocation);
+            configLoader.LoadConfiguration<DiagnosticsConfiguration>(AppConfigFilename, Platform.Android, ConfigLocation);
+            configLoader.LoadConfiguration<AbTestingConfiguration>(AppConfigFilename, Platform.Android, ConfigLocation);
             // These settings are fixed in code rather than read from the config file.
             configLoader.LoadConfiguration(new SecurityConfiguration { IsSecure = true });
 

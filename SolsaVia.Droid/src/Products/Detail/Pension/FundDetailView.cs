@@ -47,7 +47,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Pension
             ViewModel.PropertyChanged += ViewModel_PropertyChanged;
             ViewModel.SetUp();
 
-            // RD-69099: Hide Unit Price and Number of Units if data isn't available
+            // Unit price and number of units are hidden when the view model has no value for them.
             _unitPriceTitleDetail.Visibility = string.IsNullOrWhiteSpace(ViewModel.UnitPrice) ? ViewStates.Gone : ViewStates.Visible;
             // Visibility is decided once, right after SetUp returns. Unit price or unit count
             // values that arrive later update the text but not the visibility.

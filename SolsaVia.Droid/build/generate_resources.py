@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Resource build step of SolsaVia.Droid (run by the GenerateAndroidResources target before CoreCompile).
+"""Resource build step of SolsaVia.Droid (run by the GenerateAndroidResourceDesigner target before CoreCompile).
 
 What Xamarin.Android's build does with aapt, done here with Debian's aapt:
   1. build a minimal framework resource package ("android", package id 0x01) holding only the

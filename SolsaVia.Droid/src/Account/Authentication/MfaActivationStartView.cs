@@ -37,9 +37,9 @@ namespace SolsaVia.Droid.Views.Account.Authentication
         {
             MenuInflater.Inflate(Resource.Menu.RightCloseMenu, menu);
 #if DEBUG
-            var buttonId = Resource.Id.toolbar;
+            var toolbarId = Resource.Id.toolbar;
 
-            var dicSystemActionsList = new System.Collections.Generic.Dictionary<string, string>
+            var developerModeItems = new System.Collections.Generic.Dictionary<string, string>
             {
                 { "Change Environment", nameof(Bellalin.Mobile.Configuration.EnvironmentConfigurationChangeOperation) },
                 { "Change Feature Toggles", nameof(SolsaVia.Core.Developer.SolsaViaFeatureToggleConfigurationChangeOperation) },
@@ -49,7 +49,7 @@ namespace SolsaVia.Droid.Views.Account.Authentication
                 { "Set Standalone Mix", nameof(Bellalin.Mobile.Configuration.StandaloneMixSelectionOperation) },
             };
 
-            AddDeveloperModeOptionsToToolbar(buttonId, dicSystemActionsList);
+            AddDeveloperModeOptionsToToolbar(toolbarId, developerModeItems);
 #endif
             return base.OnCreateOptionsMenu(menu);
         }

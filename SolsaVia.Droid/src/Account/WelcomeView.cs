@@ -66,17 +66,17 @@ namespace SolsaVia.Droid.Views.Account
         /// </summary>
         private void SetUpCarousel()
         {
-            var _textview_product_offers = FindViewById<TextView>(Resource.Id.textview_product_offers);
-            var _recyclerview_product_offers = FindViewById<RecyclerView>(Resource.Id.recyclerview_product_offers);
+            var productOffersTextView = FindViewById<TextView>(Resource.Id.textview_product_offers);
+            var productOffersRecyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerview_product_offers);
              
-              _textview_product_offers.Text = ProspectStrings.FeaturedProducts;
+              productOffersTextView.Text = ProspectStrings.FeaturedProducts;
                             
-              _recyclerview_product_offers.SetHorizontalSnapScrolling(Resources.GetDimensionPixelSize(Resource.Dimension.card_peek_amount));
+              productOffersRecyclerView.SetHorizontalSnapScrolling(Resources.GetDimensionPixelSize(Resource.Dimension.card_peek_amount));
               var metrics = new DisplayMetrics();
               WindowManager.DefaultDisplay.GetMetrics(metrics);
               var deviceWidth = metrics.WidthPixels;
               _singleProductViewAdapter = new SingleProductOfferViewAdapter(deviceWidth, ViewModel.ProspectOffers);
-              _recyclerview_product_offers.SetAdapter(_singleProductViewAdapter);
+              productOffersRecyclerView.SetAdapter(_singleProductViewAdapter);
 
               // The handler is attached after the adapter exists, because it writes to the
               // adapter.

@@ -41,17 +41,17 @@ namespace SolsaVia.Droid.Views.Explore
             switch ((ViewType)viewType)
             {
                 case ViewType.Header:
-                    var view1 = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_quote_summary_header, parent, false);
-                    return new NewBusinessQuoteSummaryHeaderViewHolder(view1);
+                    var headerView = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_quote_summary_header, parent, false);
+                    return new NewBusinessQuoteSummaryHeaderViewHolder(headerView);
                 case ViewType.SectionHeader:
-                    var view2 = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_quote_summary_list_section_header, parent, false);
-                    return new ListSectionHeaderViewHolder(view2);
+                    var sectionHeaderView = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_quote_summary_list_section_header, parent, false);
+                    return new ListSectionHeaderViewHolder(sectionHeaderView);
                 case ViewType.TitleValue:
-                    var view3 = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_quote_summary_title_value, parent, false);
-                    return new NewBusinessQuoteSummaryTitleValueViewHolder(view3);
+                    var titleValueView = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_quote_summary_title_value, parent, false);
+                    return new NewBusinessQuoteSummaryTitleValueViewHolder(titleValueView);
                 case ViewType.Divider:
-                    var view4 = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_divider_quote_summary, parent, false);
-                    return new DisplayDataDividerViewHolder(view4);
+                    var dividerView = LayoutInflater.From(_context).Inflate(Resource.Layout.cell_divider_quote_summary, parent, false);
+                    return new DisplayDataDividerViewHolder(dividerView);
                 default:
                     throw new ArgumentException("Unexpected view type encountered.");
             }

@@ -35,15 +35,15 @@ namespace SolsaVia.Droid.Views.MyDrive
             }
 
             var title = FindViewById<TextView>(Resource.Id.label_title);
-            var title2 = FindViewById<TextView>(Resource.Id.label_title2);
+            var pageTextLabel = FindViewById<TextView>(Resource.Id.label_title2);
             var button = FindViewById<ElementActionView>(Resource.Id.view_my_drive_deactivate_action_view);
 
             title.Text = MyDriveStrings.DeactivateHeaderText;
             // This plain text is then replaced by the next call, which sets the same text with
             // bold sections.
-            title2.Text = MyDriveStrings.DeactivatePageText;
+            pageTextLabel.Text = MyDriveStrings.DeactivatePageText;
             // Each listed substring found in the page text is shown in bold.
-            title2.SetTextWithBoldSections(MyDriveStrings.DeactivatePageText, new List<string> { MyDriveStrings.DeactivateBoldPageText });
+            pageTextLabel.SetTextWithBoldSections(MyDriveStrings.DeactivatePageText, new List<string> { MyDriveStrings.DeactivateBoldPageText });
 
             button.SetUp(ViewModel.DeactivateActionViewModel);
 

@@ -61,22 +61,22 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
     /// </summary>
     public class JourneysAdapter : RecyclerView.Adapter
     {
-        private IList<JourneyCardDisplayData> _viewModels;
+        private IList<JourneyCardDisplayData> _journeys;
         private readonly Context _context;
         
         /// <summary>
         /// A null list counts as zero items, so RecyclerView never binds a row against it.
         /// </summary>
-        public override int ItemCount => ViewModels?.Count ?? 0;
+        public override int ItemCount => Journeys?.Count ?? 0;
 
-        public IList<JourneyCardDisplayData> ViewModels
+        public IList<JourneyCardDisplayData> Journeys
         {
-            get => _viewModels;
+            get => _journeys;
             // Assigning a new list redraws every row. Changing the same list in place does not
             // notify, so the list is replaced to refresh.
             set
             {
-                _viewModels = value;
+                _journeys = value;
                 NotifyDataSetChanged();
             }
         }
@@ -88,7 +88,7 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
-            ((JourneyViewHolder)holder).BindViewHolder(_viewModels[position]);
+            ((JourneyViewHolder)holder).BindViewHolder(_journeys[position]);
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)

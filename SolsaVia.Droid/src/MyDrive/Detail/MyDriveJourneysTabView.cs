@@ -81,7 +81,7 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
 
         private void UpdateJourneys(IList<JourneyCardDisplayData> journeys)
         {
-            _adapter.ViewModels = journeys;
+            _adapter.Journeys = journeys;
         }
 
         /// <summary>

@@ -97,7 +97,7 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
 
                 // The dimension is read in pixels and truncated to an int because ConstraintSet
                 // margins take whole pixels.
-                var halfConstraint = (int)Resources.GetDimension(Resource.Dimension.keyline_online_twenty_percent);
+                var buttonStartMargin = (int)Resources.GetDimension(Resource.Dimension.keyline_online_twenty_percent);
                 // With the sub-header and timelines gone, the information button is re-anchored
                 // beside the header, vertically centred on it, so it does not follow the hidden
                 // views.
@@ -105,7 +105,7 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
                 // Cloning first keeps all other constraints in the layout; only the three button
                 // connections below are replaced.
                 set.Clone(_constraintMyDriveOverviewProgress);
-                set.Connect(Resource.Id.button_my_drive_overview_progress_information, ConstraintSet.Start, Resource.Id.label_my_drive_overview_progress_header, ConstraintSet.End, halfConstraint);
+                set.Connect(Resource.Id.button_my_drive_overview_progress_information, ConstraintSet.Start, Resource.Id.label_my_drive_overview_progress_header, ConstraintSet.End, buttonStartMargin);
                 set.Connect(Resource.Id.button_my_drive_overview_progress_information, ConstraintSet.Top, Resource.Id.label_my_drive_overview_progress_header, ConstraintSet.Top, 0);
                 set.Connect(Resource.Id.button_my_drive_overview_progress_information, ConstraintSet.Bottom, Resource.Id.label_my_drive_overview_progress_header, ConstraintSet.Bottom, 0);
                 set.ApplyTo(_constraintMyDriveOverviewProgress);

@@ -37,9 +37,9 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail {
             tabDescriptionLabel.Text = ViewModel.TabDescriptionText;
             var scoreRoundelView = view.FindViewById<ElementRoundelView>(Resource.Id.roundel_my_drive_overview_score_tab);
             var scoreSummaryView = view.FindViewById<MyDriveScoreSummaryView>(Resource.Id.score_summary_my_drive_overview_score_tab);
-            var historyRoundelView1 = view.FindViewById<SummaryBreakdownView>(Resource.Id.my_drive_overview_score_tab_summary_breakdown_1);
-            var historyRoundelView2 = view.FindViewById<SummaryBreakdownView>(Resource.Id.my_drive_overview_score_tab_summary_breakdown_2);
-            var historyRoundelView3 = view.FindViewById<SummaryBreakdownView>(Resource.Id.my_drive_overview_score_tab_summary_breakdown_3);
+            var distanceBreakdownView = view.FindViewById<SummaryBreakdownView>(Resource.Id.my_drive_overview_score_tab_summary_breakdown_1);
+            var durationBreakdownView = view.FindViewById<SummaryBreakdownView>(Resource.Id.my_drive_overview_score_tab_summary_breakdown_2);
+            var tripCountBreakdownView = view.FindViewById<SummaryBreakdownView>(Resource.Id.my_drive_overview_score_tab_summary_breakdown_3);
             var howItsCalculatedView = view.FindViewById<ElementLinksView>(Resource.Id.how_its_calculated_my_drive_overview_score_tab);
             var overallScoreSummaryView = view.FindViewById<Group>(Resource.Id.group_my_drive_overview_overall_score_summary);
             var summarySplitDrawerView = view.FindViewById<Group>(Resource.Id.group_my_drive_overview_summary_split_drawer);
@@ -57,17 +57,17 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail {
                 .Apply();
 
             BindingBuilder.Using<SummaryBreakdownView, MyDriveScoreTabViewModel>()
-                .Bind(historyRoundelView1)
+                .Bind(distanceBreakdownView)
                 .To(ViewModel, vm => vm.DistanceBreakdownDisplayData)
                 .Apply();
             
             BindingBuilder.Using<SummaryBreakdownView, MyDriveScoreTabViewModel>()
-                .Bind(historyRoundelView2)
+                .Bind(durationBreakdownView)
                 .To(ViewModel, vm => vm.DurationBreakdownDisplayData)
                 .Apply();
             
             BindingBuilder.Using<SummaryBreakdownView, MyDriveScoreTabViewModel>()
-                .Bind(historyRoundelView3)
+                .Bind(tripCountBreakdownView)
                 .To(ViewModel, vm => vm.TripCountBreakdownDisplayData)
                 .Apply();
 

@@ -81,7 +81,7 @@ namespace SolsaVia.Droid.Views.MyDrive.JourneyDetail
             ViewModel.SetUp();
         }
 
-        private void UpdateMapData(bool e)
+        private void UpdateMapData(bool isLoaded)
         {
             // This guard covers whichever of the two loads finishes first, and also the initial
             // values the bindings deliver.

@@ -32,8 +32,8 @@ namespace SolsaVia.Droid.Views.MyDrive.Onboarding
             // The title is set once from the string resources and has no binding.
             _labelTermsAndConditionsTitle.Text = MyDriveStrings.OnboardingTermsAndConditionsHeader;
 
-            var termsAndconditionsLinks = FindViewById<ElementLinksView>(Resource.Id.termsAndConditionsLinks);
-            var termsAndconditionsHeader = FindViewById<ElementCheckBoxView>(Resource.Id.checkBoxPermissionsTermsAndConditions);
+            var termsAndConditionsLinks = FindViewById<ElementLinksView>(Resource.Id.termsAndConditionsLinks);
+            var acceptPermissionsCheckBox = FindViewById<ElementCheckBoxView>(Resource.Id.checkBoxPermissionsTermsAndConditions);
             var actionButton = FindViewById<ElementActionView>(Resource.Id.actionButtonGetStarted);
 
             var buttonClose = FindViewById<ImageButton>(Resource.Id.buttonNavigationClose);
@@ -47,12 +47,12 @@ namespace SolsaVia.Droid.Views.MyDrive.Onboarding
             .Apply();
 
             BindingBuilder.Using<ElementLinksView, MyDriveTermsAndConditionsViewModel>()
-            .Bind(termsAndconditionsLinks)
+            .Bind(termsAndConditionsLinks)
             .To(ViewModel, x => x.FindOutMoreBodyWithLinks)
             .Apply();
 
             BindingBuilder.Using<ElementCheckBoxView, MyDriveTermsAndConditionsViewModel>()
-            .Bind(termsAndconditionsHeader)
+            .Bind(acceptPermissionsCheckBox)
             .To(ViewModel, x => x.AcceptPermissionsCheckBox)
             .Apply();
 

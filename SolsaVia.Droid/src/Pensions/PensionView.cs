@@ -136,8 +136,8 @@ namespace SolsaVia.Droid.Views.Pensions
             // DisplayFundMonthlyValues.
             _visibleAreaChartHeight = Resources.GetDimensionPixelSize(Resource.Dimension.elementSize15);
 
-            Toolbar mToolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
-            SetSupportActionBar(mToolbar);
+            Toolbar toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
+            SetSupportActionBar(toolbar);
 
             if (SupportActionBar != null)
             {
@@ -208,14 +208,14 @@ namespace SolsaVia.Droid.Views.Pensions
             );
         }
 
-        void UpdateDeterministicDetails(bool deterministicDetails)
+        void UpdateDeterministicDetails(bool showDeterministicDetails)
         {
-            _largeActionDeterministicDetails.Visibility = deterministicDetails ? ViewStates.Visible : ViewStates.Gone;
+            _largeActionDeterministicDetails.Visibility = showDeterministicDetails ? ViewStates.Visible : ViewStates.Gone;
         }
 
-        void UpdateEstimatedValueDisclaimer(bool estimatedValueDisclaimer)
+        void UpdateEstimatedValueDisclaimer(bool fundValueHasPositiveValue)
         {
-            _labelEstimatedValueDisclaimer.Visibility = estimatedValueDisclaimer ? ViewStates.Visible : ViewStates.Gone;
+            _labelEstimatedValueDisclaimer.Visibility = fundValueHasPositiveValue ? ViewStates.Visible : ViewStates.Gone;
         }
 
         /// <summary>
@@ -229,9 +229,9 @@ namespace SolsaVia.Droid.Views.Pensions
             {
                 for (int i = 0; i < AppViewModel.Tabs.Tabs.Count; i++)
                 {
-                    ElementTabViewModel _ = AppViewModel.Tabs.Tabs[i];
+                    ElementTabViewModel tab = AppViewModel.Tabs.Tabs[i];
                     _detailTabLayout.AddTab(_detailTabLayout.NewTab());
-                    _detailTabLayout.GetTabAt(i).SetText(_.Title);
+                    _detailTabLayout.GetTabAt(i).SetText(tab.Title);
                 }
                 // The selection is restored before the handler is attached, so restoring it is not
                 // sent back to the view model as a new user choice.

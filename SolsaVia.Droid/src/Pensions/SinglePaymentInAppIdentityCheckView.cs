@@ -46,7 +46,7 @@ namespace SolsaVia.Droid.Views.Pensions
             // The background depends on the neighbouring elements, so it is decided per element
             // and not per type alone.
             var backgroundProvider = new SinglePaymentInAppIdentityCheckViewBackgroundProvider();
-            var dividersProvider = new ElementBasedItemDecorator(marginProvider, backgroundProvider);
+            var itemDecorator = new ElementBasedItemDecorator(marginProvider, backgroundProvider);
 
             // RecyclerView
             var recyclerView = FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.recyclerViewElements);
@@ -56,12 +56,12 @@ namespace SolsaVia.Droid.Views.Pensions
 
             recyclerView.SetAdapter(elementBasedAdapter);
 
-            recyclerView.AddItemDecoration(dividersProvider);
+            recyclerView.AddItemDecoration(itemDecorator);
 
             // The adapter and the decorator each get the same element list, so the margins and
             // backgrounds line up with the rows that are drawn.
             elementBasedAdapter.UpdateData(ViewModel.Elements);
-            dividersProvider.UpdateData(ViewModel.Elements);
+            itemDecorator.UpdateData(ViewModel.Elements);
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

@@ -40,7 +40,7 @@ namespace SolsaVia.Droid.Views.Pensions
             // Decoration
             var marginProvider = new SinglePaymentInAppSubmitMarginProvider(this);
             var backgroundProvider = new SinglePaymentInAppSubmitBackgroundProvider();
-            var dividersProvider = new ElementBasedItemDecorator(marginProvider, backgroundProvider);
+            var itemDecorator = new ElementBasedItemDecorator(marginProvider, backgroundProvider);
 
             // RecyclerView
             var recyclerView = FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.recyclerViewElements);
@@ -52,12 +52,12 @@ namespace SolsaVia.Droid.Views.Pensions
 
             recyclerView.SetAdapter(elementBasedAdapter);
 
-            recyclerView.AddItemDecoration(dividersProvider);
+            recyclerView.AddItemDecoration(itemDecorator);
 
             // The adapter and the decorator get the same list, keeping the decorations matched to
             // their rows.
             elementBasedAdapter.UpdateData(ViewModel.Elements);
-            dividersProvider.UpdateData(ViewModel.Elements);
+            itemDecorator.UpdateData(ViewModel.Elements);
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

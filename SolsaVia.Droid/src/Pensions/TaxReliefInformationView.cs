@@ -39,7 +39,7 @@ namespace SolsaVia.Droid.Views.Pensions
             // Decoration
             var marginProvider = new TaxReliefInformationViewMarginProvider(this);
             // A null background provider is passed, so the decorator here only applies margins.
-            var dividersProvider = new ElementBasedItemDecorator(marginProvider, null);
+            var itemDecorator = new ElementBasedItemDecorator(marginProvider, null);
 
             // RecyclerView
             var recyclerView = FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.recyclerViewElements);
@@ -49,10 +49,10 @@ namespace SolsaVia.Droid.Views.Pensions
 
             recyclerView.SetAdapter(elementBasedAdapter);
 
-            recyclerView.AddItemDecoration(dividersProvider);
+            recyclerView.AddItemDecoration(itemDecorator);
 
             elementBasedAdapter.UpdateData(ViewModel.Elements);
-            dividersProvider.UpdateData(ViewModel.Elements);
+            itemDecorator.UpdateData(ViewModel.Elements);
         }
     }
 

@@ -51,7 +51,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Protection
             InitializeStaticData();
             // Subscribing before SetUp means values the view model publishes while setting up
             // still reach the screen; reversing the two would leave rows empty.
-            ViewModel.PropertyChanged += PropertyChanged;
+            ViewModel.PropertyChanged += ViewModel_PropertyChanged;
 
             ViewModel.SetUp();
         }
@@ -62,7 +62,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Protection
 
             // Unsubscribing stops the view model from holding this activity after it is destroyed
             // and from updating views that no longer exist.
-            ViewModel.PropertyChanged -= PropertyChanged;
+            ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
         }
 
         private void InitializeStaticData()
@@ -86,7 +86,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Protection
         /// Each row is written only when its own property changes; property names not listed here
         /// are ignored.
         /// </summary>
-        private void PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        private void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)
             {

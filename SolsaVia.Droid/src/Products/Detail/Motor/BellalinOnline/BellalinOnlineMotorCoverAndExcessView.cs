@@ -78,7 +78,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             var additionalExcessesLabel = FindViewById<TextView>(Resource.Id.AdditionalExcessesLabel);
             var additionalExcessesSubHeaderLabel = FindViewById<TextView>(Resource.Id.AdditionalExcessesSubHeaderLabel);
             var youngDriverExcessLabel = FindViewById<TextView>(Resource.Id.YoungDriverExcessLabel);
-            var youngDriberExcessValue = FindViewById<TextView>(Resource.Id.YoungDriverExcessValue);
+            var youngDriverExcessValue = FindViewById<TextView>(Resource.Id.YoungDriverExcessValue);
             var nonApprovedRepairerExcessLabel = FindViewById<TextView>(Resource.Id.NonApprovedRepairerExcessLabel);
             var nonApprovedRepairerExcessValue = FindViewById<TextView>(Resource.Id.NonApprovedRepairerExcessValue);
             var carTypeExcessLabel = FindViewById<TextView>(Resource.Id.CarTypeExcessLabel);
@@ -90,7 +90,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             var windscreenRepairExcessLabel = FindViewById<TextView>(Resource.Id.WindscreenRepairExcessLabel);
             var windscreenRepairExcessValue = FindViewById<TextView>(Resource.Id.WindscreenRepairExcessValue);
             var windscreenReplacementExcessLabel = FindViewById<TextView>(Resource.Id.WindscreenReplacementExcessLabel);
-            var windscreenReplacementExceesssValue = FindViewById<TextView>(Resource.Id.WindscreenReplacementExcessValue);
+            var windscreenReplacementExcessValue = FindViewById<TextView>(Resource.Id.WindscreenReplacementExcessValue);
             var nonApprovedWindscreenRepairExcessLabel = FindViewById<TextView>(Resource.Id.NonApprovedWindscreenRepairExcessLabel);
             var nonApprovedWindscreenRepairExcessValue = FindViewById<TextView>(Resource.Id.NonApprovedWindscreenRepairExcessValue);
             var nonApprovedWindscreenReplacementExcessLabel = FindViewById<TextView>(Resource.Id.NonApprovedWindscreenReplacementExcessLabel);
@@ -118,7 +118,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             additionalExcessesLabel.Text = BellalinOnlineMotorDetailStrings.AdditionalExcessesLabel;
             additionalExcessesSubHeaderLabel.Text = BellalinOnlineMotorDetailStrings.AdditionalExcessesDetailLabel;
             youngDriverExcessLabel.Text = BellalinOnlineMotorDetailStrings.YoungDriverExcessLabel;
-            youngDriberExcessValue.Text = ViewModel.YoungDriverExcess;
+            youngDriverExcessValue.Text = ViewModel.YoungDriverExcess;
             nonApprovedRepairerExcessLabel.Text = BellalinOnlineMotorDetailStrings.NonApprovedRepairerExcessLabel;
             nonApprovedRepairerExcessValue.Text = ViewModel.NonApprovedRepairerExcess;
             carTypeExcessLabel.Text = BellalinOnlineMotorDetailStrings.CarTypeExcessLabel;
@@ -128,7 +128,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             windscreenRepairExcessLabel.Text = BellalinOnlineMotorDetailStrings.WindscreenRepairExcessLabel;
             windscreenRepairExcessValue.Text = ViewModel.WindscreenRepairExcess;
             windscreenReplacementExcessLabel.Text = BellalinOnlineMotorDetailStrings.WindscreenReplacementExcessLabel;
-            windscreenReplacementExceesssValue.Text = ViewModel.WindscreenReplacementExcess;
+            windscreenReplacementExcessValue.Text = ViewModel.WindscreenReplacementExcess;
             nonApprovedWindscreenRepairExcessLabel.Text = BellalinOnlineMotorDetailStrings.NonApprovedWindscreenRepairExcessLabel;
             nonApprovedWindscreenRepairExcessValue.Text = ViewModel.NonApprovedWindscreenRepairExcess;
             nonApprovedWindscreenReplacementExcessLabel.Text = BellalinOnlineMotorDetailStrings.NonApprovedWindscreeReplacementExcessLabel;
@@ -160,13 +160,13 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             if (!ViewModel.ShowWindscreenReplacementExcess)
             {
                 windscreenReplacementExcessLabel.Visibility = Android.Views.ViewStates.Gone;
-                windscreenReplacementExceesssValue.Visibility = Android.Views.ViewStates.Gone;
+                windscreenReplacementExcessValue.Visibility = Android.Views.ViewStates.Gone;
             }
 
             if (!ViewModel.ShowYoungDriverExcess)
             {
                 youngDriverExcessLabel.Visibility = Android.Views.ViewStates.Gone;
-                youngDriberExcessValue.Visibility = Android.Views.ViewStates.Gone;
+                youngDriverExcessValue.Visibility = Android.Views.ViewStates.Gone;
             }
 
             if (!ViewModel.ShowNonApprovedRepairerExcess)
@@ -198,7 +198,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
                 nonApprovedRepairerExcessLabel.Visibility = Android.Views.ViewStates.Gone;
                 nonApprovedRepairerExcessValue.Visibility = Android.Views.ViewStates.Gone;
                 youngDriverExcessLabel.Visibility = Android.Views.ViewStates.Gone;
-                youngDriberExcessValue.Visibility = Android.Views.ViewStates.Gone;
+                youngDriverExcessValue.Visibility = Android.Views.ViewStates.Gone;
                 carTypeExcessLabel.Visibility = Android.Views.ViewStates.Gone;
                 carTypeExcessValue.Visibility = Android.Views.ViewStates.Gone;
             }
@@ -213,7 +213,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
                 windscreenRepairExcessLabel.Visibility = Android.Views.ViewStates.Gone;
                 windscreenRepairExcessValue.Visibility = Android.Views.ViewStates.Gone;
                 windscreenReplacementExcessLabel.Visibility = Android.Views.ViewStates.Gone;
-                windscreenReplacementExceesssValue.Visibility = Android.Views.ViewStates.Gone;
+                windscreenReplacementExcessValue.Visibility = Android.Views.ViewStates.Gone;
                 nonApprovedWindscreenRepairExcessLabel.Visibility = Android.Views.ViewStates.Gone;
                 nonApprovedWindscreenRepairExcessValue.Visibility = Android.Views.ViewStates.Gone;
                 nonApprovedWindscreenReplacementExcessLabel.Visibility = Android.Views.ViewStates.Gone;

@@ -63,14 +63,14 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
             var additionalDriversLabel = FindViewById<TextView>(Resource.Id.AdditionalDriversLabel);
             var vehicleUsageLabel = FindViewById<TextView>(Resource.Id.VehicleUsageLabel);
             var overnightLocationLabel = FindViewById<TextView>(Resource.Id.OvernightLocationLabel);
-            var annualMilageLabel = FindViewById<TextView>(Resource.Id.AnnualMileageLabel);
+            var annualMileageLabel = FindViewById<TextView>(Resource.Id.AnnualMileageLabel);
 
             header.Text = BellalinOnlineMotorDetailStrings.VehiclesAndDriversPageHeader;
             mainDriverLabel.Text = BellalinOnlineMotorDetailStrings.MainDriverLabel;
             additionalDriversLabel.Text = BellalinOnlineMotorDetailStrings.AdditionalDriversLabel;
             vehicleUsageLabel.Text = BellalinOnlineMotorDetailStrings.VehicleUsageLabel;
             overnightLocationLabel.Text = BellalinOnlineMotorDetailStrings.OvernightLocationLabel;
-            annualMilageLabel.Text = BellalinOnlineMotorDetailStrings.AnnualMileageLabel;
+            annualMileageLabel.Text = BellalinOnlineMotorDetailStrings.AnnualMileageLabel;
 
             // The make-a-change action is bound whatever the state of the rows below, so it always
             // shows even if every row is hidden.
@@ -107,7 +107,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline
 
             if (ViewModel.AnnualMileage.IsNullOrEmpty())
             {
-                annualMilageLabel.Visibility = Android.Views.ViewStates.Gone;
+                annualMileageLabel.Visibility = Android.Views.ViewStates.Gone;
                 annualMileageValue.Visibility = Android.Views.ViewStates.Gone;
             }
         }

@@ -24,8 +24,8 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline.Tabs
 
             // The layout is inflated with the container supplying layout parameters, without attaching
             // to it. The returned view is what this method returns.
-            View v = inflater.Inflate(Resource.Layout.fragment_bellalin_online_motor_detail_tab_view, container, false);
-            _recyclerViewCards = v.FindViewById<RecyclerView>(Resource.Id.cards_list_view);
+            View view = inflater.Inflate(Resource.Layout.fragment_bellalin_online_motor_detail_tab_view, container, false);
+            _recyclerViewCards = view.FindViewById<RecyclerView>(Resource.Id.cards_list_view);
 
             _adapter = new ElementBasedAdapter(Context, new ElementViewHolderFactory());
             // The decorator computes margins from the same element list as the adapter and must be
@@ -46,7 +46,7 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.BellalinOnline.Tabs
                 Action = UpdateCardsList
             });
 
-            return v;
+            return view;
         }
 
         private void UpdateCardsList(IList<ElementLargeActionViewModel> cards)

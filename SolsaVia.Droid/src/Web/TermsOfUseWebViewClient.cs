@@ -24,17 +24,17 @@ namespace SolsaVia.Droid.Views.Web
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
             // Blocks the WebView callback thread until the view model's async handler finishes.
-            var handle = _viewModel.HandleUrl(url).GetAwaiter().GetResult();
+            var handled = _viewModel.HandleUrl(url).GetAwaiter().GetResult();
             // Lower-casing makes the tel: check case-insensitive.
-            if (!handle && url.ToLower().StartsWith(TelPrefix))
+            if (!handled && url.ToLower().StartsWith(TelPrefix))
             {
                 var intent = new Intent(Intent.ActionView, Uri.Parse(url));
                 _context.StartActivity(intent);
-                handle = true;
+                handled = true;
             }
 
             // True keeps the WebView from loading the URL itself; false lets it navigate.
-            return handle;
+            return handled;
         }
     }
 }

@@ -107,7 +107,7 @@ namespace SolsaVia.Droid.Views.Support.ContactUs.Detail
         /// optional link text. The detail row is set only when detailKey is non-empty. The link row
         /// is set only when detailLinkString is non-empty.
         /// </summary>
-        private void InitializeCardData(ContactInfoCard card, string header, string ctaText, string subheader, string subheaderBoldSection, bool showPhoneIcon, string detailKey, string detailValue, string detailLinkString = null, string detailLinkAddress = null, Action detailLinkAction = null)
+        private void InitializeCardData(ContactInfoCard card, string header, string ctaText, string subheader, string subheaderBoldSection, bool showPhoneIcon, string detailKey, string detailValue, string detailLinkString = null, string linkedSubstring = null, Action detailLinkAction = null)
         {
             card.SetBasicInformation(header, ctaText, subheader, subheaderBoldSection, showPhoneIcon);
 
@@ -119,14 +119,14 @@ namespace SolsaVia.Droid.Views.Support.ContactUs.Detail
             if (detailLinkString.IsNotNullOrEmpty())
             {
                 var spannableLinkString = new SpannableString(detailLinkString);
-                // Only the part of the link string that matches detailLinkAddress becomes
-                // clickable. Without an address, the whole string is shown as plain text.
-                if (detailLinkAddress.IsNotNullOrEmpty())
+                // Only the part of the link string that matches linkedSubstring becomes
+                // clickable. Without a substring, the whole string is shown as plain text.
+                if (linkedSubstring.IsNotNullOrEmpty())
                 {
                     // Matching ignores case and uses the first occurrence. For "Visit our help
                     // page" and "help page", the span covers indexes 10 to 19.
-                    var linkStartIndex = detailLinkString.IndexOf(detailLinkAddress, StringComparison.OrdinalIgnoreCase);
-                    var linkEndIndex = linkStartIndex + detailLinkAddress.Length;
+                    var linkStartIndex = detailLinkString.IndexOf(linkedSubstring, StringComparison.OrdinalIgnoreCase);
+                    var linkEndIndex = linkStartIndex + linkedSubstring.Length;
                     var clickableSpan = new ClickableLinkSpan(detailLinkAction);
                     // ExclusiveExclusive stops text inserted at either edge from joining the
                     // clickable span.

@@ -23,8 +23,8 @@ namespace SolsaVia.Droid.Views.Account.Authentication
 
         protected override void AssignControls(ElementBasedViewControls controlsModel)
         {
-            // The image view is looked up before the toolbar; it is used only if the view model
-            // type check passes.
+            // The image view is looked up before the toolbar and receives the view model's image
+            // below.
             ImageView imageView = (ImageView)FindViewById(Resource.Id.imageView);
 
             var toolbar = (AndroidX.AppCompat.Widget.Toolbar)FindViewById(Resource.Id.toolbar);
@@ -36,12 +36,7 @@ namespace SolsaVia.Droid.Views.Account.Authentication
                 SupportActionBar.Title = ViewModel.Title;
             }
 
-            // This type check narrows ViewModel so ImageData can be read; the image loads only
-            // when it passes.
-            if (ViewModel is DpaUnlockOptionsViewModel dpaViewModel)
-            {
-                imageView.LoadImageData(dpaViewModel.ImageData, this, true);
-            }
+            imageView.LoadImageData(ViewModel.ImageData, this, true);
 
             controlsModel.ElementsHolders[0] = FindViewById<ElementCollectionView>(Resource.Id.ElementsHolder);
             controlsModel.ElementsHolders[1] = FindViewById<ElementCollectionView>(Resource.Id.StaticElementsHolder);

@@ -52,7 +52,7 @@ namespace SolsaVia.Droid.Views.Account.Recovery
         {
             if (item.ItemId == Resource.Id.action_close)
             {
-                (ViewModel as PasswordRecoveryResetViewModel)?.NavigateToLogin();
+                ViewModel?.NavigateToLogin();
                 return true;
             }
 

@@ -165,13 +165,12 @@ namespace SolsaVia.Droid.Views.Pensions
             var fundValueHeader = FindViewById<TextView>(Resource.Id.fundValueHeader);
             _largeActionDeterministicDetails = FindViewById<ElementLargeActionView>(Resource.Id.largeActionDeterministicDetails);
 
-            var viewModel = (PensionViewModel)ViewModel;
             // The deterministic-details action is bound twice: once to ShowDeterministicDetails
             // and once to EmvActionViewModel.
-            BindingBuilder.Using<ElementLargeActionView, PensionViewModel>().Bind(_largeActionDeterministicDetails).To(viewModel, vm => vm.ShowDeterministicDetails).Apply();
-            BindingBuilder.Using<TextView, PensionViewModel>().Bind(_labelFundValue).To(viewModel, vm => vm.FundValue).Apply();
-            BindingBuilder.Using<TextView, PensionViewModel>().Bind(fundValueHeader).To(viewModel, vm => vm.FundValueHeader).Apply();
-            BindingBuilder.Using<ElementLargeActionView, PensionViewModel>().Bind(_largeActionDeterministicDetails).To(viewModel, x => x.EmvActionViewModel).Apply();
+            BindingBuilder.Using<ElementLargeActionView, PensionViewModel>().Bind(_largeActionDeterministicDetails).To(ViewModel, vm => vm.ShowDeterministicDetails).Apply();
+            BindingBuilder.Using<TextView, PensionViewModel>().Bind(_labelFundValue).To(ViewModel, vm => vm.FundValue).Apply();
+            BindingBuilder.Using<TextView, PensionViewModel>().Bind(fundValueHeader).To(ViewModel, vm => vm.FundValueHeader).Apply();
+            BindingBuilder.Using<ElementLargeActionView, PensionViewModel>().Bind(_largeActionDeterministicDetails).To(ViewModel, x => x.EmvActionViewModel).Apply();
 
             Binder.BindPropertyToProperty(
                 sourceObject: ViewModel,
@@ -180,14 +179,14 @@ namespace SolsaVia.Droid.Views.Pensions
                 destinationPropertyExpression: v => v.ElementSections);
 
             Binder.BindPropertyToProperty(
-                sourceObject: viewModel,
+                sourceObject: ViewModel,
                 sourcePropertyExpression: vm => vm.DisplayFundMonthlyValues,
                 destinationObject: this,
                 destinationPropertyExpression: v => v.DisplayFundMonthlyValues
             );
 
             Binder.BindPropertyToProperty(
-                sourceObject: viewModel,
+                sourceObject: ViewModel,
                 sourcePropertyExpression: vm => vm.FundValueHasPositiveValue,
                 destinationObject: this,
                 destinationPropertyExpression: v => v.FundValueHasPositiveValue
@@ -196,13 +195,13 @@ namespace SolsaVia.Droid.Views.Pensions
             // The same flag also drives the padding setter bound just above; a true value shows
             // the estimated value disclaimer.
             Binder.BindPropertyToAction(
-                sourceObject: viewModel,
+                sourceObject: ViewModel,
                 sourcePropertyExpression: vm => vm.FundValueHasPositiveValue,
                 action: UpdateEstimatedValueDisclaimer
             );
 
             Binder.BindPropertyToAction(
-                sourceObject: viewModel,
+                sourceObject: ViewModel,
                 sourcePropertyExpression: vm => vm.ShowDeterministicDetails,
                 action: UpdateDeterministicDetails
             );
@@ -251,7 +250,7 @@ namespace SolsaVia.Droid.Views.Pensions
             AppViewModel.Tabs.SelectTab(e.Tab.Position);
         }
 
-        void InitializeFundMonthlyValuesGraph() => _areaChartView.Initialize(((PensionViewModel)ViewModel).FundMonthlyValues);
+        void InitializeFundMonthlyValuesGraph() => _areaChartView.Initialize(ViewModel.FundMonthlyValues);
 
         /// <summary>
         /// The chart has to be given its LayoutParameters again for the new height to take effect.

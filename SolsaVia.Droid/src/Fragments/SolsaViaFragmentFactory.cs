@@ -39,9 +39,7 @@ namespace SolsaVia.Droid.Views.Fragments
             // This always overwrites NavigationData, so calling without parameters clears whatever
             // the view model held before.
             viewModel.NavigationData = parameters;
-            // The view model must also implement IMvxViewModel, or this cast throws
-            // InvalidCastException.
-            fragment.ViewModel = (IMvxViewModel)viewModel;
+            fragment.ViewModel = viewModel;
 
             return fragment;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Input;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
@@ -118,9 +117,9 @@ namespace SolsaVia.Droid.Views.Products.Detail.Motor.ReplaceVehicle
         }
 
         /// <summary>
-        /// The command is invoked through ICommand with a null parameter.
+        /// The command is executed with a null parameter.
         /// </summary>
-        private void Click(object sender, EventArgs e) => ((ICommand)_notTheRightVehicleCommand).Execute(null);
+        private void Click(object sender, EventArgs e) => _notTheRightVehicleCommand.Execute(null);
     }
 
     public class ConfirmVehicleItemViewHolder : RecyclerView.ViewHolder

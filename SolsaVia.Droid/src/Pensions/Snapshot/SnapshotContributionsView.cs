@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotContributionsChildView;
 			// The host activity is passed so the child can reach activity-level services that a
 			// fragment context alone does not give.
-			contentView.SetUp(ViewModel.ChildViewModel, Binder, (global::Android.App.Activity)Activity);
+			contentView.SetUp(ViewModel.ChildViewModel, Binder, Activity);
 
 			ViewModel.SetUp();
 

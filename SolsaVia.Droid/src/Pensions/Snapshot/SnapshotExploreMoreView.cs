@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 
             var view = inflater.Inflate(Resource.Layout.view_snapshot_explore_more, container, false);
             _childView = view.FindViewById<SnapshotExploreMoreChildView>(Resource.Id.view_snapshot_explore_more_view_child);
-            _childView.SetUp(ViewModel.ChildViewModel, Binder, (Android.App.Activity)Activity);
+            _childView.SetUp(ViewModel.ChildViewModel, Binder, Activity);
 
             // SetUp returns a task that is not awaited, so the view is returned before setup
             // completes.

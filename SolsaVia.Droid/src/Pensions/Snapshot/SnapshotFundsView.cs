@@ -18,8 +18,6 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 			var view = inflater.Inflate(Resource.Layout.snapshot_funds_view, container, false);
 
 			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotFundsChildView;
-			// Activity is passed without the cast the other snapshot fragments use, so this
-			// child's SetUp takes whatever type Activity has.
 			contentView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, Activity);
 
 			ViewModel.SetUp();

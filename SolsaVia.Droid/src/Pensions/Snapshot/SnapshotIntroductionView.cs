@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotIntroductionChildView;
 			// The child is bound before SetUp runs, so its bindings are in place when SetUp
 			// changes the view model.
-			contentView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, (global::Android.App.Activity)Activity);
+			contentView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, Activity);
 
 			ViewModel.SetUp();
 

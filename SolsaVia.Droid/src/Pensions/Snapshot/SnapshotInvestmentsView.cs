@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotInvestmentsChildView;
 			// The child is bound before SetUp so changes made during setup reach the already-bound
 			// views.
-			contentView.SetUp(ViewModel.ChildViewModel, Binder, (global::Android.App.Activity)Activity);
+			contentView.SetUp(ViewModel.ChildViewModel, Binder, Activity);
 
 			ViewModel.SetUp();
 

@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
 			var view = inflater.Inflate(Resource.Layout.snapshot_overview_view, container, false);
 
 			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotOverviewChildView;
-			contentView.SetUp(ViewModel.ChildViewModel, Binder, (Activity)Activity);
+			contentView.SetUp(ViewModel.ChildViewModel, Binder, Activity);
 
 			// SetUp comes after binding, so values it sets reach the already-bound child view.
 			ViewModel.SetUp();

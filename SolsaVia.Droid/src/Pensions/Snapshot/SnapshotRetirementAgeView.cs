@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
             var childView = view.FindViewById<Bellalin.Mobile.Views.Droid.Mvx.Pension.Snapshot.SnapshotRetirementAgeChildView>(Resource.Id.view_snapshot_retirement_age_view_child);
             // The child is set up before ViewModel.SetUp runs, so its bindings exist before the
             // view model fills its values.
-            childView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, (Activity)Activity);
+            childView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, Activity);
 
             ViewModel.SetUp();
 

@@ -20,7 +20,7 @@ namespace SolsaVia.Droid.Views.Pensions.Snapshot
             var childView = view.FindViewById<Bellalin.Mobile.Views.Droid.Mvx.Pension.Snapshot.SnapshotRetirementFundPotentialChildView>(Resource.Id.view_snapshot_retirement_fund_potential_view_child);
             // Child bindings are created before ViewModel.SetUp, so values set during setup reach
             // the bound child.
-            childView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, (Activity)Activity);
+            childView.SetUp(ViewModel.ChildViewModel, Binder, BindingBuilder, Activity);
 
             ViewModel.SetUp();
 

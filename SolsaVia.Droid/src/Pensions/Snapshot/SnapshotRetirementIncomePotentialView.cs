@@ -6,8 +6,7 @@ using SolsaVia.Core.ViewModels.Pensions.Snapshot;
 namespace SolsaVia.Droid.Views.Pensions.Snapshot
 {
     /// <summary>
-    /// Fragment hosting the income-potential child view; unlike the other snapshot pages, the
-    /// Activity is passed without a cast.
+    /// Fragment hosting the income-potential child view.
     /// </summary>
     public class SnapshotRetirementIncomePotentialView : BaseFragment<SnapshotRetirementIncomePotentialViewModel>
     {

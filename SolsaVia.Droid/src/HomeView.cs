@@ -69,8 +69,7 @@ namespace SolsaVia.Droid.Views
 
             // Binding comes after the adapter is attached, so the setter's UpdateData call has
             // somewhere to go.
-            var binder = Binder;
-            binder.BindPropertyToProperty(new PropertyToPropertyBindingDescription<HomeViewModel, HomeView, IHomeDisplayDataViewModel>
+            Binder.BindPropertyToProperty(new PropertyToPropertyBindingDescription<HomeViewModel, HomeView, IHomeDisplayDataViewModel>
             {
                 DestinationObject = this,
                 DestinationPropertyExpression = v => v.HomeDisplayDataViewModel,

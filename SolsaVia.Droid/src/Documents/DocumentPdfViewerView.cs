@@ -23,11 +23,9 @@ namespace SolsaVia.Droid.Views.Documents
             base.OnCreate(bundle);
 
             // Bind properties.
-            var set = Binder;
-
             // The name and the bytes are bound separately, so the view may get one before the
             // other.
-            set.BindPropertyToProperty(new PropertyToPropertyBindingDescription<DocumentPdfViewerViewModel, DocumentPdfViewerView, string>
+            Binder.BindPropertyToProperty(new PropertyToPropertyBindingDescription<DocumentPdfViewerViewModel, DocumentPdfViewerView, string>
             {
                 DestinationObject = this,
                 SourceObject = ViewModel,
@@ -35,7 +33,7 @@ namespace SolsaVia.Droid.Views.Documents
                 DestinationPropertyExpression = (v) => v.DocumentName
             });
 
-            set.BindPropertyToProperty(new PropertyToPropertyBindingDescription<DocumentPdfViewerViewModel, DocumentPdfViewerView, byte[]>
+            Binder.BindPropertyToProperty(new PropertyToPropertyBindingDescription<DocumentPdfViewerViewModel, DocumentPdfViewerView, byte[]>
             {
                 DestinationObject = this,
                 SourceObject = ViewModel,

@@ -60,8 +60,7 @@ namespace SolsaVia.Droid.Views.Explore
             recyclerViewDisplayData.HasFixedSize = true;
             recyclerViewDisplayData.SetAdapter(_adapter);
 
-            var set = Binder;
-            set.BindPropertyToProperty(new PropertyToPropertyBindingDescription<NewBusinessQuoteSummaryViewModel, NewBusinessQuoteSummaryView, IList<Bellalin.Mobile.ViewModels.DisplayData.BaseDisplayData>>
+            Binder.BindPropertyToProperty(new PropertyToPropertyBindingDescription<NewBusinessQuoteSummaryViewModel, NewBusinessQuoteSummaryView, IList<Bellalin.Mobile.ViewModels.DisplayData.BaseDisplayData>>
             {
                 DestinationObject = this,
                 SourceObject = ViewModel,

@@ -48,8 +48,7 @@ namespace SolsaVia.Droid.Views.TailoredOffers
                 recyclerView.SetAdapter(_adapter);
             }
 
-            var binder = Binder;
-            binder
+            Binder
                 .BindPropertyToAction(new PropertyToActionBindingDescription<TailoredOfferBufferViewModel, IList<BaseDisplayData>>
                 {
                     Action = UpdateDisplayData,

@@ -61,8 +61,7 @@ namespace SolsaVia.Droid.Views.CommunicationCenter
 
         public override int GetItemViewType(int position)
         {
-            var viewType = _typedDisplayData[position].Item1;
-            return (int)viewType;
+            return (int)_typedDisplayData[position].Item1;
         }
 
         /// <summary>

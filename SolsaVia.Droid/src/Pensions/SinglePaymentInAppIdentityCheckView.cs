@@ -99,7 +99,7 @@ namespace SolsaVia.Droid.Views.Pensions
         {
             // The cases are tried in order, so the guarded divider and links cases must stay above
             // any broader case for the same type.
-            var backgroundColorResource = currentViewModel switch
+            return currentViewModel switch
             {
                 ElementDividerViewModel _ when previousViewModel is ElementTextInputViewModel
                     => Resource.Color.color_white,
@@ -111,8 +111,6 @@ namespace SolsaVia.Droid.Views.Pensions
                     => GetTextViewModelBackgroundColorResource(previousViewModel, nextViewModel),
                 _ => Android.Resource.Color.Transparent
             };
-
-            return backgroundColorResource;
         }
 
         /// <summary>
@@ -122,7 +120,7 @@ namespace SolsaVia.Droid.Views.Pensions
         /// </summary>
         private static int GetTextViewModelBackgroundColorResource(ElementViewModel previousViewModel, ElementViewModel nextViewModel = null)
         {
-            var backgroundColorResource = previousViewModel switch
+            return previousViewModel switch
             {
                 ElementDividerViewModel _ when nextViewModel is ElementActionViewModel => Android.Resource.Color.Transparent,
                 ElementLinksViewModel _ when nextViewModel is ElementDividerViewModel => Android.Resource.Color.Transparent,
@@ -131,8 +129,6 @@ namespace SolsaVia.Droid.Views.Pensions
                 ElementTextInputViewModel _ => Resource.Color.color_white,
                 _ => Android.Resource.Color.Transparent
             };
-
-            return backgroundColorResource;
         }
     }
 

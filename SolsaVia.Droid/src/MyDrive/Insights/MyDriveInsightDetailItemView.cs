@@ -36,9 +36,7 @@ namespace SolsaVia.Droid.Views.MyDrive.Insights
             bundle.PutString(KeyHeader, carouselItem.LabelInfoHeader);
             bundle.PutString(KeyBody, carouselItem.LabelInfoBody);
 
-            var myDriveInsightDetailItemView = new MyDriveInsightDetailItemView { Arguments = bundle };
-
-            return myDriveInsightDetailItemView;
+            return new MyDriveInsightDetailItemView { Arguments = bundle };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

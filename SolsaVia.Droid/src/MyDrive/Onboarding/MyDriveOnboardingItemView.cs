@@ -35,9 +35,7 @@ namespace SolsaVia.Droid.Views.MyDrive.Onboarding
             bundle.PutString(KeyHeader, carouselItem.LabelInfoHeader);
             bundle.PutString(KeyBody, carouselItem.LabelInfoBody);
 
-            var myDriveOnboardingItemView = new MyDriveOnboardingItemView { Arguments = bundle };
-
-            return myDriveOnboardingItemView;
+            return new MyDriveOnboardingItemView { Arguments = bundle };
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

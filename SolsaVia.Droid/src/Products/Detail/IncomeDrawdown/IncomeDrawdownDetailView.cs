@@ -114,12 +114,10 @@ namespace SolsaVia.Droid.Views.Products.Detail.IncomeDrawdown
                 dataSource.AddRange(additionalItems);
             }
 
-            var detailList = new List<ProductDetailSection>
+            return new List<ProductDetailSection>
             {
                 new ProductDetailSection(ProductDetailStrings.PolicyDetails, dataSource, footerMessage)
             };
-
-            return detailList;
         }
     }
 }

@@ -140,7 +140,7 @@ namespace Bellalin.Mobile.ViewModels.Pensions
         protected static string Pounds(decimal amount) => SinglePaymentDetails.Pounds(amount);
 
         protected IEnumerable<ElementViewModel> FundRows() =>
-            Session.FundAllocations.Where(f => f.SuggestedAllocation > 0).Select(f => (ElementViewModel)new ElementTitleValueWithActionViewModel(f.Name, f.SuggestedAllocation + "%", null, null));
+            Session.FundAllocations.Where(f => f.SuggestedAllocation > 0).Select(f => new ElementTitleValueWithActionViewModel(f.Name, f.SuggestedAllocation + "%", null, null));
 
         protected static ElementActionViewModel NeedHelp(IAsyncCommand<string> needHelpCommand) =>
             needHelpCommand == null ? null : new ElementActionViewModel(needHelpCommand, CallToActionStyleType.Link, PensionPaymentStrings.NeedHelp) { DataContext = "NeedHelp" };

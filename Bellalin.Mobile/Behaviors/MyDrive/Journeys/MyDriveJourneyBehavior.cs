@@ -21,7 +21,7 @@ namespace Bellalin.Mobile.Behaviors.MyDrive.Journeys
         public async Task<IList<Journey>> GetJourneys()
         {
             var answer = await _http.GetAsync<List<Journey>>("api/mydrive/journeys").ConfigureAwait(false);
-            return (IList<Journey>)answer.ResultData ?? new List<Journey>();
+            return answer.ResultData ?? new List<Journey>();
         }
     }
 }

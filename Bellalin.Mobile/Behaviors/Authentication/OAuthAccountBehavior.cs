@@ -21,7 +21,7 @@ namespace Bellalin.Mobile.Behaviors.Authentication
 {
     public class OAuthAccountBehavior : IOAuthAccountBehavior
     {
-        // The key the session teardown removes at logout (001 SessionTeardownBackgroundBehavior).
+        // The key the session teardown removes at logout (SolsaVia.Core's SessionTeardownBackgroundBehavior).
         public const string PartyIdSessionKey = "userMDM";
 
         private readonly IOAuthLoginService _loginService;

@@ -195,8 +195,7 @@ namespace Bellalin.Mobile.ViewModels.DisplayData.Section
                 return;
             }
 
-            // Views may only be touched on the main thread. Until IMainThreadComponent offers
-            // RunOnMainThread (requested) the listener is told on the calling thread.
+            // The listener is told on the calling thread; views may only be touched on the main thread.
             notification(listener);
         }
     }

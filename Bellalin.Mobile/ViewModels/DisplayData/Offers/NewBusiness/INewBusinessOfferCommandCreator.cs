@@ -4,9 +4,8 @@ using Bellalin.Mobile.Models.Recommendations;
 namespace Bellalin.Mobile.ViewModels.DisplayData.Offers.NewBusiness
 {
     /// <summary>
-    /// Commands of new-business offers. The detail and user-action commands
-    /// (CreateNewBusinessCommandForDetail(Detail, Context, string), CreateNewBusinessCommandForUserAction(UserAction,
-    /// Context, string)) join this interface once Recommendation's Context model exists.
+    /// Commands of new-business offers: the command for tapping an offer. (The app's NewBusinessOfferCommandCreator
+    /// also builds the detail and user-action commands; they are not part of this interface.)
     /// </summary>
     public interface INewBusinessOfferCommandCreator
     {

@@ -15,7 +15,7 @@ namespace Android.Content.Res
     {
         static Resources app;
         // android.R.color.white / black / transparent
-        const int AndroidColorWhite = 0x0106000b, AndroidColorBlack = 0x0106000c, AndroidColorTransparent = 0x0106000d;
+        const int AndroidColorWhite = global::Android.Resource.Color.White, AndroidColorBlack = global::Android.Resource.Color.Black, AndroidColorTransparent = global::Android.Resource.Color.Transparent;
 
         /// <summary>The app's resources (every context shares them).</summary>
         public static Resources App => app ?? (app = new Resources());

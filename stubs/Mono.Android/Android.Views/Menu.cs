@@ -82,7 +82,7 @@ namespace Android.Views
     public class HostMenu : Java.Lang.Object, IMenu
     {
         /// <summary>android.R.id.home: the toolbar's Up button.</summary>
-        public const int HomeId = 16908332;
+        public const int HomeId = Android.Resource.Id.Home;
 
         readonly List<MenuItemImpl> items = new List<MenuItemImpl>();
 

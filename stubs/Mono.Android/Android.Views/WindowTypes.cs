@@ -77,7 +77,7 @@ namespace Android.Views
     public class Window : Java.Lang.Object
     {
         /// <summary>android.R.id.content.</summary>
-        public const int ContentId = 16908290;
+        public const int ContentId = Android.Resource.Id.Content;
 
         readonly Android.Widget.FrameLayout decor;
         readonly Android.Widget.FrameLayout content;

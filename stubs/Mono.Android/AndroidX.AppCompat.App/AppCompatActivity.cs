@@ -53,7 +53,7 @@ namespace AndroidX.AppCompat.App
             return false;
         }
 
-        internal const int HomeId = 16908332;
+        internal const int HomeId = Android.Resource.Id.Home;
 
         public AppCompatDelegate Delegate => AppCompatDelegate.Instance;
     }

@@ -82,7 +82,6 @@ namespace AndroidHost
         void StartProcess(string startedBy)
         {
             var appAssembly = typeof(SolsaVia.Droid.CustomApplication).Assembly;
-            var dataDirectory = _dataDirectory;
             var output = _out;
 
             // The phone's language: English (United Kingdom), as Xamarin sets the current culture
@@ -97,7 +96,7 @@ namespace AndroidHost
             ResourceLookup.Initialize(appAssembly);
             ActivityThread.AppAssembly = appAssembly;
             ActivityThread.PackageName = "co.uk.solsavia";
-            ActivityThread.DataDirectory = dataDirectory;
+            ActivityThread.DataDirectory = _dataDirectory;
             var host = new InProcessActivityHost();
             ActivityHost.Register(host);
             host.ExternalIntentStarted += intent => output.WriteLine($"-> external intent: {intent.Action} {intent.DataString}");

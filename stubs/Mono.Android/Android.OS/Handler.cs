@@ -36,10 +36,10 @@ namespace Android.OS
         public bool PostAtTime(Action action, long uptimeMillis) => looper.Enqueue(action, uptimeMillis - SystemClock.UptimeMillis(), this);
 
         /// <summary>Drops this handler's pending actions (all of them when the argument is null).</summary>
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(m => m.Token == (object)this || (token != null && m.Token == (object)token));
+        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(m => m.Token == this || (token != null && m.Token == token));
 
-        public void RemoveCallbacks(Java.Lang.IRunnable r) => looper.Remove(m => m.Token == (object)r);
+        public void RemoveCallbacks(Java.Lang.IRunnable r) => looper.Remove(m => m.Token == r);
 
-        public bool HasCallbacks(Java.Lang.IRunnable r) => looper.Has(m => m.Token == (object)r);
+        public bool HasCallbacks(Java.Lang.IRunnable r) => looper.Has(m => m.Token == r);
     }
 }

@@ -33,7 +33,7 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements.List
 
         protected int ToPixels(ElementMargin margin)
         {
-            var dp = margin switch
+            return margin switch
             {
                 ElementMargin.Small => 8,
                 ElementMargin.Medium => 16,
@@ -41,8 +41,6 @@ namespace Bellalin.Mobile.Presentation.Droid.Elements.List
                 ElementMargin.None => 0,
                 _ => 32,
             };
-
-            return dp;
         }
     }
 }

@@ -51,10 +51,10 @@ namespace SolsaVia.Tests
             Assert.Equal(steps.Select(s => "SnapshotView [Snapshot" + s + "View]"), pages.Select(p => Regex.Match(p, @"SnapshotView \[\w+\]").Value));
             Assert.Contains("\"£5,760.00\"", pages[2]);
             Assert.Contains("retire at 65", pages[5]);
-            Assert.Equal("PensionView", Back(ben, "tap \"See your pension details\""));
+            Assert.Equal("PensionView", Top(ben, "tap \"See your pension details\""));
         }
 
-        static string Back(Session ben, string command)
+        static string Top(Session ben, string command)
         {
             ben.Run(command);
             return ben.Top;

@@ -20,143 +20,143 @@ namespace SolsaVia.Tests
         static Session Alice() => SignIn("alice.morgan");
 
         /// <summary>The last signed-in web journey URL the server gave out.</summary>
-        static string LastJourney(Session s) => s.Logged(@"web journey for \S+: (\S+)");
+        static string LastJourney(Session app) => app.Logged(@"web journey for \S+: (\S+)");
 
         [Fact]
         public void HomePolicyShowsItsCoversAndExcessesAndHandsChangesToTheSignedInSite()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                var detail = s.Run("tap HM-30018842");
-                Assert.Equal("HomeDetailView", s.Top);
+                var detail = app.Run("tap HM-30018842");
+                Assert.Equal("HomeDetailView", app.Top);
                 Assert.Contains("\"HM-30018842\"", detail);
                 Assert.Contains("\"£312.60\"", detail);
-                var buildings = s.Run("item recyclerViewDetails 3");
-                Assert.Equal("BuildingsCoverDetailView", s.Top);
+                var buildings = app.Run("item recyclerViewDetails 3");
+                Assert.Equal("BuildingsCoverDetailView", app.Top);
                 Assert.Contains("\"£500,000.00\"", buildings);
                 Assert.Contains("\"£1,000.00\"", buildings);
-                var contents = s.Run("back", "item recyclerViewDetails 4");
+                var contents = app.Run("back", "item recyclerViewDetails 4");
                 Assert.Contains("\"£60,000.00\"", contents);
 
-                var web = s.Run("tap Change");
-                Assert.Contains("-> web view loads: " + LastJourney(s), web);
-                Assert.Contains("/web/MyPortfolio/Policy/S-HM-1B77E0/ViewDetails?sso=", LastJourney(s));
+                var web = app.Run("tap Change");
+                Assert.Contains("-> web view loads: " + LastJourney(app), web);
+                Assert.Contains("/web/MyPortfolio/Policy/S-HM-1B77E0/ViewDetails?sso=", LastJourney(app));
             }
         }
 
         [Fact]
         public void HomeClaimCallsTheClaimsLineShowsTheDataNoticeAndStartsTheOnlineClaim()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                s.Run("tap HM-30018842", "tap Claim");
-                Assert.Equal("HomeClaimView", s.Top);
-                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306922", s.Run("tap \"Call 0345 030 6922\"", "dialog Call"));
+                app.Run("tap HM-30018842", "tap Claim");
+                Assert.Equal("HomeClaimView", app.Top);
+                Assert.Contains("-> external intent: android.intent.action.VIEW tel:03450306922", app.Run("tap \"Call 0345 030 6922\"", "dialog Call"));
 
-                Assert.Contains("meet our legal and regulatory duties.", s.Run("tap \"How we use your data\""));
-                Assert.Equal("HomeClaimDataDisclaimerView", s.Top);
+                Assert.Contains("meet our legal and regulatory duties.", app.Run("tap \"How we use your data\""));
+                Assert.Equal("HomeClaimDataDisclaimerView", app.Top);
 
-                var online = s.Run("back", "tap \"Start an online claim\"");
-                Assert.Contains("-> external intent: android.intent.action.VIEW " + LastJourney(s), online);
-                Assert.Contains("/web/MyPortfolio/Claims/Home?sso=", LastJourney(s));
+                var online = app.Run("back", "tap \"Start an online claim\"");
+                Assert.Contains("-> external intent: android.intent.action.VIEW " + LastJourney(app), online);
+                Assert.Contains("/web/MyPortfolio/Claims/Home?sso=", LastJourney(app));
             }
         }
 
         [Fact]
         public void BellalinPlusHomeClaimCallsItsOwnClaimsLine()
         {
-            using (var s = SignIn("ben.okafor"))
+            using (var app = SignIn("ben.okafor"))
             {
-                s.Run("tap HM-30077120", "tap Claim");
-                Assert.Equal("BellalinPlusHomeClaimsView", s.Top);
-                Assert.Contains("tel:03450306920", s.Run("tap claims_call_button", "dialog Call"));
+                app.Run("tap HM-30077120", "tap Claim");
+                Assert.Equal("BellalinPlusHomeClaimsView", app.Top);
+                Assert.Contains("tel:03450306920", app.Run("tap claims_call_button", "dialog Call"));
             }
         }
 
         [Fact]
         public void TravelPolicyListsTheClaimsLinesAndDialsTheLegalHelpline()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                Assert.Contains("\"TR-55100932\"", s.Run("tap TR-55100932"));
-                var claims = s.Run("tap Claim");
+                Assert.Contains("\"TR-55100932\"", app.Run("tap TR-55100932"));
+                var claims = app.Run("tap Claim");
                 Assert.Contains("title: \"Travel claims\"", claims);
                 Assert.Contains("\"Call us on +44 345 030 6981\"", claims);
                 Assert.Contains("\"Monday to Friday: 8am to 8pm\"", claims);
-                Assert.Contains("tel:03450306984", s.Run("tap \"Call us on 0345 030 6984\"", "dialog Call"));
+                Assert.Contains("tel:03450306984", app.Run("tap \"Call us on 0345 030 6984\"", "dialog Call"));
             }
         }
 
         [Fact]
         public void PrivateHealthPolicyShowsMembersAndLimitsAndHandsClaimsToTheSignedInSite()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                var detail = s.Run("tap PH-88200117");
+                var detail = app.Run("tap PH-88200117");
                 Assert.Contains("\"M4402117\"", detail);
                 Assert.Contains("\"Sophie Morgan\"", detail);
                 Assert.Contains("\"£320.00\"", detail);
                 // A scheme feature opens its information list.
-                Assert.Contains("\"The most we will pay for outpatient treatment in a policy year.\"", s.Run("tap \"Outpatient limit\""));
-                s.Run("back");
-                var claim = s.Run("tap Claim");
-                Assert.Contains("-> web view loads: " + LastJourney(s), claim);
-                Assert.Contains("/Health/S-PH-7E10B2/Member/S-MEM-55A1/Claim?sso=", LastJourney(s));
+                Assert.Contains("\"The most we will pay for outpatient treatment in a policy year.\"", app.Run("tap \"Outpatient limit\""));
+                app.Run("back");
+                var claim = app.Run("tap Claim");
+                Assert.Contains("-> web view loads: " + LastJourney(app), claim);
+                Assert.Contains("/Health/S-PH-7E10B2/Member/S-MEM-55A1/Claim?sso=", LastJourney(app));
             }
         }
 
         [Fact]
         public void ResponsePolicyShowsItsCoverAndItsClaimsScreenDialsTheGasEmergencyLine()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                var detail = s.Run("tap RS-77001234");
+                var detail = app.Run("tap RS-77001234");
                 Assert.Contains("\"Boiler, heating and home emergency\"", detail);
-                s.Run("tap Claim");
-                Assert.Equal("ResponseClaimsView", s.Top);
-                Assert.Contains("tel:08000306977", s.Run("tap claims_call_second_button", "dialog Call"));
+                app.Run("tap Claim");
+                Assert.Equal("ResponseClaimsView", app.Top);
+                Assert.Contains("tel:08000306977", app.Run("tap claims_call_second_button", "dialog Call"));
             }
         }
 
         [Fact]
         public void DocumentsOpenInTheViewerFutureOnesOnTheirOwnListAndTheRestOnline()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                var list = s.Run("tap MT-10004521", "tap Documents");
+                var list = app.Run("tap MT-10004521", "tap Documents");
                 Assert.Contains("\"Future policy documents\"", list);
                 Assert.Contains("\"Certificate of motor insurance YK19 ABX\"", list);
                 Assert.DoesNotContain("\"Car insurance renewal invitation\"", list);
 
-                var pdf = s.Run("item recyclerView 5");
-                Assert.Equal("DocumentPdfViewerView", s.Top);
+                var pdf = app.Run("item recyclerView 5");
+                Assert.Equal("DocumentPdfViewerView", app.Top);
                 Assert.Contains("\"PDF document, 1 page\"", pdf);
-                Assert.Contains("GET /api/documents/DOC-MT-1002 -> 200", s.ServerLog);
+                Assert.Contains("GET /api/documents/DOC-MT-1002 -> 200", app.ServerLog);
 
-                Assert.Contains("\"Car insurance renewal invitation\"", s.Run("back", "item recyclerView 0"));
-                Assert.Contains("title: \"Renewal invitation\"", s.Run("item recyclerView 1"));
+                Assert.Contains("\"Car insurance renewal invitation\"", app.Run("back", "item recyclerView 0"));
+                Assert.Contains("title: \"Renewal invitation\"", app.Run("item recyclerView 1"));
 
-                var online = s.Run("back", "back", "tap \"Click here\"");
-                Assert.Contains("-> web view loads: " + LastJourney(s), online);
-                Assert.Contains("/Policy/S-MT-9F3A21/ViewDocuments?sso=", LastJourney(s));
+                var online = app.Run("back", "back", "tap \"Click here\"");
+                Assert.Contains("-> web view loads: " + LastJourney(app), online);
+                Assert.Contains("/Policy/S-MT-9F3A21/ViewDocuments?sso=", LastJourney(app));
             }
         }
 
         [Fact]
         public void PhotoIdUnlockRaisesTheCustomersLevelOnTheServerAndTheCardUnlocks()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap linkTextUserConsentTV");
-                Assert.Equal("PrivacyNoticeView", s.Top);
-                s.Run("back", "tap photoIDCheckButton", "tap \"Driving licence\"");
-                Assert.Equal("MfaActivationPromptDpaUnlockView", s.Top);
-                Assert.Contains("policy CI-40099310 unlocked (data-protection level 2 -> 3)", s.ServerLog);
-                Assert.Contains("\"Enter your mobile number\"", s.Run("tap \"Set up two-step verification\""));
-                s.Run("back");
+                app.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap linkTextUserConsentTV");
+                Assert.Equal("PrivacyNoticeView", app.Top);
+                app.Run("back", "tap photoIDCheckButton", "tap \"Driving licence\"");
+                Assert.Equal("MfaActivationPromptDpaUnlockView", app.Top);
+                Assert.Contains("policy CI-40099310 unlocked (data-protection level 2 -> 3)", app.ServerLog);
+                Assert.Contains("\"Enter your mobile number\"", app.Run("tap \"Set up two-step verification\""));
+                app.Run("back");
 
-                var home = s.Run("tap \"Return to dashboard\"");
-                Assert.StartsWith("NavigationHubView", s.Top);
+                var home = app.Run("tap \"Return to dashboard\"");
+                Assert.StartsWith("NavigationHubView", app.Top);
                 Assert.Contains("\"CI-40099310\"", home);
                 Assert.DoesNotContain("This policy is locked", home);
             }
@@ -165,43 +165,43 @@ namespace SolsaVia.Tests
         [Fact]
         public void PhotoIdOfADocumentNotHeldIsRejectedAndThePolicyStaysLocked()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
-                var result = s.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap Passport");
-                Assert.Equal("PhotoVerificationResultView", s.Top);
+                var result = app.Run("tap Unlock", "tap \"Unlock with photo ID\"", "tap photoIDCheckButton", "tap Passport");
+                Assert.Equal("PhotoVerificationResultView", app.Top);
                 Assert.Contains("\"We couldn't confirm your identity\"", result);
-                Assert.Contains("(Passport) rejected", s.ServerLog);
+                Assert.Contains("(Passport) rejected", app.ServerLog);
 
-                var questions = s.Run("tap primaryActionButton");
-                Assert.Contains("-> external intent: android.intent.action.VIEW " + LastJourney(s), questions);
-                Assert.Contains("/Profile/UnlockPolicies?sso=", LastJourney(s));
-                s.Run("tap secondaryActionButton");
-                Assert.Equal("DpaUnlockOptionsView", s.Top);
-                Assert.Contains("This policy is locked", s.Run("back"));
+                var questions = app.Run("tap primaryActionButton");
+                Assert.Contains("-> external intent: android.intent.action.VIEW " + LastJourney(app), questions);
+                Assert.Contains("/Profile/UnlockPolicies?sso=", LastJourney(app));
+                app.Run("tap secondaryActionButton");
+                Assert.Equal("DpaUnlockOptionsView", app.Top);
+                Assert.Contains("This policy is locked", app.Run("back"));
             }
         }
 
         [Fact]
         public void EachPolicyScreensWebActionLandsOnItsSignedInPage()
         {
-            using (var s = Alice())
+            using (var app = Alice())
             {
                 void Lands(string command, string path)
                 {
-                    var shown = s.Run(command);
-                    Assert.Contains("-> web view loads: " + LastJourney(s), shown);
-                    Assert.Contains(path + "?sso=", LastJourney(s));
-                    s.Run("back");
+                    var shown = app.Run(command);
+                    Assert.Contains("-> web view loads: " + LastJourney(app), shown);
+                    Assert.Contains(path + "?sso=", LastJourney(app));
+                    app.Run("back");
                 }
 
-                s.Run("tap TR-55100932");
+                app.Run("tap TR-55100932");
                 Lands("tap Documents", "/web/MyPortfolio/Policy/S-TR-A1C2F9/Documents");
-                s.Run("back", "tap RS-77001234");
+                app.Run("back", "tap RS-77001234");
                 Lands("tap Documents", "/web/MyPortfolio/HomeRepair/S-RS-0C9D33/Documents");
-                s.Run("back", "tap PH-88200117");
+                app.Run("back", "tap PH-88200117");
                 Lands("tap Documents", "/web/MyPortfolio/Health/Documents/PHDOC-88200117");
                 Lands("tap Change", "/web/MyPortfolio/Health/S-PH-7E10B2/Member/S-MEM-55A1/Change");
-                s.Run("back", "tap HM-30018842", "item recyclerViewDetails 4");
+                app.Run("back", "tap HM-30018842", "item recyclerViewDetails 4");
                 Lands("tap Change", "/web/MyPortfolio/Policy/S-HM-1B77E0/ViewDetails");
             }
         }

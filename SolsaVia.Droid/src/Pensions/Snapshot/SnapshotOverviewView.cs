@@ -5,7 +5,6 @@ using Bellalin.Mobile.ViewModels.Messaging;
 using Bellalin.Mobile.Views.Droid.Mvx;
 using Bellalin.Mobile.Views.Droid.Mvx.Pension.Snapshot;
 using SolsaVia.Core.ViewModels.Pensions.Snapshot;
-using Android.App;
 
 namespace SolsaVia.Droid.Views.Pensions.Snapshot
 {

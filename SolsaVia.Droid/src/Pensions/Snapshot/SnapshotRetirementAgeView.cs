@@ -1,4 +1,3 @@
-using Android.App;
 using Android.OS;
 using Android.Views;
 using Bellalin.Mobile.Views.Droid.Mvx;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Bellalin.Mobile.Application.Support.Injection.Container;
 using Bellalin.Mobile.ViewModels.Navigation;
 using SolsaVia.Core.ViewModels.Support;
@@ -6,7 +7,7 @@ using Xunit;
 
 namespace SolsaVia.Tests
 {
-    /// <summary>Jobs 35–39 and 41: the Profile tab, the address change, paperless preferences, the
+    /// <summary>The Profile tab, the address change, paperless preferences, the
     /// Help tab, contact us by product family and the bereavement page, on the host runner from a
     /// first start against the backend stand-in.</summary>
     [Collection(AppCollection.Name)]
@@ -31,6 +32,19 @@ namespace SolsaVia.Tests
                 dan.Run("tap nav_hub_profile");
                 Assert.Matches("-> web view loads: http://127.0.0.1:5180/web/MyProfile/EditAddress\\?sso=", dan.Run("tap profileAddressContainer"));
             }
+        }
+
+        [Fact]
+        public void ProfileTabWithoutTheServerStillShowsTheCustomerAndClosesItsLoadingMessage()
+        {
+            var alice = Session.SignedIn("alice.morgan");
+            alice.Runner.Server.Dispose();
+            alice.Run("tap nav_hub_profile");
+            for (var look = 0; look < 20 && alice.Runner.Host.DialogsOf(alice.Runner.Host.TopActivity).Any(d => d.IsShowing); look++)
+                alice.Run("screen");
+
+            Assert.DoesNotContain("[dialog]", alice.Shown);
+            Assert.Contains("profileNameField  TextView  \"Mrs Alice Morgan\"", alice.Shown);
         }
 
         [Fact]

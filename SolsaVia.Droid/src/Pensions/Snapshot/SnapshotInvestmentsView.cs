@@ -1,0 +1,30 @@
+using Android.Content.Res;
+using Android.OS;
+using Android.Views;
+using Bellalin.Mobile.ViewModels;
+using Bellalin.Mobile.ViewModels.Messaging;
+using Bellalin.Mobile.Views.Droid.Mvx;
+using Bellalin.Mobile.Views.Droid.Mvx.Pension.Snapshot;
+using SolsaVia.Core.ViewModels.Pensions.Snapshot;
+
+namespace SolsaVia.Droid.Views.Pensions.Snapshot
+{
+	public class SnapshotInvestmentsView : BaseFragment<SnapshotInvestmentsViewModel>
+	{
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			base.OnCreateView(inflater, container, savedInstanceState);
+
+			var view = inflater.Inflate(Resource.Layout.snapshot_investments_view, container, false);
+
+			var contentView = view.FindViewById(Resource.Id.ChildView) as SnapshotInvestmentsChildView;
+			// The child is bound before SetUp so changes made during setup reach the already-bound
+			// views.
+			contentView.SetUp(ViewModel.ChildViewModel, Binder, Activity);
+
+			ViewModel.SetUp();
+
+			return view;
+		}
+	}
+}

@@ -185,7 +185,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 
 		private async Task OnGroupAccountRetrievalSuccessEvent(GroupAccountRetrievalSuccessEvent groupAccountRetrievalSuccessEvent)
 		{
-			await _actionQueue.Queue(HandleGroupAccountRetrievalSuccessEvent(groupAccountRetrievalSuccessEvent));
+			await _actionQueue.Queue(RunCollectionUpdate(() => HandleGroupAccountRetrievalSuccessEvent(groupAccountRetrievalSuccessEvent)));
 		}
 
 		private Task HandleGroupAccountRetrievalSuccessEvent(GroupAccountRetrievalSuccessEvent groupAccountRetrievalSuccessEvent)
@@ -198,7 +198,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 
 		private async Task OnGroupAccountRetrievalFailedEvent(GroupAccountRetrievalFailedEvent groupAccountRetrievalFailedEvent)
 		{
-			await _actionQueue.Queue(HandleGroupAccountRetrievalFailedEvent(groupAccountRetrievalFailedEvent));
+			await _actionQueue.Queue(RunCollectionUpdate(() => HandleGroupAccountRetrievalFailedEvent(groupAccountRetrievalFailedEvent)));
 		}
 
 		private async Task HandleGroupAccountRetrievalFailedEvent(GroupAccountRetrievalFailedEvent groupAccountRetrievalFailedEvent)
@@ -230,13 +230,13 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 			// Queued as a delegate, unlike the async handlers, so the coordinator call starts only
 			// when the queue runs the item.
 			_workplaceActionQueue.Queue(() =>
-				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, platformAccountRetrievalSuccessEvent).ConfigureAwait(false));
+				RunCollectionUpdate(() => _homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, platformAccountRetrievalSuccessEvent)).ConfigureAwait(false));
 		}
 
 		private void OnPlatformAccountRetrievalFailedEvent(PlatformAccountRetrievalFailedEvent platformAccountRetrievalFailedEvent)
 		{
 			_workplaceActionQueue.Queue(() =>
-				_homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, platformAccountRetrievalFailedEvent).ConfigureAwait(false));
+				RunCollectionUpdate(() => _homeDisplayDataEventCoordinator.PerformCollectionUpdatesForEvent(DisplayDataSectionCollection, platformAccountRetrievalFailedEvent)).ConfigureAwait(false));
 		}
 
 		private async Task OnCustomerMessagesRetrievalSuccessEvent(CustomerMessagesRetrievalSuccessEvent customerMessagesRetrievalSuccessEvent)
@@ -247,7 +247,7 @@ namespace SolsaVia.Core.ViewModels.DisplayData
 
 		private async Task OnTailoredOfferSyncSuccessEvent(TailoredOfferSyncSuccessEvent syncSuccessEvent)
 		{
-			await _actionQueue.Queue(HandleTailoredOfferSyncSuccessEvent());
+			await _actionQueue.Queue(RunCollectionUpdate(HandleTailoredOfferSyncSuccessEvent));
 		}
 
 		private async Task HandleTailoredOfferSyncSuccessEvent()

@@ -143,7 +143,11 @@ namespace SolsaVia.Tests
                 Assert.Contains("\"3.5 miles\"", journeys);
 
                 app.Run("tap Insights");
-                Assert.Contains("\"Leave your phone alone\"", app.Since());
+                var insights = app.Since();
+                Assert.Contains("\"Leave your phone alone\"", insights);
+                // With scores, the populated group shows and the no-score group does not.
+                Assert.Contains("my_drive_insights_populated_group", insights);
+                Assert.DoesNotContain("my_drive_insights_no_score_group", insights);
             }
         }
 

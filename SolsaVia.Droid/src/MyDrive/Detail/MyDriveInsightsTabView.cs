@@ -91,20 +91,20 @@ namespace SolsaVia.Droid.Views.MyDrive.Detail
                 .To(ViewModel, vm => vm.ScoreCalculationElementViewModel)
                 .Apply();
 
-            // The no-score group binds to IsEmpty inverted while the populated group binds to it
-            // directly, so the two groups always show opposite visibility; change one binding and
+            // The no-score group binds to IsEmpty directly while the populated group binds to it
+            // inverted, so the two groups always show opposite visibility; change one binding and
             // the other must change with it.
             this.BindingBuilder
                 .Using<Group, MyDriveInsightsTabViewModel>()
                 .Bind(noScoreGroup)
                 .To(ViewModel, vm => vm.IsEmpty)
-                .Invert()
                 .Apply();
 
             this.BindingBuilder
                 .Using<Group, MyDriveInsightsTabViewModel>()
                 .Bind(populatedGroup)
                 .To(ViewModel, vm => vm.IsEmpty)
+                .Invert()
                 .Apply();
 
             this.BindingBuilder
